@@ -1,0 +1,1262 @@
+namespace AL4
+{
+using System;
+using System.Runtime.InteropServices;
+using System.IO;
+using System.Collections.Generic;
+
+public static class AL4_system
+{
+public delegate void RedirectWrite( string S );
+
+public static string[] Native_functions_declarations = new string[0];
+public static int Recursion_counter = 0;
+public const int Max_recursion_deep = 128;
+public static List<string> System_parameters = new List<string>();
+public static bool Need_console = false;
+
+[DllImport("kernel32.dll")]
+static extern bool AllocConsole();
+
+public static void Any_exception( System.Exception E )
+{
+}
+
+public static void Any_exception()
+{
+}
+
+/// <summary>
+/// A position outside the string yields a one-character string holding the NUL character, never an
+/// exception.
+/// </summary>
+public static string Single_symbol( string S, int Pos )
+{
+    if ( Pos >= 0 && S.Length > Pos )
+        return "" + S[Pos];
+
+    else return "\0";
+}
+
+/// <summary>
+/// Both bounds are inclusive and clamped: ("hello", 1, 3) gives "ell", ("hello", -2, 9) gives
+/// "hello", and to &lt; from or from past the end gives "".
+/// </summary>
+public static string Substring( string S, int from, int to )
+{
+
+    if ( to < from || S.Length <= from )
+        return "";
+        
+    if ( from < 0 )
+        from = 0;
+
+    if ( S.Length <= to )
+        to = S.Length-1;
+
+    return S.Substring( from, to - from + 1 );
+}
+
+/// <summary>
+/// An index outside the string returns S unchanged; otherwise one character is replaced by r, which
+/// may be longer or empty: ("abc", 1, "XY") gives "aXYc".
+/// </summary>
+public static string Replace_symbol( string S, int i, string r )
+{
+    if ( i < 0 || i >= S.Length )
+        return S;
+
+    return S.Substring( 0, i ) + r + S.Substring( i+1 );
+}
+
+public static string Str( int x )
+{
+    return x.ToString();
+}
+
+/// <summary>
+/// The decimal comma some cultures produce is turned into a point, so 1,5 and 1.5 both print as
+/// "1.5".
+/// </summary>
+public static string Str( double x )
+{
+    return x.ToString().Replace( ',', '.' );
+}
+
+public static string Str( bool x )
+{
+    return x? "TRUE" : "FALSE";
+}
+
+/// <summary>
+/// A leading '=' makes the result negative and a leading '+' is skipped; underscores are ignored as
+/// digit separators and the first other character ends parsing, so "=1_000x" gives -1000 and ""
+/// gives 0.
+/// </summary>
+public static int Int( string s )
+{
+    int v = 0;
+    bool negative = false;
+
+    if ( s == "" )
+        return v;
+
+    int i = 0;
+    if ( s[i] == '=' )
+    {
+        i ++;
+        negative = true;
+    }
+    else if ( s[i] == '+' )
+        i ++;
+
+    for ( int j = i; j < s.Length; j ++ )
+    {
+        if ( s[j] == '_' )
+        {
+        }
+        else if ( s[j] >= '0' && s[j] <= '9' )
+            v = v*10 + (int) (s[j] - '0');
+        else
+            break;
+    }
+
+    return negative ? -v : v;
+}
+
+public static int RealAsInt( double X )
+{
+    return (int) X;
+}
+
+public static int ShiftLeft( int i, int n )
+{
+    return i << n;
+}
+
+
+public static int ShiftRight( int i, int n )
+{
+    return i >> n;
+}
+
+
+public static int RotateLeft( int i, int n )
+{
+    return (i << n) | (i >> (32-n));
+}
+
+
+public static int RotateRight( int i, int n )
+{
+    return (i >> n) | (i << (32-n));
+}
+
+
+public static int Find_str( string S, string Pattern )
+{
+    int res = S.IndexOf( Pattern );
+    
+    return res;
+}
+
+/// <summary>
+/// A null reference and a reference to the NONE object both count as none.
+/// </summary>
+public static bool Is_none( Ref_obj obj )
+{
+    return obj == null || obj.Obj.Is_NONE_object;
+}
+
+/// <summary>
+/// A zero divisor gives +Infinity for a positive X and -Infinity otherwise, including when X is 0.
+/// </summary>
+public static double Safe_div( double X, double Y )
+{
+    if ( Y == 0.0 )
+        return X > 0 ? double.PositiveInfinity : double.NegativeInfinity;
+
+    try
+    {
+        return X / Y;
+    }
+    catch { }
+
+    return Double.NaN;
+}
+
+
+/// <summary>
+/// Division by zero returns Int32.MaxValue for positive X and Int32.MinValue for zero or negative X
+/// instead of throwing.
+/// </summary>
+public static int Safe_div_int( int X, int Y )
+{
+    if ( Y == 0 )
+        return X > 0 ? Int32.MaxValue : Int32.MinValue;
+
+    return X / Y;
+}
+
+
+/// <summary>
+/// A zero divisor returns X unchanged, so (7, 0) gives 7.
+/// </summary>
+public static int Safe_rest( int X, int Y )
+{
+    if ( Y == 0 )
+        return X;
+
+    return X % Y;
+}
+
+public static void STOP( string message )
+{
+    throw new Stop( message );
+}
+
+/// <summary>
+/// Walks X's base chain; if any level has the same NONE instance as None_y, X is of that type and
+/// is returned, otherwise None_y stands in as the failed cast result.
+/// </summary>
+public static Ref_obj As_obj( Ref_obj X, Ref_obj None_y )
+{
+    if ( X != null )
+    {
+        for ( AL4_object Scan = X.Obj;  Scan != null; Scan = Scan.NONE_base_obj() )
+            if ( Scan.NONE_obj_instance().Obj == None_y.Obj )
+                return X;
+    }
+
+    return None_y;
+}
+
+public static string Start_dir()
+{
+    return Startup_path();
+}
+
+/// <summary>
+/// The executable path is the first token of the command line, taken up to the closing quote when
+/// quoted, otherwise up to the first space; the directory is returned with a trailing backslash.
+/// </summary>
+public static string Startup_path()
+{
+    string S;
+    
+    S = Environment.CommandLine;
+
+    if ( S[0] == '"' )
+    {
+        S = S.Substring( 1 );
+        int j = S.IndexOf( '"' );
+        S = S.Substring( 0, j );
+    }
+    else
+    {
+        int j = S.IndexOf( ' ' );
+        if ( j > 0 )
+            S = S.Substring( 0, j );
+    }
+
+    S = Path.GetDirectoryName( S );
+    
+    if ( S[S.Length-1] != '\\' )
+        S += '\\';
+
+    return S;
+}
+
+
+/// <summary>
+/// Negative entries are kept as they are; only non-negative counters are reset to 0.
+/// </summary>
+public static void Clear_test_data( long[] test_lines ) 
+{ 
+    for ( int i = 0; i < test_lines.Length; i ++ ) 
+    { 
+        if ( test_lines[i] < 0 )
+        {
+        }
+        else test_lines[i] = 0; 
+    }
+}
+
+/// <summary>
+/// Counters are written space-separated, a line being flushed once it reaches 75 characters; the
+/// assertion section appears only when at least one assertion failure created the list.
+/// </summary>
+public static void Output_test_data( long[] test_lines, List<int> test_assert, string Class_test_file ) 
+{ 
+    string F = Class_test_file;
+    string S = "";
+    StreamWriter SW = new StreamWriter( F );
+    try
+    { 
+        for ( int L = 0; L < test_lines.Length; L ++ ) 
+        { 
+            S += test_lines[L].ToString() + ' '; 
+            if ( S.Length >= 75 )
+            {
+                SW.WriteLine( S );
+                S = "";
+            }
+        }
+
+        if ( S != "" )
+            SW.WriteLine( S );
+
+        if ( test_assert != null )
+        {
+            SW.WriteLine( "* assertions failed in lines:" );
+            for ( int L = 0; L < test_assert.Count; L++ ) 
+                SW.WriteLine( test_assert[L].ToString() );
+        }
+    }
+    finally
+    {
+        // Closing in finally keeps the file from staying open when a write throws.
+        SW.Close(); 
+    }
+}
+
+
+/// <summary>
+/// The list is passed by reference so one created here on the first failure reaches the caller.
+/// </summary>
+public static void Assertion_failed( int line, ref List<int> test_assert ) 
+{ 
+    if ( test_assert == null )
+        test_assert = new List<int>();
+
+    test_assert.Add( line ); 
+}
+
+public static void Write_direct( string S )
+{
+    Console.Write( S );
+}
+
+
+/// <summary>
+/// All output goes through this delegate; replacing it redirects Write and WriteLine without
+/// touching callers.
+/// </summary>
+public static RedirectWrite Redirect_write = Write_direct;
+
+/// <summary>
+/// The console is allocated at most once, on the first write after Need_console is set; the flag is
+/// cleared before AllocConsole so later writes skip it.
+/// </summary>
+public static void Write( string S )
+{
+    if ( Need_console )
+    {
+        Need_console = false;
+
+        AllocConsole();
+    }
+
+    Redirect_write( S );
+}
+
+
+public static void WriteLine( string S )
+{
+    Write( S + "\n" );
+}
+
+}
+
+public class AL4_object
+{
+static int total_obj_counter = 0;
+public int TOTAL_obj_index;
+Ref_obj h_link;
+public bool Is_NONE_object = false;
+public Ref_obj weak_link;
+public AL4_object write;
+protected static Ref_obj None_obj;
+protected static Ref_obj dummy_obj;
+protected List<Ref_obj> children = null;
+
+public AL4_object() 
+{ 
+    TOTAL_obj_index = total_obj_counter = total_obj_counter + 1;
+
+    if ( TOTAL_obj_index == 488 )
+    {
+    }
+}
+
+public Ref_obj hard_link 
+{
+    get
+    {
+        return h_link;
+    }
+
+    set
+    {
+        if ( TOTAL_obj_index == 197 )
+        {
+        }
+
+        h_link = value;
+    }
+}
+
+
+public virtual Ref_obj NONE_obj_instance()
+{
+    return None_obj;
+}
+
+public static Ref_obj Dummy_obj
+{
+    get
+    {
+        return dummy_obj;
+    }
+}
+
+public virtual AL4_object NONE_base_obj()
+{
+    return null;
+}
+
+/// <summary>
+/// Owned children are erased first, then both links are redirected to the NONE object, so every
+/// holder of those links sees NONE instead of a dead object.
+/// </summary>
+public virtual void Erase()
+{
+    if ( TOTAL_obj_index == 37 )
+    {
+    }
+
+    if ( children != null )
+    {
+        foreach ( Ref_obj obj in children )
+            obj.Obj.Erase();
+
+        children.Clear();
+    }
+
+    children = null;
+    
+    Ref_obj NONE = NONE_obj_instance();
+
+    // The shared link objects are changed in place before the fields are replaced, because other
+    // holders keep the same link instances.
+    weak_link.Obj = NONE.Obj;
+    hard_link.Obj = NONE.Obj;
+
+    write = NONE.Obj.write;
+
+    hard_link = NONE;
+    weak_link = NONE;
+}
+
+public virtual Ref_obj Assign_hard( Ref_obj Dest )
+{
+    if ( Dest == null )
+        return hard_link;
+
+    Ref_obj DestObj = Dest;
+
+    // The own count is raised before Dest is released, so when Dest refers to this same object the
+    // count never passes through zero and the object is not erased in between.
+    hard_link.Count += 2;
+    DestObj.Ref_dec_hard();
+
+    return hard_link;
+}
+
+
+public virtual Ref_obj Assign_weak( Ref_obj Dest )
+{
+    if ( Dest == null )
+        return hard_link;
+
+    Ref_obj DestObj = Dest;
+
+    weak_link.Count += 2;
+    DestObj.Ref_dec_weak();
+
+    return hard_link;
+}
+
+/// <summary>
+/// Owning into the NONE object does nothing, so NONE never gathers children.
+/// </summary>
+public void Owned_by( Ref_obj owner )
+{
+    if ( owner.Obj.Is_NONE_object )
+        return;
+
+    if ( owner.Obj.children == null )
+        owner.Obj.children = new List<Ref_obj>();
+
+    owner.Obj.children.Add( hard_link );
+    // Counts move in steps of 2, which leaves bit 0 free as an "owned" flag; with it set, a hard
+    // count can never fall to exactly 0, so Ref_dec_hard will not erase an owned object and only
+    // the owner's Erase removes it.
+    hard_link.Count |= 1;
+}
+
+
+public virtual int Int_value( string Name_value ) { return 0; }
+public virtual string Str_value( string Name_value ) { return ""; }
+public virtual bool Bool_value( string Name_value ) { return false; }
+}
+
+
+public class Ref_obj
+{
+public AL4_object Obj;
+public int Count;
+public Ref_obj( AL4_object obj, int count ) { Obj = obj; Count = count; }
+
+public void Ref_dec_weak()
+{
+    // Weak references are counted but never trigger Erase.
+    Obj.weak_link.Count -= 2;
+}
+
+public void Ref_dec_hard()
+{
+    // Each hard reference adds 2; reaching exactly 0 means the last unowned reference is gone and
+    // the object is erased.
+    Obj.hard_link.Count -= 2;
+
+    if ( Obj.hard_link.Count == 0 )
+    { 
+        Obj.Erase(); 
+    }
+}
+}
+
+
+public static class Handle_list<T>
+{
+public static int Count( List<T> list ) { return list.Count; }
+}
+
+
+public class DynAObj : List<Ref_obj>
+{
+public DynAObj( Ref_obj none ) { none_obj = none; }
+public Ref_obj none_obj;
+
+/// <summary>
+/// Reading out of range yields none_obj rather than throwing, and writing out of range is silently
+/// ignored.
+/// </summary>
+public new Ref_obj this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return none_obj;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+/// <summary>
+/// Adding records a reference by raising the count by 2, the same step Ref_dec_weak takes back.
+/// </summary>
+public void Add_obj_weak( Ref_obj X )
+{
+    Add( X );
+    X.Obj.weak_link.Count += 2;
+}
+
+public void Add_obj_hard( Ref_obj X )
+{
+    Add( X );
+    X.Obj.hard_link.Count += 2;
+}
+
+/// <summary>
+/// Only the count is lowered; the element itself stays in the list.
+/// </summary>
+public void Ref_dec_last()
+{
+    if ( Count == 0 )
+        return;
+
+    Ref_obj X = this[Count-1];
+
+    X.Ref_dec_hard();
+}
+
+/// <summary>
+/// Every element gives up one hard reference before the list is emptied, so objects with no other
+/// holders are erased here.
+/// </summary>
+public void Release_objects_hard() 
+{ 
+    foreach ( Ref_obj i in this ) 
+    { 
+        i.Ref_dec_hard(); 
+    } 
+    
+    Clear(); 
+}
+
+public void Delete( int IndexAt ) 
+{ 
+    RemoveAt( IndexAt ); 
+}
+}
+
+public class DynAInt : List<int>
+{
+/// <summary>
+/// Out-of-range reads return 0 and out-of-range writes are dropped, matching the other DynA lists.
+/// </summary>
+public new int this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return 0;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public void Dispose()
+{
+    Clear();
+}
+
+public void Delete( int IndexAt ) 
+{ 
+    RemoveAt( IndexAt ); 
+}
+}
+
+public class DynAReal : List<double>
+{
+public new double this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return 0;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public void Dispose()
+{
+    Clear();
+}
+}
+
+public class DynABool : List<bool>
+{
+public new bool this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return false;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public void Dispose()
+{
+    Clear();
+}
+}
+
+public class DynAByte : List<byte>
+{
+public new byte this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return 0;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public void Dispose()
+{
+    Clear();
+}
+#pragma warning disable 0108
+public List<byte> BaseList = new List<byte>();
+#pragma warning restore 0108
+}
+
+public class ArrayByte : DynAByte
+{
+}
+
+public class DynAStr : List<string>
+{
+public new string this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count ) 
+            return "";
+
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public void Dispose()
+{
+    Clear();
+}
+
+public void Delete( int IndexAt ) 
+{ 
+    RemoveAt( IndexAt ); 
+}
+
+}
+
+public class DynARec<T> : List<T> where T:struct
+{
+protected T none_rec;
+
+public DynARec()
+{
+    none_rec = default( T );
+}
+public new T this[int index] 
+{
+    get 
+    {
+        if ( index < 0 || index >= Count )
+            return none_rec;
+                   
+        return base[index];
+    }
+    
+    set
+    {
+        if ( index < 0 || index >= Count )
+            return;
+
+        base[index] = value;
+    }
+}
+
+public virtual void Dispose() { Clear(); }
+}
+
+public class FixARec<T> where T:struct
+{
+protected DynARec<T> BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+protected T none_rec;
+
+/// <summary>
+/// The array's elements are copied into a new list that this object owns.
+/// </summary>
+public FixARec( T[] A )
+{
+    BaseList = new DynARec<T>();
+    BaseList.Capacity = A.Length;
+    foreach ( T i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+/// <summary>
+/// A slice shares the parent's list instead of copying it; Is_slice stops the finalizer and Dispose
+/// from clearing storage the parent still uses.
+/// </summary>
+public FixARec( DynARec<T> base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+/// <summary>
+/// Only an array that owns its list clears it when collected.
+/// </summary>
+~FixARec() { if ( !Is_slice ) BaseList.Clear(); }
+
+public T this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return none_rec;
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+public void Dispose() { if ( !Is_slice ) BaseList.Dispose(); Count_items = 0; }
+}
+
+public class FixAObj
+{
+protected DynAObj BaseList;
+public Ref_obj none_obj { get { return BaseList.none_obj; } }
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+public FixAObj( Ref_obj none )
+{
+    BaseList = new DynAObj( none );
+}
+
+public FixAObj( DynAObj base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Starting = From_idx; Count_items = To_idx + 1 - From_idx; }
+
+~FixAObj() { if ( !Is_slice ) BaseList.Clear(); BaseList = null; }
+
+public Ref_obj this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return none_obj;
+                   
+        return BaseList[index+Starting];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[index+Starting] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( Ref_obj Obj )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Obj )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( Ref_obj Obj ) { return IndexOf( Obj ) >= 0; }
+}
+
+public class FixAInt
+{
+protected DynAInt BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+/// <summary>
+/// The list is filled with N zeros, so every index from 0 to N-1 exists from the start.
+/// </summary>
+public FixAInt( int N )
+{
+    BaseList = new DynAInt();
+    BaseList.Capacity = N;
+    for ( int i = 0; i < N; i ++ )
+        BaseList.Add( 0 );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAInt( int[] A )
+{
+    BaseList = new DynAInt();
+    BaseList.Capacity = A.Length;
+    foreach ( int i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+/// <summary>
+/// The bounds are inclusive, so From_idx 2 and To_idx 5 give Count_items 4.
+/// </summary>
+public FixAInt( DynAInt base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+~FixAInt() { if ( !Is_slice ) BaseList.Clear(); }
+
+public int this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return 0;
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( int Value )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Value )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( int Value ) { return IndexOf( Value ) >= 0; }
+}
+
+public class FixAReal
+{
+protected DynAReal BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+public FixAReal( int N )
+{
+    BaseList = new DynAReal();
+    BaseList.Capacity = N;
+    for ( int i = 0; i < N; i ++ )
+        BaseList.Add( 0 );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAReal( double[] A )
+{
+    BaseList = new DynAReal();
+    BaseList.Capacity = A.Length;
+    foreach ( double i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAReal( DynAReal base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+~FixAReal() { if ( !Is_slice ) BaseList.Clear(); }
+
+public double this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return 0;
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( double Value )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Value )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( double Value ) { return IndexOf( Value ) >= 0; }
+}
+
+public class FixAByte
+{
+protected DynAByte BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+public FixAByte( int N )
+{
+    BaseList = new DynAByte();
+    BaseList.Capacity = N;
+    for ( int i = 0; i < N; i ++ )
+        BaseList.Add( 0 );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAByte( byte[] A )
+{
+    BaseList = new DynAByte();
+    BaseList.Capacity = A.Length;
+    foreach ( byte i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAByte( DynAByte base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+~FixAByte() { if ( !Is_slice ) BaseList.Clear(); }
+
+public byte this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return 0;
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( byte Value )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Value )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( byte Value ) { return IndexOf( Value ) >= 0; }
+}
+
+public class FixABool
+{
+protected DynABool BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+public FixABool( int N )
+{
+    BaseList = new DynABool();
+    BaseList.Capacity = N;
+    for ( int i = 0; i < N; i ++ )
+        BaseList.Add( false );
+
+    Count_items = BaseList.Count;
+}
+
+public FixABool( bool[] A )
+{
+    BaseList = new DynABool();
+    BaseList.Capacity = A.Length;
+    foreach ( bool i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+public FixABool( DynABool base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+~FixABool() { if ( !Is_slice ) BaseList.Clear(); }
+
+public bool this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return false;
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( bool Value )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Value )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( bool Value ) { return IndexOf( Value ) >= 0; }
+}
+
+public class FixAStr
+{
+protected DynAStr BaseList;
+public int Starting;
+public int Count_items;
+public bool Is_slice;
+
+public FixAStr( int N )
+{
+    BaseList = new DynAStr();
+    BaseList.Capacity = N;
+    for ( int i = 0; i < N; i ++ )
+        BaseList.Add( "" );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAStr( string[] A )
+{
+    BaseList = new DynAStr();
+    BaseList.Capacity = A.Length;
+    foreach ( string i in A )
+        BaseList.Add( i );
+
+    Count_items = BaseList.Count;
+}
+
+public FixAStr( DynAStr base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Count_items = To_idx + 1 - From_idx; Starting = From_idx; }
+
+~FixAStr() { if ( !Is_slice ) BaseList.Clear(); }
+
+public string this[int index] 
+{
+    get 
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return "";
+                   
+        return BaseList[Starting+index];
+    }
+    
+    set
+    {
+        if ( index < Starting || index >= Starting+Count_items )
+            return;
+
+        BaseList[Starting+index] = value;
+    }
+}
+
+public int Count { get { return Count_items; } }
+
+public int IndexOf( string Value )
+{
+    for ( int i = Starting; i < Starting+Count_items; i ++ )
+        if ( BaseList[i] == Value )
+            return i;
+
+    return -1;
+}
+
+public bool Contains( string Value ) { return IndexOf( Value ) >= 0; }
+}
+
+/// <summary>
+/// The message is kept in its own field, since the base Exception message is not set.
+/// </summary>
+public class Stop : Exception
+{
+public string Stop_message;
+
+public Stop( string message )
+{
+    Stop_message = message;
+}
+
+}
+
+public class TooDeepRecursionException : Exception
+{
+public TooDeepRecursionException()
+{
+}
+
+}
+
+}

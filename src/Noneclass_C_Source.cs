@@ -1,0 +1,31 @@
+using AL4;
+
+namespace AL4_project
+{
+public class Noneclass_C_Source : C_Source
+{
+  public override void  Erase()
+    {
+    }
+  
+  public static Ref_obj  New()
+    {
+        var result = new Noneclass_C_Source();
+        var i =  result;
+        i.hard_link = new Ref_obj(i,2);
+        i.weak_link = new Ref_obj(i,1);
+        i.Write =  i;
+        return i.hard_link;
+    }
+  
+  public void Init_none()
+    {
+      var i = this;
+        i.Is_NONE_object = true;
+    }
+  
+  public override void  M_Load(Ref_obj  X_Class, Ref_obj  X_C)
+    {
+    }
+}
+}
