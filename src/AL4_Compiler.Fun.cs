@@ -340,7 +340,7 @@ namespace AL4_project
                     {
                         // F_Work 6 or 11 after the assignment yields 2. That wins over any later
                         // RESULT assignment, because it is checked first for each statement.
-                        if (new FixAInt(6, 11).Contains(((C_Statement)X_B[Y].Obj).F_Work))
+                        if (new FixAInt(new int[]{6, 11}).Contains(((C_Statement)X_B[Y].Obj).F_Work))
                         {
                             R_ = 2;
                             return R_;
@@ -388,7 +388,7 @@ namespace AL4_project
                     LC_1 = X_B.Count - 1;
                     for (Y = LC_0; Y <= LC_1; Y++)
                     {
-                        if (new FixAInt(6, 11).Contains(((C_Statement)X_B[Y].Obj).F_Work))
+                        if (new FixAInt(new int[]{6, 11}).Contains(((C_Statement)X_B[Y].Obj).F_Work))
                         {
                             R_ = 2;
                             return R_;
@@ -635,7 +635,7 @@ namespace AL4_project
                                 // spanning several text lines. NATIVE lines and lines ending in
                                 // "?" or ";" are exempt, as is the first statement of the block.
                                 if (C_String_functions.M_Trim(Sym)
-                                    .Contains(AL4_system.Single_symbol(10))
+                                    .Contains(C_String_functions.M_Char(10))
                                     && X > 0
                                     && !C_String_functions.M_Starting(
                                                                       C_String_functions.M_Remove_all(
@@ -643,7 +643,7 @@ namespace AL4_project
                                                                                                                                       C_String_functions.M_Trim(
                                                                                                                                                                 Sym),
                                                                                                                                       " "),
-                                                                                                      AL4_system.Single_symbol(
+                                                                                                      C_String_functions.M_Char(
                                                                                                                                9)),
                                                                       "NATIVE")
                                     && !C_String_functions.M_Ending(
@@ -662,7 +662,7 @@ namespace AL4_project
                                     // after the whole multi-line statement.
                                     if (!C_String_functions.M_Trim(S_0).Equals(""))
                                     {
-                                        N = M_count_ch(Sym, AL4_system.Single_symbol(10));
+                                        N = M_count_ch(Sym, C_String_functions.M_Char(10));
                                     }
 
                                     Nxt = C_String_functions.M_Trim(
@@ -680,15 +680,15 @@ namespace AL4_project
                                         && (!(C_String_functions.M_Ending(S_0, ":")
                                               || C_String_functions.M_Ending(S_0, "?")
                                               || C_String_functions.M_Ending(S_0, ",")
-                                              || new FixAStr("ELSE", ";").
+                                              || new FixAStr(new string[]{"ELSE", ";"}).
                                               Contains(S_0))
-                                            || !new FixAStr("", ";", ";.", ".", "ELSE", ":").
+                                            || !new FixAStr(new string[]{"", ";", ";.", ".", "ELSE", ":"}).
                                             Contains(
                                                      C_String_functions.M_Remove_all(
                                                                                      C_String_functions.M_Remove_all(
                                                                                                                      Nxt,
                                                                                                                      " "),
-                                                                                     AL4_system.Single_symbol(
+                                                                                     C_String_functions.M_Char(
                                                                                                               9)))
                                             && !C_String_functions.M_Starting(Nxt, "--")
                                             && !C_String_functions.M_Starting(Nxt, "..")
@@ -700,14 +700,14 @@ namespace AL4_project
                                         M_warn(
                                                "Line of code which is not fit one line"
                                                + " of text should be separated from other lines with empty lines"
-                                               + AL4_system.Single_symbol(13)
-                                               + AL4_system.Single_symbol(10) + "prev:[" + S_0
-                                               + "]" + AL4_system.Single_symbol(13)
-                                               + AL4_system.Single_symbol(10) + "next:[" + Nxt
-                                               + "]" + AL4_system.Single_symbol(13)
-                                               + AL4_system.Single_symbol(10) + "cLF="
-                                               + AL4_system.Str(N) + AL4_system.Single_symbol(13)
-                                               + AL4_system.Single_symbol(10));
+                                               + C_String_functions.M_Char(13)
+                                               + C_String_functions.M_Char(10) + "prev:[" + S_0
+                                               + "]" + C_String_functions.M_Char(13)
+                                               + C_String_functions.M_Char(10) + "next:[" + Nxt
+                                               + "]" + C_String_functions.M_Char(13)
+                                               + C_String_functions.M_Char(10) + "cLF="
+                                               + AL4_system.Str(N) + C_String_functions.M_Char(13)
+                                               + C_String_functions.M_Char(10));
                                     }
                                 }
 

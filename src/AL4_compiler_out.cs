@@ -305,6 +305,8 @@ public class C_Statement : AL4_object
 "'CONTINUE'","'RETURN'","'CASE'","'ELSE'","'FOR'",
 "'PUSH'","'STOP'","'CALL_NATIVE'","'ASSERT'","'DEBUG'",
 "'COMMENT'"};
+ /// <summary>The values of F_Work, in the order of Names_E_work.</summary>
+ public static class E_work { public const int ASSIGN = 0, APPEND = 1, OUTPUT = 2, INPUT = 3, BREAK = 4, CONTINUE = 5, RETURN = 6, CASE = 7, ELSE = 8, FOR = 9, PUSH = 10, STOP = 11, CALL_NATIVE = 12, ASSERT = 13, DEBUG = 14, COMMENT = 15; }
  public    Ref_obj F_Function_;
  public    int F_Level;
  public    int F_Work;

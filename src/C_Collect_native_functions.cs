@@ -299,13 +299,13 @@ namespace AL4_project {
           // Only methods that are NATIVE and also belong to a NATIVE class get a dispatch slot.
           // Methods whose first name is "-" are skipped in this table and in the callback tables
           // below.
-          if (!(((C_Type)Type.Obj).F_Modifiers[C_Type.E_Modifier_set.NATIVE])) {
+          if (!(((C_Type)Type.Obj).F_Modifiers[C_Type.E_class_mod.NATIVE])) {
             continue;
           }
           j_count = ((C_Type)Type.Obj).F_Method.Count;
           for (j = 0; j < j_count; j++) {
             F = ((C_Type)Type.Obj).F_Method[j].Obj.Assign_hard(F);
-            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.NATIVE])) {
+            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE])) {
               continue;
             }
             if (((C_Fun)F.Obj).F_A_Name_0.Equals("-")) {
@@ -361,10 +361,10 @@ namespace AL4_project {
           j_count = ((C_Type)Type.Obj).F_Method.Count;
           for (j = 0; j < j_count; j++) {
             F = ((C_Type)Type.Obj).F_Method[j].Obj.Assign_hard(F);
-            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.CALLBACK])) {
+            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.CALLBACK])) {
               continue;
             }
-            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.STATI])) {
+            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
               continue;
             }
             if (((C_Fun)F.Obj).F_A_Name_0.Equals("-")) {
@@ -403,10 +403,10 @@ namespace AL4_project {
           j_count = ((C_Type)Type.Obj).F_Method.Count;
           for (j = 0; j < j_count; j++) {
             F = ((C_Type)Type.Obj).F_Method[j].Obj.Assign_hard(F);
-            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.CALLBACK])) {
+            if (!(((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.CALLBACK])) {
               continue;
             }
-            if (((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.STATI]) {
+            if (((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]) {
               continue;
             }
             if (((C_Fun)F.Obj).F_A_Name_0.Equals("-")) {
@@ -510,7 +510,7 @@ namespace AL4_project {
         Count = ((C_Type)X_C.Obj).F_Method.Count;
         for (int i = 0; i < Count; i++) {
           F = ((C_Type)X_C.Obj).F_Method[i].Obj.Assign_hard(F);
-          if (((C_Fun)F.Obj).F_Modifiers[C_Fun.E_Modifier_set.CALLBACK]) {
+          if (((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.CALLBACK]) {
             Has_callback = true;
             return Has_callback;
           }
@@ -544,26 +544,26 @@ namespace AL4_project {
           // call is expected to overwrite it. Enum and byte results use an int slot, the same as
           // M_pop_name does when reading it back.
           switch (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind) {
-            case C_Type.E_type_kind.BOOL:
+            case C_Type.E_kind_type.BOOL:
               Invalue = "push_bool(false)";
               break;
-            case C_Type.E_type_kind.BYTE:
-            case C_Type.E_type_kind.ENU:
+            case C_Type.E_kind_type.BYTE:
+            case C_Type.E_kind_type.ENUM:
               Invalue = "push_int(0)";
               break;
-            case C_Type.E_type_kind.INT:
+            case C_Type.E_kind_type.INT:
               Invalue = "push_int(0)";
               break;
-            case C_Type.E_type_kind.REAL:
+            case C_Type.E_kind_type.REAL:
               Invalue = "push_real(0)";
               break;
-            case C_Type.E_type_kind.STR:
+            case C_Type.E_kind_type.STR:
               Invalue = "push_str(" + '"' + '"' + ")";
               break;
-            case C_Type.E_type_kind.OBJ:
+            case C_Type.E_kind_type.CLASS:
               Invalue = "push_object(" + ((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Final_name + ")";
               break;
-            case C_Type.E_type_kind.STE:
+            case C_Type.E_kind_type.STRUCTURE:
               Invalue = "push_object(" + ((C_Type)((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name + "." + ((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Final_name + ")";
               break;
           }
@@ -573,7 +573,7 @@ namespace AL4_project {
           F_Back.Add("\t\tNATIVE_interprete.push_str(" + '"' + "--->" + '"' + ");");
         }
         F_Back.Add("\t\tNATIVE_interprete.push_str(" + '"' + ((C_Fun)X_F.Obj).F_Final_name + '"' + ");");
-        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_Modifier_set.STATI])) {
+        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
           F_Back.Add("\t\tNATIVE_interprete.push_object(THIS.hard_link);");
         }
         Count = ((C_Fun)X_F.Obj).F_Param.Count;
@@ -649,7 +649,7 @@ namespace AL4_project {
           M_update_fields_shadow_obj(((C_Type)X_Class.Obj).F_Base_, false);
         }
         Full_name = ((C_Type)X_Class.Obj).F_Final_name;
-        if (((C_Type)X_Class.Obj).F_Kind == C_Type.E_type_kind.STE) {
+        if (((C_Type)X_Class.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE) {
           // A structure's C# type is nested in its owning class, so its name needs the outer
           // prefix, for example Outer.Inner.
           Full_name = ((C_Type)((C_Type)X_Class.Obj).F_In_class_.Obj).F_Final_name + "." + Full_name;
@@ -659,39 +659,39 @@ namespace AL4_project {
         for (int f = 0; f < Field_count; f++) {
           Data = ((C_Type)X_Class.Obj).F_Field[f].Obj.Assign_hard(Data);
           switch (((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind) {
-            case C_Type.E_type_kind.BOOL:
+            case C_Type.E_kind_type.BOOL:
               Ename = "bool";
               EArrayname = "ArrayBool";
               EFixedname = "FixABool";
               Type = "bool";
               break;
-            case C_Type.E_type_kind.BYTE:
-            case C_Type.E_type_kind.ENU:
+            case C_Type.E_kind_type.BYTE:
+            case C_Type.E_kind_type.ENUM:
               Ename = "byte";
               EArrayname = "ArrayByte";
               EFixedname = "FixAByte";
               Type = "byte";
               break;
-            case C_Type.E_type_kind.INT:
+            case C_Type.E_kind_type.INT:
               Ename = "int";
               EArrayname = "ArrayInt";
               EFixedname = "FixAInt";
               Type = "int";
               break;
-            case C_Type.E_type_kind.REAL:
+            case C_Type.E_kind_type.REAL:
               Ename = "real";
               EArrayname = "ArrayReal";
               EFixedname = "FixAReal";
               Type = "double";
               break;
-            case C_Type.E_type_kind.STR:
+            case C_Type.E_kind_type.STR:
               Ename = "str";
               EArrayname = "ArrayStr";
               EFixedname = "FixAStr";
               Type = "String";
               break;
-            case C_Type.E_type_kind.OBJ:
-            case C_Type.E_type_kind.STE:
+            case C_Type.E_kind_type.CLASS:
+            case C_Type.E_kind_type.STRUCTURE:
               Ename = "obj";
               Type = "Ref_obj";
               EArrayname = "ArrayObjHard";
@@ -716,7 +716,7 @@ namespace AL4_project {
           }
           else if (((C_Var)Data.Obj).F_Is_array && !(F_update_from_shadow_obj)
                    && !AL4.AL4_system.Single_symbol(((C_Var)Data.Obj).F_Names[0], ((C_Var)Data.Obj).F_Names[0].Length - 1).Equals("_")
-                   && new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
+                   && new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
             // Every generated access is guarded by Fields.Count > index, so an interpreted object
             // with fewer fields than the compiled class skips the missing ones instead of
             // throwing.
@@ -729,13 +729,13 @@ namespace AL4_project {
             F_Code.Add("\t\t}");
           }
           else if (((C_Var)Data.Obj).F_Is_fixed && !(F_update_from_shadow_obj)
-                   && !new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)
+                   && !new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)
                    && !((C_Var)Data.Obj).F_Names[0].Equals("DATA")) {
             F_Code.Add("\t\tif (((AL4_object_interpreted)Obj_i.Obj).Fields.Count > " + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + ")");
             F_Code.Add("\t\t\t((" + Full_name + ")shadow.Obj)." + ((C_Var)Data.Obj).M_Final_name() + " = (" + EFixedname + ")(((AL4_object_interpreted)Obj_i.Obj).Fields[" + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + "]);/*a5*/");
           }
           else if (((C_Var)Data.Obj).F_Is_fixed && F_update_from_shadow_obj
-                   && !new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)
+                   && !new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)
                    && !((C_Var)Data.Obj).F_Names[0].Equals("DATA")) {
             F_Code.Add("\t\tif (((AL4_object_interpreted)Obj_i.Obj).Fields.Count > " + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + ")");
             F_Code.Add("\t\t\t(((AL4_object_interpreted)Obj_i.Obj).Fields[" + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + "]) = ((" + Full_name + ")shadow.Obj)." + ((C_Var)Data.Obj).M_Final_name() + ";/*a6*/");
@@ -764,7 +764,7 @@ namespace AL4_project {
                 F_Code.Add("\t\t\t((" + Full_name + ")shadow.Obj)." + ((C_Var)Data.Obj).M_Final_name() + " = (byte)i;/*a9*/");
                 F_Code.Add("\t\t}");
               }
-              else if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
+              else if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
                 F_Code.Add("\t\tif (((AL4_object_interpreted)Obj_i.Obj).Fields.Count > " + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + ")");
                 F_Code.Add("\t\t{");
                 F_Code.Add("\t\t\tRef_obj rFld = (Ref_obj)((AL4_object_interpreted)Obj_i.Obj).Fields[" + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + "];/*b1*/");
@@ -792,7 +792,7 @@ namespace AL4_project {
               else {
                 Link_type = "hard";
               }
-              if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
+              if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)Data.Obj).F_Type_.Obj).F_Kind)) {
                 F_Code.Add("\t\tif (((AL4_object_interpreted)Obj_i.Obj).Fields.Count > " + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + ")");
                 F_Code.Add("\t\t{");
                 F_Code.Add("\t\t\tRef_obj rFld = (Ref_obj)((AL4_object_interpreted)Obj_i.Obj).Fields[" + AL4.AL4_system.Str(((C_Var)Data.Obj).F_Field_index) + "];/*b5*/");
@@ -851,24 +851,24 @@ namespace AL4_project {
             Type = "DynA";
           }
           switch (((C_Type)X_T.Obj).F_Kind) {
-            case C_Type.E_type_kind.BOOL:
+            case C_Type.E_kind_type.BOOL:
               Type += "Bool";
               break;
-            case C_Type.E_type_kind.BYTE:
-            case C_Type.E_type_kind.ENU:
+            case C_Type.E_kind_type.BYTE:
+            case C_Type.E_kind_type.ENUM:
               Type += "Byte";
               break;
-            case C_Type.E_type_kind.INT:
+            case C_Type.E_kind_type.INT:
               Type += "Int";
               break;
-            case C_Type.E_type_kind.REAL:
+            case C_Type.E_kind_type.REAL:
               Type += "Real";
               break;
-            case C_Type.E_type_kind.STR:
+            case C_Type.E_kind_type.STR:
               Type += "Str";
               break;
-            case C_Type.E_type_kind.OBJ:
-            case C_Type.E_type_kind.STE:
+            case C_Type.E_kind_type.CLASS:
+            case C_Type.E_kind_type.STRUCTURE:
               Type += "Obj";
               if (!(X_Fix)) {
                 Type += "Hard";
@@ -879,24 +879,24 @@ namespace AL4_project {
           return Result;
         }
         switch (((C_Type)X_T.Obj).F_Kind) {
-          case C_Type.E_type_kind.BOOL:
+          case C_Type.E_kind_type.BOOL:
             Type = "Boolean";
             break;
-          case C_Type.E_type_kind.BYTE:
-          case C_Type.E_type_kind.ENU:
+          case C_Type.E_kind_type.BYTE:
+          case C_Type.E_kind_type.ENUM:
             Type = "byte";
             break;
-          case C_Type.E_type_kind.INT:
+          case C_Type.E_kind_type.INT:
             Type = "int";
             break;
-          case C_Type.E_type_kind.REAL:
+          case C_Type.E_kind_type.REAL:
             Type = "Double";
             break;
-          case C_Type.E_type_kind.STR:
+          case C_Type.E_kind_type.STR:
             Type = "String";
             break;
-          case C_Type.E_type_kind.OBJ:
-          case C_Type.E_type_kind.STE:
+          case C_Type.E_kind_type.CLASS:
+          case C_Type.E_kind_type.STRUCTURE:
             Type = "Ref_obj";
             break;
         }
@@ -922,24 +922,24 @@ namespace AL4_project {
       string Obj_name;
       Obj_name = "";
       switch (X_K) {
-        case C_Type.E_type_kind.BOOL:
+        case C_Type.E_kind_type.BOOL:
           Obj_name = "push_bool";
           break;
-        case C_Type.E_type_kind.BYTE:
-        case C_Type.E_type_kind.ENU:
+        case C_Type.E_kind_type.BYTE:
+        case C_Type.E_kind_type.ENUM:
           Obj_name = "push_int";
           break;
-        case C_Type.E_type_kind.INT:
+        case C_Type.E_kind_type.INT:
           Obj_name = "push_int";
           break;
-        case C_Type.E_type_kind.REAL:
+        case C_Type.E_kind_type.REAL:
           Obj_name = "push_real";
           break;
-        case C_Type.E_type_kind.STR:
+        case C_Type.E_kind_type.STR:
           Obj_name = "push_str";
           break;
-        case C_Type.E_type_kind.OBJ:
-        case C_Type.E_type_kind.STE:
+        case C_Type.E_kind_type.CLASS:
+        case C_Type.E_kind_type.STRUCTURE:
           Obj_name = "push_object";
           break;
       }
@@ -959,25 +959,25 @@ namespace AL4_project {
       // Byte and enum results are popped as int and then cast with (byte). Object results are cast
       // to Ref_obj.
       switch (((C_Type)X_T.Obj).F_Kind) {
-        case C_Type.E_type_kind.BOOL:
+        case C_Type.E_kind_type.BOOL:
           Obj_name = "pop_bool";
           break;
-        case C_Type.E_type_kind.BYTE:
-        case C_Type.E_type_kind.ENU:
+        case C_Type.E_kind_type.BYTE:
+        case C_Type.E_kind_type.ENUM:
           Obj_name = "pop_int";
           Obj_name2 = "(byte)";
           break;
-        case C_Type.E_type_kind.INT:
+        case C_Type.E_kind_type.INT:
           Obj_name = "pop_int";
           break;
-        case C_Type.E_type_kind.REAL:
+        case C_Type.E_kind_type.REAL:
           Obj_name = "pop_real";
           break;
-        case C_Type.E_type_kind.STR:
+        case C_Type.E_kind_type.STR:
           Obj_name = "pop_str";
           break;
-        case C_Type.E_type_kind.OBJ:
-        case C_Type.E_type_kind.STE:
+        case C_Type.E_kind_type.CLASS:
+        case C_Type.E_kind_type.STRUCTURE:
           Obj_name = "pop_object";
           Obj_name2 = "(Ref_obj)";
           break;
@@ -1019,27 +1019,27 @@ namespace AL4_project {
           if (!(((C_Var)P.Obj).F_Is_array)) {
             Invalue = "";
             switch (((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) {
-              case C_Type.E_type_kind.BOOL:
+              case C_Type.E_kind_type.BOOL:
                 Outvalue = "(Boolean)";
                 break;
-              case C_Type.E_type_kind.BYTE:
-              case C_Type.E_type_kind.ENU:
+              case C_Type.E_kind_type.BYTE:
+              case C_Type.E_kind_type.ENUM:
                 Outvalue = "(byte)Convert.ToInt32(";
                 Invalue = ")";
                 break;
-              case C_Type.E_type_kind.INT:
+              case C_Type.E_kind_type.INT:
                 Outvalue = "Convert.ToInt32(";
                 Invalue = ")";
                 break;
-              case C_Type.E_type_kind.REAL:
+              case C_Type.E_kind_type.REAL:
                 Outvalue = "Convert.ToDouble(";
                 Invalue = ")";
                 break;
-              case C_Type.E_type_kind.STR:
+              case C_Type.E_kind_type.STR:
                 Outvalue = "(String)";
                 break;
-              case C_Type.E_type_kind.OBJ:
-              case C_Type.E_type_kind.STE:
+              case C_Type.E_kind_type.CLASS:
+              case C_Type.E_kind_type.STRUCTURE:
                 Outvalue = "(Ref_obj)";
                 break;
             }
@@ -1047,7 +1047,7 @@ namespace AL4_project {
             // Each object parameter is passed as its shadow (P1, P2 ...), and NONE is passed as
             // the NONE object. Object fields of the parameter are given shadows as well, through
             // M_call_get_shadow_nested.
-            if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
+            if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
               F_Code.Add("\t\t\tRef_obj P" + AL4.AL4_system.Str(i + 1) + " = AL4_object.NoneObj_AL4_object.hard_link;/*c2*/");
               F_Code.Add("\t\t\tif (!p" + AL4.AL4_system.Str(i + 1) + ".Obj.Is_NONE_object)");
               F_Code.Add("\t\t\t\tP" + AL4.AL4_system.Str(i + 1) + " = ((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).get_Shadow();/*c3*/");
@@ -1058,7 +1058,7 @@ namespace AL4_project {
             F_Code.Add("\t\t\t" + Type + " p" + AL4.AL4_system.Str(i + 1) + " = (" + Type + ")NATIVE_interprete.Stack[NATIVE_interprete.RP + " + AL4.AL4_system.Str(i + 2) + "];/*c4*/");
           }
         }
-        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_Modifier_set.STATI])) {
+        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
           F_Code.Add("\t\t\t" + ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Final_name + " _This = (" + ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Final_name + ")" + '\t' + "((Ref_obj)NATIVE_interprete.pop_object()).Obj;/*c5*/");
         }
         if (!AL4.AL4_system.Is_none(((C_Fun)X_F.Obj).F_Result)) {
@@ -1072,7 +1072,7 @@ namespace AL4_project {
         else {
           F_Code.Add("\t\t\t");
         }
-        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_Modifier_set.STATI])) {
+        if (!(((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
           F_Code[F_Code.Count - 1] += "_This.Do." + ((C_Fun)X_F.Obj).F_Final_name + "(";
         }
         else {
@@ -1082,7 +1082,7 @@ namespace AL4_project {
         Param_count = ((C_Fun)X_F.Obj).F_Param.Count;
         for (int j = 0; j < Param_count; j++) {
           V = ((C_Fun)X_F.Obj).F_Param[j].Obj.Assign_hard(V);
-          if (!(((C_Var)V.Obj).F_Is_array) && new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)V.Obj).F_Type_.Obj).F_Kind)) {
+          if (!(((C_Var)V.Obj).F_Is_array) && new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)V.Obj).F_Type_.Obj).F_Kind)) {
             F_Code[F_Code.Count - 1] += "P" + AL4.AL4_system.Str(j + 1) + ", ";
           }
           else {
@@ -1093,7 +1093,7 @@ namespace AL4_project {
         // An object result comes back as a shadow. The generated code creates a new interpreted
         // object of the mapped type, attaches the result as its shadow, and fills the fields from
         // it before pushing.
-        if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind)) {
+        if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind)) {
           F_Code.Add("\t\t\tRef_obj result = NATIVE_interprete.New_object(AL4_system.Table_original_types_to_new_types[" + AL4.AL4_system.Str(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Type_total_index) + "], " + AL4.AL4_system.Str(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Type_total_index) + ");/*c7*/");
           F_Code.Add("\t\t\t((AL4_object_interpreted)result.Obj).shadow_ = Result;/*c8*/");
           F_Code.Add("\t\t\t((AL4_object_interpreted)result.Obj).update_from_Shadow();/*c9*/");
@@ -1108,11 +1108,11 @@ namespace AL4_project {
         Last_param = ((C_Fun)X_F.Obj).F_Param.Count - 1;
         for (i = 0; i <= Last_param; i++) {
           P = ((C_Fun)X_F.Obj).F_Param[i].Obj.Assign_hard(P);
-          if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
+          if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
             F_Code.Add("\t\t\tif (!p" + AL4.AL4_system.Str(i + 1) + ".Obj.Is_NONE_object)");
             F_Code.Add("\t\t\t\t((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).update_from_Shadow();/*d4*/");
           }
-          else if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
+          else if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
             F_Code.Add("\t\t\t((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).update_from_Shadow();/*d5*/");
           }
         }
@@ -1143,7 +1143,7 @@ namespace AL4_project {
         Count = ((C_Type)X_T.Obj).F_Field.Count;
         for (int i = 0; i < Count; i++) {
           F = ((C_Type)X_T.Obj).F_Field[i].Obj.Assign_hard(F);
-          if (new AL4.FixAInt(new int[] { C_Type.E_type_kind.OBJ, C_Type.E_type_kind.STE }).Contains(((C_Type)((C_Var)F.Obj).F_Type_.Obj).F_Kind)
+          if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)F.Obj).F_Type_.Obj).F_Kind)
               && !AL4.AL4_system.Single_symbol(((C_Var)F.Obj).F_Names[0], ((C_Var)F.Obj).F_Names[0].Length - 1).Equals("_")) {
             if (!(((C_Var)F.Obj).F_Is_array)) {
               Tmp = "";

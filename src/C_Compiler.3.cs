@@ -2,7 +2,7 @@ using System;
 using AL4;
 
 namespace AL4_project {
-  public class C_Compiler : AL4_object {
+  public partial class C_Compiler : AL4_object {
 
     private static int CNT_M_structure_match;
     /// <summary>

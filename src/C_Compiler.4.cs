@@ -11,7 +11,7 @@ using Ref = AL4.Ref_obj;
 /// The compiler object that holds the built-in constants, the built-in "this" expression and the
 /// system function descriptors filled in by M_Init_const.
 /// </summary>
-public class C_Compiler : AL4_object
+public partial class C_Compiler : AL4_object
 {
 /// <summary>
 /// Builds every built-in constant and system function once and stores each in its own field on this

@@ -50,9 +50,9 @@ public partial class C_Compiler : AL4_object {
                             // enum-typed one, its enclosing class (F_In_class_) is recorded
                             // instead, because the enum has no entry of its own. Other kinds are
                             // ignored.
-                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Class && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
+                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
                                 F_Classes_used.Add_obj_hard(((C_Var)(object)variable.Obj).F_Type_);
-                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Enum && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
+                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
                                 F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_);
                             };
                         };
@@ -62,18 +62,18 @@ public partial class C_Compiler : AL4_object {
                         int index = 0;
                         for (; index < localCount; index++) {
                             variable = ((C_Fun)(object)X_F.Obj).F_Local_var[index].Obj.Assign_hard(variable);
-                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Class && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
+                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
                                 F_Classes_used.Add_obj_hard(((C_Var)(object)variable.Obj).F_Type_);
-                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Enum && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
+                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
                                 F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_);
                             };
                         };
                      };
                      // The result variable is treated like a parameter: a class result adds its
                      // type, and an enum result adds the class that declares the enum.
-                     if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Class && !F_Classes_used.Contains(((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_)) {
+                     if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_)) {
                          F_Classes_used.Add_obj_hard(((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_);
-                     } else if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) FieldKind.E_Enum && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)) {
+                     } else if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)) {
                          F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_);
                      };
                  } finally  {
@@ -207,7 +207,7 @@ public partial class C_Compiler : AL4_object {
                                         // String is included here but not in
                                         // M_collect_class_type_used's own field scan; strings with
                                         // an empty F_Path return there at once.
-                                        if (!new FixAInt(new int[]{(int) FieldKind.E_Class, (int) FieldKind.E_String, (int) FieldKind.E_Enum}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
+                                        if (!new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.STR, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
                                             continue;
                                         };
                                         M_collect_class_type_used(((C_Var)(object)field.Obj).F_Type_);
@@ -311,7 +311,7 @@ public partial class C_Compiler : AL4_object {
                     if (AL4_system.Is_none(fun)) {
                         return result;
                     };
-                    if (((C_Fun)(object)fun.Obj).F_Modifiers[(int) FuncModif.E_callback]) {
+                    if (((C_Fun)(object)fun.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK]) {
                         result = true;
                         return result;
                     };
@@ -350,7 +350,7 @@ public partial class C_Compiler : AL4_object {
                      F_indent_c = F_indent_c + "e  ";
                      // The type is added before its members are scanned. A recursive reference
                      // back to this class then sees it as present and does not loop.
-                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) FieldKind.E_Class && !F_Classes_used.Contains(X_T)) {
+                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(X_T)) {
                          F_Classes_used.Add_obj_hard(X_T);
                          string constructIndent = F_indent_c;
                          try {
@@ -374,7 +374,7 @@ public partial class C_Compiler : AL4_object {
                                 int fieldIndex = 0;
                                 for (; fieldIndex < fieldCount; fieldIndex++) {
                                     field = ((C_Type)(object)X_T.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
-                                    if (new FixAInt(new int[]{(int) FieldKind.E_Class, (int) FieldKind.E_Enum}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
+                                    if (new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
                                         M_collect_class_type_used(((C_Var)(object)field.Obj).F_Type_);
                                     };
                                 };
@@ -437,7 +437,7 @@ public partial class C_Compiler : AL4_object {
                                     if (!F_Debugging) {
                                         break;
                                     };
-                                    if (!((C_Var)(object)field.Obj).F_Modifier[(int) FldModif.E_with_access_trap]) {
+                                    if (!((C_Var)(object)field.Obj).F_Modifier[(int) C_Var.E_var_mod.TRAP]) {
                                         continue;
                                     };
                                     if (!AL4_system.Is_none(((C_Var)(object)field.Obj).F_Trap_read_)) {
@@ -454,7 +454,7 @@ public partial class C_Compiler : AL4_object {
                      };
                      // Enums have no entry of their own. The class that declares the enum is
                      // recorded, but it is not scanned further here.
-                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) FieldKind.E_Enum && !F_Classes_used.Contains(((C_Type)(object)X_T.Obj).F_In_class_)) {
+                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)X_T.Obj).F_In_class_)) {
                          F_Classes_used.Add_obj_hard(((C_Type)(object)X_T.Obj).F_In_class_);
                      };
                  } finally  {
@@ -549,7 +549,7 @@ public partial class C_Compiler : AL4_object {
                         };
                         // Both limits are checked on each candidate. Once either limit is reached,
                         // the remaining unused methods are kept.
-                        if (((C_Fun)(object)method.Obj).F_Modifiers[(int) FuncModif.E_static] && !((C_Fun)(object)method.Obj).F_Modifiers[(int) FuncModif.E_native] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Modifiers[(int) FuncModif.E_callback] && F_Count_R1 < M_Maximum_op("R1") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
+                        if (((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && !((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK] && F_Count_R1 < M_Maximum_op("R1") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
                             F_count_removed_static_f = F_count_removed_static_f + 1;
                             M_Console_color(0 + 11);
                             M_report_remove_method(method, "R1", F_Count_R1);
@@ -629,7 +629,7 @@ public partial class C_Compiler : AL4_object {
                            if (toRemove.Contains(method)) {
                                continue;
                            };
-                           if (((C_Fun)(object)method.Obj).F_Modifiers[(int) FuncModif.E_static] && ((C_Fun)(object)method.Obj).F_Modifiers[(int) FuncModif.E_native] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Final_name.Equals("-") && F_Count_R2 < M_Maximum_op("R2") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
+                           if (((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && ((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Final_name.Equals("-") && F_Count_R2 < M_Maximum_op("R2") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
                                toRemove.Add_obj_hard(method);
                            };
                        };

@@ -186,9 +186,6 @@ public partial class C_Compiler
 	static int CNT_M_Compile;
 	static int CNT_M_cascade_functions_flags;
 	static int CNT_M_cascade_all_deleting_fun;
-	static int CNT_M_structure_match;
-	static int CNT_M_redirect_var_class;
-	static int CNT_M_redirect_structure;
 	static int CNT_M_Init_const;
 	static int CNT_M_renumber_all_functions;
 	static int CNT_M_StrZ;
@@ -283,7 +280,7 @@ public partial class C_Compiler
 			// The new expression is stored with a hard reference, and the creation count is then
 			// dropped by one, so F_e0 ends up as its only owner.
 			F_e0=C_Expr.New().Obj.Assign_hard(F_e0);F_e0.Ref_dec_hard();
-			((C_Expr)(F_e0.Obj.write)).F_Operation=C_Expr_op.eConst;
+			((C_Expr)(F_e0.Obj.write)).F_Operation=C_Expr.E_operation.CONST;
 			((C_Expr)(F_e0.Obj.write)).F_Var_arg=F_N0_c.Obj.Assign_hard(((C_Expr)(F_e0.Obj.write)).F_Var_arg);
 		}
 		// The caller gets its own hard reference to the one shared expression, so it must not
@@ -301,7 +298,7 @@ public partial class C_Compiler
 		if(AL4_system.Is_none(F_e1))
 		{
 			F_e1=C_Expr.New().Obj.Assign_hard(F_e1);F_e1.Ref_dec_hard();
-			((C_Expr)(F_e1.Obj.write)).F_Operation=C_Expr_op.eConst;
+			((C_Expr)(F_e1.Obj.write)).F_Operation=C_Expr.E_operation.CONST;
 			((C_Expr)(F_e1.Obj.write)).F_Var_arg=F_N1_c.Obj.Assign_hard(((C_Expr)(F_e1.Obj.write)).F_Var_arg);
 		}
 		result=F_e1.Obj.Assign_hard(result);
@@ -316,7 +313,7 @@ public partial class C_Compiler
 		if(AL4_system.Is_none(F_em1))
 		{
 			F_em1=C_Expr.New().Obj.Assign_hard(F_em1);F_em1.Ref_dec_hard();
-			((C_Expr)(F_em1.Obj.write)).F_Operation=C_Expr_op.eConst;
+			((C_Expr)(F_em1.Obj.write)).F_Operation=C_Expr.E_operation.CONST;
 			((C_Expr)(F_em1.Obj.write)).F_Var_arg=F_M1_c.Obj.Assign_hard(((C_Expr)(F_em1.Obj.write)).F_Var_arg);
 		}
 		result=F_em1.Obj.Assign_hard(result);
@@ -335,7 +332,7 @@ public partial class C_Compiler
 			// M_Init_system_types before the first call. If it is not, the variable gets the None
 			// type.
 			F_e_Max_int=C_Expr.New().Obj.Assign_hard(F_e_Max_int);F_e_Max_int.Ref_dec_hard();
-			((C_Expr)(F_e_Max_int.Obj.write)).F_Operation=C_Expr_op.eConst;
+			((C_Expr)(F_e_Max_int.Obj.write)).F_Operation=C_Expr.E_operation.CONST;
 			((C_Expr)(F_e_Max_int.Obj.write)).F_Var_arg=C_Var.New().Obj.Assign_hard(((C_Expr)(F_e_Max_int.Obj.write)).F_Var_arg);
 			((C_Expr)(F_e_Max_int.Obj)).F_Var_arg.Ref_dec_hard();
 			((C_Var)((C_Expr)(F_e_Max_int.Obj.write)).F_Var_arg.Obj.write).F_Line=0;

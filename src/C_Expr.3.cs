@@ -80,7 +80,7 @@ namespace AL4_project
 								// New() plus Assign_hard counts the object twice; one reference is
 								// dropped so the result holds exactly one.
 								result.Ref_dec_hard();
-								((C_Expr)result.Obj.write).F_Operation = (int)E_operation.op_call;
+								((C_Expr)result.Obj.write).F_Operation = (int)E_operation.FUN;
 								((C_Expr)result.Obj.write).F_Fun_ = ((C_Compiler)M_comp(X_Parse).Obj).F_TEST_f.Obj.Assign_weak(((C_Expr)result.Obj.write).F_Fun_);
 								((C_Expr)result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 								((C_Expr)result.Obj.write).F_At_pos = X_pos;
@@ -96,7 +96,7 @@ namespace AL4_project
 					{
 						result = (New()).Obj.Assign_hard(result);
 						result.Ref_dec_hard();
-						((C_Expr)result.Obj.write).F_Operation = (int)E_operation.op_root_var;
+						((C_Expr)result.Obj.write).F_Operation = (int)E_operation.VAR;
 						((C_Expr)result.Obj.write).F_Var_arg = const_var.Obj.Assign_hard(((C_Expr)result.Obj.write).F_Var_arg);
 						((C_Expr)result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 						((C_Expr)result.Obj.write).F_At_pos = X_pos;
@@ -241,12 +241,12 @@ namespace AL4_project
 						case (2):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Len.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_string)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.STR)); break;
 							}
 						case (3):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Name.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_enum)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (4):
 							{
@@ -257,13 +257,13 @@ namespace AL4_project
 							}
 						case (5):
 							{
-								if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_boolean))
+								if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.BOOL))
 								{
 									fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_BoolStr.Obj.Assign_hard(fun);
 								}
 								else
 								{
-									if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_real))
+									if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.REAL))
 									{
 										fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealStr.Obj.Assign_hard(fun);
 									}
@@ -287,19 +287,19 @@ namespace AL4_project
 							}
 						case (6):
 							{
-								if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_real))
+								if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.REAL))
 								{
 									fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_RealInt.Obj.Assign_hard(fun);
 								}
 								else
 								{
-									if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_enum))
+									if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM))
 									{
 										fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_EnumInt.Obj.Assign_hard(fun);
 									}
 									else
 									{
-										if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_string))
+										if ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.STR))
 										{
 											fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_StrInt.Obj.Assign_hard(fun);
 										}
@@ -314,7 +314,7 @@ namespace AL4_project
 						case (7):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Next.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_enum)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (8):
 							{
@@ -325,27 +325,27 @@ namespace AL4_project
 						case (9):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_First.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_enum)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (10):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Last.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_enum)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (11):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Clone.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_reference)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.CLASS)); break;
 							}
 						case (12):
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Dismiss.Obj.Assign_hard(fun);
-								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_reference)); break;
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.CLASS)); break;
 							}
 					}
 					call = (New()).Obj.Assign_hard(call);
 					call.Ref_dec_hard();
-					((C_Expr)call.Obj.write).F_Operation = (int)E_operation.op_call;
+					((C_Expr)call.Obj.write).F_Operation = (int)E_operation.FUN;
 					((C_Expr)call.Obj.write).F_Fun_ = fun.Obj.Assign_weak(((C_Expr)call.Obj.write).F_Fun_);
 					((C_Expr)call.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 					((C_Expr)call.Obj.write).F_At_pos = X_Pos;
@@ -447,7 +447,7 @@ namespace AL4_project
 							// Removing from an array of class objects marks the current function
 							// as deleting objects; this flag is set even if the later checks
 							// reject the call.
-							if (((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_class) && (new FixAStr(new string[]{"DELETE", "REMOVE"}).Contains(C_String_functions.M_Upper(X_Id)))))
+							if (((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.CLASS) && (new FixAStr(new string[]{"DELETE", "REMOVE"}).Contains(C_String_functions.M_Upper(X_Id)))))
 							{
 								((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_Is_deleting_obj = true;
 							}
@@ -479,7 +479,7 @@ namespace AL4_project
 										// kind.
 										ok = ((((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind) == (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind))
 || ((new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind)) && (new FixAInt(new Int32[] {2, 1, 6}).Contains(((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind)));
-										ok = ok && ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) != ((int)E_kind_type.kind_enum) || (((C_Expr)arg1.Obj).M_Type_expr() == ((C_Expr)arg2.Obj).M_Type_expr()));
+										ok = ok && ((((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) != ((int)C_Type.E_kind_type.ENUM) || (((C_Expr)arg1.Obj).M_Type_expr() == ((C_Expr)arg2.Obj).M_Type_expr()));
 										ok = ok && !(((C_Expr)arg2.Obj).M_Is_array());
 									}
 									else
@@ -487,7 +487,7 @@ namespace AL4_project
 										// Without an array, FIND searches one string in another;
 										// both arguments must be non-array strings.
 										fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Find_str.Obj.Assign_hard(fun);
-										ok = !(((C_Expr)arg1.Obj).M_Is_array()) && !(((C_Expr)arg2.Obj).M_Is_array()) && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_string) && (((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind) == ((int)E_kind_type.kind_string);
+										ok = !(((C_Expr)arg1.Obj).M_Is_array()) && !(((C_Expr)arg2.Obj).M_Is_array()) && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.STR) && (((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.STR);
 									}
 									break;
 								}
@@ -499,7 +499,7 @@ namespace AL4_project
 									ok = ok && ((((C_Type)type2.Obj).F_Kind) == (((C_Type)type1.Obj).F_Kind) || ((new FixAInt(new Int32[] {1, 6, 2}).Contains(((C_Type)type1.Obj).F_Kind)) && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)type2.Obj).F_Kind))));
 									// Enum item and value types must be the same type object;
 									// equal kinds alone are not enough.
-									ok = ok && ((((C_Type)type1.Obj).F_Kind) != ((int)E_kind_type.kind_enum) || (type1 == type2));
+									ok = ok && ((((C_Type)type1.Obj).F_Kind) != ((int)C_Type.E_kind_type.ENUM) || (type1 == type2));
 									break;
 								}
 							case (2):
@@ -508,7 +508,7 @@ namespace AL4_project
 									ok = ((C_Expr)arg1.Obj).M_Is_array();
 									ok = ok && !(((C_Expr)arg2.Obj).M_Is_array());
 									ok = ok && ((((C_Type)type2.Obj).F_Kind) == (((C_Type)type1.Obj).F_Kind) || ((new FixAInt(new Int32[] {1, 6, 2}).Contains(((C_Type)type1.Obj).F_Kind)) && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)type2.Obj).F_Kind))));
-									ok = ok && ((((C_Type)type1.Obj).F_Kind) != ((int)E_kind_type.kind_enum) || (type1 == type2));
+									ok = ok && ((((C_Type)type1.Obj).F_Kind) != ((int)C_Type.E_kind_type.ENUM) || (type1 == type2));
 									break;
 								}
 							case (3):
@@ -542,7 +542,7 @@ namespace AL4_project
 						}
 						call = (New()).Obj.Assign_hard(call);
 						call.Ref_dec_hard();
-						((C_Expr)call.Obj.write).F_Operation = (int)E_operation.op_call;
+						((C_Expr)call.Obj.write).F_Operation = (int)E_operation.FUN;
 						((C_Expr)call.Obj.write).F_Fun_ = fun.Obj.Assign_weak(((C_Expr)call.Obj.write).F_Fun_);
 						((C_Expr)call.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 						((C_Expr)call.Obj.write).F_At_pos = X_Pos;
@@ -575,7 +575,7 @@ namespace AL4_project
 							ok = ok && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)type3.Obj).F_Kind));
 							call = (New()).Obj.Assign_hard(call);
 							call.Ref_dec_hard();
-							((C_Expr)call.Obj.write).F_Operation = (int)E_operation.op_call;
+							((C_Expr)call.Obj.write).F_Operation = (int)E_operation.FUN;
 							((C_Expr)call.Obj.write).F_Fun_ = fun.Obj.Assign_weak(((C_Expr)call.Obj.write).F_Fun_);
 							((C_Expr)call.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 							((C_Expr)call.Obj.write).F_At_pos = X_Pos;

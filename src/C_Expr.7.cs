@@ -34,7 +34,7 @@ namespace AL4_project
 				// are made from its point of view.
 				a_Type = ((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(a_Type);
 				/*Not a class/structure or an array - handled as a chain of a value*/
-				a_Not_obj_op = ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_clazz && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_structure;
+				a_Not_obj_op = ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STRUCTURE;
 				// Arrays take the value path even when the element type is a class.
 				a_Not_obj_op = a_Not_obj_op || ((C_Expr)X_V.Obj).M_Is_array();
 				if(a_Not_obj_op)
@@ -46,7 +46,7 @@ namespace AL4_project
 				((C_Parser)X_Parse.Obj).M_Wait(".");
 				if(((C_Parser)X_Parse.Obj).M_Next_symbol("{"))
 				{
-				if((bool)((C_Expr)X_V.Obj).M_Is_array() || ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_clazz)
+				if((bool)((C_Expr)X_V.Obj).M_Is_array() || ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS)
 				{
 					((C_Parser)X_Parse.Obj).M_Err("Typecast operation is not applicable: " + ((C_Parser)X_Parse.Obj).M_Next20());
 				}
@@ -61,7 +61,7 @@ namespace AL4_project
 				((C_Expr)Result.Obj.write).F_At_pos = a_Pos;
 				// Casting to a non-class target is reported but still returns the node, so
 				// compilation can go on and report more errors.
-				if(((C_Type)((C_Expr)Result.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_clazz && ((C_Type)((C_Expr)Result.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_structure)
+				if(((C_Type)((C_Expr)Result.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS && ((C_Type)((C_Expr)Result.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STRUCTURE)
 				{
 					((C_Parser)X_Parse.Obj).M_Err("Typecast not to class/structure type: " + ((C_Type)((C_Expr)Result.Obj).F_Type_obj_.Obj).M_Whole_name() );
 				}
@@ -138,7 +138,7 @@ namespace AL4_project
 				return Result;
 				}
 				/*SCRIPT: <: 1-level search for possibly overloaded function field of the type: V.M_Type_expr.M_Full_name :>*/
-				if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.Type_clazz)
+				if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
 				{
 				a_Fun = ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Search_fun(a_Name, 6, true).Obj.Assign_hard(a_Fun);
 				}
@@ -152,7 +152,7 @@ namespace AL4_project
 				// The second level runs only when the first level found nothing; that includes
 				// every structure-typed prefix.
 				a_Type2 = ((C_Expr)X_V.Obj).M_Type_expr().Obj.Assign_hard(a_Type2);
-				if(((C_Type)a_Type2.Obj).F_Kind == C_Type.Type_structure)
+				if(((C_Type)a_Type2.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
 				{
 					a_Type2 = ((C_Type)a_Type2.Obj).F_In_class_.Obj.Assign_hard(a_Type2);
 				}
@@ -174,7 +174,7 @@ namespace AL4_project
 						{
 							/*Exactly the same type. ok*/
 						}
-						else if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.Type_clazz && (bool)((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Is_descend(((C_Fun)a_Fun2.Obj).M_First_param_type(), M_comp(X_Parse)))
+						else if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS && (bool)((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Is_descend(((C_Fun)a_Fun2.Obj).M_First_param_type(), M_comp(X_Parse)))
 						{
 							/*Descendant object. ok*/
 						}
@@ -208,14 +208,14 @@ namespace AL4_project
 					a_Fun3 = ((C_Fun)a_Fun.Obj).F_Overloaded_[overload_idx2].Obj.Assign_hard(a_Fun3);
 					// F_Param[0] is read with no count check, so every overloaded variant is
 					// expected to take at least one parameter.
-					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.Type_clazz && (bool)((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Is_descend(((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_, M_comp(X_Parse)))
+					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && (bool)((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Is_descend(((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_, M_comp(X_Parse)))
 					{
 						a_Fun = a_Fun3.Obj.Assign_hard(a_Fun);
 						break;
 					}
 					// Structures and kind 4 match only on the exact same type, because descendant
 					// matching is applied to classes only.
-					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.Type_structure || ((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == 4)
+					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE || ((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == 4)
 					{
 						if(((C_Expr)X_V.Obj).M_Type_expr() == ((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_)
 						{
@@ -246,11 +246,11 @@ namespace AL4_project
 				}
 				else if(((C_Fun)a_Fun.Obj).F_Modifiers[3])
 				{
-				if(((C_Type)((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.Type_clazz && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_clazz)
+				if(((C_Type)((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS)
 				{
 					((C_Parser)X_Parse.Obj).M_Err("Static function first parameter is an object but the prefix expression is not an object: " + ((C_Fun)a_Fun.Obj).M_Whole_name());
 				}
-				else if(((C_Type)((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.Type_clazz && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.Type_clazz)
+				else if(((C_Type)((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
 				{
 					if(! ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).M_Is_descend(((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_, M_comp(X_Parse)))
 					{
@@ -258,7 +258,7 @@ namespace AL4_project
 					}
 				}
 				}
-				else if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.Type_clazz)
+				else if(((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS)
 				{
 				((C_Parser)X_Parse.Obj).M_Err("Calling method of object but the prefix expression is not an object: " + ((C_Fun)a_Fun.Obj).M_Whole_name());
 				}

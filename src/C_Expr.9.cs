@@ -20,33 +20,33 @@ AL4.AL4_system.Recursion_counter++;
 try {
 switch (F_Operation)
 {
-case E_operation.Var_o :
-case E_operation.Field_o :
+case E_operation.VAR :
+case E_operation.FIELD :
 // Looks at the last character of the first name, so a name like "x_" is weak; an empty name would
 // make the index -1.
 Result_1 = AL4.AL4_system.Single_symbol((((C_Var)(F_Var_arg.Obj)).F_Names[0]),(((C_Var)(F_Var_arg.Obj)).F_Names[0]).Length - 1).Equals("_")
   ;
 break;
 
-case E_operation.Index_o :
+case E_operation.INDEX :
 // Indexing keeps the weakness of the indexed expression, so "a_[i][j]" is weak through two levels.
 Result_1 = ((C_Expr)(F_Arg1_.Obj)).M_Is_weak()
   ;
 break;
 
-case E_operation.Unknown_o :
-case E_operation.Binary_o :
-case E_operation.Fun_o :
-case E_operation.Base_fun_o :
-case E_operation.System_fun_o :
-case E_operation.New_obj_o :
-case E_operation.Array_o :
-case E_operation.As_o :
-case E_operation.Const_o :
-case E_operation.Int2real_o :
-case E_operation.Not_b_o :
-case E_operation.Not_o :
-case E_operation.Neg_o :
+case E_operation.UNKNOWN :
+case E_operation.BINARY :
+case E_operation.FUN :
+case E_operation.BASE_FUN :
+case E_operation.SYSTEM_FUN :
+case E_operation.NEW_OBJ :
+case E_operation.ARRAY :
+case E_operation.AS :
+case E_operation.CONST :
+case E_operation.INT2REAL :
+case E_operation.NOT_B :
+case E_operation.NOT :
+case E_operation.NEG :
 Result_1 = false;
 break;
 };
@@ -76,7 +76,7 @@ var Result_2 = NoneObj_C_Expr.hard_link;
 Result_2 = C_Expr.New().Obj.Assign_hard(Result_2); 
 // The new variable is assigned hard and then released once, so the expression's field ends up
 // holding the only hard reference; the type link is weak because the type belongs to the compiler.
-Result_2.Obj.Owned_by(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun); ((C_Expr)(Result_2.Obj.write)).F_Operation = E_operation.Const_o; ((C_Expr)(Result_2.Obj.write)).F_Var_arg = C_Var.New().Obj.Assign_hard((((C_Expr)(Result_2.Obj.write)).F_Var_arg)); (((C_Expr)(Result_2.Obj)).F_Var_arg).Ref_dec_hard(); ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Line = E_line.Str_const; ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Type_ = ((C_Compiler)(M_comp(X_Parse).Obj)).F_TYPE_STR.Obj.Assign_weak((((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Type_)); ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Is_const = true; ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Str_c = X_Value; ((C_Var)(((C_Expr)(Result_2.Obj)).F_Var_arg.Obj)).M__Construct(); 
+Result_2.Obj.Owned_by(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun); ((C_Expr)(Result_2.Obj.write)).F_Operation = E_operation.CONST; ((C_Expr)(Result_2.Obj.write)).F_Var_arg = C_Var.New().Obj.Assign_hard((((C_Expr)(Result_2.Obj.write)).F_Var_arg)); (((C_Expr)(Result_2.Obj)).F_Var_arg).Ref_dec_hard(); ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Line = ((C_Parser)(X_Parse.Obj)).F_Line; ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Type_ = ((C_Compiler)(M_comp(X_Parse).Obj)).F_TYPE_STR.Obj.Assign_weak((((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Type_)); ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Is_const = true; ((C_Var)(((C_Expr)(Result_2.Obj.write)).F_Var_arg.Obj.write)).F_Str_c = X_Value; ((C_Var)(((C_Expr)(Result_2.Obj)).F_Var_arg.Obj)).M__Construct(); 
   return Result_2;
 }
 
@@ -101,12 +101,12 @@ System.Console.Write(" Is_fixed");
 }
 switch (F_Operation)
 {
-case E_operation.Unknown_o :
+case E_operation.UNKNOWN :
 System.Console.Write("" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Binary_o :
+case E_operation.BINARY :
 System.Console.Write(" op=" + Names_E_bin[F_Sign] + (char)13 + (char)10)
   ;
 // A binary node has either two operands in Arg1_/Arg2_ or, when Arg1_ is NONE, a list of operands
@@ -141,9 +141,9 @@ Li_2++;
 }
 break;
 
-case E_operation.Fun_o :
-case E_operation.Base_fun_o :
-case E_operation.System_fun_o :
+case E_operation.FUN :
+case E_operation.BASE_FUN :
+case E_operation.SYSTEM_FUN :
 System.Console.Write(" fun=" + ((C_Fun)(F_Fun_.Obj)).F_Names[0] + (char)13 + (char)10)
   ;
 var X_Len_2 = F_Items_.Count;
@@ -161,12 +161,12 @@ Li_3++;
 } while (Li_3<=Fin_2);
 break;
 
-case E_operation.Var_o :
+case E_operation.VAR :
 System.Console.Write(" var=" + ((C_Var)(F_Var_arg.Obj)).F_Names[0] + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Field_o :
+case E_operation.FIELD :
 System.Console.Write(" field=" + ((C_Var)(F_Var_arg.Obj)).F_Names[0] + (char)13 + (char)10)
   ;
 System.Console.Write(X_Level + "Arg1_=")
@@ -175,12 +175,12 @@ System.Console.Write(X_Level + "Arg1_=")
   ;
 break;
 
-case E_operation.New_obj_o :
+case E_operation.NEW_OBJ :
 System.Console.Write("" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Array_o :
+case E_operation.ARRAY :
 var X_Len_3 = F_Items_.Count;
 var Li_1 = 0;
 var Fin_3 = (X_Len_3) - 1;
@@ -196,7 +196,7 @@ Li_1++;
 } while (Li_1<=Fin_3);
 break;
 
-case E_operation.Index_o :
+case E_operation.INDEX :
 System.Console.Write("" + (char)13 + (char)10)
   ;
 System.Console.Write(X_Level + "Arg1_=")
@@ -217,17 +217,17 @@ System.Console.Write(X_Level + "Arg3_=")
 }
 break;
 
-case E_operation.As_o :
+case E_operation.AS :
 System.Console.Write("" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Const_o :
-// Constants print their value according to the type kind; Entry and Table constants print no value
+case E_operation.CONST :
+// Constants print their value according to the type kind; CLASS and STRUCTURE constants print no value
 // and no line break.
 switch (((C_Type)(((C_Var)(F_Var_arg.Obj)).F_Type_.Obj)).F_Kind)
 {
-case T_type.Binary_t :
+case C_Type.E_kind_type.BOOL :
 if (((C_Var)(F_Var_arg.Obj)).F_Bool_c)
 {
 System.Console.Write("TRUE" + (char)13 + (char)10)
@@ -239,32 +239,32 @@ System.Console.Write("FALSE" + (char)13 + (char)10)
   ;
 }break;
 
-case T_type.Int_t :
-case T_type.Enum_t :
-case T_type.Bit64_t :
+case C_Type.E_kind_type.INT :
+case C_Type.E_kind_type.ENUM :
+case C_Type.E_kind_type.BYTE :
 System.Console.Write(AL4.AL4_system.Str(((C_Var)(F_Var_arg.Obj)).F_Int_c) + (char)13 + (char)10)
   ;
 break;
 
-case T_type.Real_t :
+case C_Type.E_kind_type.REAL :
 System.Console.Write(AL4.AL4_system.Str(((C_Var)(F_Var_arg.Obj)).F_Real_c) + (char)13 + (char)10)
   ;
 break;
 
-case T_type.Str_t :
+case C_Type.E_kind_type.STR :
 System.Console.Write((((C_Var)(F_Var_arg.Obj)).F_Str_c) + (char)13 + (char)10)
   ;
 break;
 
-case T_type.Entry_t :
+case C_Type.E_kind_type.CLASS :
 break;
 
-case T_type.Table_t :
+case C_Type.E_kind_type.STRUCTURE :
 break;
 }
 break;
 
-case E_operation.Int2real_o :
+case E_operation.INT2REAL :
 System.Console.Write("(REAL)(" + (char)13 + (char)10)
   ;
 ((C_Expr)(F_Arg1_.Obj)).M_Test_output((X_Level + "  "))
@@ -273,7 +273,7 @@ System.Console.Write(")" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Not_b_o :
+case E_operation.NOT_B :
 System.Console.Write("(~")
   ;
 ((C_Expr)(F_Arg1_.Obj)).M_Test_output((X_Level + "  "))
@@ -282,7 +282,7 @@ System.Console.Write(")" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Not_o :
+case E_operation.NOT :
 System.Console.Write("(!")
   ;
 ((C_Expr)(F_Arg1_.Obj)).M_Test_output((X_Level + "  "))
@@ -291,7 +291,7 @@ System.Console.Write(")" + (char)13 + (char)10)
   ;
 break;
 
-case E_operation.Neg_o :
+case E_operation.NEG :
 System.Console.Write("(-")
   ;
 ((C_Expr)(F_Arg1_.Obj)).M_Test_output((X_Level + "  "))

@@ -9,6 +9,10 @@ namespace AL4_project
 																										public static Noneclass_C_Expr DummyObj_C_Expr;
 																										public static string[] Names_E_operation;
 																										public static string[] Names_E_bin;
+/// <summary>The values of F_Operation, in the order of Names_E_operation.</summary>
+public static class E_operation { public const int UNKNOWN = 0, BINARY = 1, FUN = 2, BASE_FUN = 3, SYSTEM_FUN = 4, VAR = 5, INDEX = 6, FIELD = 7, NEW_OBJ = 8, ARRAY = 9, AS = 10, CONST = 11, INT2REAL = 12, NOT_B = 13, NOT = 14, NEG = 15; }
+/// <summary>The binary operators of a BINARY operation (F_Sign), in the order of Names_E_bin.</summary>
+public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV = 3, REST = 4, AND_B = 5, OR_B = 6, XOR_B = 7, AND = 8, OR = 9, EQUAL = 10, LESS = 11, GREATER = 12, NOT_EQ = 13, LESS_OR_EQ = 14, GREATER_OR_EQ = 15, IN = 16, NOT_IN = 17, LIKE = 18, UNLIKE = 19, CONCAT = 20; }
 																										public int F_Operation;
 																										public Ref_obj F_Arg1_;
 																										public Ref_obj F_Arg2_;

@@ -61,7 +61,7 @@ public static AL4.FixAStr DATA;
     Result.F_Index_value_offset = 0;
     Result.F_Total_FOR = 0;
     // Overrides the F_Work = 0 set above; the later assignment is the one that takes effect.
-    Result.F_Work = E_work.Check_calls_o;
+    Result.F_Work = E_work.FOR;
     return Result.hard_link;
   }
 

@@ -15,8 +15,8 @@ public partial class C_Fun : AL4.AL4_object {
       switch (((C_Expr)X_S.Obj).F_Operation) {
         
         // Variable or item.
-        case C_Expr.Enm_Operation.Enm_Var:
-        case C_Expr.Enm_Operation.Enm_Get_item: {
+        case C_Expr.E_operation.VAR:
+        case C_Expr.E_operation.INDEX: {
           ((C_Assign)X_R.Obj.write).F_Dest = 
           X_S.Obj.Assign_hard(((C_Assign)X_R.Obj.write).F_Dest);
           ((C_Assign)X_R.Obj.write).F_Source = 
@@ -27,7 +27,7 @@ public partial class C_Fun : AL4.AL4_object {
         }
         
         // Setter or field.
-        case C_Expr.Enm_Operation.Enm_Set: {
+        case C_Expr.E_operation.FIELD: {
           // Field of local records (including this).
           if (M_is_field_of_variable(((C_Expr)X_S.Obj).F_Arg1_)) {
             ((C_Assign)X_R.Obj.write).F_Dest = 
@@ -58,7 +58,7 @@ public partial class C_Fun : AL4.AL4_object {
             Obj.Assign_hard(((C_Assign)X_R.Obj.write).F_Source);
             ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-            write).F_Operation = C_Expr.Enm_Operation.Enm_Call_function;
+            write).F_Operation = C_Expr.E_operation.FUN;
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
             write).F_Fun_ = M_reuse_method(((C_Var)((C_Expr)X_S.Obj).
             F_Var_arg.Obj).F_Setter_method_).Obj.Assign_weak(
@@ -77,8 +77,8 @@ public partial class C_Fun : AL4.AL4_object {
         }
         
         // Call function.
-        case C_Expr.Enm_Operation.Enm_Call_function: 
-        case C_Expr.Enm_Operation.Enm_Call_method: {
+        case C_Expr.E_operation.FUN: 
+        case C_Expr.E_operation.BASE_FUN: {
           // Field getter,
           if (!AL4.AL4_system.Is_none(((C_Fun)((C_Expr)X_S.Obj).F_Fun_.Obj).
           F_Getter_field_) && AL4.AL4_system.Is_none(X_D)) {
@@ -89,7 +89,7 @@ public partial class C_Fun : AL4.AL4_object {
             Obj.Assign_hard(((C_Assign)X_R.Obj.write).F_Source);
             ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-            write).F_Operation = C_Expr.Enm_Operation.Enm_Set;
+            write).F_Operation = C_Expr.E_operation.FIELD;
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
             write).F_Var_arg = ((C_Fun)((C_Expr)X_S.Obj).F_Fun_.Obj).
             F_Getter_field_.Obj.Assign_hard(((C_Expr)((C_Assign)X_R.Obj.
@@ -109,8 +109,8 @@ public partial class C_Fun : AL4.AL4_object {
             Obj.Assign_hard(((C_Assign)X_R.Obj.write).F_Source);
             ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-            write).F_Operation = C_Expr.Enm_Operation.
-            Enm_Call_function;
+            write).F_Operation = C_Expr.E_operation.
+            FUN;
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
             write).F_Fun_ = M_reuse_method(((C_Fun)((C_Expr)X_S.Obj).
             F_Fun_.Obj).F_Getter_method_).Obj.Assign_weak(((C_Expr)
@@ -137,8 +137,8 @@ public partial class C_Fun : AL4.AL4_object {
             ((C_Assign)X_R.Obj.write).F_Source);
             ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-            write).F_Operation = C_Expr.Enm_Operation.
-            Enm_Call_function;
+            write).F_Operation = C_Expr.E_operation.
+            FUN;
             ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
             write).F_Fun_ = M_reuse_method(((C_Fun)((C_Expr)X_S.Obj).
             F_Fun_.Obj).F_Setter_).Obj.Assign_weak(((C_Expr)
@@ -173,11 +173,11 @@ public partial class C_Fun : AL4.AL4_object {
           // itself be a setter or setter-call, so the inverted value is chained into that setter
           // as well.
           switch (((C_Expr)((C_Assign)X_R.Obj).F_Dest.Obj).F_Operation) {
-            case C_Expr.Enm_Operation.Enm_Var:
-            case C_Expr.Enm_Operation.Enm_Get_item: {
+            case C_Expr.E_operation.VAR:
+            case C_Expr.E_operation.INDEX: {
               break;
             }
-            case C_Expr.Enm_Operation.Enm_Set: {
+            case C_Expr.E_operation.FIELD: {
               if (!AL4.AL4_system.Is_none(((C_Var)((C_Expr)((C_Assign)X_R.
               Obj).F_Dest.Obj).F_Var_arg.Obj).F_Setter_method_)) {
                 // Both the old destination and the inverted source are held in locals before
@@ -199,8 +199,8 @@ public partial class C_Fun : AL4.AL4_object {
                 ((C_Assign)X_R.Obj.write).F_Source);
                 ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
                 ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-                write).F_Operation = C_Expr.Enm_Operation.
-                Enm_Call_function;
+                write).F_Operation = C_Expr.E_operation.
+                FUN;
                 ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
                 write).F_Fun_ = M_reuse_method(((C_Var)((C_Expr)
                 reuse_f.Obj).F_Var_arg.Obj).F_Setter_method_).
@@ -216,8 +216,8 @@ public partial class C_Fun : AL4.AL4_object {
               }
               break;
             }
-            case C_Expr.Enm_Operation.Enm_Call_function:
-            case C_Expr.Enm_Operation.Enm_Call_method: {
+            case C_Expr.E_operation.FUN:
+            case C_Expr.E_operation.BASE_FUN: {
               // Only a setter on the destination call can take the value; otherwise an error is
               // reported below.
               if (!AL4.AL4_system.Is_none(((C_Fun)((C_Expr)((C_Assign)
@@ -236,8 +236,8 @@ public partial class C_Fun : AL4.AL4_object {
                 ((C_Assign)X_R.Obj.write).F_Source);
                 ((C_Assign)X_R.Obj).F_Source.Ref_dec_hard();
                 ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
-                write).F_Operation = C_Expr.Enm_Operation.
-                Enm_Call_function;
+                write).F_Operation = C_Expr.E_operation.
+                FUN;
                 ((C_Expr)((C_Assign)X_R.Obj.write).F_Source.Obj.
                 write).F_Fun_ = M_reuse_method(((C_Fun)((C_Expr)
                 reuse_f.Obj).F_Fun_.Obj).F_Setter_).Obj.Assign_weak(
@@ -283,7 +283,7 @@ public partial class C_Fun : AL4.AL4_object {
       return;
     }
     finally {
-      // Releases the hard links taken in the Enm_Call_function branch, or the none links they
+      // Releases the hard links taken in the FUN branch, or the none links they
       // started with.
       reuse_f.Ref_dec_hard(); reuse_expr.Ref_dec_hard(); /*NOP*/
     }
@@ -349,11 +349,11 @@ public partial class C_Fun : AL4.AL4_object {
     if ((CNT_M_check_destination_was_simple = 
     CNT_M_check_destination_was_simple + 1) == 0) {/*NOP*/}
     switch (((C_Expr)X_D.Obj).F_Operation) {
-      case C_Expr.Enm_Operation.Enm_Var:
-      case C_Expr.Enm_Operation.Enm_Get_item: {
+      case C_Expr.E_operation.VAR:
+      case C_Expr.E_operation.INDEX: {
         break;
       }
-      case C_Expr.Enm_Operation.Enm_Set: {
+      case C_Expr.E_operation.FIELD: {
         // Set field of variable,
         if (M_is_field_of_variable(((C_Expr)X_D.Obj).F_Arg1_)) {
           break;
@@ -384,25 +384,25 @@ public partial class C_Fun : AL4.AL4_object {
     AL4.Ref_obj out_X_A = C_Expr.NoneObj_C_Expr.hard_link;
     int i = 0;
     try {
-      // Walks down through Enm_Set and Enm_Get_item by way of F_Arg1_ until a variable, meaning a
+      // Walks down through FIELD and INDEX by way of F_Arg1_ until a variable, meaning a
       // field of a local record, or any other operation, meaning no field.
       out_X_A = X_A.Obj.Assign_hard(out_X_A);
       // Es gibt immer eine Grenze.
       for (i = 1; i <= 1000000; i++) {
         if (new AL4.FixAInt(new int[] {
-             (int)C_Expr.Enm_Operation.Enm_Var
+             (int)C_Expr.E_operation.VAR
         }).Contains(((C_Expr)out_X_A.Obj).F_Operation)) {
           result = true;
           return result;
         }
         if (((C_Expr)out_X_A.Obj).F_Operation == 
-        C_Expr.Enm_Operation.Enm_Set) {
+        C_Expr.E_operation.FIELD) {
           out_X_A = ((C_Expr)out_X_A.Obj).F_Arg1_.Obj.
           Assign_hard(out_X_A);
         }
         // Field object.
         else if (((C_Expr)out_X_A.Obj).F_Operation == 
-        C_Expr.Enm_Operation.Enm_Get_item) {
+        C_Expr.E_operation.INDEX) {
           out_X_A = ((C_Expr)out_X_A.Obj).F_Arg1_.Obj.
           Assign_hard(out_X_A);
         }
@@ -473,7 +473,7 @@ public partial class C_Fun : AL4.AL4_object {
       }
       // Only a variable node without F_In_type_ stands for a local of another method; every other
       // node is returned as a copy.
-      if (((C_Expr)X_E.Obj).F_Operation != C_Expr.Enm_Operation.Enm_Var) {
+      if (((C_Expr)X_E.Obj).F_Operation != C_Expr.E_operation.VAR) {
         return result;
       }
       if (!AL4.AL4_system.Is_none(((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).
@@ -518,8 +518,8 @@ public partial class C_Fun : AL4.AL4_object {
       }
       // Successfull replace.
       result = C_Expr.New().Obj.Assign_hard(result); result.Ref_dec_hard();
-      ((C_Expr)result.Obj.write).F_Operation = C_Expr.Enm_Operation.
-      Enm_Var;
+      ((C_Expr)result.Obj.write).F_Operation = C_Expr.E_operation.
+      VAR;
       ((C_Expr)result.Obj.write).F_Var_arg = variable.Obj.
       Assign_hard(((C_Expr)result.Obj.write).F_Var_arg);
       // Used_for_w to be used for write.
@@ -556,17 +556,16 @@ public partial class C_Fun : AL4.AL4_object {
     AL4.Ref_obj out_X = C_Expr.NoneObj_C_Expr.hard_link;
     try {
       switch (((C_Expr)X_X.Obj).F_Operation) {
-        case C_Expr.Enm_Operation.Enm_Lit: {
+        case C_Expr.E_operation.CONST: {
           break;
         }
         
         // Parameters (maybe with receiver).
-        case C_Expr.Enm_Operation.Enm_Sum_op: case 
-        C_Expr.Enm_Operation.Enm_Mul_op: case 
-        C_Expr.Enm_Operation.Enm_Call_function: case 
-        C_Expr.Enm_Operation.Enm_Call_method: case 
-        C_Expr.Enm_Operation.Enm_Get_item: case 
-        C_Expr.Enm_Operation.Enm_Set: {
+        case C_Expr.E_operation.BINARY: case 
+        C_Expr.E_operation.FUN: case 
+        C_Expr.E_operation.BASE_FUN: case 
+        C_Expr.E_operation.INDEX: case 
+        C_Expr.E_operation.FIELD: {
           // In these operands the children that are none still get visited, and a none is assumed
           // to count as no use.
           result = M_local_vars_used_in(((C_Expr)X_X.Obj).F_Arg1_);
@@ -581,7 +580,7 @@ public partial class C_Fun : AL4.AL4_object {
           }
           break;
         }
-        case C_Expr.Enm_Operation.Enm_Var: {
+        case C_Expr.E_operation.VAR: {
           // A variable with no F_In_type_ is local; a field of a type is not.
           result = AL4.AL4_system.Is_none(((C_Var)((C_Expr)X_X.Obj).F_Var_arg.
           Obj).F_In_type_);
@@ -589,25 +588,15 @@ public partial class C_Fun : AL4.AL4_object {
         }
         
         // Unit operations (own expr).
-        case C_Expr.Enm_Operation.Enm_Postf_incr: case 
-        C_Expr.Enm_Operation.Enm_Postf_decr: case 
-        C_Expr.Enm_Operation.Enm_Prefix_incr: case 
-        C_Expr.Enm_Operation.Enm_Prefix_decr: {
+        case C_Expr.E_operation.INT2REAL: case 
+        C_Expr.E_operation.NOT_B: case 
+        C_Expr.E_operation.NOT: case 
+        C_Expr.E_operation.NEG: {
           result = M_local_vars_used_in(((C_Expr)X_X.Obj).F_Arg1_);
           break;
         }
-        // Select, get-field, cast and function-pointer operations always count as not using
-        // locals.
-        case C_Expr.Enm_Operation.Enm_Select: {
-          break;
-        }
-        case C_Expr.Enm_Operation.Enm_Get_field: {
-          break;
-        }
-        case C_Expr.Enm_Operation.Enm_Cast: {
-          break;
-        }
-        case C_Expr.Enm_Operation.Enm_Create_fun_ptr: {
+        // Cast operations always count as not using locals.
+        case C_Expr.E_operation.AS: {
           break;
         }
         default: {

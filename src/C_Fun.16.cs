@@ -6,7 +6,6 @@ namespace AL4_project
 public partial class C_Fun : AL4_object
 {
 	public static Noneclass_C_Fun NoneObj_C_Fun;
-	public Ref_obj F_Parse;
 	public DynAStr F_Names;
 	public DynAObj F_Param;
 	public bool F_Is_test; // local
@@ -22,9 +21,6 @@ public partial class C_Fun : AL4_object
 	public DynAObj F_Passing_to_function_;
 	public DynAInt F_Passing_as_param;
 	public DynAObj F_Overloaded_;
-	public FixABool F_Modifiers;
-	public DynAObj F_Nesting; // local
-	public int F_Current_level; // local
 	public int F_assertions;
 	public bool F_checked_recursive;
 	public DynAObj F_functions_passed_to_; // local
@@ -72,7 +68,7 @@ str = M_Scan_string_const( 17 );//TYPE_C_STR_PTR
 ((C_Var)((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg.Obj.write).F_Str_c = str;
 ((C_Var)((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg.Obj.write).F_Line = -1;
 ((C_Var)((C_Expr)((C_Case)stmt.Obj).F_Condition.Obj).F_Var_arg.Obj).M__Construct();
-((C_Type)((C_Compiler)M_comp( F_Parse ).Obj).F_Current_class.Obj).M_Detect((int)C_Parser.E_Ids.ID_STOP);
+((C_Type)((C_Compiler)M_comp( F_Parse ).Obj).F_Current_class.Obj).M_Detect(C_Type.E_class_mod.STOPPING);
 }
 catch( OutOfMemoryException ex )
 {
@@ -177,7 +173,7 @@ try
 // whenever recursion was found.
 if( F_checked_recursive )
 {
-	ret = F_Modifiers[(int)E_Fun_modifiers.FM_RECURSIVE];
+	ret = F_Modifiers[E_fun_mod.RECURSIVE];
 	return ret;
 }
 F_checked_recursive = true;
@@ -219,7 +215,7 @@ if( F_Recursive && !has_recursive )
 for( int j = 0, cnt = F_Call_functions_.Count; j < cnt; j++ )
 {
 	fcall = F_Call_functions_[j].Obj.Assign_hard( fcall );
-	if( ((C_Fun)fcall.Obj).F_Modifiers[(int)E_Fun_modifiers.FM_RECURSIVE] )
+	if( ((C_Fun)fcall.Obj).F_Modifiers[E_fun_mod.RECURSIVE] )
 	{
 		already = true;
 		break;
@@ -228,13 +224,13 @@ for( int j = 0, cnt = F_Call_functions_.Count; j < cnt; j++ )
 }
 if( F_Recursive )
 {
-if( F_Modifiers[(int)E_Fun_modifiers.FM_RECURSIVE] || already )
+if( F_Modifiers[E_fun_mod.RECURSIVE] || already )
 {
 	ret = true;
 	return ret;
 }
 // Sets the mark before reporting, so later queries through the cache return true.
-F_Modifiers[(int)E_Fun_modifiers.FM_RECURSIVE] = true;
+F_Modifiers[E_fun_mod.RECURSIVE] = true;
 if( F_Is_test )
 {
 	((C_Parser)F_Parse.Obj).M_Err( "Test function " + M_Whole_name() + " is recursive. It is not allowed to create recursive test functions" );
@@ -252,11 +248,11 @@ if( !already )
 {
 	((C_Parser)F_Parse.Obj).M_Err( "Function " + F_Names[F_Names.Count - 1] + " is recursive but it is not marked with the symbol RECURSIVE" );
 }
-((C_Type)((C_Compiler)M_comp( F_Parse ).Obj).F_Current_class.Obj).M_Detect((int)C_Parser.E_Ids.ID_RECURSIVE);
+((C_Type)((C_Compiler)M_comp( F_Parse ).Obj).F_Current_class.Obj).M_Detect(C_Type.E_class_mod.RECURSIVE);
 ret = true;
 return ret;
 }
-else if( F_Modifiers[(int)E_Fun_modifiers.FM_RECURSIVE] )
+else if( F_Modifiers[E_fun_mod.RECURSIVE] )
 {
 ((C_Parser)F_Parse.Obj).M_Warn( "Function " + F_Names[F_Names.Count - 1] + " is marked as RECURSIVE but this is not correct" );
 }

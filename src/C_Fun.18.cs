@@ -34,21 +34,21 @@ public partial class C_Fun: AL4_object {
 				case /*C_Expr.NoneObj_C_Expr.E_call*/8: 
 					i = true;
 					break;
-				case /*C_Expr.NoneObj_C_Expr.E_var*/5: 
+				case /*C_Expr.E_operation.VAR*/5: 
 					break;
-				case /*C_Expr.NoneObj_C_Expr.E_str_constant*/6: 
+				case /*C_Expr.E_operation.CONST*/6: 
 					i = M_functions_called_in_expr( ( (C_Expr)X_E.Obj).F_Arg1_ );
 					i = i || M_functions_called_in_expr( ( (C_Expr)X_E.Obj).F_Arg2_ );
 					i = i || M_functions_called_in_expr( ( (C_Expr)X_E.Obj).F_Arg3_ );
 					break;
-				case /*C_Expr.NoneObj_C_Expr.E_array_elem*/7: 
+				case /*C_Expr.E_operation.INDEX*/7: 
 					break;
 				case /*C_Expr.NoneObj_C_Expr.E_array_op*/9: 
 					break;
 				case /*C_Expr.NoneObj_C_Expr.E_Cast*/10: 
 					i = M_functions_called_in_expr( ( (C_Expr)X_E.Obj).F_Arg1_ );
 					break;
-				case /*C_Expr.NoneObj_C_Expr.E_bool_constant*/11: 
+				case /*C_Expr.E_operation.CONST*/11: 
 					break;
 				case /*C_Expr.NoneObj_C_Expr.E_check*/12: 
 				case /*C_Expr.NoneObj_C_Expr.E_if*/13: 
@@ -74,7 +74,7 @@ public partial class C_Fun: AL4_object {
 	public static bool M_before_assigns_in_params( Ref_obj  X_Call ) {
 		if( ++ CNT_M_before_assigns_in_params == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
+		Ref_obj n = C_Expr.NoneObj_C_Expr.hard_link;
 		try {
 			n = C_Expr.NoneObj_C_Expr.hard_link;
 			int t = ( (C_Expr)X_Call.Obj).F_Items_.Count;
@@ -92,7 +92,7 @@ public partial class C_Fun: AL4_object {
 	public virtual void M_optimize_sequential_case( Ref_obj  X_Cas, DynAObj  X_B, int X_Index ) {
 		if( ++ CNT_M_optimize_sequential_case == 0 ) { }
 		int i = 0;
-		Ref_obj n = Ref_obj.M_None;
+		Ref_obj n = C_Statement.NoneObj_C_Statement.hard_link;
 		try {
 			n = C_Statement.NoneObj_C_Statement.hard_link;
 			try {
@@ -101,12 +101,12 @@ public partial class C_Fun: AL4_object {
 				int t = ( (C_Case)X_Cas.Obj).F_Block_.Count - 1;
 				int t2 = 0;
 				for( i = t; i >= t2; i-- ) {
-					// The else branch, which carries the E_return work code, is never deleted
+					// The else branch, which carries the ELSE work code, is never deleted
 					// here.
-					if( ( (C_Statement)( (C_Case)X_Cas.Obj).F_Block_[i].Obj).F_Work == C_Statement.NoneObj_C_Statement.E_return ) continue;
+					if( ( (C_Statement)( (C_Case)X_Cas.Obj).F_Block_[i].Obj).F_Work == C_Statement.E_work.ELSE ) continue;
 					// Only a branch whose condition is the constant false is dropped; any other
 					// condition, or a constant true, is kept.
-					if( ( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[i], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Operation != C_Expr.NoneObj_C_Expr.E_bool_constant || ( (C_Var)( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[i], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Var_arg.Obj).F_Bool_c ) continue;
+					if( ( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[i], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Operation != C_Expr.E_operation.CONST || ( (C_Var)( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[i], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Var_arg.Obj).F_Bool_c ) continue;
 					M_log_op( X_Cas, "[#" + AL4_system.Str( i ) + "]" );
 					((C_Compiler)M_comp( F_Parse ).Obj.write).F_Count_C1 = ( (C_Compiler)M_comp( F_Parse ).Obj).F_Count_C1 + 1;
 					((C_Compiler)M_comp( F_Parse ).Obj.write).F_Optimizations_count = ( (C_Compiler)M_comp( F_Parse ).Obj).F_Optimizations_count + 1;
@@ -115,7 +115,7 @@ public partial class C_Fun: AL4_object {
 				// After pruning, if the first entry is the else branch or has the constant true
 				// condition, the whole case is replaced by that entry's statements. This assumes
 				// at least one entry survives, since index 0 is read without a count check.
-				if( ( (C_Statement)( (C_Case)X_Cas.Obj).F_Block_[0].Obj).F_Work == C_Statement.NoneObj_C_Statement.E_return || ( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[0], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_bool_constant && ( (C_Var)( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[0], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Var_arg.Obj).F_Bool_c ) {
+				if( ( (C_Statement)( (C_Case)X_Cas.Obj).F_Block_[0].Obj).F_Work == C_Statement.E_work.ELSE || ( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[0], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Operation == C_Expr.E_operation.CONST && ( (C_Var)( (C_Expr)( (C_Case)AL4_system.As_obj( ( (C_Case)X_Cas.Obj).F_Block_[0], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Condition.Obj).F_Var_arg.Obj).F_Bool_c ) {
 					M_log_op( X_Cas, "C1[ELSE]" );
 					((C_Compiler)M_comp( F_Parse ).Obj.write).F_Count_C1 = ( (C_Compiler)M_comp( F_Parse ).Obj).F_Count_C1 + 1;
 					((C_Compiler)M_comp( F_Parse ).Obj.write).F_Optimizations_count = ( (C_Compiler)M_comp( F_Parse ).Obj).F_Optimizations_count + 1;
@@ -148,7 +148,7 @@ public partial class C_Fun: AL4_object {
 		string i = "";
 		if( ! ((C_Compiler)M_comp( F_Parse ).Obj).F_Verbose2 ) return;
 		// Only variable and array-element expressions have a variable name to append.
-		if( new FixAInt( new int[]{C_Expr.NoneObj_C_Expr.E_var, C_Expr.NoneObj_C_Expr.E_array_elem} ).Contains( ( (C_Expr)X_E.Obj).F_Operation ) ) {
+		if( new FixAInt( new int[]{C_Expr.E_operation.VAR, C_Expr.E_operation.INDEX} ).Contains( ( (C_Expr)X_E.Obj).F_Operation ) ) {
 			i = ", Variable = " + ( (C_Var)( (C_Expr)X_E.Obj).F_Var_arg.Obj).M_Whole_name();
 		}
 		C_Log_html.M_Log( X_Text + " Expression: Operation = " + C_Expr.Names_E_operation[ ( (C_Expr)X_E.Obj).F_Operation ] + i );
@@ -185,11 +185,11 @@ public partial class C_Fun: AL4_object {
 		if( ++ CNT_M_same_array_operand == 0 ) { }
 		bool i = false;
 		if( ( (C_Expr)X_A.Obj).F_Operation != ( (C_Expr)X_B.Obj).F_Operation ) return i;
-		if( ( (C_Expr)X_A.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_var ) {
+		if( ( (C_Expr)X_A.Obj).F_Operation == C_Expr.E_operation.VAR ) {
 			i = ( (C_Expr)X_A.Obj).F_Var_arg == ( (C_Expr)X_B.Obj).F_Var_arg;
 			return i;
 		}
-		if( ( (C_Expr)X_A.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_array_elem ) {
+		if( ( (C_Expr)X_A.Obj).F_Operation == C_Expr.E_operation.INDEX ) {
 			i = ( (C_Expr)X_A.Obj).F_Var_arg == ( (C_Expr)X_B.Obj).F_Var_arg && ( (C_Expr)X_A.Obj).F_Arg1_ == ( (C_Expr)X_B.Obj).F_Arg1_;
 		}
 		return i;
@@ -203,11 +203,11 @@ public partial class C_Fun: AL4_object {
 	/// </summary>
 	public static void M_case_to_single_branch( DynAObj  X_B, int X_Index ) {
 		if( ++ CNT_M_case_to_single_branch == 0 ) { }
-		Ref_obj n = Ref_obj.M_None;
-		Ref_obj t = Ref_obj.M_None;
-		Ref_obj t2 = Ref_obj.M_None;
-		Ref_obj t3 = Ref_obj.M_None;
-		DynAObj t4 = DynAObj.M_None;
+		Ref_obj n = C_Case.NoneObj_C_Case.hard_link;
+		Ref_obj t = C_Expr.NoneObj_C_Expr.hard_link;
+		Ref_obj t2 = C_Statement.NoneObj_C_Statement.hard_link;
+		Ref_obj t3 = C_Case.NoneObj_C_Case.hard_link;
+		DynAObj t4 = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
 		try {
 			n = C_Case.NoneObj_C_Case.hard_link;
 			n = AL4_system.As_obj( X_B[X_Index], C_Case.NoneObj_C_Case.hard_link ).Obj.Assign_hard( n );
@@ -215,7 +215,7 @@ public partial class C_Fun: AL4_object {
 			t = ( (C_Case)n.Obj).F_Condition.Obj.Assign_hard( t );
 			// For a boolean condition the branches are chosen by position alone, so the case is
 			// expected to hold exactly the true branch followed by the false branch.
-			if( ( (C_Type)( (C_Expr)( (C_Case)n.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.NoneObj_C_Type.E_type_BOOL ) {
+			if( ( (C_Type)( (C_Expr)( (C_Case)n.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.BOOL ) {
 				if( ( (C_Var)( (C_Expr)( (C_Case)n.Obj).F_Condition.Obj).F_Var_arg.Obj).F_Bool_c ) {
 					M_replace_statement( X_B, X_Index, ( (C_Case)AL4_system.As_obj( ( (C_Case)n.Obj).F_Block_[0], C_Case.NoneObj_C_Case.hard_link ).Obj).F_Block_ );
 				} else {
@@ -229,8 +229,8 @@ public partial class C_Fun: AL4_object {
 			for( int X_J = 0; X_J < t5; X_J++ ) {
 				t2 = ( (C_Case)n.Obj).F_Block_[X_J].Obj.Assign_hard( t2 );
 				// An else branch met before any matching branch wins, because the scan stops at
-				// the first E_return entry.
-				if( ( (C_Statement)t2.Obj).F_Work == C_Statement.NoneObj_C_Statement.E_return ) {
+				// the first ELSE entry.
+				if( ( (C_Statement)t2.Obj).F_Work == C_Statement.E_work.ELSE ) {
 					M_replace_statement( X_B, X_Index, ( (C_Statement)t2.Obj).F_Block_ );
 					return;
 				}
@@ -255,14 +255,14 @@ public partial class C_Fun: AL4_object {
 	}
 
 	/// <summary>
-	/// True only when every statement in every branch is E_empty_st. A case with no branches, or
+	/// True only when every statement in every branch is a COMMENT. A case with no branches, or
 	/// branches with no statements, also counts as empty.
 	/// </summary>
 	public static bool M_all_branches_empty( Ref_obj  X_Cas ) {
 		if( ++ CNT_M_all_branches_empty == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
-		Ref_obj t = Ref_obj.M_None;
+		Ref_obj n = C_Statement.NoneObj_C_Statement.hard_link;
+		Ref_obj t = C_Statement.NoneObj_C_Statement.hard_link;
 		try {
 			n = C_Statement.NoneObj_C_Statement.hard_link;
 			t = C_Statement.NoneObj_C_Statement.hard_link;
@@ -272,7 +272,7 @@ public partial class C_Fun: AL4_object {
 				int t3 = ( (C_Case)AL4_system.As_obj( n, C_Case.NoneObj_C_Case.hard_link ).Obj).F_Block_.Count;
 				for( int X_L = 0; X_L < t3; X_L++ ) {
 					t = ( (C_Case)AL4_system.As_obj( n, C_Case.NoneObj_C_Case.hard_link ).Obj).F_Block_[X_L].Obj.Assign_hard( t );
-					if( ( (C_Statement)t.Obj).F_Work != C_Statement.NoneObj_C_Statement.E_empty_st ) return i;
+					if( ( (C_Statement)t.Obj).F_Work != C_Statement.E_work.COMMENT ) return i;
 				}
 			}
 			i = true;
@@ -291,7 +291,7 @@ public partial class C_Fun: AL4_object {
 	public static bool M_satisfying_branch( Ref_obj  X_Cond, Ref_obj  X_Br ) {
 		if( ++ CNT_M_satisfying_branch == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
+		Ref_obj n = C_Var.NoneObj_C_Var.hard_link;
 		try {
 			n = C_Var.NoneObj_C_Var.hard_link;
 			switch( ( (C_Type)( (C_Expr)X_Cond.Obj).M_Type_expr().Obj).F_Kind ) {
@@ -371,15 +371,15 @@ public partial class C_Fun: AL4_object {
 	public virtual bool M_for_remove_header_for_once_executing( DynAObj  X_B, int X_Index ) {
 		if( ++ CNT_M_for_remove_header_for_once_executing == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
+		Ref_obj n = C_For.NoneObj_C_For.hard_link;
 		int t = 0;
-		Ref_obj t2 = Ref_obj.M_None;
+		Ref_obj t2 = C_Assign.NoneObj_C_Assign.hard_link;
 		try {
 			n = C_For.NoneObj_C_For.hard_link;
 			t2 = C_Assign.NoneObj_C_Assign.hard_link;
 			n = AL4_system.As_obj( X_B[X_Index], C_For.NoneObj_C_For.hard_link ).Obj.Assign_hard( n );
 			if( ( (C_For)n.Obj).F_Breaked || ( (C_For)n.Obj).F_Continued || ! AL4_system.Is_none( ( (C_For)n.Obj).F_Array ) ) return i;
-			if( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_var && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_var && ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg == ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg || ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_bool_constant && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_bool_constant && ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg.Obj).F_Int_c == ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c ) {
+			if( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.E_operation.VAR && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.E_operation.VAR && ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg == ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg || ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.E_operation.CONST && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.E_operation.CONST && ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg.Obj).F_Int_c == ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c ) {
 				i = true;
 				t = X_Index;
 				// The loop variable's value is still read after unwrapping, so an assignment var
@@ -391,10 +391,10 @@ public partial class C_Fun: AL4_object {
 					((C_Assign)t2.Obj.write).F_Line = ( (C_For)n.Obj).F_Line;
 					((C_Assign)t2.Obj.write).F_Function_ = hard_link.Obj.Assign_weak( ( (C_Assign)t2.Obj).F_Function_ );
 					((C_Assign)t2.Obj.write).F_Level = F_Current_level;
-					((C_Assign)t2.Obj.write).F_Work = C_Statement.NoneObj_C_Statement.E_varassign;
+					((C_Assign)t2.Obj.write).F_Work = C_Statement.E_work.ASSIGN;
 					((C_Assign)t2.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard( ( (C_Assign)t2.Obj).F_Dest );
 					((C_Assign)t2.Obj).F_Dest.Ref_dec_hard();
-					((C_Expr)((C_Assign)t2.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.NoneObj_C_Expr.E_var;
+					((C_Expr)((C_Assign)t2.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 					((C_Expr)((C_Assign)t2.Obj.write).F_Dest.Obj.write).F_Var_arg = ( (C_For)n.Obj).F_Var.Obj.Assign_hard( ( (C_Expr)((C_Assign)t2.Obj.write).F_Dest.Obj.write).F_Var_arg );
 					((C_Assign)t2.Obj.write).F_Source = ( (C_For)n.Obj).F_Range1.Obj.Assign_hard( ( (C_Assign)t2.Obj).F_Source );
 					((C_Statement)t2.Obj).M__Construct();
@@ -424,12 +424,12 @@ public partial class C_Fun: AL4_object {
 	public static bool M_for_remove_loop_not_executing( DynAObj  X_B, int X_Index ) {
 		if( ++ CNT_M_for_remove_loop_not_executing == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
-		DynAObj t = DynAObj.M_None;
+		Ref_obj n = C_For.NoneObj_C_For.hard_link;
+		DynAObj t = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
 		try {
 			n = C_For.NoneObj_C_For.hard_link;
 			n = AL4_system.As_obj( X_B[X_Index], C_For.NoneObj_C_For.hard_link ).Obj.Assign_hard( n );
-			if( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_bool_constant && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.NoneObj_C_Expr.E_bool_constant ) {
+			if( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation == C_Expr.E_operation.CONST && ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation == C_Expr.E_operation.CONST ) {
 				if( ( (C_For)n.Obj).F_Downto && ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg.Obj).F_Int_c >= ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c ) return i;
 				if( ! ((C_For)n.Obj).F_Downto && ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Var_arg.Obj).F_Int_c <= ( (C_Var)( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c ) return i;
 				i = true;
@@ -451,12 +451,12 @@ public partial class C_Fun: AL4_object {
 	public static bool M_for_remove_loop_not_having_body( DynAObj  X_B, int X_Index ) {
 		if( ++ CNT_M_for_remove_loop_not_having_body == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
-		DynAObj t = DynAObj.M_None;
+		Ref_obj n = C_For.NoneObj_C_For.hard_link;
+		DynAObj t = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
 		try {
 			n = C_For.NoneObj_C_For.hard_link;
 			n = AL4_system.As_obj( X_B[X_Index], C_For.NoneObj_C_For.hard_link ).Obj.Assign_hard( n );
-			if( new FixAInt( new int[]{C_Expr.NoneObj_C_Expr.E_bool_constant, C_Expr.NoneObj_C_Expr.E_var, C_Expr.NoneObj_C_Expr.E_array_elem, C_Expr.NoneObj_C_Expr.E_str_constant} ).Contains( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation ) && new FixAInt( new int[]{C_Expr.NoneObj_C_Expr.E_bool_constant, C_Expr.NoneObj_C_Expr.E_var, C_Expr.NoneObj_C_Expr.E_array_elem, C_Expr.NoneObj_C_Expr.E_str_constant} ).Contains( ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation ) ) {
+			if( new FixAInt( new int[]{C_Expr.E_operation.CONST, C_Expr.E_operation.VAR, C_Expr.E_operation.INDEX, C_Expr.E_operation.CONST} ).Contains( ( (C_Expr)( (C_For)n.Obj).F_Range1.Obj).F_Operation ) && new FixAInt( new int[]{C_Expr.E_operation.CONST, C_Expr.E_operation.VAR, C_Expr.E_operation.INDEX, C_Expr.E_operation.CONST} ).Contains( ( (C_Expr)( (C_For)n.Obj).F_Range2.Obj).F_Operation ) ) {
 				if( ( (C_For)n.Obj).F_Block_.Count > 0 ) return i;
 				i = true;
 				t = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
@@ -477,9 +477,9 @@ public partial class C_Fun: AL4_object {
 	public virtual bool M_remove_unused_vars() {
 		if( ++ CNT_M_remove_unused_vars == 0 ) { }
 		bool i = false;
-		Ref_obj n = Ref_obj.M_None;
+		Ref_obj n = C_Var.NoneObj_C_Var.hard_link;
 		int t = 0;
-		Ref_obj t2 = Ref_obj.M_None;
+		Ref_obj t2 = C_Var.NoneObj_C_Var.hard_link;
 		try {
 			n = C_Var.NoneObj_C_Var.hard_link;
 			int t3 = F_Local_var.Count;
@@ -503,13 +503,13 @@ public partial class C_Fun: AL4_object {
 				if( ( (C_Var)t2.Obj).F_Replaced ) continue;
 				if( AL4_system.Is_none( t2 ) ) continue;
 				if( ( (C_Var)t2.Obj).F_Line < 0 ) continue;
-				if( ( (C_Type)( (C_Var)t2.Obj).F_Type_.Obj).F_Kind == C_Type.NoneObj_C_Type.E_type_ARRAY ) continue;
+				if( ( (C_Var)t2.Obj).F_Is_array ) continue;
 				// Names that start with "_" or "X__extr" are never removed.
 				if( AL4_system.Single_symbol( ( (C_Var)t2.Obj).F_Names[0], 0 ).Equals( "_" ) || C_String_functions.M_Starting( ( (C_Var)t2.Obj).F_Names[0], "X__extr" ) ) continue;
 				if( ( (C_Var)t2.Obj).F_Count_ref == 0 && ! ((C_Var)t2.Obj).F_Assigned && ! ((C_Var)t2.Obj).F_Used_for_r && ! ((C_Var)t2.Obj).F_Used_for_w ) {
 					M_log_var( t2, "V0" );
 					((C_Compiler)M_comp( F_Parse ).Obj.write).F_Count_remove_local_var = ( (C_Compiler)M_comp( F_Parse ).Obj).F_Count_remove_local_var + 1;
-					C_System_functions.M_Console_color( C_System_functions.E_red_int | C_System_functions.E_bright_int );
+					C_System_functions.M_Console_color( 12 );
 					Console.Write( AL4_system.Str( ( (C_Compiler)M_comp( F_Parse ).Obj).F_Count_remove_local_var ) );
 					Console.Write( " removing: " + ( (C_Var)t2.Obj).M_Whole_name() );
 					Console.Write( " in function: " + M_Whole_name() + (char)( 13 ) + (char)( 10 ) );
@@ -537,7 +537,7 @@ public partial class C_Fun: AL4_object {
 	public static bool M_variable_used_in_st( Ref_obj  X_St, Ref_obj  X_V ) {
 		if( ++ CNT_M_variable_used_in_st == 0 ) { }
 		bool i = false;
-		DynAObj n = DynAObj.M_None;
+		DynAObj n = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
 		try {
 			n = new DynAObj( C_Statement.NoneObj_C_Statement.hard_link );
 			bool t = ( (C_Var)X_V.Obj).F_Used_for_r;

@@ -33,7 +33,7 @@ public partial class C_Fun : AL4.AL4_object
          case 15:
             // A plain variable destination (operation 5) is not marked as read, because assigning
             // to it does not read it; other destination forms read variables and are marked.
-            if (((((C_Expr)(((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Dest).Obj)).F_Operation == 5) {} 
+            if (((C_Expr)((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj).F_Dest.Obj).F_Operation == 5) {} 
             else
             {
                M_mark_used_variables(((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj).F_Dest);

@@ -7,7 +7,6 @@ public partial class C_Fun : AL4_object {
 	/// Text given inside DEPRECATED, ABANDONED or UNSUPPORTED ('...'); it is shown in the warning
 	/// as the replacement or reason.
 	/// </summary>
-	public string F_Deprecate;
 	/// <summary>
 	/// Resolves a name to a local variable of this function or to a field of the current class or
 	/// its ancestors; returns the none variable if nothing matches.
@@ -25,7 +24,7 @@ public partial class C_Fun : AL4_object {
 	if( !AL4_system.Is_none( result ) ) return result;
 	// A STATIC function has no object, so only local variables resolve; class fields are searched
 	// only for the name DATA, and otherwise the none result from the local search is returned.
-	if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STATIC) ] && X_Name.Equals( "DATA" ) == false ) return result;
+	if( F_Modifiers[ ((int)E_fun_mod.STATIC) ] && X_Name.Equals( "DATA" ) == false ) return result;
 	t = ((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_class.Obj.Assign_hard( t );
 	// Without case sensitivity the name is lowered once here and compared against each field's
 	// lowered names.
@@ -57,9 +56,9 @@ public partial class C_Fun : AL4_object {
 	CNT_M_Check_var_abandoned_deprecated++;
 	// ABANDONED fields give an error and DEPRECATED fields give a warning; both messages show the
 	// field's first name and its F_Deprecate text.
-	if( ((C_Var)(X_V.Obj)).F_Modifier[ ((int)enum_var_mod.MODIFIER_ABANDONED) ] ) 
+	if( ((C_Var)(X_V.Obj)).F_Modifier[ ((int)C_Var.E_var_mod.ABANDONED_FIELD) ] ) 
 		((C_Parser)(F_Parse.Obj)).M_Err( "Field " + ((C_Var)(X_V.Obj)).F_Names[ 0 ] + " is abandoned, use: " + ((C_Var)(X_V.Obj)).F_Deprecate );
-	if( ((C_Var)(X_V.Obj)).F_Modifier[ ((int)enum_var_mod.MODIFIER_DEPRECATED) ] ) 
+	if( ((C_Var)(X_V.Obj)).F_Modifier[ ((int)C_Var.E_var_mod.DEPRECATED_FIELD) ] ) 
 		((C_Parser)(F_Parse.Obj)).M_Warn( "Field " + ((C_Var)(X_V.Obj)).F_Names[ 0 ] + " is deprecated, use: " + ((C_Var)(X_V.Obj)).F_Deprecate );
 	}
 	/// <summary>
@@ -70,9 +69,9 @@ public partial class C_Fun : AL4_object {
 	CNT_M_Warn_about_deprecated++;
 	var msg = "";
 	try{
-		if( !F_Modifiers[ ((int)enum_fun_mod.MODIFIER_DEPRECATED) ] ) return;
+		if( !F_Modifiers[ ((int)E_fun_mod.DEPRECATED) ] ) return;
 		if( ((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_fun != hard_link &&
-			 ((C_Fun)(((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[ ((int)enum_fun_mod.MODIFIER_DEPRECATED) ] )
+			 ((C_Fun)(((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[ ((int)E_fun_mod.DEPRECATED) ] )
 			return;
 		// The flag is set before the platform filter below, so a suppressed warning is not shown
 		// later either.
@@ -212,14 +211,14 @@ public partial class C_Fun : AL4_object {
 		// an empty name falls through to "Unknown modifier".
 		switch( ( name + '\0' )[ 0 ] ) {
 			case 'R':
-				if( name.Equals( "RECURSIVE" ) ) mod = ((int)enum_fun_mod.MODIFIER_RECURSIVE);
-				else if( name.Equals( "REPLACE" ) ) mod = ((int)enum_fun_mod.MODIFIER_REPLACE);
+				if( name.Equals( "RECURSIVE" ) ) mod = ((int)E_fun_mod.RECURSIVE);
+				else if( name.Equals( "REPLACE" ) ) mod = ((int)E_fun_mod.REPLACE);
 				else if( name.Equals( "RESTRICT" ) ) restrict = true;
 				break;
 			case 'N':
-				if( name.Equals( "NEW" ) )  mod = ((int)enum_fun_mod.MODIFIER_NEW);
+				if( name.Equals( "NEW" ) )  mod = ((int)E_fun_mod.NEW);
 				else if( name.Equals( "NATIVE" ) ) {
-					mod = ((int)enum_fun_mod.MODIFIER_NATIVE);
+					mod = ((int)E_fun_mod.NATIVE);
 					if( ((C_Parser)(F_Parse.Obj)).M_Symbol( "(" ) ) {
 						M_handle_list_of_dependances();
 						((C_Parser)(F_Parse.Obj)).M_Wait( ")" );
@@ -227,57 +226,57 @@ public partial class C_Fun : AL4_object {
 				}
 				break;
 			case 'S':
-				if( name.Equals( "STATIC" ) )  mod = ((int)enum_fun_mod.MODIFIER_STATIC);
-				else if( name.Equals( "STORE" ) )  mod = ((int)enum_fun_mod.MODIFIER_STORE);
+				if( name.Equals( "STATIC" ) )  mod = ((int)E_fun_mod.STATIC);
+				else if( name.Equals( "STORE" ) )  mod = ((int)E_fun_mod.STORE);
 				else if( name.Equals( "SETTER" ) ) {
-					mod = ((int)enum_fun_mod.MODIFIER_SETTER);
+					mod = ((int)E_fun_mod.SETTER);
 					if( F_Modifiers[ mod ] ) {
 						((C_Parser)(F_Parse.Obj)).M_Err( "Method can not be a setter more then for one field" );
 					}
 				}
 				break;
 			case 'D':
-				if( name.Equals( "DEPRECATED" ) ) mod = ((int)enum_fun_mod.MODIFIER_DEPRECATED);
-				else if( name.Equals( "DEBUG" )  ) mod = ((int)enum_fun_mod.MODIFIER_DEBUG);
+				if( name.Equals( "DEPRECATED" ) ) mod = ((int)E_fun_mod.DEPRECATED);
+				else if( name.Equals( "DEBUG" )  ) mod = ((int)E_fun_mod.DEBUG);
 				break;
 			case 'A':
-				if( name.Equals( "ABANDONED" ) ) mod = ((int)enum_fun_mod.MODIFIER_ABANDONED);
+				if( name.Equals( "ABANDONED" ) ) mod = ((int)E_fun_mod.ABANDONED);
 				break;
 			case 'C':
-				if( name.Equals( "CALLBACK" ) ) mod = ((int)enum_fun_mod.MODIFIER_CALLBACK);
+				if( name.Equals( "CALLBACK" ) ) mod = ((int)E_fun_mod.CALLBACK);
 				break;
 			case 'H':
-				if( name.Equals( "HANDLER" ) ) mod = ((int)enum_fun_mod.MODIFIER_HANDLER);
+				if( name.Equals( "HANDLER" ) ) mod = ((int)E_fun_mod.HANDLER);
 				break;
 			case 'U':
-				if( name.Equals( "UNCOOKED" ) ) mod = ((int)enum_fun_mod.MODIFIER_UNCOOKED);
-				else if( name.Equals( "UNSUPPORTED" ) ) mod = ((int)enum_fun_mod.MODIFIER_UNSUPPORTED);
+				if( name.Equals( "UNCOOKED" ) ) mod = ((int)E_fun_mod.UNCOOKED);
+				else if( name.Equals( "UNSUPPORTED" ) ) mod = ((int)E_fun_mod.UNSUPPORTED);
 				break;
 			case 'P':
 				if( name.Equals( "PUBLIC" ) ) {
-					mod = ((int)enum_fun_mod.MODIFIER_PUBLIC);
+					mod = ((int)E_fun_mod.PUBLIC);
 					if( M_Is_public() ) {
 						((C_Parser)(F_Parse.Obj)).M_Warn( "Ambiguous PUBLIC: already is public" );
 					}	
 				}
-				else if( name.Equals( "PUSH" ) ) mod = ((int)enum_fun_mod.MODIFIER_PUSH);
-				else if( name.Equals( "POP" ) ) mod = ((int)enum_fun_mod.MODIFIER_POP);
+				else if( name.Equals( "PUSH" ) ) mod = ((int)E_fun_mod.PUSH);
+				else if( name.Equals( "POP" ) ) mod = ((int)E_fun_mod.POP);
 				break;
 			case 'I':
 				if( name.Equals( "IF" ) ) restrict = true;
-				else if( name.Equals( "INLINE" ) ) mod = ((int)enum_fun_mod.MODIFIER_INLINE);
+				else if( name.Equals( "INLINE" ) ) mod = ((int)E_fun_mod.INLINE);
 				break;
 			case 'F':
-				if( name.Equals( "FORGET" ) ) mod = ((int)enum_fun_mod.MODIFIER_FORGET);
+				if( name.Equals( "FORGET" ) ) mod = ((int)E_fun_mod.FORGET);
 				break;
 			case 'O':
-				if( name.Equals( "OPERATORS" ) ) mod = ((int)enum_fun_mod.MODIFIER_OPERATORS);
+				if( name.Equals( "OPERATORS" ) ) mod = ((int)E_fun_mod.OPERATORS);
 				break;
 			case 'W':
-				if( name.Equals( "WAIT" ) ) mod = ((int)enum_fun_mod.MODIFIER_WAIT);
+				if( name.Equals( "WAIT" ) ) mod = ((int)E_fun_mod.WAIT);
 				break;
 			case 'T':
-				if( name.Equals( "TRAP" ) ) mod = ((int)enum_fun_mod.MODIFIER_TRAP);
+				if( name.Equals( "TRAP" ) ) mod = ((int)E_fun_mod.TRAP);
 				break;
 		}
 		// RESTRICT and IF start a restriction clause, not a flag: the parser goes back to the
@@ -298,32 +297,32 @@ public partial class C_Fun : AL4_object {
 		}
 		F_Modifiers[ mod ] = true;
 		switch( mod ) {
-			case ((int)enum_fun_mod.MODIFIER_RECURSIVE):
+			case ((int)E_fun_mod.RECURSIVE):
 				((C_Type)(M_Class().Obj)).M_Detect( 6 );
 				break;
-			case ((int)enum_fun_mod.MODIFIER_NATIVE):
+			case ((int)E_fun_mod.NATIVE):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_NEW):
+			case ((int)E_fun_mod.NEW):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_PUBLIC):
+			case ((int)E_fun_mod.PUBLIC):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_CALLBACK):
+			case ((int)E_fun_mod.CALLBACK):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_HANDLER):
+			case ((int)E_fun_mod.HANDLER):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_STATIC):
+			case ((int)E_fun_mod.STATIC):
 				if( AL4_system.Is_none( F_Ancestor_ ) != true ) {
 					((C_Parser)(F_Parse.Obj)).M_Err( "It is not possible to OVERRIDE a static function" );
 				}
 				break;
-			case ((int)enum_fun_mod.MODIFIER_REPLACE):
+			case ((int)E_fun_mod.REPLACE):
 				if( AL4_system.Is_none( F_Ancestor_ ) ) {
 					((C_Parser)(F_Parse.Obj)).M_Err( "Defining REPLACE for a function without prototype in ancestor classes" );
 				}
 				break;
-			case ((int)enum_fun_mod.MODIFIER_DEPRECATED):
-			case ((int)enum_fun_mod.MODIFIER_ABANDONED):
-			case ((int)enum_fun_mod.MODIFIER_UNSUPPORTED):
+			case ((int)E_fun_mod.DEPRECATED):
+			case ((int)E_fun_mod.ABANDONED):
+			case ((int)E_fun_mod.UNSUPPORTED):
 				((C_Parser)(F_Parse.Obj)).M_Wait( "(" );
 				((C_Parser)(F_Parse.Obj)).M_Wait( "'" );
 				was_pos = ((C_Parser)(F_Parse.Obj)).F_Pos;
@@ -336,14 +335,14 @@ public partial class C_Fun : AL4_object {
 				// Counts the three flags after setting this one, so any second one of DEPRECATED,
 				// ABANDONED or UNSUPPORTED is an error.
 				j = 0;
-				if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_DEPRECATED) ] ) j++;
-				if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_ABANDONED) ] ) j++;
-				if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_UNSUPPORTED) ] ) j++;
+				if( F_Modifiers[ ((int)E_fun_mod.DEPRECATED) ] ) j++;
+				if( F_Modifiers[ ((int)E_fun_mod.ABANDONED) ] ) j++;
+				if( F_Modifiers[ ((int)E_fun_mod.UNSUPPORTED) ] ) j++;
 				if( j > 1 ) {
 					((C_Parser)(F_Parse.Obj)).M_Err( "Function can be either abandoned or deprecated or unsupported, exclusively" );
 				}
 				break;
-			case ((int)enum_fun_mod.MODIFIER_POP):
+			case ((int)E_fun_mod.POP):
 				((C_Parser)(F_Parse.Obj)).M_Wait( "(" );
 				s = ((C_Parser)(F_Parse.Obj)).M_Ident();
 				lo_save1 = ((C_Type)(M_Class().Obj)).M_Find_fun( s, true ).Obj.Assign_hard( lo_save1 );
@@ -352,7 +351,7 @@ public partial class C_Fun : AL4_object {
 				if( ((C_Type)(((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_class.Obj)).F_Last_fun != lo_save1 ) {
 					((C_Parser)(F_Parse.Obj)).M_Err( "POP-method should be declared just following a correspondent PUSH-method" );
 				}	
-				if( ((C_Fun)(lo_save1.Obj)).F_Modifiers[ ((int)enum_fun_mod.MODIFIER_PUSH) ] == false ) {
+				if( ((C_Fun)(lo_save1.Obj)).F_Modifiers[ ((int)E_fun_mod.PUSH) ] == false ) {
 					((C_Parser)(F_Parse.Obj)).M_Err( "Method " + ((C_Fun)(lo_save1.Obj)).M_Whole_name() + " is not marked with a modifier PUSH" );
 				}	
 				((C_Fun)(lo_save1.Obj.write)).F_Pop_method_ = hard_link.Obj.Assign_weak( ((C_Fun)(lo_save1.Obj.write)).F_Pop_method_ );
@@ -361,9 +360,9 @@ public partial class C_Fun : AL4_object {
 					((C_Parser)(F_Parse.Obj)).M_Err( "POP-method must not have parameters" );
 				}	
 				break;
-			case ((int)enum_fun_mod.MODIFIER_PUSH):
+			case ((int)E_fun_mod.PUSH):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_STORE):
+			case ((int)E_fun_mod.STORE):
 				if( AL4_system.Is_none( F_Stored_param ) != true ) M_err( "Only one STORE parameter is allowed" );
 				((C_Parser)(F_Parse.Obj)).M_Wait( "(" );
 				F_Stored_param = C_Var.New().Obj.Assign_hard( F_Stored_param );
@@ -392,12 +391,12 @@ public partial class C_Fun : AL4_object {
 				}	
 				((C_Parser)(F_Parse.Obj)).M_Wait( ")" );
 				break;
-			case ((int)enum_fun_mod.MODIFIER_FORGET):
+			case ((int)E_fun_mod.FORGET):
 				if( AL4_system.Is_none( F_Result ) != true ) {
 					M_err( "Function returning results should not have the FORGET modifier" );
 				}	
 				break;
-			case ((int)enum_fun_mod.MODIFIER_SETTER):
+			case ((int)E_fun_mod.SETTER):
 				((C_Parser)(F_Parse.Obj)).M_Wait( "FOR" );
 				if( ((C_Parser)(F_Parse.Obj)).M_Symbol( "." ) ) {
 					((C_Parser)(F_Parse.Obj)).M_Wait( "[" );
@@ -407,10 +406,10 @@ public partial class C_Fun : AL4_object {
 					M_setup_setter( ((C_Parser)(F_Parse.Obj)).M_Ident() );
 				}	
 				break;
-			case ((int)enum_fun_mod.MODIFIER_OPERATORS):
+			case ((int)E_fun_mod.OPERATORS):
 				M_Operators_modifier();
 				break;
-			case ((int)enum_fun_mod.MODIFIER_TRAP):
+			case ((int)E_fun_mod.TRAP):
 				if( AL4_system.Is_none( F_Result ) != true ) {
 					M_err( "TRAP function should not return any result" );
 				}	
@@ -429,7 +428,7 @@ public partial class C_Fun : AL4_object {
 					}
 				}	
 				break;
-			case ((int)enum_fun_mod.MODIFIER_WAIT):
+			case ((int)E_fun_mod.WAIT):
 				((C_Parser)(F_Parse.Obj)).M_Wait( "(" );
 				j = ((C_Parser)(F_Parse.Obj)).F_Pos;
 				int last  = ((C_Parser)(F_Parse.Obj)).M_Last();
@@ -441,9 +440,9 @@ public partial class C_Fun : AL4_object {
 				}
 				((C_Parser)(F_Parse.Obj)).M_Wait( ")" );
 				break;
-			case ((int)enum_fun_mod.MODIFIER_DEBUG):
+			case ((int)E_fun_mod.DEBUG):
 				break;
-			case ((int)enum_fun_mod.MODIFIER_INLINE):
+			case ((int)E_fun_mod.INLINE):
 				if( ((C_Parser)(F_Parse.Obj)).M_Symbol( "(" ) ) {
 					((C_Parser)(F_Parse.Obj)).M_Wait( "TRUE" );
 					((C_Parser)(F_Parse.Obj)).M_Wait( ")" );
@@ -454,40 +453,40 @@ public partial class C_Fun : AL4_object {
 				break;
 		}
 		// Check restrictions
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_NATIVE) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_RECURSIVE) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.NATIVE) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.RECURSIVE) ] ) {
 			M_err( "Native function recursion can not be controlled" );
 		}
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_POP) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STATIC) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.POP) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.STATIC) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Static function can not have modifier POP" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STORE) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STATIC) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.STORE) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.STATIC) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Static function can not have STOREd parameters" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_FORGET) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STATIC) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.FORGET) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.STATIC) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Static function can not be used to FORGET STOREd parameters of an object" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_FORGET) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_REPLACE) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.FORGET) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.REPLACE) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Method which REPLACEs its ancestor can not be used to FORGET STOREd parameters" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_STATIC) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_SETTER) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.STATIC) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.SETTER) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Static function can be declared as a setter" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_INLINE) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_RECURSIVE) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.INLINE) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.RECURSIVE) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Recursive function can not be INLINE" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_INLINE) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_NATIVE) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.INLINE) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.NATIVE) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "Native function can be declared INLINE" );
 		}	
-		if( F_Modifiers[ ((int)enum_fun_mod.MODIFIER_INLINE) ] &&
-			 F_Modifiers[ ((int)enum_fun_mod.MODIFIER_NEW) ] ) {
+		if( F_Modifiers[ ((int)E_fun_mod.INLINE) ] &&
+			 F_Modifiers[ ((int)E_fun_mod.NEW) ] ) {
 			((C_Parser)(F_Parse.Obj)).M_Err( "NEW function (returning new objects created) can not be declared INLINE" );
 		}	
 		} finally{
@@ -514,7 +513,7 @@ public partial class C_Fun : AL4_object {
 		for( i = j; i <= last; i++ ){
 			n = ((C_Parser)(F_Parse.Obj)).M_Scan_type();
 			t = ((C_Type)(((C_Compiler)(M_comp(F_Parse).Obj)).F_Current_class.Obj)).M_Find_type( n ).Obj.Assign_hard( t );
-			if( ( ((C_Type)(t.Obj)).F_Kind != ((int)enum_type_kind.TYPEKIND_CLASS) ) ) {
+			if( ( ((C_Type)(t.Obj)).F_Kind != ((int)C_Type.E_kind_type.CLASS) ) ) {
 				((C_Parser)(F_Parse.Obj)).M_Err( "Only classes should be listed in the OPERATORS(...)" );
 			}	
 			F_Operator_classes_.Add_obj_weak( t );
@@ -541,7 +540,7 @@ public partial class C_Fun : AL4_object {
 			if( ((C_Parser)(F_Parse.Obj)).M_End_of_line() ) return;
 			type_n = ((C_Parser)(F_Parse.Obj)).M_Scan_type();
 			type = ((C_Type)(M_Class().Obj)).M_Find_type( type_n ).Obj.Assign_hard( type );
-			if( ((C_Type)(type.Obj)).F_Kind != ((int)enum_type_kind.TYPEKIND_CLASS) ) {
+			if( ((C_Type)(type.Obj)).F_Kind != ((int)C_Type.E_kind_type.CLASS) ) {
 				((C_Parser)(F_Parse.Obj)).M_Err( "Waiting for class name: " + type_n );
 			}	
 			if( ((C_Parser)(F_Parse.Obj)).M_Symbol( "." ) ) {

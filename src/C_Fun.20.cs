@@ -117,7 +117,7 @@ namespace AL4_project {
 								if (!((C_Expr)(V_actual.Obj)).M_Is_array() && new AL4.FixAInt(new int[]{5, 7, 11}).Contains(((C_Expr)(V_actual.Obj)).F_Operation)) {
 									F_actual_p.Add_obj_hard(M_copy_expr(V_actual));
 								} else if (!((C_Expr)(V_actual.Obj)).M_Is_array() && M_has_fields_not_objects(V_actual)) {
-									((V_formal_var = C_Var.New().Obj.Assign_hard(V_formal_var)).Ref_dec_hard());
+									(V_formal_var = C_Var.New().Obj.Assign_hard(V_formal_var)).Ref_dec_hard();
 									((C_Var)(V_formal_var.Obj.write)).F_Line = 0;
 									((C_Var)(V_formal_var.Obj.write)).F_Type_ = ((C_Expr)(V_actual.Obj)).M_Type_expr().Obj.Assign_weak(((C_Var)(V_formal_var.Obj.write)).F_Type_);
 									((C_Var)(V_formal_var.Obj.write)).F_Is_array = ((C_Expr)(V_actual.Obj)).M_Is_array();
@@ -132,10 +132,10 @@ namespace AL4_project {
 									// this function.
 									F_temp_inline++;
 									((C_Var)(V_formal_var.Obj)).M_Set_final_name(M_var_final_name(((C_Var)(V_formal_var.Obj)).F_Names));
-									((V_new_expr = C_Expr.New().Obj.Assign_hard(V_new_expr)).Obj.Owned_by(hard_link));
+									(V_new_expr = C_Expr.New().Obj.Assign_hard(V_new_expr)).Obj.Owned_by(hard_link);
 									((C_Expr)(V_new_expr.Obj.write)).F_Operation = 5;
 									((C_Expr)(V_new_expr.Obj.write)).F_Var_arg = V_formal_var.Obj.Assign_hard(((C_Expr)(V_new_expr.Obj.write)).F_Var_arg);
-									((V_copy_param = C_Assign.New().Obj.Assign_hard(V_copy_param)).Obj.Owned_by(hard_link));
+									(V_copy_param = C_Assign.New().Obj.Assign_hard(V_copy_param)).Obj.Owned_by(hard_link);
 									((C_Assign)(V_copy_param.Obj.write)).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)(V_copy_param.Obj.write)).F_Function_);
 									((C_Assign)(V_copy_param.Obj.write)).F_Line = 0;
 									((C_Assign)(V_copy_param.Obj.write)).F_Level = F_Current_level;
@@ -175,7 +175,7 @@ namespace AL4_project {
 									if (((C_Var)(V_local_var.Obj)).F_Is_param) {
 										continue;
 									}
-									((V_temp_inline = C_Var.New().Obj.Assign_hard(V_temp_inline)).Ref_dec_hard());
+									(V_temp_inline = C_Var.New().Obj.Assign_hard(V_temp_inline)).Ref_dec_hard();
 									((C_Var)(V_temp_inline.Obj.write)).F_Line = 0;
 									((C_Var)(V_temp_inline.Obj.write)).F_Type_ = ((C_Var)(V_local_var.Obj)).F_Type_.Obj.Assign_weak(((C_Var)(V_temp_inline.Obj.write)).F_Type_);
 									((C_Var)(V_temp_inline.Obj.write)).F_Is_array = ((C_Var)(V_local_var.Obj)).F_Is_array;
@@ -203,7 +203,7 @@ namespace AL4_project {
 										}
 									}
 									F_formal_p.Add_obj_hard(V_local_var);
-									((V_Expr_none = C_Expr.New().Obj.Assign_hard(V_Expr_none)).Obj.Owned_by(hard_link));
+									(V_Expr_none = C_Expr.New().Obj.Assign_hard(V_Expr_none)).Obj.Owned_by(hard_link);
 									((C_Expr)(V_Expr_none.Obj.write)).F_Operation = 5;
 									((C_Expr)(V_Expr_none.Obj.write)).F_Var_arg = V_temp_inline.Obj.Assign_hard(((C_Expr)(V_Expr_none.Obj.write)).F_Var_arg);
 									F_actual_p.Add_obj_hard(V_Expr_none);
@@ -211,7 +211,7 @@ namespace AL4_project {
 									// is first assigned its type's default, so no value left from
 									// an earlier inlined copy carries over.
 									if (!((C_Var)(V_temp_inline.Obj)).F_Is_loop && !(((C_Var)(V_temp_inline.Obj)).M_Final_name()).Equals("List_temps")) {
-										((V_Assign_none = C_Assign.New().Obj.Assign_hard(V_Assign_none)).Obj.Owned_by(hard_link));
+										(V_Assign_none = C_Assign.New().Obj.Assign_hard(V_Assign_none)).Obj.Owned_by(hard_link);
 										((C_Assign)(V_Assign_none.Obj.write)).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)(V_Assign_none.Obj.write)).F_Function_);
 										((C_Assign)(V_Assign_none.Obj.write)).F_Line = 0;
 										((C_Assign)(V_Assign_none.Obj.write)).F_Level = F_Current_level;
@@ -234,7 +234,7 @@ namespace AL4_project {
 							// 2, 4 and 6, EMPTY_str for 3, and NONE_c for 5 and 7. Any other kind
 							// gets no assignment.
 							if (V_empty_body && (!AL4.AL4_system.Is_none(((C_Fun)(V_called_fun.Obj)).F_Result))) {
-								((V_Expr_result = C_Expr.New().Obj.Assign_hard(V_Expr_result)).Obj.Owned_by(V_called_fun));
+								(V_Expr_result = C_Expr.New().Obj.Assign_hard(V_Expr_result)).Obj.Owned_by(V_called_fun);
 								((C_Expr)(V_Expr_result.Obj.write)).F_Operation = 5;
 								((C_Expr)(V_Expr_result.Obj.write)).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)(V_Expr_result.Obj.write)).F_Var_arg);
 								((C_Expr)(V_Expr_result.Obj)).F_Var_arg.Ref_dec_hard();
@@ -245,7 +245,7 @@ namespace AL4_project {
 								((C_Var)(((C_Expr)(V_Expr_result.Obj)).F_Var_arg.Obj)).M_Set_final_name("RESULT");
 								switch (((C_Type)(((C_Var)(((C_Fun)(V_called_fun.Obj)).F_Result.Obj)).F_Type_.Obj)).F_Kind) {
 								case 0:
-									((V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard());
+									(V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard();
 									((C_Assign)(V_Assign_result.Obj.write)).F_Function_ = V_called_fun.Obj.Assign_weak(((C_Assign)(V_Assign_result.Obj.write)).F_Function_);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Line = 0;
 									((C_Assign)(V_Assign_result.Obj.write)).F_Level = F_Current_level;
@@ -261,7 +261,7 @@ namespace AL4_project {
 								case 2:
 								case 4:
 								case 6:
-									((V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard());
+									(V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard();
 									((C_Assign)(V_Assign_result.Obj.write)).F_Function_ = V_called_fun.Obj.Assign_weak(((C_Assign)(V_Assign_result.Obj.write)).F_Function_);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Line = 0;
 									((C_Assign)(V_Assign_result.Obj.write)).F_Level = F_Current_level;
@@ -274,7 +274,7 @@ namespace AL4_project {
 									((C_Fun)(V_called_fun.Obj)).F_Block.Add_obj_hard(V_Assign_result);
 									break;
 								case 3:
-									((V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard());
+									(V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard();
 									((C_Assign)(V_Assign_result.Obj.write)).F_Function_ = V_called_fun.Obj.Assign_weak(((C_Assign)(V_Assign_result.Obj.write)).F_Function_);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Line = 0;
 									((C_Assign)(V_Assign_result.Obj.write)).F_Level = F_Current_level;
@@ -288,7 +288,7 @@ namespace AL4_project {
 									break;
 								case 5:
 								case 7:
-									((V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard());
+									(V_Assign_result = C_Assign.New().Obj.Assign_hard(V_Assign_result)).Ref_dec_hard();
 									((C_Assign)(V_Assign_result.Obj.write)).F_Function_ = V_called_fun.Obj.Assign_weak(((C_Assign)(V_Assign_result.Obj.write)).F_Function_);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Line = 0;
 									((C_Assign)(V_Assign_result.Obj.write)).F_Level = F_Current_level;
@@ -388,7 +388,7 @@ namespace AL4_project {
 			}
 			switch (((C_Type)(((C_Var)(X_Dest.Obj)).F_Type_.Obj)).F_Kind) {
 			case 0:
-				((V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest));
+				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
 				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_FALSE_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
@@ -396,18 +396,18 @@ namespace AL4_project {
 			case 2:
 			case 4:
 			case 6:
-				((V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest));
+				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
 				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			case 3:
-				((V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest));
+				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
 				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_EMPTY_str.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			case 5:
 			case 7:
-				((V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest));
+				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
 				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_NONE_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;

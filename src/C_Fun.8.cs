@@ -195,11 +195,11 @@ namespace AL4_project
                         M_extract_new_operations(((C_Case)v_Top.Obj).F_Condition, X_Block, 0);
                         // REAL and CLASS conditions are rejected. The error is reported, but
                         // parsing goes on.
-                        if (((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.Kind_REAL)
+                        if (((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.REAL)
                         {
                             ((C_Parser)F_Parse.Obj).M_Err("CASE expression can not have REAL type");
                         }
-                        else if (((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.Kind_CLASS)
+                        else if (((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
                         {
                             ((C_Parser)F_Parse.Obj).M_Err("CASE expression can not have object type");
                         }
@@ -249,7 +249,7 @@ namespace AL4_project
                     // A BOOL condition is the simple two-way form: one item valued TRUE and an
                     // optional ELSE item. Any other condition, or none, is parsed as a list of
                     // items.
-                    if (!AL4_system.Is_none(((C_Case)v_Top.Obj).F_Condition) && ((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.Kind_BOOL)
+                    if (!AL4_system.Is_none(((C_Case)v_Top.Obj).F_Condition) && ((C_Type)((C_Expr)((C_Case)v_Top.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.BOOL)
                     {
                         // we consider the simple case (IF-THEN-ELSE) again
                         // the code after the ? is now only one case item
@@ -282,9 +282,9 @@ namespace AL4_project
                         {
                             // add an ElseCase
                             v_R = C_Case.New().Obj.Assign_hard(v_R);
-                            // The ELSE item is marked by the worktype WW_C_Else and has no values.
+                            // The ELSE item is marked by the worktype E_work.ELSE and has no values.
                             v_R.Obj.Owned_by(v_Top);
-                            ((C_Case)v_R.Obj.write).F_Work = C_Statement.WW_C_Else;
+                            ((C_Case)v_R.Obj.write).F_Work = C_Statement.E_work.ELSE;
                             ((C_Case)v_R.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Case)v_R.Obj.write).F_Function_);
                             ((C_Case)v_R.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
                             ((C_Case)v_R.Obj.write).F_Level = F_Current_level;
@@ -555,25 +555,24 @@ namespace AL4_project
                         }
                         switch (((C_Type)((C_Var)v_P.Obj).F_Type_.Obj).F_Kind)
                         {
-                            case C_Type.Kind_BOOL:
+                            case C_Type.E_kind_type.BOOL:
                                 v_Res = v_Res + "/BOOL";
                                 break;
-                            case C_Type.Kind_BYTE:
+                            case C_Type.E_kind_type.BYTE:
                                 v_Res = v_Res + "/BYTE";
                                 break;
-                            case C_Type.Kind_INT:
+                            case C_Type.E_kind_type.INT:
                                 v_Res = v_Res + "/INT";
                                 break;
-                            case C_Type.Kind_REAL:
+                            case C_Type.E_kind_type.REAL:
                                 v_Res = v_Res + "/REAL";
                                 break;
-                            case C_Type.Kind_STR:
+                            case C_Type.E_kind_type.STR:
                                 v_Res = v_Res + "/STR";
                                 break;
-                            case C_Type.Kind_CLASS:
-                            case C_Type.Kind_ENUM:
-                            case C_Type.Kind_ARRAY:
-                                // For CLASS, ENUM and ARRAY the kind alone is not enough, so the
+                            case C_Type.E_kind_type.CLASS:
+                            case C_Type.E_kind_type.ENUM:
+                                // For CLASS and ENUM the kind alone is not enough, so the
                                 // type's first name is used.
                                 v_Res = v_Res + "/" + ((C_Type)((C_Var)v_P.Obj).F_Type_.Obj).F_Names[0];
                                 break;
@@ -633,9 +632,9 @@ namespace AL4_project
                             Result = false;
                             return Result;
                         }
-                        // For ARRAY, ENUM and CLASS the same kind is not enough; the type object
+                        // For ENUM and CLASS the same kind is not enough; the type object
                         // itself must be the same.
-                        if (new FixAInt(new int[] { C_Type.Kind_ARRAY, C_Type.Kind_ENUM, C_Type.Kind_CLASS }).Contains(((C_Type)v_Type0.Obj).F_Kind)
+                        if (new FixAInt(new int[] { C_Type.E_kind_type.ENUM, C_Type.E_kind_type.CLASS }).Contains(((C_Type)v_Type0.Obj).F_Kind)
                          && ((C_Var)((C_Fun)v_Func.Obj).F_Param[X_P].Obj).F_Type_ != v_Type0)
                         {
                             Result = false;
@@ -803,7 +802,7 @@ namespace AL4_project
                             // ELSE branch
                             v_Item = C_Case.New().Obj.Assign_hard(v_Item);
                             v_Item.Obj.Owned_by(X_S);
-                            ((C_Case)v_Item.Obj.write).F_Work = C_Statement.WW_C_Else;
+                            ((C_Case)v_Item.Obj.write).F_Work = C_Statement.E_work.ELSE;
                             ((C_Case)v_Item.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
                             ((C_Case)v_Item.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Case)v_Item.Obj.write).F_Function_);
                             ((C_Case)v_Item.Obj.write).F_Level = F_Current_level;
@@ -819,7 +818,7 @@ namespace AL4_project
                             }
 
                             // prohibit else if whole numeric is used in the conditions
-                            if (((C_Type)((C_Expr)((C_Case)X_S.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.Kind_ENUM)
+                            if (((C_Type)((C_Expr)((C_Case)X_S.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.ENUM)
                             {
                                 M_err("Using ELSE in CASE statement with enumeration in condition is not allowed");
                             }
@@ -838,14 +837,14 @@ namespace AL4_project
                         }
                         // ELSE must come last. Anything after it is left for the caller's ";"
                         // check.
-                        if (((C_Case)v_Item.Obj).F_Work == C_Statement.WW_C_Else)
+                        if (((C_Case)v_Item.Obj).F_Work == C_Statement.E_work.ELSE)
                         {
                             break; // no chance for supplementary cases
                         }
                     }
                 }
                 // condition is a enumeration, so we must test for all items are listed
-                if (((C_Type)((C_Expr)((C_Case)X_S.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.Kind_ENUM)
+                if (((C_Type)((C_Expr)((C_Case)X_S.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.ENUM)
                 {
                     {
                         int _B2_F_End = ((C_Type)((C_Expr)((C_Case)X_S.Obj).F_Condition.Obj).M_Type_expr().Obj).F_Items.Count;
@@ -861,7 +860,7 @@ namespace AL4_project
                     }
                 }
                 // no warnings about low amount of cases on empty boolean statements
-                if (v_Amount == 0 && ((C_Type)v_TCond.Obj).F_Kind != C_Type.Kind_BOOL)
+                if (v_Amount == 0 && ((C_Type)v_TCond.Obj).F_Kind != C_Type.E_kind_type.BOOL)
                 {
                     v_CkF_line = ((C_Parser)F_Parse.Obj).F_Line;
                     try

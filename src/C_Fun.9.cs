@@ -1,7 +1,6 @@
 #pragma warning disable 162, 219
 
 namespace AL4_project	{
-  using static AL4.AL4_globals;
   using Iint = System.Int32;
   using Uint = System.UInt32;
   using Sreal = System.Single;
@@ -25,19 +24,19 @@ namespace AL4_project	{
     first_value = M_scan_constant(X_T).Obj.Assign_hard(first_value);
     F_All_var!.Add_obj_hard(first_value);
 
-    if ((X_T.Obj as C_Type)!.F_Kind == C_Type.E_kind_type_integer && ((this.F_Parse!.Obj as C_Parser)!).M_Symbol("TO")) {
+    if ((X_T.Obj as C_Type)!.F_Kind == C_Type.E_kind_type.INT && ((this.F_Parse!.Obj as C_Parser)!).M_Symbol("TO")) {
       // A range takes two slots in X_All_ranges and counts as 2. A plain list counts the number of
       // values actually collected.
       r_M_collect_values += 2;
 
       ((X_C.Obj.write as C_Case)!).F_Range1 = C_Expr.New().Obj.Assign_hard(((X_C.Obj.write as C_Case)!).F_Range1);
       ((X_C.Obj as C_Case)!).F_Range1!.Obj.Owned_by(X_C);
-      (((X_C.Obj.write as C_Case)!.F_Range1!.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.E_constant;
+      (((X_C.Obj.write as C_Case)!.F_Range1!.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.CONST;
       (((X_C.Obj.write as C_Case)!.F_Range1!.Obj.write as C_Expr)!).F_Var_arg = first_value.Obj.Assign_hard(((((X_C.Obj.write as C_Case)!.F_Range1!.Obj.write as C_Expr)!).F_Var_arg));
 
       ((X_C.Obj.write as C_Case)!).F_Range2 = C_Expr.New().Obj.Assign_hard(((X_C.Obj.write as C_Case)!).F_Range2);
       ((X_C.Obj as C_Case)!).F_Range2!.Obj.Owned_by(X_C);
-      (((X_C.Obj.write as C_Case)!.F_Range2!.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.E_constant;
+      (((X_C.Obj.write as C_Case)!.F_Range2!.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.CONST;
       (((X_C.Obj.write as C_Case)!.F_Range2!.Obj.write as C_Expr)!).F_Var_arg = M_scan_constant(X_T).Obj.Assign_hard(((((X_C.Obj.write as C_Case)!.F_Range2!.Obj.write as C_Expr)!).F_Var_arg));
 
       // The range start is checked against the stored pairs and the end is scanned after "TO".
@@ -152,7 +151,7 @@ namespace AL4_project	{
       }
       // A BYTE selector also accepts named INTEGER and REAL constants. Every other kind must match
       // exactly, or an error is reported.
-      if ((X_T!.Obj as C_Type)!.F_Kind == C_Type.E_kind_type_byte && new FixAInt(C_Type.E_kind_type_integer, C_Type.E_kind_type_real).Contains(((found_const.Obj as C_Var)!.F_Type_.Obj as C_Type)!.F_Kind)) {
+      if ((X_T!.Obj as C_Type)!.F_Kind == C_Type.E_kind_type.BYTE && new FixAInt(new int[]{C_Type.E_kind_type.INT, C_Type.E_kind_type.REAL}).Contains(((found_const.Obj as C_Var)!.F_Type_.Obj as C_Type)!.F_Kind)) {
         compatible = true;
       }
       if (!(compatible) && (X_T!.Obj as C_Type)!.F_Kind != ((found_const.Obj as C_Var)!.F_Type_.Obj as C_Type)!.F_Kind) {
@@ -166,34 +165,34 @@ namespace AL4_project	{
       return r_M_scan_constant;
     }
     switch ((X_T!.Obj as C_Type)!.F_Kind) {
-    case C_Type.E_kind_type_byte: 
+    case C_Type.E_kind_type.BYTE: 
       ((constant.Obj.write as C_Var)!).F_Int_c = ((this.F_Parse!.Obj as C_Parser)!).M_Integer();
       // A BYTE literal must lie in 0..255. The value is still stored when it is out of range.
       if ((constant.Obj as C_Var)!.F_Int_c < 0 || (constant.Obj as C_Var)!.F_Int_c > 255) {
         ((this.F_Parse!.Obj as C_Parser)!).M_Err("BYTE constant should be in range [0 TO 255]");
       }
       break;
-    case C_Type.E_kind_type_integer: 
+    case C_Type.E_kind_type.INT: 
       ((constant.Obj.write as C_Var)!).F_Int_c = ((this.F_Parse!.Obj as C_Parser)!).M_Integer();
       break;
-    case C_Type.E_kind_type_real: 
+    case C_Type.E_kind_type.REAL: 
       ((constant.Obj.write as C_Var)!).F_Real_c = ((this.F_Parse!.Obj as C_Parser)!).M_Real_number();
       break;
-    case C_Type.E_kind_type_string: 
+    case C_Type.E_kind_type.STR: 
       ((constant.Obj.write as C_Var)!).F_Str_c = M_Scan_string_const(16);
       break;
-    case C_Type.E_kind_type_enum: 
-      // An enumeration label may be qualified by a type name, optionally after a linked type name
+    case C_Type.E_kind_type.ENUM: 
+      // An enumeration label may be qualified by a type name, optionally after a class type name
       // and a dot. The qualifying type must be the selector's own enumeration type.
       if (((this.F_Parse!.Obj as C_Parser)!).M_Next_symbol("{")) {
         type_name = ((this.F_Parse!.Obj as C_Parser)!).M_Scan_type();
         enum_type = ((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Find_type(type_name).Obj.Assign_hard(enum_type);
-        if ((enum_type.Obj as C_Type)!.F_Kind == C_Type.E_kind_type_linked) {
+        if ((enum_type.Obj as C_Type)!.F_Kind == C_Type.E_kind_type.CLASS) {
           ((this.F_Parse!.Obj as C_Parser)!).M_Wait(".");
           type_name = ((this.F_Parse!.Obj as C_Parser)!).M_Scan_type();
           enum_type = ((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Find_type(type_name).Obj.Assign_hard(enum_type);
         }
-        if (!((enum_type.Obj as C_Type)!.F_Kind == C_Type.E_kind_type_enum)) {
+        if (!((enum_type.Obj as C_Type)!.F_Kind == C_Type.E_kind_type.ENUM)) {
           ((this.F_Parse!.Obj as C_Parser)!).M_Err("Type is not a enumeration: " + type_name);
         }
         if (!(enum_type == X_T)) {
@@ -209,7 +208,7 @@ namespace AL4_project	{
       // the reference comparison in M_check_duplicated_case a value comparison.
       constant = (X_T!.Obj as C_Type)!.M_Find_enum_item(item_name).Obj.Assign_hard(constant);
       break;
-    case C_Type.E_kind_type_boolean: 
+    case C_Type.E_kind_type.BOOL: 
       Iint bool_choice;
       string bool_word;
       bool_choice = -1;
@@ -236,9 +235,9 @@ namespace AL4_project	{
         break;
       }
       break;
-    // Linked and glue kinds have no literal form, so reaching this branch is reported as an
+    // CLASS and STRUCTURE kinds have no literal form, so reaching this branch is reported as an
     // internal error.
-    case C_Type.E_kind_type_linked: case C_Type.E_kind_type_glue: 
+    case C_Type.E_kind_type.CLASS: case C_Type.E_kind_type.STRUCTURE: 
       ((this.F_Parse!.Obj as C_Parser)!).M_Err("Internal error - strange constant needed of kind " + C_Type.Names_E_kind_type[(X_T!.Obj as C_Type)!.F_Kind]);
       break;
     }
@@ -270,25 +269,25 @@ namespace AL4_project	{
       if (AL4.AL4_system.Safe_rest(index, 2) == 0) {
         found = false;
         switch ((((X_V1!.Obj as C_Var)!.F_Type_.Obj as C_Type)!.F_Kind)) {
-        case C_Type.E_kind_type_integer: case C_Type.E_kind_type_byte: 
+        case C_Type.E_kind_type.INT: case C_Type.E_kind_type.BYTE: 
           // An integer or byte label counts as duplicated only when the whole new range [X_V1,
           // X_V2] lies inside a stored pair. For example, with 1..10 stored, 3..5 or the single
           // value 7 is reported, but 8..12 is not.
           found = (X_V1!.Obj as C_Var)!.F_Int_c >= (range_start.Obj as C_Var)!.F_Int_c;
           found = found && (X_V2!.Obj as C_Var)!.F_Int_c <= (X_A![index + 1].Obj as C_Var)!.F_Int_c;
           break;
-        case C_Type.E_kind_type_string: 
+        case C_Type.E_kind_type.STR: 
           // Strings compare only the stored start value, because single string labels are stored
           // as a pair of the same value.
           found = (X_V1!.Obj as C_Var)!.F_Str_c.Equals((range_start.Obj as C_Var)!.F_Str_c);
           break;
-        case C_Type.E_kind_type_boolean: case C_Type.E_kind_type_enum: 
+        case C_Type.E_kind_type.BOOL: case C_Type.E_kind_type.ENUM: 
           // Boolean and enumeration labels compare by reference. Enumeration labels are the shared
           // item objects returned by M_Find_enum_item, so identity equals value. A boolean label
           // is a fresh C_Var from M_scan_constant, so it never matches another one here.
           found = X_V1 == range_start;
           break;
-        case C_Type.E_kind_type_real: case C_Type.E_kind_type_linked: case C_Type.E_kind_type_glue: 
+        case C_Type.E_kind_type.REAL: case C_Type.E_kind_type.CLASS: case C_Type.E_kind_type.STRUCTURE: 
           ((this.F_Parse!.Obj as C_Parser)!).M_Err("Internal error - strange CASE condition");
           break;
         }
@@ -343,7 +342,7 @@ namespace AL4_project	{
       }
       statement = C_Assign.New().Obj.Assign_hard(statement);
       statement.Ref_dec_hard();
-      ((statement.Obj.write as C_Assign)!).F_Work = C_Assign.E_work_assignment.V_STATEMENT_DEBUG;
+      ((statement.Obj.write as C_Assign)!).F_Work = C_Statement.E_work.DEBUG;
       ((statement.Obj.write as C_Assign)!).F_Line = ((this.F_Parse!.Obj as C_Parser)!).F_Line;
       ((statement.Obj.write as C_Assign)!).F_Function_ = hard_link.Obj.Assign_weak(((statement.Obj as C_Assign)!.F_Function_));
       ((statement.Obj.write as C_Assign)!).F_Level = this.F_Current_level;
@@ -419,7 +418,7 @@ namespace AL4_project	{
         target = M_Expr().Obj.Assign_hard(target);
         statement = C_Assign.New().Obj.Assign_hard(statement);
         statement.Ref_dec_hard();
-        ((statement.Obj.write as C_Assign)!).F_Work = C_Assign.E_work_assignment.V_STATEMENT_PUSH;
+        ((statement.Obj.write as C_Assign)!).F_Work = C_Statement.E_work.PUSH;
         ((statement.Obj.write as C_Assign)!).F_Dest = target.Obj.Assign_hard(((((statement.Obj as C_Assign)!.F_Dest))));
         ((statement.Obj.write as C_Assign)!).F_Line = ((this.F_Parse!.Obj as C_Parser)!).F_Line;
         ((statement.Obj.write as C_Assign)!).F_Function_ = hard_link.Obj.Assign_weak(((statement.Obj as C_Assign)!.F_Function_));
@@ -427,7 +426,7 @@ namespace AL4_project	{
         ((statement.Obj as C_Assign)!).M__Construct();
         // A read-only field of a class that the current class does not descend from can only be
         // pushed through its setter. Without a setter this is an error.
-        if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.E_variable && !((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Is_descend((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_In_type_), M_comp(this.F_Parse)) && (((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Modifier)![C_Var.E_modifier_var.V_READ_ONLY]) {
+        if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.VAR && !((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Is_descend((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_In_type_), M_comp(this.F_Parse)) && (((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Modifier)![C_Var.E_var_mod.READ]) {
           if (AL4_system.Is_none((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Setter_method_))) {
             ((this.F_Parse!.Obj as C_Parser)!).M_Err("Assigning value to a read only field which has no setter: " + ((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.M_Whole_name());
           } else {
@@ -442,7 +441,7 @@ namespace AL4_project	{
     }
     // A call to a method marked as a pop method is accepted as a PUSH target. Its paired pop
     // method is counted as used and recorded once in both usage lists.
-    if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.E_run_function && (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Modifiers)![C_Fun.E_modifier_fun.V_POP_METHOD]) {
+    if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.FUN && (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Modifiers)![C_Fun.E_fun_mod.POP]) {
       if (!AL4_system.Is_none(((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_)) {
         ((((target.Obj.write as C_Expr)!.F_Fun_.Obj.write as C_Fun)!.F_Pop_method_.Obj.write as C_Fun)!).F_Usage_count = (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_.Obj as C_Fun)!.F_Usage_count + 1;
         if (!((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Use_functions_!.Contains(((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_)) {
@@ -454,10 +453,10 @@ namespace AL4_project	{
       }
     } else {
       // Any other target must be a constant, a variable or an array element read.
-      if (!new FixAInt(C_Expr.E_operation.E_constant, C_Expr.E_operation.E_variable, C_Expr.E_operation.E_read_from_array).Contains((target.Obj as C_Expr)!.F_Operation)) {
+      if (!new FixAInt(new int[]{C_Expr.E_operation.CONST, C_Expr.E_operation.VAR, C_Expr.E_operation.INDEX}).Contains((target.Obj as C_Expr)!.F_Operation)) {
         ((this.F_Parse!.Obj as C_Parser)!).M_Err("PUSHed value is not a variable or a method call");
       }
-      if (new FixAInt(C_Type.E_kind_type_linked, C_Type.E_kind_type_glue).Contains(((target.Obj as C_Expr)!.M_Type_expr().Obj as C_Type)!.F_Kind)) {
+      if (new FixAInt(new int[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((target.Obj as C_Expr)!.M_Type_expr().Obj as C_Type)!.F_Kind)) {
         M_check_type_imported((target.Obj as C_Expr)!.M_Type_expr(), "PUSH");
       }
       if (((this.F_Parse!.Obj as C_Parser)!).M_Symbol("=")) {
@@ -469,7 +468,7 @@ namespace AL4_project	{
         C_Expr.M_Check_structure_clone_dismiss((statement.Obj as C_Assign)!.F_Source, this.F_Parse);
         M_Assign_check_compat(target, (statement.Obj as C_Assign)!.F_Source);
       }
-      is_array_item = (target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.E_read_from_array;
+      is_array_item = (target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.INDEX;
       // The array is held as fixed while the PUSH body is compiled, so the element stays
       // addressable. Its previous fixed flag is restored after the body.
       if (is_array_item) {
@@ -482,7 +481,7 @@ namespace AL4_project	{
       if (use_setter) {
         ((statement.Obj.write as C_Assign)!).F_Dest = C_Expr.New().Obj.Assign_hard(((statement.Obj as C_Assign)!.F_Dest));
         (statement.Obj as C_Assign)!.F_Dest.Ref_dec_hard();
-        (((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.E_run_function;
+        (((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_Operation = C_Expr.E_operation.FUN;
         (((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_Fun_ = (((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Setter_method_).Obj.Assign_weak((((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_Fun_);
         (((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_This_ = (target.Obj as C_Expr)!.F_Arg1_.Obj.Assign_weak((((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_This_);
         (((statement.Obj.write as C_Assign)!.F_Dest.Obj.write as C_Expr)!).F_Items_!.Add_obj_weak((statement.Obj as C_Assign)!.F_Source);

@@ -4,10 +4,11 @@ namespace AL4_project {
 
 
 public partial class C_Fun : global::AL4.AL4_object {
-  public static Noneclass_C_Fun NoneObj_C_Fun;
   public static Noneclass_C_Fun DummyObj_C_Fun;
   public static String[] Names_E_system_fun;
-  public static String[] Names_E_fun_mod;
+  public static String[] Names_E_fun_mod = new String[] { "'RECURSIVE'", "'NATIVE'", "'NEW'", "'STATIC'", "'REPLACE'", "'CALLBACK'", "'HANDLER'", "'SETTER'", "'OPERATORS'", "'UNCOOKED'", "'PUBLIC'", "'PUSH'", "'POP'", "'STORE'", "'FORGET'", "'DEPRECATED'", "'ABANDONED'", "'WAIT'", "'TRAP'", "'INLINE'", "'DEBUG'", "'UNSUPPORTED'" };
+  /// <summary>The indices of the function modifiers F_Modifiers, in the order of Names_E_fun_mod.</summary>
+  public static class E_fun_mod { public const int RECURSIVE = 0, NATIVE = 1, NEW = 2, STATIC = 3, REPLACE = 4, CALLBACK = 5, HANDLER = 6, SETTER = 7, OPERATORS = 8, UNCOOKED = 9, PUBLIC = 10, PUSH = 11, POP = 12, STORE = 13, FORGET = 14, DEPRECATED = 15, ABANDONED = 16, WAIT = 17, TRAP = 18, INLINE = 19, DEBUG = 20, UNSUPPORTED = 21; }
   public static String[] Names_E_is_last;
   public static global::AL4.FixAStr DATA;
   /// <summary>
@@ -488,14 +489,12 @@ public partial class C_Fun : global::AL4.AL4_object {
   private static int CNT_M_Overloaded_differ_by_first_param;
   private static int CNT_M_Set_last_expr;
   private static int CNT_M__Construct;
-  public AL4.Ref_obj F_Parse;
   private static int CNT_M_Search_var;
   private static int CNT_M_Check_var_abandoned_deprecated;
   private static int CNT_M_Warn_about_deprecated;
   private static int CNT_M_Overloaded_on_which_fun;
   private static int CNT_M_Search_operator;
   private static int CNT_M_Find_local_var;
-  public global::AL4.DynAStr F_Names;
   private static int CNT_M_Push_method;
   private static int CNT_M_Handle_modifier;
   private static int CNT_M_Operators_modifier;
@@ -532,16 +531,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   private static int CNT_M_compile_function;
   private static int CNT_M_unique_final_names;
   private static int CNT_M_count_statements;
-  private static int CNT_M_var_final_name;
-  private static int CNT_M_file_to_copy;
-  private static int CNT_M_check_all_assignments_to_RESULT_are_last;
-  private static int CNT_M_has_section_comments;
-  private static int CNT_M_is_last_assign_to_RESULT;
-  private static int CNT_M_block_contains_statement;
-  private static int CNT_M_block_contains_assignments_to_RESULT;
-  private static int CNT_M_compile_block;
-  private static int CNT_M_count_ch;
-  private static int CNT_M_compile_comment;
   private static int CNT_M_compile_single_statement;
   private static int CNT_M_block_statement;
   private static int CNT_M_check_assertions;
@@ -621,17 +610,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   private static int CNT_M_compile_output;
   private static int CNT_M_compile_input;
   private static int CNT_M_array_can_not_be_input;
-  private static int CNT_M_compile_stop;
-  private static int CNT_M_Scan_string_const;
-  private static int CNT_M_compile_assert;
-  private static int CNT_M_Check_recursive;
-  private static int CNT_M_Calling_any_recursive_fun;
-  private static int CNT_M_Overrides_any_calling_recursive_fun;
-  private static int CNT_M_Calling_any_having_stop;
-  private static int CNT_M_add_calling;
-  private static int CNT_M_Check_weak_arrays_passing;
-  private static int CNT_M_can_be_used_to_add_objects;
-  private static int CNT_M_should_optimize;
   private static int CNT_M_Optimize_now;
   private static int CNT_M_functions_called_in_expr;
   private static int CNT_M_before_assigns_in_params;
@@ -680,32 +658,20 @@ public partial class C_Fun : global::AL4.AL4_object {
   private static int CNT_M_Has_side_effects;
   public global::AL4.DynAInt F_hash_name;
   public global::AL4.DynAInt F_hash_low;
-  public global::AL4.DynAObj F_Param;
   public AL4.Ref_obj F_Result;
-  public bool F_Is_test;
   public bool F_Is_trivial;
   public AL4.Ref_obj F_Redirect_;
   public int F_Header_line;
-  public int F_Line_start;
   public int F_Pos_start;
   public int F_Line_end;
   public int F_Line_native;
-  public global::AL4.DynAObj F_Block;
-  public global::AL4.DynAObj F_Local_var;
   public bool F_Is_system;
   public int F_System_fun;
-  public global::AL4.DynAObj F_Call_functions_;
   public global::AL4.DynAObj F_Use_functions_;
-  public global::AL4.DynAStr F_Call_from;
-  public bool F_Recursive;
-  public bool F_Has_stop;
-  public int F_Usage_count;
   public int F_Count_ref;
   public bool F_Removed;
-  public AL4.Ref_obj F_Ancestor_;
   public bool F_Is_operator;
   public int F_Level_operand;
-  public AL4.Ref_obj F_Class_;
   public bool F_Overridden;
   public global::AL4.DynAObj F_All_expr;
   public global::AL4.DynAObj F_All_var;
@@ -716,11 +682,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   public bool F_Has_break_cont;
   public int F_Total_fn;
   public int F_Global_n;
-  public global::AL4.DynAInt F_Passing_arrays;
-  public global::AL4.DynAObj F_Weak_arrays_passing;
-  public global::AL4.DynAObj F_Passing_to_function_;
-  public global::AL4.DynAInt F_Passing_as_param;
-  public global::AL4.DynAObj F_Overloaded_;
   public bool F_Is_overload;
   public AL4.Ref_obj F_Stored_param;
   public int F_Stored_initial_value;
@@ -743,7 +704,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   public bool F_Is_deleting_obj;
   public AL4.Ref_obj F_Last_fun_;
   public global::AL4.DynAObj F_Operator_classes_;
-  public global::AL4.FixABool F_Modifiers;
   public int F_Restricts;
   public bool F_Warned_about_deprecated;
   public AL4.Ref_obj F_Pop_method_;
@@ -752,21 +712,13 @@ public partial class C_Fun : global::AL4.AL4_object {
   public bool F_Error_if_not_inlined;
   public int F_line_restr;
   public bool F_actually_restrict;
-  public global::AL4.DynAObj F_Nesting;
   public bool F_has_new;
   public bool F_Calls_base;
-  public global::AL4.DynAObj F_Assignments_to_RESULT;
-  public global::AL4.DynAStr F_all_final;
-  public int F_Current_level;
   public global::AL4.DynAStr F_all_id;
-  public int F_nesting_level;
   public int F_block_until_comment;
-  public int F_count_compiled_simple;
-  public int F_count_compiled_block;
   public AL4.Ref_obj F_Last_arg;
   public global::AL4.DynAObj F_All_statements;
   public int F_position_case;
-  public bool F_Compiling_debug;
   public bool F_Compiling_push;
   public bool F_nesting_LIKE;
   public bool F_Compiling_like;
@@ -784,9 +736,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   public bool F_extract_if_no_assignments;
   public global::AL4.DynAObj F_Classes_created_;
   public bool F_Compiling_output;
-  public int F_assertions;
-  public bool F_checked_recursive;
-  public global::AL4.DynAObj F_functions_passed_to_;
   public bool F_Union_done;
   public AL4.Ref_obj F_removing_var;
   public int F_level_expr;

@@ -66,31 +66,31 @@ namespace AL4_project
 			{
 			compiler_v = M_comp(F_Parse).Obj.Assign_hard(compiler_v);
 		   		   	
-			int b_pos = F_Parse.Obj.F_Pos;
+			int b_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 		
 			string s;
 		
 			bool prev_dots = false;
 			
-			if (F_Parse.Obj.M_Symbol("..")) 
+			if (((C_Parser)F_Parse.Obj).M_Symbol("..")) 
 			{
 				s = "..";
 				prev_dots = true;
 			}
 			else
 			{    			
-				s = F_Parse.Obj.M_Ident();
+				s = ((C_Parser)F_Parse.Obj).M_Ident();
 						
 				F_Fix_last_dest = false;
 			}
 		   
-		   F_Parse.Obj.M_Skip_sp();
+		   ((C_Parser)F_Parse.Obj).M_Skip_sp();
 		   	
 		   	bool is_base = false;
 
 			string s1;
 
-			if (F_Parse.Obj.M_Any_case())
+			if (((C_Parser)F_Parse.Obj).M_Any_case())
 		   	{
 			   	s1 = C_String_functions.M_Upper(s);
 			}
@@ -103,10 +103,10 @@ namespace AL4_project
 		   	{
 			   	if (!AL4_system.Is_none(F_Result))
 			   	{
-				   	F_Parse.Obj.M_Err("It is not allowed to call a base function as a standalone statement if a function is returning a result");
+				   	((C_Parser)F_Parse.Obj).M_Err("It is not allowed to call a base function as a standalone statement if a function is returning a result");
 			   	}
 			   	
-			   	if (F_Modifiers[4]) F_Parse.Obj.M_Err("The method declared as replacing the ancestor's can not call the BASE method");
+			   	if (F_Modifiers[4]) ((C_Parser)F_Parse.Obj).M_Err("The method declared as replacing the ancestor's can not call the BASE method");
 			   	
 
 			   	ft1 = F_Ancestor_.Obj.Assign_hard(ft1);
@@ -115,22 +115,22 @@ namespace AL4_project
 		   		
 		   		// is_base is never set to true here, so the M_call_base_method branch further down
 		   		// is not taken. Instead a BASE call is marked later by setting the operation to
-		   		// F_O_CBM.
+		   		// BASE_FUN.
 		   		is_base = false;
 		   		
 		   		if (AL4_system.Is_none(ft1)) 
 		   		{
 			   		if (AL4_system.Is_none(ft1)) 
 			   		{
-				   		F_Parse.Obj.M_Err("BASE is not applicable: there is no base method for " + M_Whole_name());
+				   		((C_Parser)F_Parse.Obj).M_Err("BASE is not applicable: there is no base method for " + M_Whole_name());
 			   		}
 
 		   			// Reached only when no ancestor method exists, so a BASE call from a
 		   			// constructor or destructor with no base is reported as a second, separate
 		   			// error.
-		   			if (hard_link == M_Class().Obj.F_Construct || hard_link == M_Class().Obj.F_Destruct) 
+		   			if (hard_link == ((C_Type)M_Class().Obj).F_Construct || hard_link == ((C_Type)M_Class().Obj).F_Destruct) 
 		   			{
-			   			F_Parse.Obj.M_Err("Direct call of base CONSTRUCT or DESTRUCT");
+			   			((C_Parser)F_Parse.Obj).M_Err("Direct call of base CONSTRUCT or DESTRUCT");
 		   			}
 		   		}
 		   	}
@@ -143,7 +143,7 @@ namespace AL4_project
 		   	}
 
 		   	else if 
-		   		(F_Parse.Obj.M_Next_symbol("(") && 
+		   		(((C_Parser)F_Parse.Obj).M_Next_symbol("(") && 
 		   		(new FixAStr(new string[]
 		   		{
 			   		"COUNT", 
@@ -238,11 +238,11 @@ namespace AL4_project
 
 			   		as1.Ref_dec_hard();
 				   	{
-				   		as1.Obj.write.F_Source = e_sys.Obj.Assign_hard(as1.Obj.write.F_Source);
-				   		as1.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   		as1.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(as1.Obj.write.F_Function_);
-				   		as1.Obj.write.F_Level = F_Current_level;
-				   		as1.Obj.M__Construct();
+				   		((C_Assign)as1.Obj.write).F_Source = e_sys.Obj.Assign_hard(((C_Assign)as1.Obj.write).F_Source);
+				   		((C_Assign)as1.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   		((C_Assign)as1.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)as1.Obj.write).F_Function_);
+				   		((C_Assign)as1.Obj.write).F_Level = F_Current_level;
+				   		((C_Assign)as1.Obj).M__Construct();
 
 			   		}
 			   		X_Block.Add_obj_hard(as1);
@@ -250,20 +250,20 @@ namespace AL4_project
 			   		return;
 				}
 				
-				ft1 = compiler_v.Obj.F_Current_class.Obj.M_Search_fun(s, 12, true).Obj.Assign_hard(ft1);
+				ft1 = ((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).M_Search_fun(s, 12, true).Obj.Assign_hard(ft1);
 				
 				if (AL4_system.Is_none(ft1))
 				{
-		   			F_Parse.Obj.M_Err("System function is not applicable: " + s);
+		   			((C_Parser)F_Parse.Obj).M_Err("System function is not applicable: " + s);
 				}
 			}		
 			else  		
 			{
-				vr1 = M_Search_var(s, !F_Parse.Obj.M_Any_case()).Obj.Assign_hard(vr1);
+				vr1 = M_Search_var(s, !((C_Parser)F_Parse.Obj).M_Any_case()).Obj.Assign_hard(vr1);
 				
 				// A field that belongs to a type is not used when the name is directly followed by
 				// "(". The name is then resolved as a function call instead.
-				if (!AL4_system.Is_none(vr1.Obj.F_In_type_) && F_Parse.Obj.M_Next_char().Equals("("))
+				if (!AL4_system.Is_none(((C_Var)vr1.Obj).F_In_type_) && ((C_Parser)F_Parse.Obj).M_Next_char().Equals("("))
 				{
 					vr1 = C_Var.NoneObj_C_Var.hard_link.Obj.Assign_hard(vr1);
 				}
@@ -274,33 +274,33 @@ namespace AL4_project
 					
 					// Bit 8 is always passed to M_Search_fun. Bit 4 is added only when parsing is
 					// case-sensitive.
-					if (!F_Parse.Obj.F_Case_insensitive)
+					if (!((C_Parser)F_Parse.Obj).F_Case_insensitive)
 					{
 						attr1 = 4;
 					}
 					
-					ft1 = compiler_v.Obj.F_Current_class.Obj.M_Search_fun(s, attr1 | 8, true).Obj.Assign_hard(ft1);
+					ft1 = ((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).M_Search_fun(s, attr1 | 8, true).Obj.Assign_hard(ft1);
 				}
 			}
 					
 		    // A non-public function may be called only from its own class hierarchy or from a
 		    // class that its class lists as a friend by primary name.
 		    if (!AL4_system.Is_none(ft1) && 
-		   		!ft1.Obj.M_Is_public() && 
-		   		!M_Class().Obj.M_Is_descend(ft1.Obj.M_Class(), compiler_v) &&
-		   		!ft1.Obj.M_Class().Obj.F_Friends.Contains(M_Class().Obj.F_Names[0]))
+		   		!((C_Fun)ft1.Obj).M_Is_public() && 
+		   		!((C_Type)M_Class().Obj).M_Is_descend(((C_Fun)ft1.Obj).M_Class(), compiler_v) &&
+		   		!((C_Type)((C_Fun)ft1.Obj).M_Class().Obj).F_Friends.Contains(((C_Type)M_Class().Obj).F_Names[0]))
 		   	{
 			   		
 					string s2 = 
 						"Calling non-public function from a non-familiar class" + 
-						": " + ft1.Obj.M_Class().Obj.M_Whole_name() + 
-						"." + ft1.Obj.M_Whole_name();
-			   	F_Parse.Obj.M_Err(s2);
+						": " + ((C_Type)((C_Fun)ft1.Obj).M_Class().Obj).M_Whole_name() + 
+						"." + ((C_Fun)ft1.Obj).M_Whole_name();
+			   	((C_Parser)F_Parse.Obj).M_Err(s2);
 		   	}
 
 		    if (!AL4_system.Is_none(ft1))
 			{
-				int b2_pos = F_Parse.Obj.F_Pos;
+				int b2_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 
 				// Reference counts, caller names, deprecation warnings and usage counts are
 				// updated only once per callee for each calling function. Test functions do not
@@ -309,43 +309,43 @@ namespace AL4_project
 			   	{
 				   	F_Call_functions_.Add_obj_weak(ft1);
 				   	
-				   	string s3 = M_Class().Obj.M_Whole_name();
+				   	string s3 = ((C_Type)M_Class().Obj).M_Whole_name();
 				   	s3 += "." + F_Names[0];
 				   	
 				   	F_Call_from.Add(s3);
 				   
-				   	ft1.Obj.write.F_Count_ref = ft1.Obj.F_Count_ref + 1;
+				   	((C_Fun)ft1.Obj.write).F_Count_ref = ((C_Fun)ft1.Obj).F_Count_ref + 1;
 				   
 			   		if (!F_Is_test)
 					{
-				   		ft1.Obj.M_Warn_about_deprecated();
+				   		((C_Fun)ft1.Obj).M_Warn_about_deprecated();
 				   		
-				   		ft1.Obj.write.F_Usage_count = ft1.Obj.F_Usage_count + 1;
+				   		((C_Fun)ft1.Obj.write).F_Usage_count = ((C_Fun)ft1.Obj).F_Usage_count + 1;
 					}
 			   	}
 
-				if (!ft1.Obj.F_Modifiers[3] && compiler_v.Obj.F_Current_fun.Obj.F_Modifiers[3])
+				if (!((C_Fun)ft1.Obj).F_Modifiers[3] && ((C_Fun)((C_Compiler)compiler_v.Obj).F_Current_fun.Obj).F_Modifiers[3])
 				{
 					// The error is reported at the start of the statement, b_pos. The parse
 					// position is then restored in the finally, so scanning continues from where
 					// it was.
-					int a_pos = F_Parse.Obj.F_Pos;
+					int a_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 					
 					try
 					{
-						F_Parse.Obj.write.F_Pos = b_pos;
+						((C_Parser)F_Parse.Obj.write).F_Pos = b_pos;
 						
-						F_Parse.Obj.M_Err("Calling non-static method (" + ft1.Obj.F_Names[ft1.Obj.F_Names.Count - 1] + ") from static function without object parameter");
+						((C_Parser)F_Parse.Obj).M_Err("Calling non-static method (" + ((C_Fun)ft1.Obj).F_Names[((C_Fun)ft1.Obj).F_Names.Count - 1] + ") from static function without object parameter");
 					}
 					finally
 					{
-						F_Parse.Obj.write.F_Pos = a_pos;
+						((C_Parser)F_Parse.Obj.write).F_Pos = a_pos;
 					}
 				}
 				
-				if (!ft1.Obj.F_Modifiers[3])
+				if (!((C_Fun)ft1.Obj).F_Modifiers[3])
 				{
-					compiler_v.Obj.write.F_Current_fun.Obj.write.F_This_used = true;
+					((C_Fun)((C_Compiler)compiler_v.Obj.write).F_Current_fun.Obj.write).F_This_used = true;
 					
 					if (is_base) 
 					{
@@ -357,7 +357,7 @@ namespace AL4_project
 					{
 					e1 = C_Expr.M_Operation_call_fun(
 				   		ft1, 
-				   		compiler_v.Obj.F_THIS_expr, 
+				   		((C_Compiler)compiler_v.Obj).F_THIS_expr, 
 				   		F_Parse).Obj.Assign_hard(e1);
 				   		
 			   		
@@ -388,13 +388,13 @@ namespace AL4_project
 			   
 			   	if (s.Equals("BASE"))
 			   	{
-				   	e1.Obj.write.F_Operation = C_Expr.F_O_CBM;
+				   	((C_Expr)e1.Obj.write).F_Operation = C_Expr.E_operation.BASE_FUN;
 			   	}
 			   
-			   	if (!AL4_system.Is_none(ft1.Obj.F_Result))   
+			   	if (!AL4_system.Is_none(((C_Fun)ft1.Obj).F_Result))   
 			   	{
 				   	
-			   		e1 = e1.Obj.M_Chain_operations(
+			   		e1 = ((C_Expr)e1.Obj).M_Chain_operations(
 				   		F_Parse, 
 				   		false).Obj.Assign_hard(e1);
 				   		
@@ -411,11 +411,11 @@ namespace AL4_project
 				// really an assignment and is compiled by M_Compile_assign.
 				if ((new FixAInt(new int[]
 					{
-						C_Expr.F_O_VA, 
-						C_Expr.F_O_VWF
-					})).Contains(e1.Obj.F_Operation))
+						C_Expr.E_operation.VAR, 
+						C_Expr.E_operation.FIELD
+					})).Contains(((C_Expr)e1.Obj).F_Operation))
 				{
-					e1.Obj.write.F_Var_arg.Obj.write.F_Assigned = true;
+					((C_Var)((C_Expr)e1.Obj.write).F_Var_arg.Obj.write).F_Assigned = true;
 					
 					M_extract_new_operations(e1, X_Block, 0);
 
@@ -429,22 +429,22 @@ namespace AL4_project
 
 				bool is_rst = false;
 				
-				if (e1.Obj.F_Operation == C_Expr.F_O_FUN &&
-					!AL4_system.Is_none(e1.Obj.F_Fun_.Obj.F_Result) )
+				if (((C_Expr)e1.Obj).F_Operation == C_Expr.E_operation.FUN &&
+					!AL4_system.Is_none(((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).F_Result) )
 				{
 					// An unused result is an error unless results may be ignored. Type kind 5 is
 					// an error even when they may be ignored. A following "<<" marks the result as
 					// consumed, and then no call statement is emitted.
-					if (!F_Parse.Obj.F_Ignore_function_result || 
-						e1.Obj.F_Fun_.Obj.F_Result.Obj.F_Type_.Obj.F_Kind == 5)
+					if (!((C_Parser)F_Parse.Obj).F_Ignore_function_result || 
+						((C_Type)((C_Var)((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == 5)
 					{
-						if (F_Parse.Obj.M_Next_symbol("<<"))
+						if (((C_Parser)F_Parse.Obj).M_Next_symbol("<<"))
 						{
 							is_rst = true;
 						}
 						else
 						{
-							F_Parse.Obj.M_Err("Result of function " + e1.Obj.F_Fun_.Obj.M_Whole_name() + " is not assigned");
+							((C_Parser)F_Parse.Obj).M_Err("Result of function " + ((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).M_Whole_name() + " is not assigned");
 						}
 					}
 				}
@@ -459,11 +459,11 @@ namespace AL4_project
 
 				   	assign_st7.Ref_dec_hard();
 				   	{
-				   		assign_st7.Obj.write.F_Source = e1.Obj.Assign_hard(assign_st7.Obj.write.F_Source);
-				   		assign_st7.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   		assign_st7.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st7.Obj.write.F_Function_);
-				   		assign_st7.Obj.write.F_Level = F_Current_level;
-				   		assign_st7.Obj.M__Construct();
+				   		((C_Assign)assign_st7.Obj.write).F_Source = e1.Obj.Assign_hard(((C_Assign)assign_st7.Obj.write).F_Source);
+				   		((C_Assign)assign_st7.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   		((C_Assign)assign_st7.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st7.Obj.write).F_Function_);
+				   		((C_Assign)assign_st7.Obj.write).F_Level = F_Current_level;
+				   		((C_Assign)assign_st7.Obj).M__Construct();
 
 			   		}
 
@@ -471,24 +471,24 @@ namespace AL4_project
 				   	
 				   	// Only a call to a function with modifier 14 goes on to reset the class's
 				   	// cache fields.
-				   	if (e1.Obj.F_Operation != C_Expr.F_O_FUN ||
-					    !ft1.Obj.F_Modifiers[14])
+				   	if (((C_Expr)e1.Obj).F_Operation != C_Expr.E_operation.FUN ||
+					    !((C_Fun)ft1.Obj).F_Modifiers[14])
 					{
 						return;
 					}
 					
 					/*	Generating initializing of the cached fields */
 					
-					int count1 = M_Class().Obj.F_Field.Count;
+					int count1 = ((C_Type)M_Class().Obj).F_Field.Count;
 				   	
 					// Each field whose primary name starts with "_cache_" gets its own assignment
 					// statement after the call. The assignment copies the field's initial value
 					// back into the field.
 					for (int i1 = 0; i1 < count1; i1++)
 				   	{
-					   	f1 = M_Class().Obj.F_Field[i1].Obj.Assign_hard(f1);
+					   	f1 = ((C_Type)M_Class().Obj).F_Field[i1].Obj.Assign_hard(f1);
     		   			
-					   	if (!C_String_functions.M_Starting(f1.Obj.F_Names[0], "_cache_"))
+					   	if (!C_String_functions.M_Starting(((C_Var)f1.Obj).F_Names[0], "_cache_"))
 					   	{
 					   		continue;
 					   	}
@@ -498,35 +498,35 @@ namespace AL4_project
 				   		assign_st8.Obj.Owned_by(hard_link);
 					   	
 					  
-						assign_st8.Obj.write.F_Line = F_Parse.Obj.F_Line;
+						((C_Assign)assign_st8.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
 					   	
-					   	assign_st8.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st8.Obj.write.F_Function_);
+					   	((C_Assign)assign_st8.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st8.Obj.write).F_Function_);
 					   	
-					   	assign_st8.Obj.write.F_Level = F_Current_level;
+					   	((C_Assign)assign_st8.Obj.write).F_Level = F_Current_level;
 
 					   	
 
-					   	assign_st8.Obj.write.F_Work = 0;
+					   	((C_Assign)assign_st8.Obj.write).F_Work = 0;
 
-					   	assign_st8.Obj.write.F_Source = C_Expr.New().Obj.Assign_hard(assign_st8.Obj.write.F_Source);
+					   	((C_Assign)assign_st8.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st8.Obj.write).F_Source);
 
-				   		assign_st8.Obj.write.F_Source.Ref_dec_hard();
+				   		((C_Assign)assign_st8.Obj.write).F_Source.Ref_dec_hard();
 				   		{
-				   			assign_st8.Obj.write.F_Source.Obj.write.F_Operation = C_Expr.F_O_NON;
-				   			assign_st8.Obj.write.F_Source.Obj.write.F_Var_arg = f1.Obj.F_Initial_.Obj.F_Var_arg.Obj.Assign_hard(assign_st8.Obj.write.F_Source.Obj.write.F_Var_arg);
+				   			((C_Expr)((C_Assign)assign_st8.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.CONST;
+				   			((C_Expr)((C_Assign)assign_st8.Obj.write).F_Source.Obj.write).F_Var_arg = ((C_Expr)((C_Var)f1.Obj).F_Initial_.Obj).F_Var_arg.Obj.Assign_hard(((C_Expr)((C_Assign)assign_st8.Obj.write).F_Source.Obj.write).F_Var_arg);
 
 				   		}
 
-					   	assign_st8.Obj.write.F_Dest = C_Expr.New().Obj.Assign_hard(assign_st8.Obj.write.F_Dest);
+					   	((C_Assign)assign_st8.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st8.Obj.write).F_Dest);
 
-				   		assign_st8.Obj.write.F_Dest.Ref_dec_hard();
+				   		((C_Assign)assign_st8.Obj.write).F_Dest.Ref_dec_hard();
 				   		{
-				   			assign_st8.Obj.write.F_Dest.Obj.write.F_Operation = C_Expr.F_O_VA;
-				   			assign_st8.Obj.write.F_Dest.Obj.write.F_Var_arg = f1.Obj.Assign_hard(assign_st8.Obj.write.F_Dest.Obj.write.F_Var_arg);
+				   			((C_Expr)((C_Assign)assign_st8.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.VAR;
+				   			((C_Expr)((C_Assign)assign_st8.Obj.write).F_Dest.Obj.write).F_Var_arg = f1.Obj.Assign_hard(((C_Expr)((C_Assign)assign_st8.Obj.write).F_Dest.Obj.write).F_Var_arg);
 
 				   		}
 
-					   	assign_st8.Obj.M__Construct();
+					   	((C_Assign)assign_st8.Obj).M__Construct();
 
 
 					   	X_Block.Add_obj_hard(assign_st8);
@@ -544,18 +544,18 @@ namespace AL4_project
 				// differ.
 				if (AL4_system.Is_none(vr1) && !s.Equals(".."))
 				{
-					vr1 = M_Search_var(s, !F_Parse.Obj.F_Case_insensitive).Obj.Assign_hard(vr1);
+					vr1 = M_Search_var(s, !((C_Parser)F_Parse.Obj).F_Case_insensitive).Obj.Assign_hard(vr1);
 				}
 			
 				if (!AL4_system.Is_none(vr1) && !F_Modifiers[3] &&
-					compiler_v.Obj.F_Current_class.Obj.F_Field.Contains(vr1))
+					((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).F_Field.Contains(vr1))
 				{
 					F_This_used = true;
 				}
 			
 				if (AL4_system.Is_none(vr1) && s.Equals("NONE"))
 				{
-					vr1 = compiler_v.Obj.F_NONE_c.Obj.Assign_hard(vr1);
+					vr1 = ((C_Compiler)compiler_v.Obj).F_NONE_c.Obj.Assign_hard(vr1);
 				}
 			}
 			
@@ -567,18 +567,18 @@ namespace AL4_project
 
 				vr1.Ref_dec_hard();
 				{
-					vr1.Obj.write.F_Line = F_Parse.Obj.F_Line;
+					((C_Var)vr1.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
 					
-					vr1.Obj.write.F_In_fun_ = hard_link.Obj.Assign_weak(vr1.Obj.write.F_In_fun_);
+					((C_Var)vr1.Obj.write).F_In_fun_ = hard_link.Obj.Assign_weak(((C_Var)vr1.Obj.write).F_In_fun_);
 
-					vr1.Obj.M__Construct();
+					((C_Var)vr1.Obj).M__Construct();
 
 				}
 
 
 				F_Local_var.Add_obj_hard(vr1);
 				
-				vr1.Obj.write.F_Names.Add(s);
+				((C_Var)vr1.Obj.write).F_Names.Add(s);
 				
 				
 
@@ -587,65 +587,65 @@ namespace AL4_project
 				// "name|suffix" gives the variable a second, full name made by joining the two
 				// parts, for example "cnt|Items" gives "cntItems". That full name must not
 				// duplicate any identifier already used in the function.
-				if (F_Parse.Obj.M_Symbol("|")) 
+				if (((C_Parser)F_Parse.Obj).M_Symbol("|")) 
 				{
-					vr1.Obj.write.F_Names.Add(s + F_Parse.Obj.M_Ident());
+					((C_Var)vr1.Obj.write).F_Names.Add(s + ((C_Parser)F_Parse.Obj).M_Ident());
 					
-					if (F_all_id.Contains(vr1.Obj.F_Names[vr1.Obj.F_Names.Count - 1]))
+					if (F_all_id.Contains(((C_Var)vr1.Obj).F_Names[((C_Var)vr1.Obj).F_Names.Count - 1]))
 					{
-						M_err("Duplicating name: " + vr1.Obj.F_Names[vr1.Obj.F_Names.Count - 1]);
+						M_err("Duplicating name: " + ((C_Var)vr1.Obj).F_Names[((C_Var)vr1.Obj).F_Names.Count - 1]);
 					}
 	
-					F_all_id.Add(vr1.Obj.F_Names[vr1.Obj.F_Names.Count - 1]);
+					F_all_id.Add(((C_Var)vr1.Obj).F_Names[((C_Var)vr1.Obj).F_Names.Count - 1]);
 				}
 			
 				
-				int a2_pos = F_Parse.Obj.F_Pos;
+				int a2_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 
 				// The scan for "= {" only looks ahead. The finally rewinds to a2_pos so that the
 				// assignment is parsed again by the chaining code below.
 				try 
 				{
-					if (F_Parse.Obj.M_Symbol("=") && F_Parse.Obj.M_Next_symbol("{"))
+					if (((C_Parser)F_Parse.Obj).M_Symbol("=") && ((C_Parser)F_Parse.Obj).M_Next_symbol("{"))
 					{
-						string s3 = F_Parse.Obj.M_Scan_type();
+						string s3 = ((C_Parser)F_Parse.Obj).M_Scan_type();
 				  
-						vr1.Obj.write.F_Type_ = compiler_v.Obj.F_Current_class.Obj.M_Find_type(s3).Obj.Assign_weak(vr1.Obj.write.F_Type_);
+						((C_Var)vr1.Obj.write).F_Type_ = ((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).M_Find_type(s3).Obj.Assign_weak(((C_Var)vr1.Obj.write).F_Type_);
 						
-						compiler_v.Obj.F_Current_class.Obj.M_Can_be_imported(vr1.Obj.F_Type_, s3);
+						((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).M_Can_be_imported(((C_Var)vr1.Obj).F_Type_, s3);
 					}
 					else 
 					{
 						string s3 = "";
 						
-						if (compiler_v.Obj.F_Verbose)
+						if (((C_Compiler)compiler_v.Obj).F_Verbose)
 						{
 							s3 = M_error_details_unknown(s);
 						}
 						
-						F_Parse.Obj.M_Err("Name " + s + " is not defined" + s3);
+						((C_Parser)F_Parse.Obj).M_Err("Name " + s + " is not defined" + s3);
 
 						return;
 				  }
 				}
 				finally
 				{
-					F_Parse.Obj.write.F_Pos = a2_pos;
+					((C_Parser)F_Parse.Obj.write).F_Pos = a2_pos;
 				}
 
 
 				if (C_String_functions.M_Upper(AL4_system.Single_symbol(s, 0)).Equals
 					(AL4_system.Single_symbol(s, 0)) &&
-			   		!F_Parse.Obj.F_Case_insensitive)
+			   		!((C_Parser)F_Parse.Obj).F_Case_insensitive)
 				{
 					M_warn("It is recommended to use names starting from lower case letter for local variables: " + s);
 				}
 			   		   	
 				// The check uses the last name, which is the full name if one was given. A
 				// 7-character name is rejected, and an 8-character name passes.
-				if (vr1.Obj.F_Names[vr1.Obj.F_Names.Count - 1].Length < 8)
+				if (((C_Var)vr1.Obj).F_Names[((C_Var)vr1.Obj).F_Names.Count - 1].Length < 8)
 			   	{
-				   	M_err("Full name of variable should exceed 7 characters length: " + vr1.Obj.F_Names[vr1.Obj.F_Names.Count - 1]);
+				   	M_err("Full name of variable should exceed 7 characters length: " + ((C_Var)vr1.Obj).F_Names[((C_Var)vr1.Obj).F_Names.Count - 1]);
 			   	}
 			   
 			   	
@@ -658,21 +658,21 @@ namespace AL4_project
 
 		   	try 
 			{
-				b_pos = F_Parse.Obj.F_Pos;
+				b_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 			   
 				if (AL4_system.Is_none(e1))
 			   	{
-				   	// A field that belongs to a type is accessed through an F_O_VWF expression on
+				   	// A field that belongs to a type is accessed through a FIELD expression on
 				   	// THIS. THIS carries the owning type, so the enclosing function counts as
 				   	// using this.
-				   	if (AL4_system.Is_none(vr1.Obj.F_In_type_))
+				   	if (AL4_system.Is_none(((C_Var)vr1.Obj).F_In_type_))
 				   	{
 					   	e1 = C_Expr.New().Obj.Assign_hard(e1);
 
 				   		e1.Obj.Owned_by(hard_link);
 					   	{
-						   	e1.Obj.write.F_Operation = C_Expr.F_O_VA;
-						   	e1.Obj.write.F_Var_arg = vr1.Obj.Assign_hard(e1.Obj.write.F_Var_arg);
+						   	((C_Expr)e1.Obj.write).F_Operation = C_Expr.E_operation.VAR;
+						   	((C_Expr)e1.Obj.write).F_Var_arg = vr1.Obj.Assign_hard(((C_Expr)e1.Obj.write).F_Var_arg);
 
 					   	}
 
@@ -683,9 +683,9 @@ namespace AL4_project
 
 				   		p1.Obj.Owned_by(hard_link);
 					   	{
-						   	p1.Obj.write.F_Operation = C_Expr.F_O_VA;
-						   	p1.Obj.write.F_Var_arg = M_comp(F_Parse).Obj.F_THIS_var.Obj.Assign_hard(p1.Obj.write.F_Var_arg);
-						   	p1.Obj.write.F_Type_obj_ = vr1.Obj.F_In_type_.Obj.Assign_weak(p1.Obj.write.F_Type_obj_);
+						   	((C_Expr)p1.Obj.write).F_Operation = C_Expr.E_operation.VAR;
+						   	((C_Expr)p1.Obj.write).F_Var_arg = ((C_Compiler)M_comp(F_Parse).Obj).F_THIS_var.Obj.Assign_hard(((C_Expr)p1.Obj.write).F_Var_arg);
+						   	((C_Expr)p1.Obj.write).F_Type_obj_ = ((C_Var)vr1.Obj).F_In_type_.Obj.Assign_weak(((C_Expr)p1.Obj.write).F_Type_obj_);
 
 					   	}
 
@@ -693,9 +693,9 @@ namespace AL4_project
 
 				   		e1.Obj.Owned_by(hard_link);
 					   	{
-						   	e1.Obj.write.F_Operation = C_Expr.F_O_VWF;
-						   	e1.Obj.write.F_Var_arg = vr1.Obj.Assign_hard(e1.Obj.write.F_Var_arg);
-						   	e1.Obj.write.F_Arg1_ = p1.Obj.Assign_weak(e1.Obj.write.F_Arg1_);
+						   	((C_Expr)e1.Obj.write).F_Operation = C_Expr.E_operation.FIELD;
+						   	((C_Expr)e1.Obj.write).F_Var_arg = vr1.Obj.Assign_hard(((C_Expr)e1.Obj.write).F_Var_arg);
+						   	((C_Expr)e1.Obj.write).F_Arg1_ = p1.Obj.Assign_weak(((C_Expr)e1.Obj.write).F_Arg1_);
 
 					   	}
 
@@ -709,9 +709,9 @@ namespace AL4_project
 
 			   	// A constant target is turned into a plain value. Such a statement is then
 			   	// reported as an invalid use of a constant, unless it is NONE.
-			   	if (vr1.Obj.F_Is_const)
+			   	if (((C_Var)vr1.Obj).F_Is_const)
 			   	{
-				   	e1.Obj.write.F_Operation = C_Expr.F_O_NON;
+				   	((C_Expr)e1.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 			   	}
 
 			   	bool save_left_side = F_Left_side;
@@ -722,14 +722,14 @@ namespace AL4_project
 					// restored even if parsing throws.
 					F_Left_side = true;
 					
-					if (F_Parse.Obj.M_Symbol(".."))
+					if (((C_Parser)F_Parse.Obj).M_Symbol(".."))
 					{
 						M_Set_last_dest(e1, true);
 						
 						prev_dots = true;
 					}
 					
-					e1 = e1.Obj.M_Chain_operations(
+					e1 = ((C_Expr)e1.Obj).M_Chain_operations(
 				   		F_Parse, 
 				   		false).Obj.Assign_hard(e1);
 
@@ -740,9 +740,9 @@ namespace AL4_project
 				   	if (!prev_dots && !F_Fix_last_dest && 
 				   		(new FixAInt(new int[]
 				   	   	{
-					   	   	C_Expr.F_O_VA, 
-					   	   	C_Expr.F_O_VWF
-				   	   	})).Contains(e1.Obj.F_Operation)
+					   	   	C_Expr.E_operation.VAR, 
+					   	   	C_Expr.E_operation.FIELD
+				   	   	})).Contains(((C_Expr)e1.Obj).F_Operation)
 				   	)
 				   	{
 				   		M_Set_last_dest(e1, false);
@@ -753,24 +753,24 @@ namespace AL4_project
 				   	F_Left_side = save_left_side;
 			   	}
 
-			   	vr1.Obj.write.F_Used_for_w = true;
+			   	((C_Var)vr1.Obj.write).F_Used_for_w = true;
 			   	
-			   	vr1.Obj.write.F_Count_ref = vr1.Obj.F_Count_ref + 1;
+			   	((C_Var)vr1.Obj.write).F_Count_ref = ((C_Var)vr1.Obj).F_Count_ref + 1;
 			   	
-			   	if (vr1.Obj.F_Declared_in_debug && !F_Compiling_debug)
+			   	if (((C_Var)vr1.Obj).F_Declared_in_debug && !F_Compiling_debug)
 			   	{
-				   	F_Parse.Obj.M_Err("Variable " + vr1.Obj.M_Whole_name() + " was declared in debug block and can not be used in regular code");
+				   	((C_Parser)F_Parse.Obj).M_Err("Variable " + ((C_Var)vr1.Obj).M_Whole_name() + " was declared in debug block and can not be used in regular code");
 			   	}
 
-			   	F_Parse.Obj.M_Skip_sp();
+			   	((C_Parser)F_Parse.Obj).M_Skip_sp();
 
 			   	
 			   	// No assignment follows, so the chain is emitted as a statement of its own. A bare
 			   	// NONE produces no statement at all.
-			   	if (F_Parse.Obj.M_End_of_line() || F_Parse.Obj.M_Next_symbol("==>") ||
-			   		F_Parse.Obj.M_Next_symbol(";"))
+			   	if (((C_Parser)F_Parse.Obj).M_End_of_line() || ((C_Parser)F_Parse.Obj).M_Next_symbol("==>") ||
+			   		((C_Parser)F_Parse.Obj).M_Next_symbol(";"))
 			   	{
-				   	if (e1.Obj.F_Var_arg == compiler_v.Obj.F_NONE_c)
+				   	if (((C_Expr)e1.Obj).F_Var_arg == ((C_Compiler)compiler_v.Obj).F_NONE_c)
 				   	{
 					   	return;
 				   	}
@@ -781,11 +781,11 @@ namespace AL4_project
 
 				   	assign_st7.Ref_dec_hard();
 				   	{
-				   		assign_st7.Obj.write.F_Source = e1.Obj.Assign_hard(assign_st7.Obj.write.F_Source);
-				   		assign_st7.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   		assign_st7.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st7.Obj.write.F_Function_);
-				   		assign_st7.Obj.write.F_Level = F_Current_level;
-				   		assign_st7.Obj.M__Construct();
+				   		((C_Assign)assign_st7.Obj.write).F_Source = e1.Obj.Assign_hard(((C_Assign)assign_st7.Obj.write).F_Source);
+				   		((C_Assign)assign_st7.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   		((C_Assign)assign_st7.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st7.Obj.write).F_Function_);
+				   		((C_Assign)assign_st7.Obj.write).F_Level = F_Current_level;
+				   		((C_Assign)assign_st7.Obj).M__Construct();
 
 			   		}
 
@@ -793,13 +793,13 @@ namespace AL4_project
 
 
 				   	
-				   	if (e1.Obj.F_Operation == C_Expr.F_O_VA)
+				   	if (((C_Expr)e1.Obj).F_Operation == C_Expr.E_operation.VAR)
 				   	{
-					   	el = e1.Obj.F_Items_[0].Obj.F_This_.Obj.Assign_hard(el);
+					   	el = ((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_This_.Obj.Assign_hard(el);
 				   	}
 				   	else
 				   	{
-					   	el = e1.Obj.F_Items_[0].Obj.F_Arg1_.Obj.Assign_hard(el);
+					   	el = ((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Arg1_.Obj.Assign_hard(el);
 				   	}
 				   	
 				   	// A list operation on a variable that has an F_Trap_add_ handler also calls
@@ -807,23 +807,23 @@ namespace AL4_project
 				   	// operation. For DELETE it is called with FALSE, and for CLEAR with FALSE and
 				   	// -1. Both of these are inserted before the operation so that they run while
 				   	// the items still exist.
-				   	if (e1.Obj.F_Operation == C_Expr.F_O_FUN &&
+				   	if (((C_Expr)e1.Obj).F_Operation == C_Expr.E_operation.FUN &&
 				   		(new FixAInt(new int[]
 					   	{
-						   	C_Expr.F_O_VWF, 
-						   	C_Expr.F_O_VA
-					   	})).Contains(e1.Obj.F_Items_[0].Obj.F_Operation) &&
-				   		!AL4_system.Is_none(e1.Obj.F_Items_[0].Obj.F_Var_arg.Obj.F_Trap_add_)
+						   	C_Expr.E_operation.FIELD, 
+						   	C_Expr.E_operation.VAR
+					   	})).Contains(((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Operation) &&
+				   		!AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Trap_add_)
 				   	)
 				   	{
-					   	if (e1.Obj.F_Fun_ == compiler_v.Obj.F_SYSFUN_Insert)
+					   	if (((C_Expr)e1.Obj).F_Fun_ == ((C_Compiler)compiler_v.Obj).F_SYSFUN_Insert)
 					   	{
 					   		b_insert_bool = C_Expr.New().Obj.Assign_hard(b_insert_bool);
 
 				   			b_insert_bool.Obj.Owned_by(hard_link);
 							{
-						   		b_insert_bool.Obj.write.F_Operation = C_Expr.F_O_NON;
-						   		b_insert_bool.Obj.write.F_Var_arg = compiler_v.Obj.F_TRUE_c.Obj.Assign_hard(b_insert_bool.Obj.write.F_Var_arg);
+						   		((C_Expr)b_insert_bool.Obj.write).F_Operation = C_Expr.E_operation.CONST;
+						   		((C_Expr)b_insert_bool.Obj.write).F_Var_arg = ((C_Compiler)compiler_v.Obj).F_TRUE_c.Obj.Assign_hard(((C_Expr)b_insert_bool.Obj.write).F_Var_arg);
 
 					   		}
 
@@ -831,37 +831,37 @@ namespace AL4_project
 
 				   			assign_st1.Ref_dec_hard();
 				   			{
-				   				assign_st1.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st1.Obj.write.F_Function_);
-				   				assign_st1.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   				assign_st1.Obj.write.F_Level = F_Current_level;
-				   				assign_st1.Obj.write.F_Source = C_Expr.New().Obj.Assign_hard(assign_st1.Obj.write.F_Source);
+				   				((C_Assign)assign_st1.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st1.Obj.write).F_Function_);
+				   				((C_Assign)assign_st1.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   				((C_Assign)assign_st1.Obj.write).F_Level = F_Current_level;
+				   				((C_Assign)assign_st1.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st1.Obj.write).F_Source);
 
-				   				assign_st1.Obj.write.F_Source.Ref_dec_hard();
+				   				((C_Assign)assign_st1.Obj.write).F_Source.Ref_dec_hard();
 				   				{
-				   					assign_st1.Obj.write.F_Source.Obj.write.F_Operation = C_Expr.F_O_FUN;
-				   					assign_st1.Obj.write.F_Source.Obj.write.F_Fun_ = e1.Obj.F_Items_[0].Obj.F_Var_arg.Obj.F_Trap_add_.Obj.Assign_weak(assign_st1.Obj.write.F_Source.Obj.write.F_Fun_);
-				   					assign_st1.Obj.write.F_Source.Obj.write.F_This_ = el.Obj.Assign_weak(assign_st1.Obj.write.F_Source.Obj.write.F_This_);
-				   					assign_st1.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(b_insert_bool);
-				   					assign_st1.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(e1.Obj.F_Items_[1]);
+				   					((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
+				   					((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Trap_add_.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_Fun_);
+				   					((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_This_ = el.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_This_);
+				   					((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(b_insert_bool);
+				   					((C_Expr)((C_Assign)assign_st1.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(((C_Expr)e1.Obj).F_Items_[1]);
 
 				   				}
 
-				   				assign_st1.Obj.M__Construct();
+				   				((C_Assign)assign_st1.Obj).M__Construct();
 
 			   				}
 
 				   			X_Block.Add_obj_hard(assign_st1);
 
 				   	    }
-				   	    else if (e1.Obj.F_Fun_ == compiler_v.Obj.F_SYSFUN_Delete)
+				   	    else if (((C_Expr)e1.Obj).F_Fun_ == ((C_Compiler)compiler_v.Obj).F_SYSFUN_Delete)
 				   	    {
 				   	    
 					   	    b_delete_bool = C_Expr.New().Obj.Assign_hard(b_delete_bool);
 
 				   			b_delete_bool.Obj.Owned_by(hard_link);
 							{
-						   		b_delete_bool.Obj.write.F_Operation = C_Expr.F_O_NON;
-						   		b_delete_bool.Obj.write.F_Var_arg = compiler_v.Obj.F_FALSE_c.Obj.Assign_hard(b_delete_bool.Obj.write.F_Var_arg);
+						   		((C_Expr)b_delete_bool.Obj.write).F_Operation = C_Expr.E_operation.CONST;
+						   		((C_Expr)b_delete_bool.Obj.write).F_Var_arg = ((C_Compiler)compiler_v.Obj).F_FALSE_c.Obj.Assign_hard(((C_Expr)b_delete_bool.Obj.write).F_Var_arg);
 
 					   		}
 				   	    
@@ -869,35 +869,35 @@ namespace AL4_project
 
 				   			assign_st4.Obj.Owned_by(hard_link);
 				   			{
-				   				assign_st4.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st4.Obj.write.F_Function_);
-				   				assign_st4.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   				assign_st4.Obj.write.F_Level = F_Current_level;
-				   				assign_st4.Obj.write.F_Source = C_Expr.New().Obj.Assign_hard(assign_st4.Obj.write.F_Source);
+				   				((C_Assign)assign_st4.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st4.Obj.write).F_Function_);
+				   				((C_Assign)assign_st4.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   				((C_Assign)assign_st4.Obj.write).F_Level = F_Current_level;
+				   				((C_Assign)assign_st4.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st4.Obj.write).F_Source);
 
-				   				assign_st4.Obj.write.F_Source.Ref_dec_hard();
+				   				((C_Assign)assign_st4.Obj.write).F_Source.Ref_dec_hard();
 				   				{
-				   					assign_st4.Obj.write.F_Source.Obj.write.F_Operation = C_Expr.F_O_FUN;
-				   					assign_st4.Obj.write.F_Source.Obj.write.F_Fun_ = e1.Obj.F_Items_[0].Obj.F_Var_arg.Obj.F_Trap_add_.Obj.Assign_weak(assign_st4.Obj.write.F_Source.Obj.write.F_Fun_);
-				   					assign_st4.Obj.write.F_Source.Obj.write.F_This_ = el.Obj.Assign_weak(assign_st4.Obj.write.F_Source.Obj.write.F_This_);
-				   					assign_st4.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(b_delete_bool);
-				   					assign_st4.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(e1.Obj.F_Items_[1]);
+				   					((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
+				   					((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Trap_add_.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_Fun_);
+				   					((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_This_ = el.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_This_);
+				   					((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(b_delete_bool);
+				   					((C_Expr)((C_Assign)assign_st4.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(((C_Expr)e1.Obj).F_Items_[1]);
 
 				   				}
 
-				   				assign_st4.Obj.M__Construct();
+				   				((C_Assign)assign_st4.Obj).M__Construct();
 
 			   				}
 
 				   			X_Block.Insert(X_Block.Count - 1, assign_st4);
 					   	}
-					   	else if (e1.Obj.F_Fun_ == compiler_v.Obj.F_SYSFUN_Clear)
+					   	else if (((C_Expr)e1.Obj).F_Fun_ == ((C_Compiler)compiler_v.Obj).F_SYSFUN_Clear)
 					   	{
 					   	    b_delete_bool = C_Expr.New().Obj.Assign_hard(b_delete_bool);
 
 				   			b_delete_bool.Obj.Owned_by(hard_link);
 							{
-						   		b_delete_bool.Obj.write.F_Operation = C_Expr.F_O_NON;
-						   		b_delete_bool.Obj.write.F_Var_arg = compiler_v.Obj.F_FALSE_c.Obj.Assign_hard(b_delete_bool.Obj.write.F_Var_arg);
+						   		((C_Expr)b_delete_bool.Obj.write).F_Operation = C_Expr.E_operation.CONST;
+						   		((C_Expr)b_delete_bool.Obj.write).F_Var_arg = ((C_Compiler)compiler_v.Obj).F_FALSE_c.Obj.Assign_hard(((C_Expr)b_delete_bool.Obj.write).F_Var_arg);
 
 					   		}
 
@@ -905,19 +905,19 @@ namespace AL4_project
 
 				   			b_clear_long.Obj.Owned_by(hard_link);
 							{
-						   		b_clear_long.Obj.write.F_Operation = C_Expr.F_O_NON;
-						   		b_clear_long.Obj.write.F_Var_arg = C_Var.New().Obj.Assign_hard(b_clear_long.Obj.write.F_Var_arg);
+						   		((C_Expr)b_clear_long.Obj.write).F_Operation = C_Expr.E_operation.CONST;
+						   		((C_Expr)b_clear_long.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)b_clear_long.Obj.write).F_Var_arg);
 
 					   		}
 
-				   			b_clear_long.Obj.write.F_Var_arg.Ref_dec_hard();
+				   			((C_Expr)b_clear_long.Obj.write).F_Var_arg.Ref_dec_hard();
 				   			{
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Is_const = true;
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Type_ = compiler_v.Obj.F_TYPE_INT.Obj.Assign_weak(b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Type_);
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Constant_value = "-1";
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Int_c = -1;
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.write.F_Line = -1;
-				   				b_clear_long.Obj.write.F_Var_arg.Obj.M__Construct();
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Is_const = true;
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Type_ = ((C_Compiler)compiler_v.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Type_);
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Constant_value = "-1";
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Int_c = -1;
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj.write).F_Line = -1;
+				   				((C_Var)((C_Expr)b_clear_long.Obj.write).F_Var_arg.Obj).M__Construct();
 
 			   				}
 				   	    
@@ -925,22 +925,22 @@ namespace AL4_project
 
 				   			assign_st6.Obj.Owned_by(hard_link);
 				   			{
-				   				assign_st6.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st6.Obj.write.F_Function_);
-				   				assign_st6.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   				assign_st6.Obj.write.F_Level = F_Current_level;
-				   				assign_st6.Obj.write.F_Source = C_Expr.New().Obj.Assign_hard(assign_st6.Obj.write.F_Source);
+				   				((C_Assign)assign_st6.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)assign_st6.Obj.write).F_Function_);
+				   				((C_Assign)assign_st6.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   				((C_Assign)assign_st6.Obj.write).F_Level = F_Current_level;
+				   				((C_Assign)assign_st6.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st6.Obj.write).F_Source);
 
-				   				assign_st6.Obj.write.F_Source.Ref_dec_hard();
+				   				((C_Assign)assign_st6.Obj.write).F_Source.Ref_dec_hard();
 				   				{
-				   					assign_st6.Obj.write.F_Source.Obj.write.F_Operation = C_Expr.F_O_FUN;
-				   					assign_st6.Obj.write.F_Source.Obj.write.F_Fun_ = e1.Obj.F_Items_[0].Obj.F_Var_arg.Obj.F_Trap_add_.Obj.Assign_weak(assign_st6.Obj.write.F_Source.Obj.write.F_Fun_);
-				   					assign_st6.Obj.write.F_Source.Obj.write.F_This_ = el.Obj.Assign_weak(assign_st6.Obj.write.F_Source.Obj.write.F_This_);
-				   					assign_st6.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(b_delete_bool);
-				   					assign_st6.Obj.write.F_Source.Obj.write.F_Items_.Add_obj_weak(b_clear_long);
+				   					((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
+				   					((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)e1.Obj).F_Items_[0].Obj).F_Var_arg.Obj).F_Trap_add_.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_Fun_);
+				   					((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_This_ = el.Obj.Assign_weak(((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_This_);
+				   					((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(b_delete_bool);
+				   					((C_Expr)((C_Assign)assign_st6.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(b_clear_long);
 
 				   				}
 
-				   				assign_st6.Obj.M__Construct();
+				   				((C_Assign)assign_st6.Obj).M__Construct();
 
 			   				}
 
@@ -951,32 +951,32 @@ namespace AL4_project
 
 				   	// Decides which forms of an unassigned expression are reported. Case labels 4,
 				   	// 6, 0, 1, 8, 9 and 10 are raw operation codes.
-				   	switch (e1.Obj.F_Operation)
+				   	switch (((C_Expr)e1.Obj).F_Operation)
 				   	{
-				   		case C_Expr.F_O_FUN: 
-						case C_Expr.F_O_CBM: 
+				   		case C_Expr.E_operation.FUN: 
+						case C_Expr.E_operation.BASE_FUN: 
 				   		case 4:
-					   		if (!AL4_system.Is_none(e1.Obj.F_Fun_.Obj.F_Result) &&
-						   		!F_Parse.Obj.F_Ignore_function_result)
+					   		if (!AL4_system.Is_none(((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).F_Result) &&
+						   		!((C_Parser)F_Parse.Obj).F_Ignore_function_result)
 					   		{
 						   		M_err("Result of function is not assigned");
 					   		}			
 					   		
 					   		break;
 				   		
-					   	case C_Expr.F_O_VA:
+					   	case C_Expr.E_operation.VAR:
 						case 6: 
-						case C_Expr.F_O_VWF:
-						   	if (F_Parse.Obj.M_End_of_line() && 
-						   		!F_Parse.Obj.F_Ignore_function_result)
+						case C_Expr.E_operation.FIELD:
+						   	if (((C_Parser)F_Parse.Obj).M_End_of_line() && 
+						   		!((C_Parser)F_Parse.Obj).F_Ignore_function_result)
 						   	{
 							   	M_err("Result of expression is not assigned");
 						   	}
 
 						   	break;
 						
-						case C_Expr.F_O_NON:
-						   	if (e1.Obj.F_Var_arg != compiler_v.Obj.F_NONE_c)
+						case C_Expr.E_operation.CONST:
+						   	if (((C_Expr)e1.Obj).F_Var_arg != ((C_Compiler)compiler_v.Obj).F_NONE_c)
 						   	{
 							   	M_err("Invalid using of constant");
 						   	}
@@ -989,7 +989,7 @@ namespace AL4_project
 						case 8:
 						case 9:
 						case 10:
-						   	if (!F_Parse.Obj.F_Ignore_function_result)
+						   	if (!((C_Parser)F_Parse.Obj).F_Ignore_function_result)
 						   	{	
 							   	M_err("Result of expression is not assigned");
 						   	}
@@ -1000,7 +1000,7 @@ namespace AL4_project
 			   	}
 			   	else 
 			   	{
-				   	e1.Obj.write.F_Var_arg.Obj.write.F_Assigned = true;
+				   	((C_Var)((C_Expr)e1.Obj.write).F_Var_arg.Obj.write).F_Assigned = true;
 				   
 				   	M_check_destination_var(e1);
 
@@ -1009,17 +1009,17 @@ namespace AL4_project
 
 			   	// "==>" after the statement adds a return node (work 6) and marks the function as
 			   	// having a return.
-			   	if (F_Parse.Obj.M_Symbol("==>"))
+			   	if (((C_Parser)F_Parse.Obj).M_Symbol("==>"))
 			   	{
 				   	assign_st9 = C_Case.New().Obj.Assign_hard(assign_st9);
 
 				   	assign_st9.Ref_dec_hard();
 				   	{
-				   		assign_st9.Obj.write.F_Work = 6;
-				   		assign_st9.Obj.write.F_Line = F_Parse.Obj.F_Line;
-				   		assign_st9.Obj.write.F_Function_ = hard_link.Obj.Assign_weak(assign_st9.Obj.write.F_Function_);
-				   		assign_st9.Obj.write.F_Level = F_Current_level;
-				   		assign_st9.Obj.M__Construct();
+				   		((C_Case)assign_st9.Obj.write).F_Work = 6;
+				   		((C_Case)assign_st9.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
+				   		((C_Case)assign_st9.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Case)assign_st9.Obj.write).F_Function_);
+				   		((C_Case)assign_st9.Obj.write).F_Level = F_Current_level;
+				   		((C_Case)assign_st9.Obj).M__Construct();
 
 			   		}
 
@@ -1031,11 +1031,11 @@ namespace AL4_project
 			   	
 			   	// Only end of line, ";" or "." may follow. Anything else is reported, and the rest
 			   	// of the line is skipped.
-			   	if (!F_Parse.Obj.M_End_of_line() && !";.".Contains(F_Parse.Obj.M_Next_char()))
+			   	if (!((C_Parser)F_Parse.Obj).M_End_of_line() && !";.".Contains(((C_Parser)F_Parse.Obj).M_Next_char()))
 			   	{
-				   	F_Parse.Obj.M_Err("Ambiguous characters: " + F_Parse.Obj.M_Next20());
-				   	F_Parse.Obj.write.F_Pos = F_Parse.Obj.M_Last();
-				   	F_Parse.Obj.M_Fin();
+				   	((C_Parser)F_Parse.Obj).M_Err("Ambiguous characters: " + ((C_Parser)F_Parse.Obj).M_Next20());
+				   	((C_Parser)F_Parse.Obj.write).F_Pos = ((C_Parser)F_Parse.Obj).M_Last();
+				   	((C_Parser)F_Parse.Obj).M_Fin();
 			   	}
 			}
 			finally

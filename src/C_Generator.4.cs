@@ -25,7 +25,7 @@ Ref_obj V_field = C_Var.NoneObj_C_Var.hard_link;
 try
 {
 V_i = X_Case;
-if (((C_Type)X_Class.Obj).F_Kind == C_type.C_Class && !AL4_system.Is_none(((C_Type)X_Class.Obj).F_Base_))
+if (((C_Type)X_Class.Obj).F_Kind == C_Type.E_kind_type.CLASS && !AL4_system.Is_none(((C_Type)X_Class.Obj).F_Base_))
 {
 // The base class's fields are numbered first, so a derived class keeps its base's case numbers and
 // continues from where the base stopped.
@@ -52,51 +52,51 @@ case 4:
 case 5: 
 case 6:
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "// " + Names_E_what_return[X_What] + ": " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name();
-// Arrays, objects, functions and strings can never be set through a scalar setter, so the
+// Arrays, objects, structures and strings can never be set through a scalar setter, so the
 // generated case reports failure.
-if(((C_Var)V_field.Obj).F_Is_array || new FixAInt(new[]{C_type.C_Class, C_type.C_Fun, C_type.C_String}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "return false;");
+if(((C_Var)V_field.Obj).F_Is_array || new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE, C_Type.E_kind_type.STR}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "return false;");
 }
 else {
 // The field's kind must match the setter: bools only with 4, integers, bytes and enums only with
 // 5, floats only with 6.
-if (((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind == C_type.C_Bool && X_What != 4 || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind == C_type.C_Float && X_What != 6 || new FixAInt(new[]{C_type.C_Byte, C_type.C_Int, C_type.C_Enum}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) && X_What != 5)
+if (((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.BOOL && X_What != 4 || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.REAL && X_What != 6 || new FixAInt(new[]{C_Type.E_kind_type.BYTE, C_Type.E_kind_type.INT, C_Type.E_kind_type.ENUM}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) && X_What != 5)
 {
 F_o.Add(M_sp(16) + "return false;");
 }
 else {
 F_o.Add(M_sp(16) + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + " = ");
-switch(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) { case C_type.C_Bool: case C_type.C_Int: 
-case C_type.C_Float:
+switch(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) { case C_Type.E_kind_type.BOOL: case C_Type.E_kind_type.INT: 
+case C_Type.E_kind_type.REAL:
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "Value;";
 break;
-case C_type.C_Enum: 
-case C_type.C_Byte:
+case C_Type.E_kind_type.ENUM: 
+case C_Type.E_kind_type.BYTE:
 // Enums and bytes take the value through a byte cast.
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "(byte)Value;";
 break;
 // The kinds already rejected above cannot reach this point; continue skips the "return true" line
 // below and goes on to the next field.
-case C_type.C_String: case C_type.C_Class: case C_type.C_Fun: F_o[F_o.Count - 1] = M_sp(16) + "return false;";
+case C_Type.E_kind_type.STR: case C_Type.E_kind_type.CLASS: case C_Type.E_kind_type.STRUCTURE: F_o[F_o.Count - 1] = M_sp(16) + "return false;";
 continue;
  }
 F_o.Add(M_sp(16) + "return true;");
 }
 }break;
 case 3:
-if(((C_Var)V_field.Obj).F_Is_array || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind != C_type.C_String) { F_o.Add(M_sp(16) + "return " + '"' + '"' + ";");
+if(((C_Var)V_field.Obj).F_Is_array || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.STR) { F_o.Add(M_sp(16) + "return " + '"' + '"' + ";");
 }
 else {
 F_o.Add(M_sp(16) + "return " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ";");
 }break;
 case 8:
-// An array of objects or functions is read one element at a time through Index_in_array, while a
+// An array of objects or structures is read one element at a time through Index_in_array, while a
 // single object field is returned whole.
-if(((C_Var)V_field.Obj).F_Is_array && new FixAInt(new[]{C_type.C_Class, C_type.C_Fun}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind))
+if(((C_Var)V_field.Obj).F_Is_array && new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind))
 {
 F_o.Add(M_sp(16) + "return " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ".GetObjects(Index_in_array);");
 }
 else {
-if (new FixAInt(new[]{C_type.C_Class, C_type.C_Fun}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "return " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + " ;");
+if (new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "return " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + " ;");
 }
 else {
 F_o.Add(M_sp(16) + "return " + '"' + '"' + ";");
@@ -104,7 +104,7 @@ F_o.Add(M_sp(16) + "return " + '"' + '"' + ";");
 }break;
 case 7:
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "// " + "SET_STRING" + ": " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name();
-if(((C_Var)V_field.Obj).F_Is_array || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind != C_type.C_String) { F_o.Add(M_sp(16) + "return false;");
+if(((C_Var)V_field.Obj).F_Is_array || ((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.STR) { F_o.Add(M_sp(16) + "return false;");
 }
 else {
 F_o.Add(M_sp(16) + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + " = Value;");
@@ -114,17 +114,17 @@ F_o.Add(M_sp(16) + "break;");
 }break;
 case 9:
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "// SET_OBJECT: " + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name();
-if(((C_Var)V_field.Obj).F_Is_array && new FixAInt(new[]{C_type.C_Class, C_type.C_Fun}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ".SetObjects(Index_in_array, Value);");
+if(((C_Var)V_field.Obj).F_Is_array && new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ".SetObjects(Index_in_array, Value);");
 F_o.Add(M_sp(16) + "return true;");
 }
 else {
 // Weak fields must be set with Object_assign_weak and all other object fields with
 // Object_assign_hard, so each kind of link is kept correctly.
-if (new FixAInt(new[]{C_type.C_Class, C_type.C_Fun}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) && ((C_Var)V_field.Obj).M_Is_weak()) { F_o.Add(M_sp(16) + "Object_assign_weak(" + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ", Value);");
+if (new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind) && ((C_Var)V_field.Obj).M_Is_weak()) { F_o.Add(M_sp(16) + "Object_assign_weak(" + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ", Value);");
 F_o.Add(M_sp(16) + "return true;");
 }
 else {
-if (new FixAInt(new[]{C_type.C_Class, C_type.C_Fun}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "Object_assign_hard(" + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ", Value);");
+if (new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type)((C_Var)V_field.Obj).F_Type_.Obj).F_Kind)) { F_o.Add(M_sp(16) + "Object_assign_hard(" + F_RTTI_prefix + ((C_Var)V_field.Obj).M_Final_name() + ", Value);");
 F_o.Add(M_sp(16) + "return true;");
 }
 else {
@@ -393,7 +393,7 @@ V_method_name = ((C_Fun)V_method.Obj).M_Whole_name();
 // Each line has the form "number Class.method(THIS,type name,...)==>result:L[...],R[...],o[...]."
 // and the index shown in each bracket is the local variable's position.
 V_o.Add(AL4_system.Str(V_i) + " " + V_class_name + "." + V_method_name + "(");
-if(!((C_Fun)V_method.Obj).F_Modifiers[C_fmodi.C_static]) {
+if(!((C_Fun)V_method.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]) {
 V_o[V_o.Count - 1] = V_o[V_o.Count - 1] + "THIS,";
 }
 for (int
@@ -425,8 +425,8 @@ V_j<Fend_402; V_j++)
 {
 V_local = ((C_Fun)V_method.Obj).F_Local_var[V_j].Obj.Assign_hard(V_local);
 // L lists the plain scalar locals, R lists the float locals, and o lists the arrays, objects,
-// functions and strings, so each local appears in exactly one group.
-if(((C_Var)V_local.Obj).F_Is_array || new FixAInt(new[]{C_type.C_Class, C_type.C_Fun, C_type.C_Float, C_type.C_String}).Contains(((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind)) {
+// structures and strings, so each local appears in exactly one group.
+if(((C_Var)V_local.Obj).F_Is_array || new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE, C_Type.E_kind_type.REAL, C_Type.E_kind_type.STR}).Contains(((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind)) {
 continue;
 }
 V_type = M_type_represent(((C_Var)V_local.Obj).F_Type_);
@@ -442,7 +442,7 @@ Fend_413 = ((C_Fun)V_method.Obj).F_Local_var.Count, V_j = 0;
 V_j<Fend_413; V_j++)
 {
 V_local = ((C_Fun)V_method.Obj).F_Local_var[V_j].Obj.Assign_hard(V_local);
-if(((C_Var)V_local.Obj).F_Is_array || ((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind != C_type.C_Float) {
+if(((C_Var)V_local.Obj).F_Is_array || ((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.REAL) {
 continue;
 }
 V_type = M_type_represent(((C_Var)V_local.Obj).F_Type_);
@@ -458,7 +458,7 @@ Fend_424 = ((C_Fun)V_method.Obj).F_Local_var.Count, V_j = 0;
 V_j<Fend_424; V_j++)
 {
 V_local = ((C_Fun)V_method.Obj).F_Local_var[V_j].Obj.Assign_hard(V_local);
-if(!((C_Var)V_local.Obj).F_Is_array && !new FixAInt(new[]{C_type.C_Class, C_type.C_Fun, C_type.C_String}).Contains(((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind) || V_j < 0) {
+if(!((C_Var)V_local.Obj).F_Is_array && !new FixAInt(new[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE, C_Type.E_kind_type.STR}).Contains(((C_Type)((C_Var)V_local.Obj).F_Type_.Obj).F_Kind) || V_j < 0) {
 continue;
 }
 V_type = M_type_represent(((C_Var)V_local.Obj).F_Type_);
@@ -535,22 +535,22 @@ string V_name = "";
 string V_meth_name = "";
 try
 {
-switch(((C_Type)X_T.Obj).F_Kind) { case C_type.C_Bool: case C_type.C_Int: 
-case C_type.C_Float: 
-case C_type.C_String: 
-case C_type.C_Byte:
+switch(((C_Type)X_T.Obj).F_Kind) { case C_Type.E_kind_type.BOOL: case C_Type.E_kind_type.INT: 
+case C_Type.E_kind_type.REAL: 
+case C_Type.E_kind_type.STR: 
+case C_Type.E_kind_type.BYTE:
 Result = C_Type.Names_E_kind_type[((C_Type)X_T.Obj).F_Kind];
 // Drops the first and last characters of the kind's name to give the type name.
 Result = AL4_system.Substring(Result, 1, Result.Length - 1 - 1);
 break;
-case C_type.C_Enum:
+case C_Type.E_kind_type.ENUM:
 // An enum is named through its base type, as Base.Enum.
 V_name = ((C_Type)((C_Type)X_T.Obj).F_Base_.Obj).M_Whole_name();
 V_meth_name = ((C_Type)X_T.Obj).M_Whole_name();
 Result += V_name + "." + V_meth_name;
 break;
 // Kinds not listed give an empty string.
-case C_type.C_Class: case C_type.C_Fun: Result += ((C_Type)X_T.Obj).M_Whole_name();
+case C_Type.E_kind_type.CLASS: case C_Type.E_kind_type.STRUCTURE: Result += ((C_Type)X_T.Obj).M_Whole_name();
 break;
  }
 return Result;

@@ -32,7 +32,7 @@ namespace AL4_project
           string line = "";
           try
           {
-            names.Add(this.M_sp(6) + "public static string[]");
+            names.Add(M_sp(6) + "public static string[]");
             names.Add(" Localize_name = new string[] {");
             bool saved_generating = this.F_generating_localized_strings;
             try
@@ -49,20 +49,20 @@ namespace AL4_project
                 if (((C_Type) type_ref.Obj).F_Localize_n.Count != 0)
                 {
                   if (item_count == 0)
-                    this.F_o.Add(this.M_sp(6) + "public static string[] Localize_str = new string[] {");
+                    this.F_o.Add(M_sp(6) + "public static string[] Localize_str = new string[] {");
                   // Each class with localized strings starts with an empty string entry paired
                   // with a "[ClassName]" entry in the name table. F_Localize_1st_item therefore
                   // points one past this header, at the first real string of the class.
-                  this.F_o.Add(this.M_sp(10) + '"' + '"' + ",");
-                  names.Add(this.M_sp(10) + '"' + "[" + ((C_Type) type_ref.Obj).F_Names[((C_Type) type_ref.Obj).F_Names.Count - 1] + "]" + '"' + ",");
+                  this.F_o.Add(M_sp(10) + '"' + '"' + ",");
+                  names.Add(M_sp(10) + '"' + "[" + ((C_Type) type_ref.Obj).F_Names[((C_Type) type_ref.Obj).F_Names.Count - 1] + "]" + '"' + ",");
                   ++item_count;
                   ((C_Type) type_ref.Obj.write).F_Localize_1st_item = item_count;
                   int string_count = ((C_Type) type_ref.Obj).F_Localize_s.Count;
                   for (int index1 = 0; index1 < string_count; ++index1)
                   {
                     expr_ref = ((C_Type) type_ref.Obj).F_Localize_s[index1].Obj.Assign_hard(expr_ref);
-                    names.Add(this.M_sp(10) + '"' + ((C_Type) type_ref.Obj).F_Localize_n[index1] + '"' + ",");
-                    this.F_o.Add(this.M_sp(10) + this.M_gen_expr(expr_ref) + ",");
+                    names.Add(M_sp(10) + '"' + ((C_Type) type_ref.Obj).F_Localize_n[index1] + '"' + ",");
+                    this.F_o.Add(M_sp(10) + this.M_gen_expr(expr_ref) + ",");
                     ++item_count;
                   }
                 }
@@ -231,10 +231,10 @@ namespace AL4_project
             this.F_o[this.F_o.Count - 1] = this.F_o[this.F_o.Count - 1] + AL4_system.Str(((C_Type) X_Class.Obj).F_Localize_1st_item) + ";";
             if (this.M_class_present("{RTTI}"))
             {
-              this.F_o.Add(this.M_sp(8) + "public override int RTTI_object_type() {");
+              this.F_o.Add(M_sp(8) + "public override int RTTI_object_type() {");
               // Type ids are the position in F_All_classes offset by 7, so the first class gets 7.
-              this.F_o.Add(this.M_sp(12) + "return " + AL4_system.Str(((C_Compiler) this.F_Comp.Obj).F_All_classes.IndexOf(X_Class) + 7) + ";");
-              this.F_o.Add(this.M_sp(8) + "}");
+              this.F_o.Add(M_sp(12) + "return " + AL4_system.Str(((C_Compiler) this.F_Comp.Obj).F_All_classes.IndexOf(X_Class) + 7) + ";");
+              this.F_o.Add(M_sp(8) + "}");
               this.F_o.Add("");
               this.M_generate_RTTI_methods(X_Class);
             }
@@ -284,7 +284,7 @@ namespace AL4_project
               if (((C_Var) constant.Obj).F_Is_array)
                 this.M_generate_constant_array(constant);
             }
-            this.F_o.Add(this.M_sp(8) + "public " + new_modifier + "Methods_" + ((C_Type) X_Class.Obj).F_Final_name + " Do" + '\r' + '\n' + this.M_sp(8) + "{" + '\r' + '\n' + this.M_sp(8) + "    get { return (Methods_" + ((C_Type) X_Class.Obj).F_Final_name + ")DO; }" + '\r' + '\n' + this.M_sp(8) + "}" + '\r' + '\n' + this.M_sp(8) + "public " + ((C_Type) X_Class.Obj).F_Final_name + "() {" + '\r' + '\n' + this.M_sp(8) + "   DO = new Methods_" + ((C_Type) X_Class.Obj).F_Final_name + "(this);" + '\r' + '\n' + this.M_sp(8) + "}" + '\r' + '\n');
+            this.F_o.Add(M_sp(8) + "public " + new_modifier + "Methods_" + ((C_Type) X_Class.Obj).F_Final_name + " Do" + '\r' + '\n' + M_sp(8) + "{" + '\r' + '\n' + M_sp(8) + "    get { return (Methods_" + ((C_Type) X_Class.Obj).F_Final_name + ")DO; }" + '\r' + '\n' + M_sp(8) + "}" + '\r' + '\n' + M_sp(8) + "public " + ((C_Type) X_Class.Obj).F_Final_name + "() {" + '\r' + '\n' + M_sp(8) + "   DO = new Methods_" + ((C_Type) X_Class.Obj).F_Final_name + "(this);" + '\r' + '\n' + M_sp(8) + "}" + '\r' + '\n');
             leading_native = true;
             int method_count4 = ((C_Type) X_Class.Obj).F_Method.Count;
             for (int index = 0; index < method_count4; ++index)
@@ -316,13 +316,13 @@ namespace AL4_project
                 this.F_o[this.F_o.Count - 1] = this.F_o[this.F_o.Count - 1] + "new ";
               }
               this.F_o[this.F_o.Count - 1] = this.F_o[this.F_o.Count - 1] + "void Do_tests() {";
-              this.F_o.Add(this.M_sp(4) + "AL4_system.Clear_test_data(test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ", init_test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ");");
+              this.F_o.Add(M_sp(4) + "AL4_system.Clear_test_data(test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ", init_test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ");");
               // This dereferences F_Base_ without the none check used above, so a class under test
               // must have a base. Tests of a base class with modifier 0 are re-run here, and base
               // lines covered by overridden methods are removed first.
               if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[0])
               {
-                this.F_o.Add(this.M_sp(4) + "AL4_system.Clear_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".init_test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ");");
+                this.F_o.Add(M_sp(4) + "AL4_system.Clear_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".init_test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ");");
                 int method_count5 = ((C_Type) X_Class.Obj).F_Method.Count;
                 for (int index = 0; index < method_count5; ++index)
                 {
@@ -343,7 +343,7 @@ namespace AL4_project
                 if (C_Testing.M_Class_needs_testing(X_Class))
                 {
                   if (((C_Fun) test.Obj).F_Param.Count == 0)
-                    this.F_o.Add(this.M_sp(4) + ((C_Fun) test.Obj).F_Final_name + "();");
+                    this.F_o.Add(M_sp(4) + ((C_Fun) test.Obj).F_Final_name + "();");
                 }
                 else
                   break;
@@ -352,9 +352,9 @@ namespace AL4_project
                 this.F_o.Add("    " + "AL4_system.WriteLine(@" + '"' + "Saving test data: " + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + ".test" + '"' + ");");
               if (has_plain_tests)
               {
-                this.F_o.Add(this.M_sp(4) + "AL4_system.Output_test_data(test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_failed_text_" + ((C_Type) X_Class.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) X_Class.Obj).F_Path + '"' + ");");
+                this.F_o.Add(M_sp(4) + "AL4_system.Output_test_data(test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_failed_text_" + ((C_Type) X_Class.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) X_Class.Obj).F_Path + '"' + ");");
                 if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[0])
-                  this.F_o.Add(this.M_sp(4) + "AL4_system.Output_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_failed_text_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + "." + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Path + '"' + ");");
+                  this.F_o.Add(M_sp(4) + "AL4_system.Output_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_failed_text_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + "." + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Path + '"' + ");");
               }
               this.F_o.Add("}");
               this.F_o.Add("");
@@ -390,8 +390,8 @@ namespace AL4_project
               this.F_o.Add("      {");
               class_title = ((C_Type) X_Class.Obj).M_Whole_name();
               class_title = class_title + " " + ((C_Type) X_Class.Obj).F_Path;
-              this.F_o.Add(this.M_sp(8) + "all_cnts.Add(" + '"' + '"' + ");");
-              this.F_o.Add(this.M_sp(8) + "all_cnts.Add(@" + '"' + class_title + '"' + ");");
+              this.F_o.Add(M_sp(8) + "all_cnts.Add(" + '"' + '"' + ");");
+              this.F_o.Add(M_sp(8) + "all_cnts.Add(@" + '"' + class_title + '"' + ");");
               in_main_class = true;
               int last_line = this.F_o.Count - 1;
               for (int index = last_line; index >= 0; --index)
@@ -423,11 +423,11 @@ namespace AL4_project
                     counter_name = "";
                   counter_name = counter_name + ((C_Type) X_Class.Obj).F_Final_name + "." + ident;
                   counter_text = counter_text + counter_name + ".ToString()";
-                  this.F_o.Add(this.M_sp(8) + "all_cnts.Add(" + counter_text + ");");
+                  this.F_o.Add(M_sp(8) + "all_cnts.Add(" + counter_text + ");");
                   // Every counter that is reported is also reset to zero in the same generated
                   // method. Collect_cnt therefore returns the calls made since its last run, not a
                   // running total.
-                  this.F_o.Add(this.M_sp(8) + counter_name + " = 0;");
+                  this.F_o.Add(M_sp(8) + counter_name + " = 0;");
                 }
               }
               this.F_o.Add("      }");

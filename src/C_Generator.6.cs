@@ -23,11 +23,11 @@ public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
          }
          // Structure types are nested in their owning class, so the parameter type is qualified
          // with that class name.
-         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == K_STRUCTURE) {
+         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
             F_o[F_o.Count-1] += ((C_Type)(((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_In_class_.Obj)).F_Final_name+".";
          }
          // Class references are passed as Ref_obj rather than by their own type name.
-         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == K_CLASS_REF) {
+         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.CLASS) {
             F_o[F_o.Count-1] += "Ref_obj Value)";
          } else {
             F_o[F_o.Count-1] += ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Final_name+" Value)";
@@ -46,15 +46,15 @@ public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
          F_o.Add(M_sp(4)+"return THIS."+((C_Var)(X_F.Obj)).M_Final_name());
          if (((C_Var)(X_F.Obj)).F_Is_array) {
             switch (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind) {
-               case K_STR: F_o[F_o.Count-1] += ".get_str"; break;
-               case K_BOOL: F_o[F_o.Count-1] += ".get_bool"; break;
-               // Enumerations are stored as bytes, so they share get_byte with K_BYTE.
-               case K_BYTE:
-               case K_ENUMERATION: F_o[F_o.Count-1] += ".get_byte"; break;
-               case K_INT: F_o[F_o.Count-1] += ".get_int"; break;
-               case K_CLASS_REF:
-               case K_STRUCTURE: F_o[F_o.Count-1] += ".get_obj"; break;
-               case K_REAL: F_o[F_o.Count-1] += ".get_real"; break;
+               case C_Type.E_kind_type.STR: F_o[F_o.Count-1] += ".get_str"; break;
+               case C_Type.E_kind_type.BOOL: F_o[F_o.Count-1] += ".get_bool"; break;
+               // Enumerations are stored as bytes, so they share get_byte with BYTE.
+               case C_Type.E_kind_type.BYTE:
+               case C_Type.E_kind_type.ENUM: F_o[F_o.Count-1] += ".get_byte"; break;
+               case C_Type.E_kind_type.INT: F_o[F_o.Count-1] += ".get_int"; break;
+               case C_Type.E_kind_type.CLASS:
+               case C_Type.E_kind_type.STRUCTURE: F_o[F_o.Count-1] += ".get_obj"; break;
+               case C_Type.E_kind_type.REAL: F_o[F_o.Count-1] += ".get_real"; break;
             }
             F_o[F_o.Count-1] += "(Index)";
          }
@@ -68,7 +68,7 @@ public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
          }
          F_o[F_o.Count-1] += "Value";
          F_o[F_o.Count-1] += ");";
-         int[] Object_kinds = new int[] {K_STRUCTURE, K_CLASS_REF};
+         int[] Object_kinds = new int[] {C_Type.E_kind_type.STRUCTURE, C_Type.E_kind_type.CLASS};
          // A single object field is assigned through Object_assign_ so hard or weak link counting
          // stays correct. Array elements are assigned directly with an indexer.
          if ((Array.IndexOf(Object_kinds, ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind)>=0) && !(((C_Var)(X_F.Obj)).F_Is_array)) {
@@ -137,14 +137,14 @@ public static string M_array_type(Ref_obj X_Type) {
 string Result = "";
 string Cls = "";
       switch (((C_Type)(X_Type.Obj)).F_Kind) {
-         case K_BOOL: Cls = "Bool"; break;
-         case K_BYTE:
-         case K_ENUMERATION: Cls = "Byte"; break;
-         case K_INT: Cls = "Int"; break;
-         case K_STR: Cls = "Str"; break;
-         case K_REAL: Cls = "Real"; break;
-         case K_CLASS_REF:
-         case K_STRUCTURE: Cls = "Obj"; break;
+         case C_Type.E_kind_type.BOOL: Cls = "Bool"; break;
+         case C_Type.E_kind_type.BYTE:
+         case C_Type.E_kind_type.ENUM: Cls = "Byte"; break;
+         case C_Type.E_kind_type.INT: Cls = "Int"; break;
+         case C_Type.E_kind_type.STR: Cls = "Str"; break;
+         case C_Type.E_kind_type.REAL: Cls = "Real"; break;
+         case C_Type.E_kind_type.CLASS:
+         case C_Type.E_kind_type.STRUCTURE: Cls = "Obj"; break;
       }
       Result = Cls;
    return Result;
@@ -172,7 +172,7 @@ Ref_obj X_Type = C_Type.NoneObj_C_Type.hard_link;
          if (AL4_system.Is_none(X_Type)) {
             ((C_Compiler)(F_Comp.Obj)).M_Error("Enumeration type was not found: "+X_S);
          }
-         if (((C_Type)(X_Type.Obj)).F_Kind != K_ENUMERATION) {
+         if (((C_Type)(X_Type.Obj)).F_Kind != C_Type.E_kind_type.ENUM) {
             ((C_Compiler)(F_Comp.Obj)).M_Error("Type is not a enumeration: "+X_S);
          }
          // If M_Error returns instead of stopping, this line still reads F_Items of whatever type
@@ -353,22 +353,22 @@ Ref_obj Field = C_Var.NoneObj_C_Var.hard_link;
             F_o[F_o.Count-1] += ")"+((C_Var)(Field.Obj)).M_Final_name();
             // Structure arrays use Clone_struct_array, which is a separate call from Clone_array
             // used for every other element type.
-            if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == K_STRUCTURE) {
+            if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
                F_o[F_o.Count-1] += ".Clone_struct_array();";
             } else {
                F_o[F_o.Count-1] += ".Clone_array();";
             }
          } else {
             switch (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind) {
-               case K_BOOL:
-               case K_INT:
-               case K_REAL:
-               case K_STR:
-               case K_BYTE:
-               case K_ENUMERATION: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = "+((C_Var)(Field.Obj)).M_Final_name()+";"); break;
+               case C_Type.E_kind_type.BOOL:
+               case C_Type.E_kind_type.INT:
+               case C_Type.E_kind_type.REAL:
+               case C_Type.E_kind_type.STR:
+               case C_Type.E_kind_type.BYTE:
+               case C_Type.E_kind_type.ENUM: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = "+((C_Var)(Field.Obj)).M_Final_name()+";"); break;
                // The field first gets the NONE instance of its type, and is then linked to the
                // source object by a hard or weak assignment that matches the field.
-               case K_CLASS_REF: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = (("+((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Final_name+")"+((C_Var)(Field.Obj)).M_Final_name()+".Obj).NONE_obj_instance();");
+               case C_Type.E_kind_type.CLASS: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = (("+((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Final_name+")"+((C_Var)(Field.Obj)).M_Final_name()+".Obj).NONE_obj_instance();");
                   if (((C_Var)(Field.Obj)).M_Is_weak()) {
                      F_o.Add(M_sp(12)+"Object_assign_weak(");
                   } else {
@@ -377,7 +377,7 @@ Ref_obj Field = C_Var.NoneObj_C_Var.hard_link;
                   F_o[F_o.Count-1] += "ref result."+((C_Var)(Field.Obj)).M_Final_name()+", "+((C_Var)(Field.Obj)).M_Final_name()+".Obj);"; break;
                // A nested structure is cloned rather than shared, so the copy does not alias the
                // original.
-               case K_STRUCTURE: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = ((Structure_any)"+((C_Var)(Field.Obj)).M_Final_name()+".Obj).Clone();"); break;
+               case C_Type.E_kind_type.STRUCTURE: F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = ((Structure_any)"+((C_Var)(Field.Obj)).M_Final_name()+".Obj).Clone();"); break;
             }
          }
       }
@@ -411,8 +411,8 @@ string T = "";
             X_Out.Add(X_Prefix+((C_Var)(Field.Obj)).M_Final_name()+" = new FixA"+T+M_clamp_array(Field)+"("+AL4_system.Str(((C_Var)(Field.Obj)).F_Size_value)+");");
          } else if (((C_Var)(Field.Obj)).F_Is_array) {
             T = M_array_type(((C_Var)(Field.Obj)).F_Type_);
-            int[] Object_kinds = new int[] {K_CLASS_REF, K_STRUCTURE};
-            int[] Object_kinds_2 = new int[] {K_CLASS_REF, K_STRUCTURE};
+            int[] Object_kinds = new int[] {C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE};
+            int[] Object_kinds_2 = new int[] {C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE};
             // Object element arrays need a None object to fill empty slots and a Weak or Hard
             // suffix. Value element arrays are built with no argument.
             if (Array.IndexOf(Object_kinds, ((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind)>=0 && ((C_Var)(Field.Obj)).M_Is_weak()) {
@@ -424,12 +424,12 @@ string T = "";
                continue;
             }
             X_Out.Add(X_Prefix+((C_Var)(Field.Obj)).M_Final_name()+" = new DynA"+T+"(");
-            if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == K_STRUCTURE) {
+            if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
                X_Out[X_Out.Count-1] += ((C_Type)(((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_In_class_.Obj)).F_Final_name+".";
             }
             X_Out[X_Out.Count-1] += ((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Final_name+".NoneObj_"+((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Final_name+".hard_link";
             X_Out[X_Out.Count-1] += ");";
-         } else if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == K_STR) {
+         } else if (((C_Type)(((C_Var)(Field.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STR) {
             // Only string scalars need setting up; other value kinds keep the C# default.
             X_Out.Add(X_Prefix+((C_Var)(Field.Obj)).M_Final_name()+" = "+"\""+"\""+";");
          }

@@ -373,7 +373,7 @@ C_s0= CS_572;
                                 C_Result
                                 +   C_s0
                                 +   "new FixA" + C_s
-                                + this.M_clamp_array( C_var_ )
+                                + M_clamp_array( C_var_ )
                                 + "(" 
                                 +   AL4_system.Str( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Size_type_.Obj ).F_Items.Count )
                                 +   ");" 
@@ -392,7 +392,7 @@ C_Result= CS_573;
                             C_Result = C_Result
                                 +   C_s0
                                 +   "new FixA" + C_s
-                                + this.M_clamp_array( C_var_ )
+                                + M_clamp_array( C_var_ )
                                 + "(";
                             // if
                             if( ( ( C_Var ) C_var_.Obj ).F_Size_n.Equals( "*" ) )
@@ -454,7 +454,7 @@ C_Result +=
                                             + ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Final_name + ".New());";
                             C_s0 = C_s0
                                 +   "new FixA" + C_s
-                                + this.M_clamp_array( C_var_ )
+                                + M_clamp_array( C_var_ )
                                 + "(" + C_name +", 0, " + C_name + ".Count-1);";
                             // C_s0 already ends in ";" at this point, so this line ends with ";;".
                             C_Result += C_s0 + ";";
@@ -464,7 +464,7 @@ C_Result +=
                         // if
                         if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed )
                         {
-                            C_s0 += "new FixA" + C_s + this.M_clamp_array( C_var_ );
+                            C_s0 += "new FixA" + C_s + M_clamp_array( C_var_ );
                         }
                         // else
                         else
@@ -534,7 +534,7 @@ C_s0= CS_579;
                         // else
                         else
                         {
-                            C_s0 += this.M_gen_none_val( ( ( C_Var ) C_var_.Obj ).F_Type_ );
+                            C_s0 += M_gen_none_val( ( ( C_Var ) C_var_.Obj ).F_Type_ );
                         }
                     }
                     C_Result+= C_s0+";";

@@ -7,10 +7,8 @@ public partial class C_Generator : AL4.AL4_object
 {
    public static Noneclass_C_Generator NoneObj_C_Generator;
    public static Noneclass_C_Generator DummyObj_C_Generator;
-   public static string[] Names_E_what_return;
+   public static string[] Names_E_what_return = new string[] { "'FIELD_COUNT'", "'FIELD_NAME'", "'FIELD_INFO'", "'GET_STRING'", "'SET_BOOL'", "'SET_INT'", "'SET_REAL'", "'SET_STRING'", "'GET_OBJECT'", "'SET_OBJECT'" };
    public AL4.DynAInt F_Rtti_all_types;
-   public AL4.Ref_obj F_Comp;
-   public AL4.DynAStr F_o;
    public bool F_LOGGING_METHODS;
    public AL4.DynAStr F_do_not_log_classes;
    public AL4.DynAStr F_do_not_log_methods;
@@ -26,10 +24,6 @@ public partial class C_Generator : AL4.AL4_object
    public AL4.DynAObj F_do_not_release;
    public AL4.Ref_obj F_current_generated_fun;
    public int F_line_with_cnt;
-   public int F_level_expr;
-   public bool F_is_left_side;
-   public bool F_close_br;
-   public int F_line_current_statement;
    public int F_dummy_var;
    public int F_CNT_init_expr;
    public int F_case_count;
@@ -40,7 +34,6 @@ public partial class C_Generator : AL4.AL4_object
    public bool F_warning_nolongop;
    public int F_save_total;
    public int F_cnt_int;
-   public bool F_generating_localized_strings;
    public int F_temp_rec;
    public AL4.Ref_obj F_new_init;
    public static AL4.FixAStr DATA;
@@ -215,12 +208,6 @@ public partial class C_Generator : AL4.AL4_object
    private static int CNT_M_generate_assert = 0;
    private static int CNT_M_gen_comment_block = 0;
    private static int CNT_M_generate_block = 0;
-   private static int CNT_M_gen_expr = 0;
-   private static int CNT_M_operation_descr = 0;
-   private static int CNT_M_bool_to_str = 0;
-   private static int CNT_M_gen_binary = 0;
-   private static int CNT_M_gen_compare = 0;
-   private static int CNT_M_gen_fun_call = 0;
    private static int CNT_M_gen_system_fun = 0;
    private static int CNT_M_gen_variable = 0;
    private static int CNT_M_gen_index = 0;

@@ -237,7 +237,7 @@ public partial class C_Type: AL4_object
 		((C_Parser)F_Parse.Obj).M_Skip_sp();
 		// A declaration keyword at the start of a line means a new member began before this body
 		// ended with '.'.
-		if (((C_Parser)F_Parse.Obj).M_Next_is_letter() && (new FixAStr("FUN","FUNCTION","METHOD","CONSTRUCT","DESTRUCT","CONST","CONSTANT","OVERRIDE","TABLE","STRUCTURE","ENUM","ENUMERATION","END","TODO")).Contains(((C_Parser)F_Parse.Obj).M_Ident()))
+		if (((C_Parser)F_Parse.Obj).M_Next_is_letter() && (new FixAStr(new string[]{"FUN","FUNCTION","METHOD","CONSTRUCT","DESTRUCT","CONST","CONSTANT","OVERRIDE","TABLE","STRUCTURE","ENUM","ENUMERATION","END","TODO"})).Contains(((C_Parser)F_Parse.Obj).M_Ident()))
 		{
 		if (!AL4_system.Is_none(X_F))
 		{
@@ -408,7 +408,7 @@ public partial class C_Type: AL4_object
 		}
 		tag = ((C_Parser)F_Parse.Obj).M_Ident();
 		// An unknown work word is reported but its items are still read.
-		if (!(new FixAStr("ADDED","FIXED","CHANGED","REMOVED")).Contains(tag))
+		if (!(new FixAStr(new string[]{"ADDED","FIXED","CHANGED","REMOVED"})).Contains(tag))
 		{
 		((C_Parser)F_Parse.Obj).M_Err("Unknown work for HISTORY record: " + tag);
 		}

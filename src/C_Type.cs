@@ -4,29 +4,24 @@ namespace AL4_project {
 
 // class
 public partial class C_Type : AL4.AL4_object {
-public static Noneclass_C_Type NoneObj_C_Type;
 public static Noneclass_C_Type DummyObj_C_Type;
 /// <summary>
-/// Six slots for kind names; the built-in types use kinds 0 to 6, with 6 for BYTE.
+/// Eight slots for kind names; the built-in types use kinds 0 to 7, with 6 for BYTE and 7 for STRUCTURE.
 /// </summary>
-public static string[] Names_E_kind_type = new string[6];
+public static string[] Names_E_kind_type = new string[8];
 public static string[] Names_E_class_mod;
-public AL4.DynAStr F_Names;
+/// <summary>The values of F_Kind, in the order of Names_E_kind_type.</summary>
+public static class E_kind_type { public const int BOOL = 0, INT = 1, REAL = 2, STR = 3, ENUM = 4, CLASS = 5, BYTE = 6, STRUCTURE = 7; }
+/// <summary>The indices of the class modifiers F_Modifiers, in the order of Names_E_class_mod.</summary>
+public static class E_class_mod { public const int ABSTRACT = 0, NATIVE = 1, BAD = 2, BITWISE = 3, BYTES = 4, DESTRUCTORS = 5, RECURSIVE = 6, INFINITE = 7, UNTESTED = 8, TESTED = 9, STOPPING = 10, OPERATORS = 11, OPERATIONS = 12, DEPRECATED = 13, ABANDONED = 14, SAFE = 15; }
 public AL4.DynAStr F_Names_low;
-public int F_Kind;
 public bool F_Compiled;
 public bool F_Is_precompiled;
-public int F_Line;
-public AL4.DynAObj F_Items;
 public AL4.DynAObj F_Sets_constants_;
 public AL4.DynAObj F_Constant_expr;
-public AL4.DynAObj F_Enums_;
-public AL4.DynAObj F_Structures_;
 public AL4.DynAObj F_Const;
 public AL4.DynAObj F_Method;
-public AL4.DynAObj F_Field;
 public AL4.DynAObj F_Removed_method;
-public AL4.Ref_obj F_Construct;
 public AL4.Ref_obj F_Destruct;
 public AL4.DynAObj F_Specified_;
 public AL4.DynAObj F_Outer_;
@@ -43,7 +38,6 @@ public AL4.FixABool F_Detected;
 public int F_Tested_by;
 public double F_Tested_actually;
 public bool F_Anyway;
-public AL4.DynAObj F_Import_;
 public AL4.DynAObj F_Debug_import_;
 public AL4.DynAStr F_Friends;
 public AL4.DynAObj F_Back_import_;
@@ -77,7 +71,6 @@ public int F_Line_continue;
 public int F_Pos_cont;
 public AL4.DynAStr F_Ex_info;
 public int F_Count_stored;
-public AL4.Ref_obj F_Parse;
 public AL4.Ref_obj F_ccc_load;
 public int F_Line_class;
 public AL4.DynAStr F_all_comment;
@@ -90,12 +83,6 @@ public AL4.DynAInt F_Table_fun;
 public int F_Amount_of_known;
 public AL4.DynAStr F_final_n;
 public bool F_made_final_names;
-public AL4.DynAObj F_Enum_items_need_q;
-public AL4.DynAObj F_Structure_fields_need_q;
-public AL4.DynAObj F_Structures_need_q_;
-public AL4.DynAObj F_all_enum_items;
-public AL4.DynAObj F_all_structure_fields;
-public AL4.DynAObj F_all_enums_;
 public bool F_Force_any_case;
 public int F_tested_lines;
 public int F_total;
@@ -139,8 +126,7 @@ public static AL4.Ref_obj New() {
   NewObj.F_Init = new AL4.DynAObj(C_Var.NoneObj_C_Var.hard_link);
   NewObj.F_Has_descendant = false;
   NewObj.F_Has_instances = false;
-  // Modifier and detection flags both hold 16 entries, indexed by enum values such as
-  // T_E_class_mod.__OBJECT__.
+  // Modifier and detection flags both hold 16 entries, indexed by the values of E_class_mod.
   NewObj.F_Modifiers = new AL4.FixABool(16);
   NewObj.F_Detected = new AL4.FixABool(16);
   // Defaults to 100 before any test data is read.
@@ -392,7 +378,6 @@ public static void M_Init_system_types(AL4.Ref_obj X_C)
     ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Names.Add("{}");
     ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Names.Add("{Object}");
     ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Kind=(int)5;
-    ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Modifiers[(int)(int)T_E_class_mod.__OBJECT__]=true;
     ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Final_name="AL4_object";
     ((C_Type) ((C_Compiler) X_C.Obj.write).F_TYPE_OBJ.Obj.write).F_Original_type_index=(int)0;
     ((C_Type) ((C_Compiler) X_C.Obj).F_TYPE_OBJ.Obj).M_CONSTRUCT(); // SP_dot_call
@@ -547,11 +532,6 @@ static int CNT_M_class_having_callback_functions_must_not_conflict=0; //class_ha
 static int CNT_M_Next_final_name=0; //Next_final_name C_Type
 static int CNT_M_name_is_used=0; //name_is_used C_Type
 static int CNT_M_Calculate_const=0; //Calculate_const C_Type
-static int CNT_M_calculate_1_const=0; //calculate_1_const C_Type
-static int CNT_M_Check_surnamed_enums=0; //Check_surnamed_enums C_Type
-static int CNT_M_mark_surnamed_enums=0; //mark_surnamed_enums C_Type
-static int CNT_M_mark_surnamed=0; //mark_surnamed C_Type
-static int CNT_M_surnamed=0; //surnamed C_Type
 static int CNT_M_Compile_code=0; //Compile_code C_Type
 static int CNT_M_check_field_hides_defined_in_base_classes=0; //check_field_hides_defined_in_base_classes C_Type
 static int CNT_M_fix_field_final_name=0; //fix_field_final_name C_Type

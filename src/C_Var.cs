@@ -13,6 +13,8 @@ public class C_Var : AL4.AL4_object
     public new static Noneclass_C_Var NoneObj_C_Var;
     public new static Noneclass_C_Var DummyObj_C_Var;
     public static string[] Names_E_var_mod;
+    /// <summary>The indices of the variable modifiers, in the order of Names_E_var_mod.</summary>
+    public static class E_var_mod { public const int READ = 0, INIT = 1, TRAP = 2, CLAMP = 3, DEBUG_VAR = 4, DEPRECATED_FIELD = 5, ABANDONED_FIELD = 6; }
     public bool F_Is_const;
     public int F_Line;
     public AL4.DynAStr F_Names;
@@ -597,7 +599,7 @@ public class C_Var : AL4.AL4_object
                 ((C_Compiler)(M_comp ().Obj.write)).F_Current_fun = C_Fun.NoneObj_C_Fun.hard_link.Obj.Assign_hard(((C_Compiler)(M_comp ().Obj.write)).F_Current_fun);
                 fun = ((C_Type)(cl.Obj)).M_Find_fun (I_S, false).Obj.
                           Assign_hard (fun);
-                if (!((C_Fun)(fun.Obj)).F_Modifiers[(int)E_fun_mod.TRAP])
+                if (!((C_Fun)(fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP])
                   ((C_Parser)(M_Parse ().Obj)).M_Err ("Method specified in TRAP modifier for a variable must have the modifier TRAP too");
                 }
               finally
@@ -612,7 +614,7 @@ public class C_Var : AL4.AL4_object
                   ((C_Parser)(M_Parse ().Obj.write)).F_Line = F_Line;
                   if ((((C_Fun)(fun.Obj)).M_Class () != cl))
                     ((C_Parser)(M_Parse ().Obj)).M_Err ("Trap method should be in the same class as a trapped field");
-                  if (((C_Fun)(fun.Obj)).F_Modifiers[(int)E_fun_mod.STATIC])
+                  if (((C_Fun)(fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC])
                     ((C_Parser)(M_Parse ().Obj)).M_Err ("Trap function should be the method rather then the static function");
                   one = C_Fun.NoneObj_C_Fun.hard_link.Obj.Assign_hard(one);
                   two = C_Fun.NoneObj_C_Fun.hard_link.Obj.Assign_hard(two);
@@ -625,11 +627,11 @@ public class C_Var : AL4.AL4_object
                   // match wins.
                   if (F_Is_array &&
                         ((C_Fun)(fun.Obj)).F_Param.Count == 1 &&
-                        ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == (int)E_type_kinds.INT)
+                        ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.INT)
                     one = fun.Obj.Assign_hard(one);
                   else if (F_Is_array &&
                              ((C_Fun)(fun.Obj)).F_Param.Count == 2 &&
-                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == (int)E_type_kinds.INT &&
+                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.INT &&
                              ((C_Var)(((C_Fun)(fun.Obj)).F_Param[1].Obj)).F_Type_ == F_Type_)
                     two = fun.Obj.Assign_hard(two);
                   else if (!F_Is_array &&
@@ -641,8 +643,8 @@ public class C_Var : AL4.AL4_object
                     two = fun.Obj.Assign_hard(two);
                   else if (F_Is_array &&
                              ((C_Fun)(fun.Obj)).F_Param.Count == 2 &&
-                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == (int)E_type_kinds.BOOL &&
-                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[1].Obj)).F_Type_.Obj)).F_Kind == (int)E_type_kinds.INT)
+                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[0].Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.BOOL &&
+                             ((C_Type)(((C_Var)(((C_Fun)(fun.Obj)).F_Param[1].Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.INT)
                     three = fun.Obj.Assign_hard(three);
                   // M_Err is assumed to stop compilation. Otherwise "use" stays NONE and the
                   // F_Trap_field access below is made on the NONE function.

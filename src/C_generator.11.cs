@@ -23,9 +23,9 @@ namespace AL4_project {
 				// A destination equal to the compiler's NONE constant is handled like an absent
 				// destination and falls to the plain-expression path.
 				if (!AL4.AL4_system.Is_none(((C_Assign) X_A.Obj).F_Dest) && ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Var_arg != ((C_Compiler) F_Comp.Obj).F_NONE_c) {
-					// Storing into an element of an array or fixed array becomes a set_obj(index,
+					// Storing into an object element of an array or fixed array becomes a set_obj(index,
 					// value) call on the array, not a C# assignment.
-					if (new AL4.FixAInt (new int[]{C_Type.C_Kind_e_Kind_array,C_Type.C_Kind_e_Kind_array_fixed}).Contains(((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind) && ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.C_Operations_e_Index) {
+					if (new AL4.FixAInt (new int[]{C_Type.E_kind_type.CLASS,C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind) && ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.INDEX) {
 						// F_is_left_side is set while the target is generated so it renders as an
 						// assignable place. The saved value is always restored, even if generation
 						// throws.
@@ -40,10 +40,10 @@ namespace AL4_project {
 						// When the source is a call, one reference is released after the store:
 						// hard for a strong element, weak for a weak one. The store itself has
 						// already taken its own reference.
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.C_Operations_e_Call && !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak()) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak()) {
 							R_out += "\r\n"+F_spaces+M_gen_expr (((C_Assign) X_A.Obj).F_Dest)+".Ref_dec_hard();";
 						}
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.C_Operations_e_Call && ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak()) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak()) {
 							R_out += "\r\n"+F_spaces+M_gen_expr (((C_Assign) X_A.Obj).F_Dest)+".Ref_dec_weak();";
 						}
 						R_out += M_finish_assign_object (X_A);
@@ -52,10 +52,10 @@ namespace AL4_project {
 					//dest obj
 					bool N_new_type = !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_array();
 					LC_type_dest =((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj.Assign_hard(LC_type_dest);
-					// This path is taken only when the destination expression is not an array but
-					// its type kind is array or fixed array. Such values go through
+					// This path is taken only when the destination expression is not an array and
+					// its type kind is CLASS or STRUCTURE. Such values go through
 					// Object_assign_hard or Object_assign_weak, which do the reference counting.
-					N_new_type = N_new_type && new AL4.FixAInt (new int[]{C_Type.C_Kind_e_Kind_array,C_Type.C_Kind_e_Kind_array_fixed}).Contains(((C_Type) LC_type_dest.Obj).F_Kind);
+					N_new_type = N_new_type && new AL4.FixAInt (new int[]{C_Type.E_kind_type.CLASS,C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type) LC_type_dest.Obj).F_Kind);
 					if (N_new_type) {
 						R_out += F_spaces + (("AL4_object.Object_assign_"));
 						if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak()) {
@@ -65,7 +65,7 @@ namespace AL4_project {
 						}
 						// Sources that are calls to functions with modifier 1 use the _noincref
 						// variant, which does not add a reference.
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.C_Operations_e_Call && ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[1]) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[1]) {
 							R_out += "_noincref";
 						}
 						bool LC_isleft_saved = F_is_left_side;
@@ -82,7 +82,7 @@ namespace AL4_project {
 						return R_out;
 					}
 					//dest string
-					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.C_Operations_e_Index && ((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == C_Expr.C_Operations_e_Index) {
+					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.INDEX && ((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.INDEX) {
 						//array obj
 						bool LC_isleft_saved = F_is_left_side;
 						try {
@@ -100,7 +100,7 @@ namespace AL4_project {
 					}
 					// A character of a fixed or dynamic string variable is replaced by building a
 					// new string and assigning it back to the same variable.
-					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.C_Operations_e_Index && !((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Is_array() && ((C_Type) LC_type_dest.Obj).F_Kind == C_Type.C_Kind_e_Kind_character) {
+					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.INDEX && !((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Is_array() && ((C_Type) LC_type_dest.Obj).F_Kind == C_Type.E_kind_type.STR) {
 						//fixed / dynamic string
 						bool LC_isleft_saved = F_is_left_side;
 						try {
@@ -115,7 +115,7 @@ namespace AL4_project {
 						R_out += ", " + M_gen_expr (((C_Assign) X_A.Obj).F_Source) + ");";
 						return R_out;
 					}
-					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.C_Operations_e_Index && ((C_Type) LC_type_dest.Obj).F_Kind == C_Type.C_Kind_e_Kind_character && ((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Is_array()) {
+					if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.INDEX && ((C_Type) LC_type_dest.Obj).F_Kind == C_Type.E_kind_type.STR && ((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Is_array()) {
 						bool LC_isleft_saved = F_is_left_side;
 						try {
 							F_is_left_side = true;
@@ -136,11 +136,11 @@ namespace AL4_project {
 					}
 					
 					LC_type_left = ((C_Expr) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Type_expr().Obj.Assign_hard(LC_type_left);
-					bool C_found = ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.C_Operations_e_Member;
-					C_found = C_found && new AL4.FixAInt (new int[]{C_Type.C_Kind_e_Kind_array,C_Type.C_Kind_e_Kind_array_fixed}).Contains(((C_Type) LC_type_dest.Obj).F_Kind);
-					C_found = C_found && ((C_Type) LC_type_left.Obj).F_Kind == C_Type.C_Kind_e_Kind_array;
+					bool C_found = ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.FIELD;
+					C_found = C_found && new AL4.FixAInt (new int[]{C_Type.E_kind_type.CLASS,C_Type.E_kind_type.STRUCTURE}).Contains(((C_Type) LC_type_dest.Obj).F_Kind);
+					C_found = C_found && ((C_Type) LC_type_left.Obj).F_Kind == C_Type.E_kind_type.CLASS;
 					C_found = C_found && ((C_Type) LC_type_left.Obj).M_Has_destructors();
-					// For a member of an array whose element type has destructors, the assignment
+					// For an object field of a class object whose type has destructors, the assignment
 					// is guarded so it runs only when the owner is not the NONE object.
 					if (C_found) {
 						R_out += F_spaces + "if (!(";
@@ -160,7 +160,7 @@ namespace AL4_project {
 						// Assigning a slice fixed[from..to] to a fixed destination disposes the
 						// old value first, then builds a new fixed array from the three slice
 						// arguments.
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_fixed() && ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.C_Operations_e_Index && !AL4.AL4_system.Is_none(((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Arg3_)) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_fixed() && ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4.AL4_system.Is_none(((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Arg3_)) {
 							//dest fixed and dest := fixed[from..to]
 							R_out += F_spaces + M_gen_expr (((C_Assign) X_A.Obj).F_Dest) + ".Dispose();" + "\r\n";
 							R_out += F_spaces + M_gen_expr (((C_Assign) X_A.Obj).F_Dest) + " = ";
@@ -219,17 +219,17 @@ namespace AL4_project {
 				if (!AL4.AL4_system.Is_none(((C_Assign) X_A.Obj).F_Source)) {
 					Ref_obj X_new_dest=((C_Assign) X_A.Obj).F_Dest;
 					try {
-						// A bare expression that is not a call, new or object expression cannot
-						// stand as a C# statement. It is wrapped as "var dummyN = ..." with a
+						// A bare expression that is not a call (plain, base or system function) or new
+						// cannot stand as a C# statement. It is wrapped as "var dummyN = ..." with a
 						// fresh counter value, and a temporary destination variable is created for
 						// later steps. The original destination is restored in the finally block.
-						if (C_String_functions.M_Trim(R_out).Equals("") && ! new FixAInt(new int[]{C_Expr.C_Operations_e_Call, C_Expr.C_Operations_e_New, C_Expr.C_Operations_e_Object}).Contains(((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation)) {
+						if (C_String_functions.M_Trim(R_out).Equals("") && ! new FixAInt(new int[]{C_Expr.E_operation.FUN, C_Expr.E_operation.NEW_OBJ, C_Expr.E_operation.BASE_FUN, C_Expr.E_operation.SYSTEM_FUN}).Contains(((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation)) {
 							// C_statement is not allowed in this place
 							F_dummy_var = F_dummy_var + 1;
 							R_out = "var dummy" + AL4.AL4_system.Str(F_dummy_var) + " = ";
 							( (C_Assign) X_A.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard( ( (C_Assign) X_A.Obj.write).F_Dest);
 							( (C_Assign) X_A.Obj).F_Dest.Ref_dec_hard();
-							( (C_Expr) ( (C_Assign) X_A.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.C_Operations_e_Var;
+							( (C_Expr) ( (C_Assign) X_A.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 							( (C_Expr) ( (C_Assign) X_A.Obj.write).F_Dest.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard( ( (C_Expr) ( (C_Assign) X_A.Obj.write).F_Dest.Obj.write).F_Var_arg);
 							((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).F_Var_arg.Ref_dec_hard();
 							( (C_Var) ( (C_Expr) ( (C_Assign) X_A.Obj.write).F_Dest.Obj.write).F_Var_arg.Obj.write).F_Line = 0;
@@ -243,9 +243,9 @@ namespace AL4_project {
 							R_out += M_gen_none_val (LC_type_dest);
 						} else {
 							string LC_res2 = M_remove_br (M_gen_expr (((C_Assign) X_A.Obj).F_Source));
-							// Destinations of integer or byte kind always get a (byte)(...) cast
+							// Destinations of enum or byte kind always get a (byte)(...) cast
 							// around the source.
-							if (new FixAInt(new int[]{C_Type.C_Kind_e_Kind_integer, C_Type.C_Kind_e_Kind_byte}).Contains(((C_Type) LC_type_dest.Obj).F_Kind)) {
+							if (new FixAInt(new int[]{C_Type.E_kind_type.ENUM, C_Type.E_kind_type.BYTE}).Contains(((C_Type) LC_type_dest.Obj).F_Kind)) {
 								LC_res2 = "(byte)("+LC_res2+")";
 							}
 							R_out += LC_res2;
@@ -402,7 +402,7 @@ namespace AL4_project {
 					E_LC_statement = ((C_Expr) E_LC_last_source.Obj).F_Assignments_[LC_i].Obj.Assign_hard(E_LC_statement);
 					E_LC_ass_init = AL4.AL4_system.As_obj (E_LC_statement, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(E_LC_ass_init);
 					switch (((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Operation) {
-						case C_Expr.C_Operations_e_Member:
+						case C_Expr.E_operation.FIELD:
 							// Each member initialiser is temporarily pointed at the new object's
 							// destination through a weak link. The original target is always put
 							// back in the finally block.
@@ -415,10 +415,10 @@ namespace AL4_project {
 								( (C_Expr) ( (C_Assign) E_LC_ass_init.Obj.write).F_Dest.Obj.write).F_Arg1_ =LC_history.Obj.Assign_weak(((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Arg1_);
 							}
 						break;
-						case C_Expr.C_Operations_e_No_operation:
+						case C_Expr.E_operation.UNKNOWN:
 							// A call used as an initialiser gets the new object as its "this" for
 							// the duration of the generation.
-							if (((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Source.Obj).F_Operation == C_Expr.C_Operations_e_Call) {
+							if (((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN) {
 								AL4.Ref_obj LC_history2 = ((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Source.Obj).F_This_;
 								try {
 									( (C_Expr) ( (C_Assign) E_LC_ass_init.Obj.write).F_Source.Obj.write).F_This_ =((C_Assign) X_A.Obj).F_Dest.Obj.Assign_weak(( (C_Expr) ( (C_Assign) E_LC_ass_init.Obj.write).F_Source.Obj.write).F_This_);
@@ -431,10 +431,10 @@ namespace AL4_project {
 								R_out += "\r\n" + M_generate_assign (E_LC_ass_init);
 							}
 						break;
-						case C_Expr.C_Operations_e_Index:
+						case C_Expr.E_operation.INDEX:
 							// Only an indexed member of the new object, such as this.arr[i], can
 							// be initialised. Any other indexed form is reported as an error.
-							if (((C_Expr) ((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == C_Expr.C_Operations_e_Member) {
+							if (((C_Expr) ((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.FIELD) {
 								//Array of this example
 								AL4.Ref_obj LC_history3 = ((C_Expr) ((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Arg1_;
 								try {
@@ -448,7 +448,7 @@ namespace AL4_project {
 								((C_Compiler) F_Comp.Obj).M_Error ("Init indexed " + C_Expr.Names_E_operation[((C_Expr) ((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation] + "?");
 							}
 						break;
-						case C_Expr.C_Operations_e_Var:
+						case C_Expr.E_operation.VAR:
 							// For a plain variable target, the local source is set to NONE around
 							// generation and then restored.
 							AL4.Ref_obj LC_history4 = E_LC_last_source;
@@ -462,18 +462,11 @@ namespace AL4_project {
 						break;
 						// These operation kinds cannot be initialisation targets and are reported
 						// as compiler errors.
-						case C_Expr.C_Operations_e_Assign:
-						case C_Expr.C_Operations_e_Call:
-						case C_Expr.C_Operations_e_New:
-						case C_Expr.C_Operations_e_Object:
-						case C_Expr.C_Operations_e_And:
-						case C_Expr.C_Operations_e_Or:
-						case C_Expr.C_Operations_e_Equal:
-						case C_Expr.C_Operations_e_Less:
-						case C_Expr.C_Operations_e_Arithmetic_Plus:
-						case C_Expr.C_Operations_e_Arithmetic_Minus:
-						case C_Expr.C_Operations_e_Arithmetic_Multiplication:
-						case C_Expr.C_Operations_e_Arithmetic_Division:
+						case C_Expr.E_operation.FUN:
+						case C_Expr.E_operation.NEW_OBJ:
+						case C_Expr.E_operation.BASE_FUN:
+						case C_Expr.E_operation.SYSTEM_FUN:
+						case C_Expr.E_operation.BINARY:
 							((C_Compiler) F_Comp.Obj).M_Error ("Unknown init of " + C_Expr.Names_E_operation[((C_Expr) ((C_Assign) E_LC_ass_init.Obj).F_Dest.Obj).F_Operation]);
 						break;
 					}
@@ -491,34 +484,21 @@ namespace AL4_project {
 			}
 		}
 		/// <summary>
-		/// Field initialisation supports only simple assignment and append. Every other compound
-		/// mode is reported as an error and yields empty text.
+		/// Field initialisation supports only simple assignment and append. Every other statement
+		/// kind is reported as an error and yields empty text.
 		/// </summary>
 		public virtual string M_generate_assign_or_append (AL4.Ref_obj X_A) {
 			if ((CNT_M_generate_assign_or_append = CNT_M_generate_assign_or_append + 1) == 0) {/* Next line for debugging */}
 			string R_out = "";
 			try {
 				switch (((C_Assign) X_A.Obj).F_Work) {
-					case C_Assign.C_Modes_e_Simple:
+					case C_Statement.E_work.ASSIGN:
 						R_out += M_generate_assign (X_A);
 					break;
-					case C_Assign.C_Modes_e_Append:
+					case C_Statement.E_work.APPEND:
 						R_out += M_generate_append (X_A);
 					break;
-					case C_Assign.C_Modes_e_Subtract:
-					case C_Assign.C_Modes_e_Multiply:
-					case C_Assign.C_Modes_e_Divide:
-				case C_Assign.C_Modes_e_Mod:
-					case C_Assign.C_Modes_e_And:
-					case C_Assign.C_Modes_e_Or:
-					case C_Assign.C_Modes_e_Xor:
-					case C_Assign.C_Modes_e_Left:
-					case C_Assign.C_Modes_e_Right:
-					case C_Assign.C_Modes_e_Subtract_from_left:
-					case C_Assign.C_Modes_e_Divide_from_left:
-					case C_Assign.C_Modes_e_Left_from_left:
-					case C_Assign.C_Modes_e_Right_from_left:
-					case C_Assign.C_Modes_e_Append_to_left:
+					default:
 						((C_Compiler) F_Comp.Obj).M_Error ("Invalid field initialization operation");
 					break;
 				}

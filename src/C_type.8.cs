@@ -103,7 +103,7 @@ namespace AL4_project
                         ((C_Var)(va_new_param.Obj.write)).F_Is_param = true;
                         ((C_Var)(va_new_param.Obj)).M__Construct();
                         ((C_Fun)(va_method.Obj)).F_Param.Add_obj_hard(va_new_param);
-                        ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Var)(va_new_param.Obj)).F_Names));
+                        ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Var)(va_new_param.Obj)).F_Names), "");
                         ((C_Parser)(F_Parse.Obj)).M_Check_names((((C_Var)(va_new_param.Obj)).F_Names));
                         ((C_Parser)(F_Parse.Obj)).M_Check_reserved((((C_Var)(va_new_param.Obj)).F_Names));
                         // Only the first letter of each name is compared, case-insensitively; for
@@ -326,7 +326,7 @@ namespace AL4_project
                         bool E_handle_constr_destr_13 = ((((C_Compiler)(M_comp().Obj))).F_Suppress_err);
                         try {
                             ((C_Compiler)(M_comp().Obj.write)).F_Suppress_err = true;
-                            ((C_Fun)(X_F.Obj.write)).F_Ancestor_ = (((C_Type)(va_a.Obj)).M_Search_fun((((C_Fun)(X_F.Obj))).F_Names[0],C_Enum_Class_of_fun.Class__Destruct,false)).Obj.Assign_weak((((C_Fun)(X_F.Obj.write)).F_Ancestor_));
+                            ((C_Fun)(X_F.Obj.write)).F_Ancestor_ = (((C_Type)(va_a.Obj)).M_Search_fun((((C_Fun)(X_F.Obj))).F_Names[0],4/*exact name, no imports*/,false)).Obj.Assign_weak((((C_Fun)(X_F.Obj.write)).F_Ancestor_));
                         } finally {
                             ((C_Compiler)(M_comp().Obj.write)).F_Suppress_err = E_handle_constr_destr_13;
                         }
@@ -363,7 +363,7 @@ namespace AL4_project
                 ((C_Fun)(va_f.Obj.write)).F_A_Name_0 = "TEST ";
                 ((C_Fun)(va_f.Obj)).M__Construct();
                 F_Test.Add_obj_hard(va_f);
-                ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Fun)(va_f.Obj)).F_Names));
+                ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Fun)(va_f.Obj)).F_Names), "");
                 ((C_Fun)(va_f.Obj.write)).F_A_Name_0 = (((C_Fun)(va_f.Obj.write)).F_A_Name_0) + ((((C_Fun)(va_f.Obj))).F_Names[0]);
                 M_check_names_uniq((((C_Fun)(va_f.Obj)).F_Names),F_all_field_fun,true);
                 ((C_Parser)(F_Parse.Obj)).M_Check_reserved((((C_Fun)(va_f.Obj)).F_Names));
@@ -380,7 +380,7 @@ namespace AL4_project
                         ((C_Var)(va_param.Obj.write)).F_In_fun_ = (va_f.Obj).Assign_weak((((C_Var)(va_param.Obj.write)).F_In_fun_));
                         ((C_Var)(va_param.Obj)).M__Construct();
                         ((C_Fun)(va_f.Obj)).F_Param.Add_obj_hard(va_param);
-                        ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Var)(va_param.Obj)).F_Names));
+                        ((C_Parser)(F_Parse.Obj)).M_Scan_names((((C_Var)(va_param.Obj)).F_Names), "");
                         ((C_Parser)(F_Parse.Obj)).M_Check_names((((C_Var)(va_param.Obj)).F_Names));
                         ((C_Parser)(F_Parse.Obj)).M_Check_reserved((((C_Var)(va_param.Obj)).F_Names));
                         // A name whose first letter is unchanged by lowering only draws a warning,

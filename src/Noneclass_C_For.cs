@@ -15,13 +15,13 @@ var Result = new Noneclass_C_For();
 Result.hard_link = new AL4.Ref_obj(Result, 2);
 Result.weak_link = new AL4.Ref_obj(Result, 1);
 Result.Write = Result;
-Result.F_Work = E_work.Check_calls_o;
+Result.F_Work = E_work.FOR;
 return Result.hard_link;
 }
 
 /// <summary>
 /// Resets the inherited statement fields and the loop links to NONE objects and empty values; this
-/// leaves F_Work at 0 even though New set it to Check_calls_o.
+/// leaves F_Work at 0 even though New set it to E_work.FOR.
 /// </summary>
 public void  Init_none() {
 Noneclass_C_For Result;

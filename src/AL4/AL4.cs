@@ -517,6 +517,8 @@ public class Ref_obj
 public AL4_object Obj;
 public int Count;
 public Ref_obj( AL4_object obj, int count ) { Obj = obj; Count = count; }
+/// <summary>The starting counts of a new object's links: 2 for the hard link, 1 for the weak one.</summary>
+public static class State { public const int H_unowned = 2, W_unowned = 1; }
 
 public void Ref_dec_weak()
 {

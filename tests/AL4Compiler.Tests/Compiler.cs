@@ -1,0 +1,63 @@
+using System.Diagnostics;
+using System.Text;
+
+namespace AL4Compiler.Tests;
+
+/// <summary>
+/// Starts the built compiler the way the README does: `dotnet AL4Compiler.dll ...` from the
+/// compiler's own output folder, with an empty standard input for the Enter prompts.
+/// </summary>
+public static class Compiler
+{
+    public static readonly string Root = FindRoot();
+    public static string Dll => Path.Combine(Root, "bin", Config, "net10.0", "AL4Compiler.dll");
+#if DEBUG
+    const string Config = "Debug";
+#else
+    const string Config = "Release";
+#endif
+
+    static string FindRoot()
+    {
+        var d = new DirectoryInfo(AppContext.BaseDirectory);
+        while (d != null && !File.Exists(Path.Combine(d.FullName, "AL4Compiler.csproj"))) d = d.Parent;
+        return d?.FullName ?? throw new InvalidOperationException("AL4Compiler.csproj not found");
+    }
+
+    public record Result(int Code, string Out);
+
+    /// <summary>Runs the compiler with the arguments as given on a command line.</summary>
+    public static Result Run(string workDir, IDictionary<string, string> env, params string[] args)
+    {
+        var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = workDir, RedirectStandardInput = true,
+            RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+        psi.ArgumentList.Add(Dll);
+        foreach (var a in args) psi.ArgumentList.Add(a);
+        psi.Environment["WINDIR"] = Path.Combine(Root, "stubs", "Windows");
+        if (env != null) foreach (var kv in env) psi.Environment[kv.Key] = kv.Value;
+        using var p = Process.Start(psi)!;
+        p.StandardInput.Close();
+        var err = p.StandardError.ReadToEndAsync();
+        var output = p.StandardOutput.ReadToEnd();
+        if (!p.WaitForExit(600_000)) { p.Kill(true); throw new TimeoutException(output); }
+        return new Result(p.ExitCode, output + err.Result);
+    }
+
+    public static Result Run(string workDir, params string[] args) => Run(workDir, null, args);
+
+    /// <summary>A fresh folder for one test, outside any path that holds the word "test".</summary>
+    public static string NewDir()
+    {
+        var d = Path.Combine(Path.GetTempPath(), "al4run", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(d);
+        return d;
+    }
+
+    /// <summary>Writes the files of a source program into a fresh folder.</summary>
+    public static string Program(params (string name, string text)[] files)
+    {
+        var d = NewDir();
+        foreach (var (name, text) in files) File.WriteAllText(Path.Combine(d, name), text.Replace("\n", "\r\n"), Encoding.UTF8);
+        return d;
+    }
+}
