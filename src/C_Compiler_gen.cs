@@ -155,7 +155,7 @@ namespace AL4_project
         public static void M_Set_working_dir(string X_Path)
         {
             if (++CNT_M_Set_working_dir == 0) { }
-            Directory.SetCurrentDirectory(X_Path);
+            Directory.SetCurrentDirectory(C_File_path.M_OS_path(X_Path));
         }
         public static string M_Get_working_dir()
         {
@@ -292,7 +292,7 @@ namespace AL4_project
         public static string M_Absolute_path(string X_Path)
         {
             if (++CNT_M_Absolute_path == 0) { }
-            return (Path.GetFullPath(X_Path));
+            return (Path.GetFullPath(C_File_path.M_OS_path(X_Path)));
         }
         public static double M_File_size_kbytes(string X_File_name)
         {

@@ -61,6 +61,7 @@ private static int CNT_M_Get_file_modified_time_formatted;
 /// </summary>
 public static bool M_Exists(string X_Path) {
 CNT_M_Exists++;
+X_Path = M_OS_path(X_Path);
 if (System.IO.File.Exists(X_Path)) return true;
 try{
 var files = System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(X_Path));
@@ -86,7 +87,7 @@ M_delete(X_Path);
 public static void M_delete(string X_Path) {
 CNT_M_delete++;
 try{
-System.IO.File.Delete(X_Path);
+System.IO.File.Delete(M_OS_path(X_Path));
 }catch{}
 }
 
@@ -104,6 +105,7 @@ M_rename_file(X_Path, X_New);
 public static void M_rename_file(string X_Path, string X_New) {
 CNT_M_rename_file++;
 try{
+X_Path = M_OS_path(X_Path); X_New = M_OS_path(X_New);
 if (!System.IO.File.Exists(X_Path)) return;
 // An existing destination is deleted first, because File.Move fails when the target exists.
 if (System.IO.File.Exists(X_New))
@@ -141,6 +143,7 @@ M_do_copy_file(X_S, X_D);
 public static void M_do_copy_file(string X_S, string X_D) {
 CNT_M_do_copy_file++;
 try{
+ X_S = M_OS_path(X_S); X_D = M_OS_path(X_D);
  // The destination is deleted first because File.Copy without overwrite fails on an existing file;
  // errors are swallowed.
  System.IO.File.Delete(X_D);
@@ -150,16 +153,17 @@ try{
 
 public static bool M_Directory_exists(string X_Path) {
 CNT_M_Directory_exists++;
-return System.IO.Directory.Exists(X_Path);
+return System.IO.Directory.Exists(M_OS_path(X_Path));
 }
 
 public static void M_Create_dir(string X_Path) {
 CNT_M_Create_dir++;
-System.IO.Directory.CreateDirectory(X_Path);
+System.IO.Directory.CreateDirectory(M_OS_path(X_Path));
 }
 
 public static void M_Catalog(string X_Dir, AL4.DynAStr X_Cat) {
 CNT_M_Catalog++;
+X_Dir = M_OS_path(X_Dir);
 if (!System.IO.Directory.Exists(X_Dir)) return;
 var dirs = System.IO.Directory.GetDirectories(X_Dir);
 string[] files =
@@ -221,20 +225,20 @@ return Result;
 
 public static string M_Extract_path(string X_Path) {
 CNT_M_Extract_path++;
-return System.IO.Path.GetDirectoryName(X_Path);
+return System.IO.Path.GetDirectoryName(M_OS_path(X_Path)) ?? "";
 }
 
 public static string M_Extract_file_name(string X_Path) {
 CNT_M_Extract_file_name++;
 var Result = "";
-    Result = System.IO.Path.GetFileName(X_Path);
+    Result = System.IO.Path.GetFileName(M_OS_path(X_Path));
   return Result;
 }
 
 public static double M_Get_file_time_age_seconds(string X_Path) {
 CNT_M_Get_file_time_age_seconds++;
 var Result = 0.0;
-var fi = new System.IO.FileInfo(X_Path);
+var fi = new System.IO.FileInfo(M_OS_path(X_Path));
 // Positive for files written in the past; uses local time, matching LastWriteTime.
 Result = (System.DateTime.Now.Subtract(fi.LastWriteTime)).TotalSeconds;
   return Result;
@@ -243,10 +247,30 @@ Result = (System.DateTime.Now.Subtract(fi.LastWriteTime)).TotalSeconds;
 public static string M_Get_file_modified_time_formatted(string X_Path) {
 CNT_M_Get_file_modified_time_formatted++;
 var Result = "";
-var fi = new System.IO.FileInfo(X_Path);
+var fi = new System.IO.FileInfo(M_OS_path(X_Path));
 var ts = fi.LastWriteTime.ToString("yyyyMMdd HHmmss");
 Result = ts;
   return Result;
+}
+
+/// <summary>
+/// The path as this OS takes it. The compiler builds Windows paths; where the separator is "/",
+/// each backslash becomes "/", and a last name that differs from the file's only in case is
+/// matched to that file, as a Windows file system would.
+/// </summary>
+public static string M_OS_path(string X_Path) {
+if (X_Path == null) return "";
+if (System.IO.Path.DirectorySeparatorChar == '\\') return X_Path;
+var path = X_Path.Replace('\\', '/');
+if (path == "" || System.IO.File.Exists(path) || System.IO.Directory.Exists(path)) return path;
+try{
+var dir = System.IO.Path.GetDirectoryName(path);
+var name = System.IO.Path.GetFileName(path);
+foreach (var f in System.IO.Directory.GetFileSystemEntries(dir == "" ? "." : dir)) {
+if (string.Equals(System.IO.Path.GetFileName(f), name, System.StringComparison.OrdinalIgnoreCase)) return System.IO.Path.Combine(dir, System.IO.Path.GetFileName(f));
+}
+}catch{}
+return path;
 }
 
 static C_File_path() {

@@ -437,14 +437,14 @@ public virtual void M_generate_project(string X_Exe)
                       }
                      else
                        if(C_String_functions.M_Starting(line,"//#test:"))
-                         { line = M_sp(6)+AL4_system.Substring(line,6,line.Length-1); 
+                         { line = M_sp(8)+AL4_system.Substring(line,8,line.Length-1); 
                            if((((C_Compiler)F_Comp.Obj).F_TEST_value==false))
                                 continue; 
                            
                          }
                         else
                           if(C_String_functions.M_Starting(line,"//#not_test:"))
-                            { line = M_sp(10)+AL4_system.Substring(line,10,line.Length-1); 
+                            { line = M_sp(12)+AL4_system.Substring(line,12,line.Length-1); 
                               if(((C_Compiler)F_Comp.Obj).F_TEST_value)
                                   continue; 
                               

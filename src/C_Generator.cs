@@ -41,6 +41,23 @@ public partial class C_Generator : AL4.AL4_object
       get {return (C_Generator)write;}
       set {write = value;}
    }
+   /// <summary>
+   /// DATA holds the templates of the project files (C_Generator.DATA), with the lines of the runtime
+   /// AL4.cs put between its --AL4.cs--( and --AL4.cs--) markers; the build puts both files into the
+   /// compiler as resources.
+   /// </summary>
+   static C_Generator() {
+     var lines = new System.Collections.Generic.List<string>();
+     foreach (var line in M_resource_lines("C_Generator.DATA")) {
+       lines.Add(line);
+       if (line == "--AL4.cs--(") lines.AddRange(M_resource_lines("AL4.cs"));
+     }
+     DATA = new AL4.FixAStr(lines.ToArray());
+   }
+   static string[] M_resource_lines(string X_Name) {
+     using (var reader = new System.IO.StreamReader(typeof(C_Generator).Assembly.GetManifestResourceStream(X_Name)))
+       return reader.ReadToEnd().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
+   }
    public static void init_class_C_Generator() {
      NoneObj_C_Generator = (Noneclass_C_Generator)Noneclass_C_Generator.New().Obj;
      DummyObj_C_Generator = (Noneclass_C_Generator)Noneclass_C_Generator.New().Obj;
@@ -316,7 +333,13 @@ public partial class C_Generator : AL4.AL4_object
                "$NOLONGOP",
                "$NO_STMT_NUM",
                "$NO_SIDE_EFFECTS",
-               "$Visual"}).Contains(LV_def)) {
+               "$Visual",
+               "$FRAMEWORK",
+               "$DO_NOT_LOG",
+               "$LINUX",
+               "$MAC",
+               "$TARGET",
+               "$TEST_IN_WINDOWS"}).Contains(LV_def)) {
            ((C_Compiler) X_C.Obj).M_Error("Unknown option: " + LV_def);
          }
        }

@@ -99,6 +99,7 @@ namespace AL4_project
       if ( X_Path == "" )
       { return false;
       }
+      X_Path = C_File_path.M_OS_path( X_Path );
       try
       { if ( !IO.File.Exists( X_Path ) ) return false;
         IO.StreamReader Reader;
@@ -140,6 +141,7 @@ namespace AL4_project
     }
     public static Boolean M_save_strings( string X_Path, DynAStr X_Lines )
     { if ( ( CNT_M_save_strings = CNT_M_save_strings + 1 ) == 0 ) { }
+      X_Path = C_File_path.M_OS_path( X_Path );
       string dir = IO.Path.GetDirectoryName( X_Path );
       // The directory part is created when missing. A bare file name yields an empty directory,
       // and nothing is created.
