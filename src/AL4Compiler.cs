@@ -423,7 +423,8 @@ public class Noneclass_C_Compiler : C_Compiler
     }
 }
 /// <summary>
-/// Configuration storage stub. Reads return empty or false, and writes and deletes do nothing.
+/// Per-user store of named string values. Each name and path pair is one plain file of
+/// "name=value" lines under the user's application-data folder; every change is saved at once.
 /// </summary>
 public class C_Configuration : AL4_object
 {
@@ -436,6 +437,10 @@ public class C_Configuration : AL4_object
     public int F_Area;
     public bool F_Read,
 	 F_Can_create;
+    /// <summary>
+    /// The "name=value" lines of the file at F_Path.
+    /// </summary>
+    public AL4.DynAStr F_Lines;
     public static AL4.FixAStr DATA = new AL4.FixAStr(new string[]{""});
     private static int CNT_M_New_read_config=0;
     private static int CNT_M_New_write_config=0;
@@ -443,6 +448,7 @@ public class C_Configuration : AL4_object
     private static int CNT_M_Set_s=0;
     private static int CNT_M_Present=0;
     private static int CNT_M_Delete_value=0;
+    private static int CNT_M_find=0;
     /// <summary>
     /// Typed view of the base write target. Setting it replaces where modifications go.
     /// </summary>
@@ -470,6 +476,7 @@ public class C_Configuration : AL4_object
         __o.F_Path = "";
         __o.F_Read = false;
         __o.F_Can_create = true;
+        __o.F_Lines = new AL4.DynAStr();
         return __o.hard_link;
     }
     /// <summary>
@@ -504,8 +511,11 @@ public class C_Configuration : AL4_object
         return NoneObj_C_Configuration.hard_link;
     }
     /// <summary>
-    /// Ignores all arguments and always returns the shared none configuration. Callers get no real
-    /// storage from it.
+    /// A configuration holding the values stored in the file X_Name\X_Path.cfg under the user's
+    /// application-data folder, or no values while that file does not exist. Example: ("AL-IV",
+    /// 0, "Testing\C#") reads ~/.config/AL-IV/Testing/C#.cfg on Linux. The callers ask for the
+    /// USER area (0) only, so X_Area picks nothing else. The folder's path is taken even while the
+    /// folder does not exist (on Linux .NET gives "" for it then); saving creates it.
     /// </summary>
     public static AL4.Ref_obj M_New_read_config(string X_Name, int X_Area, string X_Path)
     {
@@ -513,26 +523,40 @@ public class C_Configuration : AL4_object
         {
         }
         AL4.Ref_obj __ = NoneObj_C_Configuration.hard_link;
+        __ = New().Obj.Assign_hard(__);
+        __.Ref_dec_hard();
+        ((C_Configuration)__.Obj.write).F_Path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData, System.Environment.SpecialFolderOption.DoNotVerify) + "\\" + X_Name + "\\" + X_Path + ".cfg";
+        C_Text_file.M_do_Load(((C_Configuration)__.Obj).F_Path, ((C_Configuration)__.Obj).F_Lines, 0);
         {
             return __;
         }
     }
     /// <summary>
-    /// Like M_New_read_config, this always returns the none configuration whatever the arguments.
+    /// The same configuration as M_New_read_config; M_Set_s and M_Delete_value save it.
     /// </summary>
     public static AL4.Ref_obj M_New_write_config(string X_Name, int X_Area, string X_Path)
     {
         if((++CNT_M_New_write_config) == 0)
         {
         }
-        AL4.Ref_obj __ = NoneObj_C_Configuration.hard_link;
+        AL4.Ref_obj __ = M_New_read_config(X_Name, X_Area, X_Path);
         {
             return __;
         }
     }
     public string F_Path = "";
     /// <summary>
-    /// Always returns an empty string, whatever name is given.
+    /// Index in F_Lines of the line of X_Name, or -1 when the name is not stored.
+    /// </summary>
+    private int M_find(string X_Name)
+    {
+        if((++CNT_M_find) == 0)
+        {
+        }
+        return F_Lines.FindIndex(X_L => X_L.StartsWith(X_Name + "=", System.StringComparison.Ordinal));
+    }
+    /// <summary>
+    /// The value stored under X_Name, or "" when the name is not stored.
     /// </summary>
     public virtual string M_Str(string X_Name)
     {
@@ -540,36 +564,52 @@ public class C_Configuration : AL4_object
         {
         }
         string __;
-        __ = "";
+        int X_I = M_find(X_Name);
+        __ = X_I < 0 ? "" : F_Lines[X_I].Substring(X_Name.Length + 1);
         return __;
     }
+    /// <summary>
+    /// Stores X_Value under X_Name, replacing an earlier value, and saves the file.
+    /// </summary>
     public virtual void M_Set_s(string X_Name, string X_Value)
     {
         if((++CNT_M_Set_s) == 0)
         {
         }
+        int X_I = M_find(X_Name);
+        if (X_I < 0)
+            F_Lines.Add(X_Name + "=" + X_Value);
+        else
+            F_Lines[X_I] = X_Name + "=" + X_Value;
+        C_Text_file.M_save_strings(F_Path, F_Lines);
     }
-    /// <summary>
-    /// Always false, so no name is ever reported present.
-    /// </summary>
     public virtual bool M_Present(string X_Name)
     {
         if((++CNT_M_Present) == 0)
         {
         }
         bool __;
-        __ = false;
+        __ = M_find(X_Name) >= 0;
         return __;
     }
+    /// <summary>
+    /// Removes X_Name and its value and saves the file; a name that is not stored changes nothing.
+    /// </summary>
     public virtual void M_Delete_value(string X_Name)
     {
         if((++CNT_M_Delete_value) == 0)
         {
         }
+        int X_I = M_find(X_Name);
+        if (X_I < 0)
+            return;
+        F_Lines.Delete(X_I);
+        C_Text_file.M_save_strings(F_Path, F_Lines);
     }
 }
 /// <summary>
-/// None configuration, with all operations as no-ops matching the base stub.
+/// None configuration: it has no file, reads give "" and false, and writes and deletes do
+/// nothing.
 /// </summary>
 public class Noneclass_C_Configuration : C_Configuration
 {
@@ -701,13 +741,15 @@ public class C_Console : AL4_object
         System.Console.ForegroundColor = (System.ConsoleColor)X_C;
     }
     /// <summary>
-    /// Both colours are ignored, so this does not change the console.
+    /// Sets the foreground colour X_F and the background colour X_B, as M_Console_color sets one.
     /// </summary>
     public static void M_Console_colors(int X_F, int X_B)
     {
         if((++CNT_M_Console_colors) == 0)
         {
         }
+        System.Console.ForegroundColor = (System.ConsoleColor)X_F;
+        System.Console.BackgroundColor = (System.ConsoleColor)X_B;
     }
     /// <summary>
     /// Always 0, whichever colour is asked for.

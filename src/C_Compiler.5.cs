@@ -470,8 +470,9 @@ namespace AL4_project
       if ((CNT_M_Console_color = CNT_M_Console_color + 1) == 0) { }
       C_Console.M_Console_color(X_C);
 
-      // Maps a console colour index 0-15 to the ARGB integer used in the HTML log. For example,
-      // -65536 is 0xFFFF0000, which is red. Any other index leaves F_color_log unchanged.
+      // Maps a console colour index 0-15 to the integer used in the HTML log, whose low 24 bits
+      // are a Windows RGB value, 0x00BBGGRR. For example, -16776961 is 0xFF0000FF, which is red.
+      // Any other index leaves F_color_log unchanged.
       switch (X_C)
       {
         case 0:
@@ -625,8 +626,10 @@ namespace AL4_project
             X_S1 += AL4.AL4_system.Str(X_Line);
           }
 
+          // Here and in M_Warning the loaded translations are applied (C_Localize_str): the
+          // message to its E or W set, the words ERROR and WARNING to the M set.
           M_Console_color(14);
-          M_Write_m("ERROR", "E");
+          M_Write_m(C_Localize_str.M_Localized("M", "ERROR"), "E");
           M_Console_color(12);
           // The prefix is skipped when the call comes from the line just before this one, so it is
           // not printed again.
@@ -635,7 +638,7 @@ namespace AL4_project
             M_Write_m(F_Error_prefix, "");
           }
           M_Console_color(14);
-          M_Write_m(X_S1 + ": " + X_Text + '\r' + '\n' + '\r' + '\n', "");
+          M_Write_m(X_S1 + ": " + C_Localize_str.M_Localized("E", X_Text) + '\r' + '\n' + '\r' + '\n', "");
           M_Console_color(7);
 
           if (F_Errors_count > 1000)
@@ -716,14 +719,14 @@ namespace AL4_project
           }
 
           M_Console_color(15);
-          M_Write_m("WARNING" + F_Error_prefix + X_S1 + ": ", "W");
+          M_Write_m(C_Localize_str.M_Localized("M", "WARNING") + F_Error_prefix + X_S1 + ": ", "W");
 
           if (F_Todo_warn)
           {
             M_Console_colors(11, 6);
           }
 
-          M_Write_m(X_Text + '\r' + '\n' + '\r' + '\n', "");
+          M_Write_m(C_Localize_str.M_Localized("W", X_Text) + '\r' + '\n' + '\r' + '\n', "");
 
           M_Console_colors(7, F_Back_color);
 

@@ -165,7 +165,10 @@ namespace AL4_project
         public static string M_Get_windows_dir()
         {
             if (++CNT_M_Get_windows_dir == 0) { }
-            // The parent of the system directory, e.g. C:\Windows\System32 gives C:\Windows.
+            // The WINDIR environment variable when it is set, else the parent of the system
+            // directory, e.g. C:\Windows\System32 gives C:\Windows.
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("WINDIR")))
+                return Environment.GetEnvironmentVariable("WINDIR");
             return Path.GetDirectoryName(Environment.SystemDirectory);
         }
         public static string M_Execute_program(string X_App, string X_Param, int X_Redirect)
@@ -189,7 +192,7 @@ namespace AL4_project
 
             try
             {
-                Process Process = new Process { StartInfo = new ProcessStartInfo { FileName = X_App, Arguments = X_Param } };
+                Process Process = new Process { StartInfo = M_start_info(X_App, X_Param) };
                 // X_Redirect bit 1 captures stdout and bit 2 captures stderr; any nonzero value
                 // turns off shell execution, which redirection requires.
                 if (X_Redirect != 0)
@@ -240,7 +243,23 @@ namespace AL4_project
         public static void M_start_program1(string X_App, string X_Param)
         {
             if (++CNT_M_start_program1 == 0) { }
-            Process.Start(X_App, X_Param);
+            Process.Start(M_start_info(X_App, X_Param));
+        }
+        /// <summary>
+        /// How this OS starts the program X_App: where the separator is "/", a Windows program (a
+        /// file starting with "MZ") is run by mono, and any other program is started itself.
+        /// </summary>
+        static ProcessStartInfo M_start_info(string X_App, string X_Param)
+        {
+            string app = C_File_path.M_OS_path(X_App);
+            if (Path.DirectorySeparatorChar == '/' && File.Exists(app))
+            {
+                byte[] head = new byte[2];
+                using (var f = File.OpenRead(app)) f.Read(head, 0, 2);
+                if (head[0] == 'M' && head[1] == 'Z')
+                    return new ProcessStartInfo { FileName = "mono", Arguments = "\"" + app + "\" " + X_Param };
+            }
+            return new ProcessStartInfo { FileName = app, Arguments = X_Param };
         }
         public static int M_Ref_count(AL4.Ref_obj X_Obj)
         {

@@ -586,42 +586,100 @@ namespace AL4_project{
       private static int CNT_M_Get_directory_lang;
       private static int CNT_M_Save_untranslated;
       private static int CNT_M_List_languages;
+      private static int CNT_M_Localized;
 
       /// <summary>
-      /// Has no effect apart from counting the call.
+      /// The language folder, as M_Set_directory_lang was given it.
+      /// </summary>
+      private static string F_Directory_lang = "";
+      /// <summary>
+      /// The loaded messages as set letter, tab, original text; F_Translated holds each one's
+      /// translation at the same index.
+      /// </summary>
+      private static DynAStr F_Original = new DynAStr();
+      private static DynAStr F_Translated = new DynAStr();
+      /// <summary>
+      /// Set letter, tab, language: the sets whose untranslated messages are saved for that
+      /// language.
+      /// </summary>
+      private static DynAStr F_Save_for = new DynAStr();
+
+      /// <summary>
+      /// Loads the X_Prefix set (E errors, W warnings, M other) of language X_Lang from
+      /// Messages_X_Lang.txt in the language folder: each line set letter, tab, message as the
+      /// compiler writes it, tab, translation. Other lines are skipped.
       /// </summary>
       public static void M_Localize(string X_Lang,string X_Prefix,bool X_Allow_save) {
         if (CNT_M_Localize++==0) {
         }
+        var lines = new DynAStr();
+        C_Text_file.M_Text_load(F_Directory_lang + "Messages_" + X_Lang + ".txt", lines);
+        foreach (var line in lines) {
+          var parts = line.Split('\t');
+          if (parts.Length == 3 && parts[0].Equals(X_Prefix)) {
+            F_Original.Add(X_Prefix + "\t" + parts[1]);
+            F_Translated.Add(parts[2]);
+          }
+        }
+        if (X_Allow_save) F_Save_for.Add(X_Prefix + "\t" + X_Lang);
+      }
+
+      /// <summary>
+      /// The first loaded translation of message X_Text of set X_Prefix, or X_Text itself. A
+      /// message of one line that has none is saved for each language that allows it.
+      /// </summary>
+      public static string M_Localized(string X_Prefix,string X_Text) {
+        if (CNT_M_Localized++==0) {
+        }
+        var i = F_Original.IndexOf(X_Prefix + "\t" + X_Text);
+        if (i >= 0) return F_Translated[i];
+        foreach (var s in F_Save_for) {
+          if (s.StartsWith(X_Prefix + "\t") && !X_Text.Contains("\n")) M_Save_untranslated(s.Substring(X_Prefix.Length + 1), X_Prefix + "\t" + X_Text);
+        }
+        return X_Text;
       }
 
       public static void M_Set_directory_lang(string X_Dir) {
         if (CNT_M_Set_directory_lang++==0) {
         }
+        F_Directory_lang = X_Dir;
       }
 
-      /// <summary>
-      /// Always returns an empty string.
-      /// </summary>
       public static string M_Get_directory_lang() {
         if (CNT_M_Get_directory_lang++==0) {
         }
-        var Result = "";
+        var Result = F_Directory_lang;
         return Result;
       }
 
-      public static void M_Save_untranslated(string X_Lang,string X_Language_name) {
+      /// <summary>
+      /// Adds the line (set letter, tab, message) to Untranslated_X_Lang.txt in the language folder
+      /// unless it is there: the translator adds a tab and the translation and moves the line to
+      /// Messages_X_Lang.txt.
+      /// </summary>
+      public static void M_Save_untranslated(string X_Lang,string X_Line) {
         if (CNT_M_Save_untranslated++==0) {
         }
+        var path = F_Directory_lang + "Untranslated_" + X_Lang + ".txt";
+        var lines = new DynAStr();
+        C_Text_file.M_Text_load(path, lines);
+        if (lines.Contains(X_Line)) return;
+        lines.Add(X_Line);
+        C_Text_file.M_save_strings(path, lines);
       }
 
       /// <summary>
-      /// Always returns an empty string, not a list.
+      /// The languages that have a Messages_ file in the language folder, separated by ", ".
       /// </summary>
       public static string M_List_languages() {
         if (CNT_M_List_languages++==0) {
         }
         var Result = "";
+        var files = new DynAStr();
+        C_File_path.M_Catalog(F_Directory_lang, files);
+        foreach (var f in files) {
+          if (f.StartsWith("Messages_") && f.EndsWith(".txt")) Result += (Result.Equals("") ? "" : ", ") + f.Substring(9, f.Length - 13);
+        }
         return Result;
       }
 
@@ -704,9 +762,15 @@ namespace AL4_project{
       private static int CNT_M_Log_colored2;
       private static int CNT_M_Log;
 
+      /// <summary>
+      /// The file that the messages are appended to.
+      /// </summary>
+      private static string F_Path = "";
+
       public static void M_Log_path(string X_Path) {
         if (CNT_M_Log_path++==0) {
         }
+        F_Path = X_Path;
       }
 
       /// <summary>
@@ -720,14 +784,36 @@ namespace AL4_project{
       public static void M_Log_colored2(int X_Color,int X_Back_color,string X_Text) {
         if (CNT_M_Log_colored2++==0) {
         }
+        M_append("<span style=\"color:" + M_html_color(X_Color) + ";background-color:" + M_html_color(X_Back_color) + "\">" + System.Net.WebUtility.HtmlEncode(X_Text) + "</span>");
       }
 
       /// <summary>
-      /// The text is discarded. Only the call is counted.
+      /// Appends the text uncoloured, as a line of its own.
       /// </summary>
       public static void M_Log(string X_Text) {
         if (CNT_M_Log++==0) {
         }
+        M_append(System.Net.WebUtility.HtmlEncode(X_Text.TrimEnd('\r', '\n')) + "\r\n");
+      }
+
+      /// <summary>
+      /// The low 24 bits of a colour are a Windows RGB value, 0x00BBGGRR, as C_Compiler.M_Console_color
+      /// sets them (console red 12 is 0x0000FF); HTML writes #RRGGBB.
+      /// </summary>
+      private static string M_html_color(int X_C) {
+        return "#" + (X_C & 255).ToString("X2") + ((X_C >> 8) & 255).ToString("X2") + ((X_C >> 16) & 255).ToString("X2");
+      }
+
+      /// <summary>
+      /// A new file starts with the HTML head and a pre block, so the line breaks of the messages
+      /// end the lines; the tags stay open for the next message. Nothing is logged before a path
+      /// is set.
+      /// </summary>
+      private static void M_append(string X_Html) {
+        if (F_Path.Equals("")) return;
+        var path = C_File_path.M_OS_path(F_Path);
+        if (!System.IO.File.Exists(path)) X_Html = "<html><head><meta charset=\"utf-8\"><title>Compiler messages</title></head><body><pre>\r\n" + X_Html;
+        System.IO.File.AppendAllText(path, X_Html);
       }
 
 
