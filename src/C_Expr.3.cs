@@ -89,14 +89,14 @@ namespace AL4_project
 							}
 						}
 				}
-				// NONE, TRUE, FALSE, INFINITY and NAN become a root-variable node that points at
-				// the compiler's shared constant variable.
+				// NONE, TRUE, FALSE, INFINITY and NAN become a constant node that points at the
+				// compiler's shared constant variable, as every other use of these constants does.
 				if (!(AL4_system.Is_none(const_var)))
 				{
 					{
 						result = (New()).Obj.Assign_hard(result);
 						result.Ref_dec_hard();
-						((C_Expr)result.Obj.write).F_Operation = (int)E_operation.VAR;
+						((C_Expr)result.Obj.write).F_Operation = (int)E_operation.CONST;
 						((C_Expr)result.Obj.write).F_Var_arg = const_var.Obj.Assign_hard(((C_Expr)result.Obj.write).F_Var_arg);
 						((C_Expr)result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 						((C_Expr)result.Obj.write).F_At_pos = X_pos;

@@ -87,7 +87,9 @@ namespace AL4_project
             }
           }
         }
-        if (L_Detect_err)
+        // A local whose last name holds the temp word (as "temp_list") is marked to keep the new
+        // object while the function runs, so it is not reported.
+        if (L_Detect_err && ! C_String_functions.M_Upper(((C_Var) ((C_Expr) X_Left.Obj).F_Var_arg.Obj).F_Names[((C_Var) ((C_Expr) X_Left.Obj).F_Var_arg.Obj).F_Names.Count - 1]).Contains(((C_Parser) F_Parse.Obj).F_Temp_word))
         {
           if (F_assign_verb.Equals("ssign"))
           {

@@ -6,9 +6,9 @@ namespace AL4_project {
 public partial class C_Fun : global::AL4.AL4_object {
   public static Noneclass_C_Fun DummyObj_C_Fun;
   public static String[] Names_E_system_fun;
-  public static String[] Names_E_fun_mod = new String[] { "'RECURSIVE'", "'NATIVE'", "'NEW'", "'STATIC'", "'REPLACE'", "'CALLBACK'", "'HANDLER'", "'SETTER'", "'OPERATORS'", "'UNCOOKED'", "'PUBLIC'", "'PUSH'", "'POP'", "'STORE'", "'FORGET'", "'DEPRECATED'", "'ABANDONED'", "'WAIT'", "'TRAP'", "'INLINE'", "'DEBUG'", "'UNSUPPORTED'" };
+  public static String[] Names_E_fun_mod = new String[] { "'RECURSIVE'", "'NEW'", "'NATIVE'", "'STATIC'", "'REPLACE'", "'CALLBACK'", "'HANDLER'", "'SETTER'", "'OPERATORS'", "'UNCOOKED'", "'PUBLIC'", "'PUSH'", "'POP'", "'STORE'", "'FORGET'", "'DEPRECATED'", "'ABANDONED'", "'WAIT'", "'TRAP'", "'INLINE'", "'DEBUG'", "'UNSUPPORTED'" };
   /// <summary>The indices of the function modifiers F_Modifiers, in the order of Names_E_fun_mod.</summary>
-  public static class E_fun_mod { public const int RECURSIVE = 0, NATIVE = 1, NEW = 2, STATIC = 3, REPLACE = 4, CALLBACK = 5, HANDLER = 6, SETTER = 7, OPERATORS = 8, UNCOOKED = 9, PUBLIC = 10, PUSH = 11, POP = 12, STORE = 13, FORGET = 14, DEPRECATED = 15, ABANDONED = 16, WAIT = 17, TRAP = 18, INLINE = 19, DEBUG = 20, UNSUPPORTED = 21; }
+  public static class E_fun_mod { public const int RECURSIVE = 0, NEW = 1, NATIVE = 2, STATIC = 3, REPLACE = 4, CALLBACK = 5, HANDLER = 6, SETTER = 7, OPERATORS = 8, UNCOOKED = 9, PUBLIC = 10, PUSH = 11, POP = 12, STORE = 13, FORGET = 14, DEPRECATED = 15, ABANDONED = 16, WAIT = 17, TRAP = 18, INLINE = 19, DEBUG = 20, UNSUPPORTED = 21; }
   public static String[] Names_E_is_last;
   public static global::AL4.FixAStr DATA;
   /// <summary>
