@@ -678,9 +678,18 @@ new string[]{"*/",
  }
 
 
+/// <summary>
+/// Adds to X_Ou the C# field App_icon holding the bytes of the file X_Path, 32 to a line. A missing
+/// file (the caller has reported it) gives an empty array.
+/// </summary>
 public static  void M_File_as_bytes_array(DynAStr X_Ou, string X_Path)
 {
   if ((CNT_M_File_as_bytes_array = CNT_M_File_as_bytes_array + 1) == 0) { }
+  byte[] bytes = C_File_path.M_Exists(X_Path) ? System.IO.File.ReadAllBytes(C_File_path.M_OS_path(X_Path)) : new byte[0];
+  X_Ou.Add("public static byte[] App_icon = new byte[] {");
+  for (int i = 0; i < bytes.Length; i += 32)
+    X_Ou.Add(string.Join(",", new System.ArraySegment<byte>(bytes, i, System.Math.Min(32, bytes.Length - i))) + ",");
+  X_Ou.Add("};");
 }
 
  public C_Bytes_array() {
@@ -760,14 +769,16 @@ public static  int M_Calc_hash32(string X_Name)
 {
   if ((CNT_M_Calc_hash32 = CNT_M_Calc_hash32 + 1) == 0) { }
  int V_Hash = 0;
- V_Hash = 0;
+ // Each character is folded in as V_Hash * 31 + code, wrapping around at 32 bits.
+ for (int V_I = 0; V_I < X_Name.Length; V_I++) V_Hash = unchecked(V_Hash * 31 + X_Name[V_I]);
  return V_Hash;
 }
 public static  int M_Calc_hash12(string X_Name)
 {
   if ((CNT_M_Calc_hash12 = CNT_M_Calc_hash12 + 1) == 0) { }
  int V_Hash = 0;
- V_Hash = 0;
+ // The low 12 bits of the 32-bit hash, so 0 to 4095.
+ V_Hash = M_Calc_hash32(X_Name) & 4095;
  return V_Hash;
 }
 public static  void M_Allocate_capacity(DynAInt X_A, int X_New_cap)

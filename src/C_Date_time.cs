@@ -3,8 +3,8 @@ using AL4;
 namespace AL4_project
 {
     /// <summary>
-    /// Runtime class for Date_time. Every method here returns a fixed value, so callers get no real
-    /// time, file or size data.
+    /// Runtime class for Date_time. M_Now and M_Milliseconds_diff time the compiler's stages; the
+    /// other methods return a fixed value, so callers get no real file or size data from them.
     /// </summary>
     public class C_Date_time : AL4_object
     {
@@ -59,25 +59,29 @@ namespace AL4_project
         { ""
         });
         private static int CNT_M_Now;
+        /// <summary>
+        /// A time stamp in milliseconds (the system's tick count); only the difference of two
+        /// stamps means anything, see M_Milliseconds_diff.
+        /// </summary>
         public static int M_Now()
         {
             // Counts calls; the empty branch runs only if the counter wraps to zero.
             if ((CNT_M_Now = CNT_M_Now + 1) == 0) { }
-            // Always returns 0, whatever the current time is.
             int Result = 0;
+            Result = System.Environment.TickCount;
             return Result;
         }
 
         private static int CNT_M_Milliseconds_diff;
         /// <summary>
-        /// Always returns -1.0 whatever X_A and X_B are, so a caller cannot tell a real difference
-        /// of -1 from this value.
+        /// The milliseconds from stamp X_B to the later stamp X_A, both taken with M_Now. The int
+        /// subtraction wraps, so a tick count that turned over between them still gives the time.
         /// </summary>
         public static double M_Milliseconds_diff(int X_A, int X_B)
         {
             if ((CNT_M_Milliseconds_diff = CNT_M_Milliseconds_diff + 1) == 0) { }
             double Result = 0.0e0;
-            Result = -1.0e0;
+            Result = X_A - X_B;
             return Result;
         }
 

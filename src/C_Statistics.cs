@@ -3,7 +3,7 @@ using AL4;
 namespace AL4_project
 {
 /// <summary>
-/// Holds statistics reporting; only the none plumbing and the call counter are shown.
+/// Holds statistics reporting: M_Statistics_show prints the times and totals of a build.
 /// </summary>
 public class C_Statistics : AL4_object
 {
@@ -75,12 +75,30 @@ public class C_Statistics : AL4_object
   private static int  CNT_M_Statistics_show;
   
   /// <summary>
-  /// Counts calls; nothing else happens here.
+  /// Shows, after a successful build, the time taken from the compiler's start to its second
+  /// stage (generating the project) and on to the end of the build, the compiler's running totals
+  /// of functions, variables and statements, and how often each optimization was applied.
+  /// Functions and statements are numbered from the next thousand in each class, so those two
+  /// totals are where the numbering stopped, not counts.
   /// </summary>
   public static void  M_Statistics_show(Ref_obj  X_C)
     {
       if ((CNT_M_Statistics_show =  CNT_M_Statistics_show + 1)==0)  {
                                                                     }
+      C_Compiler c = (C_Compiler) X_C.Obj;
+      System.Console.Write("Time: " + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, c.F_Time_start0)) + " ms (compiling "
+        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_start1, c.F_Time_start0)) + " ms, generating and building "
+        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, c.F_Time_start1)) + " ms)" + "\r\n");
+      System.Console.Write("Totals: functions " + AL4_system.Str(c.F_Total_fun) + ", variables " + AL4_system.Str(c.F_Total_var)
+        + ", statements " + AL4_system.Str(c.F_Total_st) + "\r\n");
+      System.Console.Write("Optimizations: C0 " + AL4_system.Str(c.F_Count_C0) + ", C1 " + AL4_system.Str(c.F_Count_C1) + ", C2 " + AL4_system.Str(c.F_Count_C2)
+        + ", E0 " + AL4_system.Str(c.F_Count_E0) + ", E1 " + AL4_system.Str(c.F_Count_E1) + ", E2 " + AL4_system.Str(c.F_Count_E2)
+        + ", F0 " + AL4_system.Str(c.F_Count_F0) + ", F1 " + AL4_system.Str(c.F_Count_F1) + ", F2 " + AL4_system.Str(c.F_Count_F2)
+        + ", I1 " + AL4_system.Str(c.F_Count_I1) + ", I2 " + AL4_system.Str(c.F_Count_I2) + ", P0 " + AL4_system.Str(c.F_Count_P0)
+        + ", R0 " + AL4_system.Str(c.F_Count_R0) + ", R1 " + AL4_system.Str(c.F_Count_R1) + ", R2 " + AL4_system.Str(c.F_Count_R2)
+        + ", R3 " + AL4_system.Str(c.F_Count_R3) + ", R4 " + AL4_system.Str(c.F_Count_R4) + ", V0 " + AL4_system.Str(c.F_Count_V0)
+        + ", V2 " + AL4_system.Str(c.F_Count_V2) + ", V3 " + AL4_system.Str(c.F_Count_V3) + ", V4 " + AL4_system.Str(c.F_Count_V4)
+        + ", V5 " + AL4_system.Str(c.F_Count_V5) + "\r\n");
     }
 }
 }

@@ -10,6 +10,24 @@ public static class AL4_system
 public delegate void RedirectWrite( string S );
 
 public static string[] Native_functions_declarations = new string[0];
+// The generator writes the data of the program in place of the lines "//#..." below.
+//#app_icon
+//#localize
+
+/// <summary>
+/// The names of the functions by their global numbers, as the debug stack holds them.
+/// </summary>
+public static string[] Function_names = new string[] {
+//#function_names
+};
+
+/// <summary>
+/// A program built with $PROFILER saves the call counts of all classes here and starts them again.
+/// </summary>
+public static void Profiler_save_reset()
+{
+//#profiler_save_reset
+}
 public static int Recursion_counter = 0;
 public const int Max_recursion_deep = 128;
 public static List<string> System_parameters = new List<string>();
@@ -332,6 +350,130 @@ public static void Assertion_failed( int line, ref List<int> test_assert )
     test_assert.Add( line ); 
 }
 
+/// <summary>
+/// The form a generated test calls: the failed condition's line and its formatted text, kept in
+/// the class's lists for Output_test_data.
+/// </summary>
+public static void Assertion_failed( int line, ref List<int> test_assert, ref List<string> test_assert_failed_text, string Text )
+{
+    Assertion_failed( line, ref test_assert );
+
+    if ( test_assert_failed_text == null )
+        test_assert_failed_text = new List<string>();
+
+    test_assert_failed_text.Add( Text );
+}
+
+/// <summary>
+/// Before a class's tests run: lines that are no code (negative in init_test_lines) keep their
+/// negative mark, all others start uncovered (0).
+/// </summary>
+public static void Clear_test_data( long[] test_lines, long[] init_test_lines )
+{
+    for ( int i = 0; i < test_lines.Length; i ++ )
+        test_lines[i] = init_test_lines[i] < 0 ? init_test_lines[i] : 0;
+}
+
+/// <summary>
+/// The test results of a class as the compiler reads them back: a "source:" line naming the class
+/// file, the counters, and after a "*" line each failed assertion as its line and text.
+/// </summary>
+public static void Output_test_data( long[] test_lines, List<int> test_assert, List<string> test_assert_failed_text, string Class_test_file, string Class_source )
+{
+    Output_test_data( test_lines, null, Class_test_file );
+    List<string> lines = new List<string>( File.ReadAllLines( Class_test_file ) );
+    lines.Insert( 0, "source: " + Class_source );
+
+    if ( test_assert != null )
+    {
+        lines.Add( "* assertions failed in lines:" );
+        for ( int L = 0; L < test_assert.Count; L++ )
+            lines.Add( test_assert[L].ToString() + " " + ( test_assert_failed_text != null && L < test_assert_failed_text.Count ? test_assert_failed_text[L] : "" ) );
+    }
+
+    File.WriteAllLines( Class_test_file, lines.ToArray() );
+}
+
+/// <summary>
+/// Marks the lines X_From to X_To of a base class's test data as no code, so lines of a method
+/// that the tested class overrides do not count as untested.
+/// </summary>
+public static void Remove_test_data( long[] test_lines, int X_From, int X_To )
+{
+    for ( int i = Math.Max( X_From, 0 ); i <= X_To && i < test_lines.Length; i ++ )
+        test_lines[i] = -1;
+}
+
+/// <summary>
+/// The line (in millions) and the test call of the statement running now; a covered line keeps
+/// the value it had when it was first reached.
+/// </summary>
+public static long Test_caller = 0;
+
+/// <summary>
+/// Counts a pass through a function or statement: Cnt is the count, Cnt1 counts the times Cnt
+/// wrapped around.
+/// </summary>
+public static long inc_cnt( ref long Cnt, ref long Cnt1 )
+{
+    Cnt ++;
+    if ( Cnt == 0 )
+        Cnt1 ++;
+
+    return Cnt;
+}
+
+/// <summary>
+/// Loops count this down; at zero check_long_operation runs and starts the count again.
+/// </summary>
+public static int global_activity_counter = 1000000;
+
+public static void check_long_operation()
+{
+    global_activity_counter = 1000000;
+}
+
+/// <summary>
+/// The debug stack of a program built with /debug: for each running function its number and its
+/// call count.
+/// </summary>
+public static long[] Stack_functions = new long[2 * 4096];
+public static int SP_fun = 0;
+
+/// <summary>
+/// Console.ReadLine gives null at the end of the input; it is read as the end-of-file character.
+/// </summary>
+public static string Null_to_EOF( string S )
+{
+    return S == null ? "\x1a" : S;
+}
+
+/// <summary>
+/// The string S with the character at i replaced by the string r.
+/// </summary>
+public static string Change_single_symbol( string S, int i, string r )
+{
+    return Replace_symbol( S, i, r );
+}
+
+/// <summary>
+/// The LIKE operation: the pattern P matches S where "*" stands for any run of characters and "?"
+/// for any one character.
+/// </summary>
+public static bool like_str( string S, string P )
+{
+    return System.Text.RegularExpressions.Regex.IsMatch( S, "^" + System.Text.RegularExpressions.Regex.Escape( P ).Replace( "\\*", ".*" ).Replace( "\\?", "." ) + "$", System.Text.RegularExpressions.RegexOptions.Singleline );
+}
+
+public static bool ArrayContains( int[] A, int X ) { return Array.IndexOf( A, X ) >= 0; }
+public static bool ArrayContains( byte[] A, byte X ) { return Array.IndexOf( A, X ) >= 0; }
+public static bool ArrayContains( string[] A, string X ) { return Array.IndexOf( A, X ) >= 0; }
+
+public static void Save_strings( IEnumerable<string> Lines, string Path )
+{
+    File.WriteAllLines( Path, new List<string>( Lines ).ToArray() );
+}
+
 public static void Write_direct( string S )
 {
     Console.Write( S );
@@ -509,6 +651,58 @@ public void Owned_by( Ref_obj owner )
 public virtual int Int_value( string Name_value ) { return 0; }
 public virtual string Str_value( string Name_value ) { return ""; }
 public virtual bool Bool_value( string Name_value ) { return false; }
+
+/// <summary>
+/// In a generated program the methods of an object are those of its DO object, a Methods_ class
+/// of the object's class, or of its Noneclass_ class for the NONE and Dummy objects.
+/// </summary>
+public Methods_AL4_object DO;
+//#RTTI_type_info
+
+public static AL4_object NoneObj_AL4_object;
+
+/// <summary>
+/// Run first of all classes' init_class_ methods by a generated program's Main: the NONE object of
+/// AL4_object itself, whose count (odd) never reaches 0.
+/// </summary>
+public static void init_class_AL4_object()
+{
+    NoneObj_AL4_object = new AL4_object();
+    NoneObj_AL4_object.hard_link = new Ref_obj( NoneObj_AL4_object, -1 );
+    NoneObj_AL4_object.weak_link = new Ref_obj( NoneObj_AL4_object, -1 );
+    NoneObj_AL4_object.Is_NONE_object = true;
+    NoneObj_AL4_object.write = NoneObj_AL4_object;
+    NoneObj_AL4_object.DO = new Methods_AL4_object( NoneObj_AL4_object );
+    None_obj = NoneObj_AL4_object.hard_link;
+}
+
+/// <summary>
+/// Stores a hard link to Value in the field Dest, counting it and releasing what Dest held.
+/// </summary>
+public static void Object_assign_hard( ref Ref_obj Dest, AL4_object Value )
+{
+    Dest = Value.Assign_hard( Dest );
+}
+
+public static void Object_assign_weak( ref Ref_obj Dest, AL4_object Value )
+{
+    Dest = Value.Assign_weak( Dest );
+}
+}
+
+/// <summary>
+/// The methods of AL4_object, the base of every generated Methods_ class; This_obj is the object
+/// they work on.
+/// </summary>
+public class Methods_AL4_object
+{
+public AL4_object This_obj;
+
+public Methods_AL4_object() { }
+
+public Methods_AL4_object( AL4_object obj_this ) { This_obj = obj_this; }
+
+public virtual void Erase() { This_obj.Erase(); }
 }
 
 
@@ -545,6 +739,17 @@ public static class Handle_list<T>
 public static int Count( List<T> list ) { return list.Count; }
 }
 
+
+/// <summary>
+/// The arrays of a generated program as the RTTI functions hand them out. A method that makes
+/// temporary lists keeps them in its List_temps, emptied at each loop turn and at its end.
+/// </summary>
+public class ArrayAny
+{
+public static List<object> allocate_list_temps() { return new List<object>(); }
+public static void clear_list_temps( List<object> List_temps ) { List_temps.Clear(); }
+public static void release_temp_lists( List<object> List_temps ) { List_temps.Clear(); }
+}
 
 public class DynAObj : List<Ref_obj>
 {
