@@ -567,8 +567,8 @@ namespace AL4_project
                     }
                     X_Hash = M_hash_calc(((C_Parser)((C_Type)X_Import.Obj).F_Parse.Obj).F_Source);
                     X_Size = M_size_calc(((C_Parser)((C_Type)X_Import.Obj).F_Parse.Obj).F_Source);
-                    // X_Test_results is not cleared before this split, unlike the one before the
-                    // loop.
+                    // Cleared so the split fills X_Test_results from index 0, as before the loop.
+                    X_Test_results.Clear();
                     C_String_functions.M_Split(X_Test_results, ((C_Configuration)X_Conf.Obj).M_Str(((C_Type)X_Import.Obj).M_Whole_name()), " ");
                     if (M_Int(X_Test_results[0]) != X_Hash || M_Int(X_Test_results[1]) != X_Size)
                     {

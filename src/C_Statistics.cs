@@ -86,9 +86,12 @@ public class C_Statistics : AL4_object
       if ((CNT_M_Statistics_show =  CNT_M_Statistics_show + 1)==0)  {
                                                                     }
       C_Compiler c = (C_Compiler) X_C.Obj;
+      // The build of the tests comes before the second stage is stamped; all its time counts as
+      // compiling.
+      int start1 = c.F_Time_start1 != 0 ? c.F_Time_start1 : c.F_Time_finished;
       System.Console.Write("Time: " + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, c.F_Time_start0)) + " ms (compiling "
-        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_start1, c.F_Time_start0)) + " ms, generating and building "
-        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, c.F_Time_start1)) + " ms)" + "\r\n");
+        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(start1, c.F_Time_start0)) + " ms, generating and building "
+        + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, start1)) + " ms)" + "\r\n");
       System.Console.Write("Totals: functions " + AL4_system.Str(c.F_Total_fun) + ", variables " + AL4_system.Str(c.F_Total_var)
         + ", statements " + AL4_system.Str(c.F_Total_st) + "\r\n");
       System.Console.Write("Optimizations: C0 " + AL4_system.Str(c.F_Count_C0) + ", C1 " + AL4_system.Str(c.F_Count_C1) + ", C2 " + AL4_system.Str(c.F_Count_C2)

@@ -380,6 +380,7 @@ public static void Clear_test_data( long[] test_lines, long[] init_test_lines )
 /// </summary>
 public static void Output_test_data( long[] test_lines, List<int> test_assert, List<string> test_assert_failed_text, string Class_test_file, string Class_source )
 {
+    Class_test_file = OS_path( Class_test_file );
     Output_test_data( test_lines, null, Class_test_file );
     List<string> lines = new List<string>( File.ReadAllLines( Class_test_file ) );
     lines.Insert( 0, "source: " + Class_source );
@@ -471,7 +472,16 @@ public static bool ArrayContains( string[] A, string X ) { return Array.IndexOf(
 
 public static void Save_strings( IEnumerable<string> Lines, string Path )
 {
-    File.WriteAllLines( Path, new List<string>( Lines ).ToArray() );
+    File.WriteAllLines( OS_path( Path ), new List<string>( Lines ).ToArray() );
+}
+
+/// <summary>
+/// The path as this OS takes it: the compiler writes Windows paths into a program, and where the
+/// separator is "/" each backslash becomes "/".
+/// </summary>
+public static string OS_path( string P )
+{
+    return System.IO.Path.DirectorySeparatorChar == '/' ? P.Replace( '\\', '/' ) : P;
 }
 
 public static void Write_direct( string S )
