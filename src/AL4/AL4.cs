@@ -4,6 +4,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Collections.Generic;
+using AL4_project;
 
 public static class AL4_system
 {
@@ -506,7 +507,9 @@ public static void Write( string S )
     {
         Need_console = false;
 
-        AllocConsole();
+        // A Windows program built without a console gets one here; other systems have it already.
+        if ( Environment.OSVersion.Platform == PlatformID.Win32NT )
+            AllocConsole();
     }
 
     Redirect_write( S );
@@ -586,6 +589,10 @@ public virtual void Erase()
     if ( TOTAL_obj_index == 37 )
     {
     }
+
+    // In a generated program the class's destructor runs first.
+    if ( DO != null )
+        DO.DESTRUCT();
 
     if ( children != null )
     {
@@ -713,6 +720,44 @@ public Methods_AL4_object() { }
 public Methods_AL4_object( AL4_object obj_this ) { This_obj = obj_this; }
 
 public virtual void Erase() { This_obj.Erase(); }
+
+/// <summary>
+/// The constructor and destructor of a class override these; their call counters tell the leak
+/// report how many objects were made and erased.
+/// </summary>
+public static long CNT_CONSTRUCT, CNT1_CONSTRUCT, CNT_DESTRUCT, CNT1_DESTRUCT;
+
+public virtual void CONSTRUCT() { }
+
+public virtual void DESTRUCT() { }
+}
+
+/// <summary>
+/// The log of a program built with $LOG_METHODS=file: each call of a logged method adds its name
+/// as a line to the file; a method given by $LOG_RESET starts the log anew, and disable_log(1)
+/// ... disable_log(-1) around a method not to be logged leaves out what it calls.
+/// </summary>
+public static class AL4_log_methods
+{
+public static string LOG_METHODS_PATH;
+static int disabled = 0;
+
+public static void log_method( string Name )
+{
+    if ( disabled == 0 && Name != "" && LOG_METHODS_PATH != null )
+        File.AppendAllText( AL4_system.OS_path( LOG_METHODS_PATH ), Name + Environment.NewLine );
+}
+
+public static void reset_logging()
+{
+    if ( LOG_METHODS_PATH != null )
+        File.WriteAllText( AL4_system.OS_path( LOG_METHODS_PATH ), "" );
+}
+
+public static void disable_log( int Delta )
+{
+    disabled += Delta;
+}
 }
 
 
