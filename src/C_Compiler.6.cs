@@ -785,9 +785,10 @@ namespace AL4_project {
                     }
                 }
                 // Only the exact value "Compiled" is replaced, by a "Compiled" folder beside the
-                // source file.
+                // source file. Like a /dst path it is made absolute, since the build later works
+                // in other folders.
                 if (F_Destination.Equals("Compiled")) {
-                    F_Destination = C_String_functions.M_Add_trail(C_File_path.M_Extract_path(X_Path), "\\") + "Compiled";
+                    F_Destination = C_System_functions.M_Absolute_path(C_String_functions.M_Trailing_slash(C_File_path.M_Extract_path(X_Path)) + "Compiled");
                 }
             }
             catch (OutOfMemoryException XEAny) {

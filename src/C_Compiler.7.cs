@@ -128,16 +128,15 @@ namespace AL4_project {
                         {
                             int tmp_L_line;
                             tmp_L_line = ((C_Parser)(X_P.Obj)).F_Line;
-                            // Translating and removing comments can move the parser, so its line
-                            // and position are restored afterwards. This lets the header parse
-                            // continue where it stopped.
+                            // Translating can move the parser, so its line and position are
+                            // restored afterwards. This lets the header parse continue where it
+                            // stopped. Comments were removed when the class was loaded.
                             try {
                                 {
                                     int tmp_L_pos_;
                                     tmp_L_pos_ = ((C_Parser)(X_P.Obj)).F_Pos;
                                     try {
                                         C_Translation.M_Translate_class_from(((C_Parser)(X_P.Obj)).F_Language_keyw, X_P, M_Allow_save_unlocalized());
-                                        V_line_ends = ((C_Parser)(X_P.Obj)).M_Remove_comments();
                                     }
                                     finally {
                                         ((C_Parser)(X_P.Obj.write)).F_Pos = tmp_L_pos_;

@@ -10,8 +10,8 @@ public static class AL4_system
 {
 public delegate void RedirectWrite( string S );
 
-public static string[] Native_functions_declarations = new string[0];
 // The generator writes the data of the program in place of the lines "//#..." below.
+//#native_functions_table
 //#app_icon
 //#localize
 
@@ -1521,4 +1521,5 @@ public TooDeepRecursionException()
 
 }
 
+//#shadow_classes
 }

@@ -1,0 +1,44 @@
+namespace AL4Compiler.Tests;
+
+/// <summary>/run: the generated project built by the C# compiler and run (job 5).</summary>
+public class RunTests
+{
+    [Fact]
+    public void Run_builds_the_example_and_shows_its_output()
+    {
+        var dir = ProjectTests.Example();
+        var r = Compiler.Run(dir, "/@", Path.Combine(dir, "Calendar_demo.cfg"), "./Calendar_demo.AL4", "/run");
+        Assert.Contains("Monday\r\nTuesday", r.Out);
+        Assert.Contains("Sunday - weekend", r.Out);
+        Assert.True(File.Exists(Path.Combine(dir, "Compiled", "Calendar_demo.exe")));
+    }
+
+    [Fact]
+    public void Parameters_reach_the_program()
+    {
+        var dir = Compiler.Program(("Param_echo.AL4", "/*\nCLASS {Param_echo}, NATIVE:\n\nFUN First_parameter ==> STR, NATIVE:\n"
+            + "    \"var p = AL4_system.System_parameters;\"\n    \"return p.Count > 0 ? p[0] : null;\" .\n\n"
+            + "FUN Main|_program:\n    << \"Parameter: \" First_parameter #NL .\nEND\n"));
+        var r = Compiler.Run(dir, $"\"{Path.Combine(dir, "Param_echo.AL4")}\"", "/run", "/param[hello]");
+        Assert.Contains("Parameter: hello", r.Out);
+    }
+
+    [Fact]
+    public void Code_the_C_sharp_compiler_rejects_fails_the_build()
+    {
+        var dir = Compiler.Program(("Bad_native.AL4", "/*\nCLASS {Bad_native}, NATIVE:\n\nFUN Broken_text ==> STR, NATIVE:\n"
+            + "    \"return 42;\" .\n\nFUN Main|_program:\n    << Broken_text #NL .\nEND\n"));
+        var r = Compiler.Run(dir, $"\"{Path.Combine(dir, "Bad_native.AL4")}\"", "/run");
+        Assert.Contains("error CS0029", r.Out);
+        Assert.Contains("ERROR {Bad_native} 7: Project generation failed", r.Out);
+        Assert.False(File.Exists(Path.Combine(dir, "Compiled", "Bad_native.exe")));
+    }
+
+    [Fact]
+    public void Report_leaks_reads_back_the_leak_report()
+    {
+        var dir = ProjectTests.Example();
+        var r = Compiler.Run(dir, "/@", Path.Combine(dir, "Calendar_demo.cfg"), "./Calendar_demo.AL4", "/run", "/$REPORT_LEAKS");
+        Assert.Contains("There were not leaks detected", r.Out);
+    }
+}
