@@ -4,18 +4,19 @@ using System.Text;
 namespace AL4Compiler.Tests;
 
 /// <summary>
-/// Starts the built compiler the way the README does: `dotnet AL4Compiler.dll ...` from the
-/// compiler's own output folder, with an empty standard input for the Enter prompts.
+/// Starts the compiler the way the README does: `dotnet AL4Compiler.dll ...` from the compiler's
+/// folder, with an empty standard input for the Enter prompts. It runs a copy of the built
+/// compiler in a temporary folder: the compiler builds nothing when its own path holds "test".
 /// </summary>
 public static class Compiler
 {
     public static readonly string Root = FindRoot();
-    public static string Dll => Path.Combine(Root, "bin", Config, "net10.0", "AL4Compiler.dll");
 #if DEBUG
     const string Config = "Debug";
 #else
     const string Config = "Release";
 #endif
+    static readonly Lazy<string> Shared = new(Copy_of_compiler);
 
     static string FindRoot()
     {
@@ -24,14 +25,34 @@ public static class Compiler
         return d?.FullName ?? throw new InvalidOperationException("AL4Compiler.csproj not found");
     }
 
+    /// <summary>A copy of the built compiler, in the folder "compiler" of a fresh folder.</summary>
+    public static string Copy_of_compiler()
+    {
+        var from = Path.Combine(Root, "bin", Config, "net10.0");
+        var to = Path.Combine(NewDir(), "compiler");
+        foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            var d = Path.Combine(to, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(d)!);
+            File.Copy(f, d);
+        }
+        return to;
+    }
+
     public record Result(int Code, string Out);
 
     /// <summary>Runs the compiler with the arguments as given on a command line.</summary>
-    public static Result Run(string workDir, IDictionary<string, string> env, params string[] args)
+    public static Result Run(string workDir, IDictionary<string, string> env, params string[] args) =>
+        Run_in(Shared.Value, workDir, env, args);
+
+    public static Result Run(string workDir, params string[] args) => Run(workDir, null, args);
+
+    /// <summary>Runs the compiler in the folder compilerDir (a Copy_of_compiler).</summary>
+    public static Result Run_in(string compilerDir, string workDir, IDictionary<string, string> env, params string[] args)
     {
         var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = workDir, RedirectStandardInput = true,
             RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        psi.ArgumentList.Add(Dll);
+        psi.ArgumentList.Add(Path.Combine(compilerDir, "AL4Compiler.dll"));
         foreach (var a in args) psi.ArgumentList.Add(a);
         psi.Environment["WINDIR"] = Path.Combine(Root, "stubs", "Windows");
         if (env != null) foreach (var kv in env) psi.Environment[kv.Key] = kv.Value;
@@ -42,8 +63,6 @@ public static class Compiler
         if (!p.WaitForExit(600_000)) { p.Kill(true); throw new TimeoutException(output); }
         return new Result(p.ExitCode, output + err.Result);
     }
-
-    public static Result Run(string workDir, params string[] args) => Run(workDir, null, args);
 
     /// <summary>A fresh folder for one test, outside any path that holds the word "test".</summary>
     public static string NewDir()

@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace AL4Compiler.Tests;
 
 /// <summary>
@@ -77,29 +75,18 @@ public class MessagesTests
     /// </summary>
     static string Compiler_copy(params string[] messages)
     {
-        var c = Compiler.NewDir();
-        foreach (var f in Directory.GetFiles(Path.GetDirectoryName(Compiler.Dll)!)) File.Copy(f, Path.Combine(c, Path.GetFileName(f)));
+        var c = Compiler.Copy_of_compiler();
         File.WriteAllText(Path.Combine(c, "Compiler_language.cfg"), "# languages\nXx\n");
         File.WriteAllLines(Path.Combine(c, "Messages_Xx.txt"), messages);
         return c;
     }
 
     /// <summary>
-    /// Compiles a program with the one error Error_text by the compiler copy in folder c, as
-    /// Compiler.Run does with the built one.
+    /// Compiles a program with the one error Error_text by the compiler copy in folder c.
     /// </summary>
     static string Run_copy(string c, params string[] options)
     {
         var dir = Compiler.Program(("Hello.AL4", "CLASS {Hello}:\n"));
-        var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = dir, RedirectStandardInput = true,
-            RedirectStandardOutput = true, UseShellExecute = false };
-        psi.ArgumentList.Add(Path.Combine(c, "AL4Compiler.dll"));
-        foreach (var o in options) psi.ArgumentList.Add(o);
-        psi.ArgumentList.Add('"' + Path.Combine(dir, "Hello.AL4") + '"');
-        using var p = Process.Start(psi)!;
-        p.StandardInput.Close();
-        var output = p.StandardOutput.ReadToEnd();
-        p.WaitForExit();
-        return output;
+        return Compiler.Run_in(c, dir, null, options.Append('"' + Path.Combine(dir, "Hello.AL4") + '"').ToArray()).Out;
     }
 }

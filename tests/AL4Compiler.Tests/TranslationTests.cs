@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace AL4Compiler.Tests;
 
 /// <summary>
@@ -10,18 +8,7 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class TranslationTests
 {
-    static readonly Lazy<string> Copy = new(() =>
-    {
-        var from = Path.GetDirectoryName(Compiler.Dll)!;
-        var to = Path.Combine(Compiler.NewDir(), "compiler");
-        foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-        {
-            var d = Path.Combine(to, Path.GetRelativePath(from, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(d)!);
-            File.Copy(f, d);
-        }
-        return to;
-    });
+    static readonly Lazy<string> Copy = new(Compiler.Copy_of_compiler);
 
     static string Dictionary(string lang, string lines)
     {
@@ -30,24 +17,11 @@ public class TranslationTests
         return path;
     }
 
-    /// <summary>
-    /// Compiles Hello_world.AL4 in a fresh folder with the copied compiler, as Compiler.Run does with
-    /// the built one; Dir is that folder.
-    /// </summary>
+    /// <summary>Compiles Hello_world.AL4 in a fresh folder with the copied compiler; Dir is that folder.</summary>
     static (string Out, string Dir) Compile(string source)
     {
         var dir = Compiler.Program(("Hello_world.AL4", source));
-        var psi = new ProcessStartInfo("dotnet") { WorkingDirectory = dir, RedirectStandardInput = true,
-            RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        psi.ArgumentList.Add(Path.Combine(Copy.Value, "AL4Compiler.dll"));
-        psi.ArgumentList.Add("\"" + Path.Combine(dir, "Hello_world.AL4") + "\"");
-        psi.Environment["WINDIR"] = Path.Combine(Compiler.Root, "stubs", "Windows");
-        using var p = Process.Start(psi)!;
-        p.StandardInput.Close();
-        var err = p.StandardError.ReadToEndAsync();
-        var output = p.StandardOutput.ReadToEnd();
-        if (!p.WaitForExit(600_000)) { p.Kill(true); throw new TimeoutException(output); }
-        return (output + err.Result, dir);
+        return (Compiler.Run_in(Copy.Value, dir, null, "\"" + Path.Combine(dir, "Hello_world.AL4") + "\"").Out, dir);
     }
 
     static string Generated(string dir) => File.ReadAllText(Path.Combine(dir, "Compiled", "C_Hello_world.cs"));
