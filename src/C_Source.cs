@@ -105,6 +105,7 @@ public class C_Source : AL4_object
               ((C_Type)X_Class.Obj).F_Parse.Ref_dec_hard();
               ((C_Parser)((C_Type)X_Class.Obj.write).F_Parse.Obj.write).F_Compiler_ = X_C.Obj.Assign_weak((((C_Parser)((C_Type)X_Class.Obj.write).F_Parse.Obj.write).F_Compiler_));
               ((C_Parser)((C_Type)X_Class.Obj.write).F_Parse.Obj.write).F_Class_ = X_Class.Obj.Assign_weak((((C_Parser)((C_Type)X_Class.Obj.write).F_Parse.Obj.write).F_Class_));
+              ((C_Parser)((C_Type)X_Class.Obj.write).F_Parse.Obj.write).F_Warning_80 = ((C_Compiler)X_C.Obj).F_Warning_80;
               // Assign_hard takes a hard reference, so the extra one from New is dropped next; the
               // finally releases the last one.
               i = (AL4_project.@C_Text_file.New().Obj.Assign_hard(i));

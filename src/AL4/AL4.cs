@@ -694,6 +694,16 @@ public static void init_class_AL4_object()
 }
 
 /// <summary>
+/// Stores in Dest the link that a NEW function handed over, without counting it again.
+/// </summary>
+public static void Object_assign_hard_noincref( ref Ref_obj Dest, AL4_object Value )
+{
+    Ref_obj Old = Dest;
+    Dest = Value.hard_link;
+    Old.Ref_dec_hard();
+}
+
+/// <summary>
 /// Stores a hard link to Value in the field Dest, counting it and releasing what Dest held.
 /// </summary>
 public static void Object_assign_hard( ref Ref_obj Dest, AL4_object Value )
@@ -879,6 +889,119 @@ public void Release_objects_hard()
 public void Delete( int IndexAt ) 
 { 
     RemoveAt( IndexAt ); 
+}
+}
+
+/// <summary>
+/// The object arrays of a generated program: a hard array holds its objects, a weak one only sees
+/// them; adding, storing and clearing count the links of that kind.
+/// </summary>
+public class DynAObjHard : DynAObj
+{
+public DynAObjHard( Ref_obj none ) : base( none ) { }
+public new void Add( Ref_obj X ) { Add_obj_hard( X ); }
+public new void Insert( int i, Ref_obj X ) { base.Insert( i, X ); X.Obj.hard_link.Count += 2; }
+public new void Delete( int i ) { Delete_range( i, i ); }
+public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_hard(); } }
+public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
+public new void Clear() { Release_objects_hard(); }
+}
+
+public class DynAObjWeak : DynAObj
+{
+public DynAObjWeak( Ref_obj none ) : base( none ) { }
+public new void Add( Ref_obj X ) { Add_obj_weak( X ); }
+public new void Insert( int i, Ref_obj X ) { base.Insert( i, X ); X.Obj.weak_link.Count += 2; }
+public new void Delete( int i ) { Delete_range( i, i ); }
+public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_weak(); } }
+public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
+public new void Clear() { foreach ( Ref_obj i in this ) i.Ref_dec_weak(); base.Clear(); }
+}
+
+/// <summary>
+/// The element access and the system functions a generated program uses on its arrays, with the
+/// out-of-range rules of the indexers: get_<kind>(i), set_<kind>(i, v), Allocate, Delete_range,
+/// Swap, Nullify.
+/// </summary>
+public static class Array_access
+{
+public static int get_int( this DynAInt A, int i ) { return A[i]; }
+public static void set_int( this DynAInt A, int i, int v ) { A[i] = v; }
+public static int get_int( this FixAInt A, int i ) { return A[i]; }
+public static void set_int( this FixAInt A, int i, int v ) { A[i] = v; }
+public static double get_real( this DynAReal A, int i ) { return A[i]; }
+public static void set_real( this DynAReal A, int i, double v ) { A[i] = v; }
+public static double get_real( this FixAReal A, int i ) { return A[i]; }
+public static void set_real( this FixAReal A, int i, double v ) { A[i] = v; }
+public static bool get_bool( this DynABool A, int i ) { return A[i]; }
+public static void set_bool( this DynABool A, int i, bool v ) { A[i] = v; }
+public static bool get_bool( this FixABool A, int i ) { return A[i]; }
+public static void set_bool( this FixABool A, int i, bool v ) { A[i] = v; }
+public static byte get_byte( this DynAByte A, int i ) { return A[i]; }
+public static void set_byte( this DynAByte A, int i, byte v ) { A[i] = v; }
+public static byte get_byte( this FixAByte A, int i ) { return A[i]; }
+public static void set_byte( this FixAByte A, int i, byte v ) { A[i] = v; }
+public static string get_str( this DynAStr A, int i ) { return A[i]; }
+public static void set_str( this DynAStr A, int i, string v ) { A[i] = v; }
+public static string get_str( this FixAStr A, int i ) { return A[i]; }
+public static void set_str( this FixAStr A, int i, string v ) { A[i] = v; }
+public static Ref_obj get_obj( this DynAObj A, int i ) { return A[i]; }
+public static Ref_obj get_obj( this FixAObj A, int i ) { return A[i]; }
+
+/// <summary>
+/// Stores a link to X at i, counting it as the array's kind of link, and lets go of the element
+/// that was there.
+/// </summary>
+public static void set_obj( this DynAObj A, int i, Ref_obj X )
+{
+    if ( i < 0 || i >= A.Count )
+        return;
+
+    Ref_obj Old = A[i];
+    A[i] = X;
+    if ( A is DynAObjWeak ) { X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
+    else { X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
+}
+
+public static void set_obj( this FixAObj A, int i, Ref_obj X )
+{
+    Ref_obj Old = A[i];
+    A[i] = X;
+    X.Obj.hard_link.Count += 2;
+    Old.Ref_dec_hard();
+}
+
+/// <summary>Adds N items of the type's empty value.</summary>
+public static void Allocate<T>( this List<T> A, int N )
+{
+    T Empty = A is DynAStr ? (T)(object)"" : A is DynAObj ? (T)(object)( (DynAObj)(object)A ).none_obj : default( T );
+    for ( int i = 0; i < N; i ++ )
+        A.Add( Empty );
+}
+
+/// <summary>Deletes the items From to To; the range is cut to the items there are.</summary>
+public static void Delete_range<T>( this List<T> A, int From, int To )
+{
+    From = Math.Max( From, 0 );
+    To = Math.Min( To, A.Count - 1 );
+    if ( To >= From )
+        A.RemoveRange( From, To - From + 1 );
+}
+
+public static void Swap<T>( this List<T> A, int I, int J )
+{
+    if ( I < 0 || J < 0 || I >= A.Count || J >= A.Count )
+        return;
+
+    T X = A[I];
+    A[I] = A[J];
+    A[J] = X;
+}
+
+/// <summary>Assigning NONE to an array empties it.</summary>
+public static void Nullify<T>( this List<T> A )
+{
+    A.Clear();
 }
 }
 

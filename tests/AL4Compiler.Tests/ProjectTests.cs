@@ -51,6 +51,19 @@ public class ProjectTests
     }
 
     [Fact]
+    public void Warn80_makes_a_long_line_a_warning()
+    {
+        var dir = Example();
+        var root = Path.Combine(dir, "Weekdays.AL4");
+        File.WriteAllText(root, File.ReadAllText(root).Replace("\"Monday\"", "\"Monday" + new string('.', 60) + "\""));
+        var source = $"\"{Path.Combine(dir, "Calendar_demo.AL4")}\"";
+        Assert.Matches("ERROR.* 7: Line length exceeds 80 characters", Compiler.Run(dir, source).Out);
+        var r = Compiler.Run(dir, "/warn80", source);
+        Assert.Matches("WARNING.* 7: Line length exceeds 80 characters", r.Out);
+        Assert.DoesNotContain("ERROR", r.Out);
+    }
+
+    [Fact]
     public void Unknown_option_prints_the_error_and_the_usage()
     {
         var r = Compiler.Run(Example(), "/nosuch", "./Calendar_demo.AL4");
