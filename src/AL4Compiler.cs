@@ -648,8 +648,8 @@ public class Noneclass_C_Configuration : C_Configuration
     }
 }
 /// <summary>
-/// Console helper. Only M_Console_color touches the real console. Every other member is a stub
-/// returning zero, false or an empty string.
+/// Console helper. Only M_Console_color and M_Console_colors touch the real console. Every other
+/// member is a stub returning zero, false or an empty string.
 /// </summary>
 public class C_Console : AL4_object
 {
@@ -748,7 +748,7 @@ public class C_Console : AL4_object
         if((++CNT_M_Console_colors) == 0)
         {
         }
-        System.Console.ForegroundColor = (System.ConsoleColor)X_F;
+        M_Console_color(X_F);
         System.Console.BackgroundColor = (System.ConsoleColor)X_B;
     }
     /// <summary>

@@ -54,7 +54,6 @@ namespace AL4_project {
         public virtual void M_change_language_syntax(Ref_obj X_P) {
             CNT_M_change_language_syntax = (CNT_M_change_language_syntax + 1);
             int V_cnt = 0;
-            int V_line_ends = 0;
             string V_what = "";
             int V_pos_start = 0;
             V_cnt = 0;

@@ -894,7 +894,7 @@ public void Delete( int IndexAt )
 
 /// <summary>
 /// The object arrays of a generated program: a hard array holds its objects, a weak one only sees
-/// them; adding, storing and clearing count the links of that kind.
+/// them; adding, inserting, storing (set_obj) and deleting count the links of that kind.
 /// </summary>
 public class DynAObjHard : DynAObj
 {
@@ -905,6 +905,7 @@ public new void Delete( int i ) { Delete_range( i, i ); }
 public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_hard(); } }
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { Release_objects_hard(); }
+public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
 }
 
 public class DynAObjWeak : DynAObj
@@ -916,6 +917,7 @@ public new void Delete( int i ) { Delete_range( i, i ); }
 public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_weak(); } }
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { foreach ( Ref_obj i in this ) i.Ref_dec_weak(); base.Clear(); }
+public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
 }
 
 /// <summary>
@@ -947,21 +949,6 @@ public static string get_str( this FixAStr A, int i ) { return A[i]; }
 public static void set_str( this FixAStr A, int i, string v ) { A[i] = v; }
 public static Ref_obj get_obj( this DynAObj A, int i ) { return A[i]; }
 public static Ref_obj get_obj( this FixAObj A, int i ) { return A[i]; }
-
-/// <summary>
-/// Stores a link to X at i, counting it as the array's kind of link, and lets go of the element
-/// that was there.
-/// </summary>
-public static void set_obj( this DynAObj A, int i, Ref_obj X )
-{
-    if ( i < 0 || i >= A.Count )
-        return;
-
-    Ref_obj Old = A[i];
-    A[i] = X;
-    if ( A is DynAObjWeak ) { X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
-    else { X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
-}
 
 public static void set_obj( this FixAObj A, int i, Ref_obj X )
 {

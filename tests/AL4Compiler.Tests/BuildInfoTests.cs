@@ -10,7 +10,7 @@ public class BuildInfoTests
         var dir = Compiler.Program(("Build_info.AL4", "/*\nCLASS {Build_info}:\n\nFUN Main|_program:\n"
             + "    << Twice_value(21) #NL .\n\nFUN Twice_value(INT Some_value) ==> INT: = Some_value * 2.\nEND\n"));
         if (icon != null) File.WriteAllBytes(Path.Combine(dir, "app.ico"), icon);
-        return (dir, Compiler.Run(dir, options.Append($"\"{Path.Combine(dir, "Build_info.AL4")}\"").ToArray()).Out);
+        return (dir, Compiler.Run(dir, options.Append(Compiler.Source(dir, "Build_info.AL4")).ToArray()).Out);
     }
 
     static byte[] App_icon(string dir)

@@ -64,6 +64,12 @@ public static class Compiler
         return new Result(p.ExitCode, output + err.Result);
     }
 
+    /// <summary>
+    /// A source file as a command line names it: a double-quoted token, since a bare "/path"
+    /// reads as an option.
+    /// </summary>
+    public static string Source(string dir, string file) => $"\"{Path.Combine(dir, file)}\"";
+
     /// <summary>A fresh folder for one test, outside any path that holds the word "test".</summary>
     public static string NewDir()
     {

@@ -15,7 +15,7 @@ public class MessagesTests
     {
         var dir = Compiler.Program(("Hello_world.AL4", "CLASS {Hello_world}\n"));
         Directory.CreateDirectory(Path.Combine(dir, "Compiled"));
-        Compiler.Run(dir, '"' + Path.Combine(dir, "Hello_world.AL4") + '"');
+        Compiler.Run(dir, Compiler.Source(dir, "Hello_world.AL4"));
         var html = Log(dir);
         Assert.Contains("color:#FFFF00", html);
         Assert.Contains("[E]ERROR", html);
@@ -29,7 +29,7 @@ public class MessagesTests
         var dir = Compiler.Program(("Greeter.AL4",
             "Demo program\n/*\nCLASS {Greeter|_demo}:\n\nFUN Main|_program, STATIC, STATIC:\n  << \"Hello\" .\nEND\n*/\n"));
         Directory.CreateDirectory(Path.Combine(dir, "Compiled"));
-        Compiler.Run(dir, '"' + Path.Combine(dir, "Greeter.AL4") + '"');
+        Compiler.Run(dir, Compiler.Source(dir, "Greeter.AL4"));
         var html = Log(dir);
         Assert.Contains("[W]WARNING", html);
         Assert.Contains("Duplicating modifier &#39;STATIC&#39;", html);
@@ -87,6 +87,6 @@ public class MessagesTests
     static string Run_copy(string c, params string[] options)
     {
         var dir = Compiler.Program(("Hello.AL4", "CLASS {Hello}:\n"));
-        return Compiler.Run_in(c, dir, null, options.Append('"' + Path.Combine(dir, "Hello.AL4") + '"').ToArray()).Out;
+        return Compiler.Run_in(c, dir, null, options.Append(Compiler.Source(dir, "Hello.AL4")).ToArray()).Out;
     }
 }

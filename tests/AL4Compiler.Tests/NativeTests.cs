@@ -17,7 +17,7 @@ public class NativeTests
     public void Native_code_reaches_the_class_and_runs()
     {
         var dir = Compiler.Program(("Native_demo.AL4", Native_demo), ("Helper.cs", Helper));
-        var output = Compiler.Run(dir, "\"" + Path.Combine(dir, "Native_demo.AL4") + "\"", "/run").Out;
+        var output = Compiler.Run(dir, Compiler.Source(dir, "Native_demo.AL4"), "/run").Out;
         Assert.Contains("Result: 42", output);
         var code = Generated(dir, "C_Native_demo.cs");
         Assert.Contains("return Triple_value(X_Some_value);", code);
@@ -31,7 +31,7 @@ public class NativeTests
             ("notes.txt", "kept line\n  // a comment\n"));
         var bytes = new byte[] { 0, 47, 47, 10, 255 };
         File.WriteAllBytes(Path.Combine(dir, "data.bin"), bytes);
-        Compiler.Run(dir, "/copy", "notes.txt", "/copy", "-binary", "data.bin", "\"" + Path.Combine(dir, "Copy_demo.AL4") + "\"");
+        Compiler.Run(dir, "/copy", "notes.txt", "/copy", "-binary", "data.bin", Compiler.Source(dir, "Copy_demo.AL4"));
         var notes = File.ReadAllLines(Path.Combine(dir, "Compiled", "notes.txt"));
         Assert.Equal("kept line", notes[0]);
         Assert.StartsWith("//-this is a copy only", notes[1]);
@@ -44,7 +44,7 @@ public class NativeTests
         var dir = Compiler.Program(("Native_demo.AL4", Native_demo.Replace("FUN Main|_program:",
             "METHOD Called_back(INT Some_value), CALLBACK:\n    << Some_value #NL .\n\nFUN Main|_program:")), ("Helper.cs", Helper));
         var output = Compiler.Run(dir, "/$INTERPRETER", "/copy", Path.Combine(Compiler.Root, "stubs", "Interpreter", "Interpreter_standin.cs"),
-            "\"" + Path.Combine(dir, "Native_demo.AL4") + "\"", "/run").Out;
+            Compiler.Source(dir, "Native_demo.AL4"), "/run").Out;
         Assert.Contains("Result: 42", output);
         var runtime = Generated(dir, "AL4.cs");
         Assert.Contains("int Result = C_Native_demo.M_Tripled_value(p1);", runtime);

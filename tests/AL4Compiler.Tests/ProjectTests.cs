@@ -32,7 +32,7 @@ public class ProjectTests
         var dir = Example();
         var root = Path.Combine(dir, "Calendar_demo.AL4");
         File.WriteAllText(root, File.ReadAllText(root).Replace("Show_day", "Show"));
-        var r = Compiler.Run(dir, $"\"{root}\"");
+        var r = Compiler.Run(dir, Compiler.Source(dir, "Calendar_demo.AL4"));
         Assert.Contains("ERROR {Calendar_demo} 12: Full name length must exceed 7 characters: Show", r.Out);
         Assert.False(File.Exists(Path.Combine(dir, "Compiled", "C_Calendar_demo.cs")));
     }
@@ -56,7 +56,7 @@ public class ProjectTests
         var dir = Example();
         var root = Path.Combine(dir, "Weekdays.AL4");
         File.WriteAllText(root, File.ReadAllText(root).Replace("\"Monday\"", "\"Monday" + new string('.', 60) + "\""));
-        var source = $"\"{Path.Combine(dir, "Calendar_demo.AL4")}\"";
+        var source = Compiler.Source(dir, "Calendar_demo.AL4");
         Assert.Matches("ERROR.* 7: Line length exceeds 80 characters", Compiler.Run(dir, source).Out);
         var r = Compiler.Run(dir, "/warn80", source);
         Assert.Matches("WARNING.* 7: Line length exceeds 80 characters", r.Out);

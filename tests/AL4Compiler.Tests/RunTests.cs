@@ -19,7 +19,7 @@ public class RunTests
         var dir = Compiler.Program(("Param_echo.AL4", "/*\nCLASS {Param_echo}, NATIVE:\n\nFUN First_parameter ==> STR, NATIVE:\n"
             + "    \"var p = AL4_system.System_parameters;\"\n    \"return p.Count > 0 ? p[0] : null;\" .\n\n"
             + "FUN Main|_program:\n    << \"Parameter: \" First_parameter #NL .\nEND\n"));
-        var r = Compiler.Run(dir, $"\"{Path.Combine(dir, "Param_echo.AL4")}\"", "/run", "/param[hello]");
+        var r = Compiler.Run(dir, Compiler.Source(dir, "Param_echo.AL4"), "/run", "/param[hello]");
         Assert.Contains("Parameter: hello", r.Out);
     }
 
@@ -28,7 +28,7 @@ public class RunTests
     {
         var dir = Compiler.Program(("Bad_native.AL4", "/*\nCLASS {Bad_native}, NATIVE:\n\nFUN Broken_text ==> STR, NATIVE:\n"
             + "    \"return 42;\" .\n\nFUN Main|_program:\n    << Broken_text #NL .\nEND\n"));
-        var r = Compiler.Run(dir, $"\"{Path.Combine(dir, "Bad_native.AL4")}\"", "/run");
+        var r = Compiler.Run(dir, Compiler.Source(dir, "Bad_native.AL4"), "/run");
         Assert.Contains("error CS0029", r.Out);
         Assert.Contains("ERROR {Bad_native} 7: Project generation failed", r.Out);
         Assert.False(File.Exists(Path.Combine(dir, "Compiled", "Bad_native.exe")));
@@ -46,7 +46,7 @@ public class RunTests
             + "FUN Main|_program:\n    {Box_holder} temp_holder = Make_holder\n    temp_holder.Fill_boxes\n"
             + "    temp_holder.Show_boxes\n    .\nEND\n"),
             ("Small_box.AL4", "/*\nCLASS {Small_box}:\n\nINT Size_value = 2\nEND\n"));
-        var r = Compiler.Run(dir, $"\"{Path.Combine(dir, "Box_holder.AL4")}\"", "/run", "/$REPORT_LEAKS");
+        var r = Compiler.Run(dir, Compiler.Source(dir, "Box_holder.AL4"), "/run", "/$REPORT_LEAKS");
         Assert.Contains("5 2 1", r.Out);
         Assert.Contains("There were not leaks detected", r.Out);
     }

@@ -10,7 +10,7 @@ public class TestingTests
     static Compiler.Result Compile(string dir, string store, params string[] options) =>
         Compiler.Run(dir, new Dictionary<string, string> { ["XDG_CONFIG_HOME"] = store,
             ["AL4_TEST_REPORT"] = Path.Combine(Compiler.Root, "stubs", "Test_report") },
-            options.Prepend($"\"{Path.Combine(dir, "Tested_demo.AL4")}\"").ToArray());
+            options.Prepend(Compiler.Source(dir, "Tested_demo.AL4")).ToArray());
 
     [Fact]
     public void Tested_class_is_reported_remembered_and_tested_again_with_ALLTESTS()

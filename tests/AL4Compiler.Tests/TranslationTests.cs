@@ -21,7 +21,7 @@ public class TranslationTests
     static (string Out, string Dir) Compile(string source)
     {
         var dir = Compiler.Program(("Hello_world.AL4", source));
-        return (Compiler.Run_in(Copy.Value, dir, null, "\"" + Path.Combine(dir, "Hello_world.AL4") + "\"").Out, dir);
+        return (Compiler.Run_in(Copy.Value, dir, null, Compiler.Source(dir, "Hello_world.AL4")).Out, dir);
     }
 
     static string Generated(string dir) => File.ReadAllText(Path.Combine(dir, "Compiled", "C_Hello_world.cs"));
