@@ -265,6 +265,7 @@ Ref_obj fun2=C_Fun.NoneObj_C_Fun.hard_link;
 bool found=false;
 Ref_obj prev_class_;
 int start_line = 0;
+int errors_before = 0;
 Ref_obj prev_class_a;
  try{
 {
@@ -291,6 +292,7 @@ try {
 ((C_Parser)F_Parse.Obj.write).F_Line=F_Line_class;
 M_warn("Class is marked UNTESTED");
  } finally {((C_Parser)F_Parse.Obj.write).F_Line=start_line;} } };
+errors_before=((C_Compiler)M_comp().Obj).F_Errors_count;
 M_analyse_tests(path,"");
 {
 // If the base has modifier 0, a second report named "<class>.<base>.test" is read. The base's
@@ -326,7 +328,13 @@ C_Console.M_Console_color(7);
 {
 // Missing the proclaimed percentage requires attribute 8 unless the class has modifier 0.
 if(F_Tested_actually<F_Tested_by-5&&!F_Modifiers[0]&&F_total>0) {
-M_Detect_descr(8,"tested lines:"+AL4_system.Str(F_tested_lines)+", total:"+AL4_system.Str(F_total)+" (Base:"+AL4_system.Str(((C_Type)F_Base_.Obj).F_tested_lines)+"/"+AL4_system.Str(((C_Type)F_Base_.Obj).F_total)+"), percents tested actually: "+AL4_system.Str(F_Tested_actually)+" though at least was proclaimed: "+AL4_system.Str(F_Tested_by)); } }; C_Testing.M_Testing_done(hard_link,F_Tested_actually);
+M_Detect_descr(8,"tested lines:"+AL4_system.Str(F_tested_lines)+", total:"+AL4_system.Str(F_total)+" (Base:"+AL4_system.Str(((C_Type)F_Base_.Obj).F_tested_lines)+"/"+AL4_system.Str(((C_Type)F_Base_.Obj).F_total)+"), percents tested actually: "+AL4_system.Str(F_Tested_actually)+" though at least was proclaimed: "+AL4_system.Str(F_Tested_by)); } };
+{
+// A class whose check reported an error (failed assertion, coverage below the proclaimed) is
+// recorded as failed, so it is tested again on the next compile.
+if(((C_Compiler)M_comp().Obj).F_Errors_count>errors_before) {
+C_Testing.M_Testing_failed(hard_link); } else {
+C_Testing.M_Testing_done(hard_link,F_Tested_actually); } };
 return ; } };
 C_Testing.M_Testing_failed(hard_link);
 {

@@ -26,11 +26,15 @@ public class TestingTests
     }
 
     [Fact]
-    public void Failed_assertion_is_reported_with_its_line_and_stops_the_build()
+    public void Failed_assertion_is_reported_with_its_line_stops_the_build_and_is_not_remembered()
     {
         var dir = Compiler.Program(("Tested_demo.AL4", Tested.Replace("== -6", "== 6")));
-        var r = Compile(dir, Path.Combine(dir, "store"));
-        Assert.Contains("ERROR {Tested_demo} 8: Assertion failed : negative values", r.Out);
-        Assert.False(File.Exists(Path.Combine(dir, "Compiled", "C_Tested_demo.cs")));
+        foreach (var compile in new[] { 1, 2 })
+        {
+            var r = Compile(dir, Path.Combine(dir, "store"));
+            Assert.Contains("ERROR {Tested_demo} 8: Assertion failed : negative values", r.Out);
+            Assert.False(File.Exists(Path.Combine(dir, "Compiled", "C_Tested_demo.cs")));
+        }
+        Assert.Contains("line 8: negative values", File.ReadAllText(Path.Combine(dir, "Compiled", "TEST$", "index.html")));
     }
 }
