@@ -13,8 +13,9 @@ namespace AL4_project
           // IndexOf gives -1 when "$ICON" was never defined, and indexing with -1 throws. Callers
           // must make sure the define exists.
           string icon_path = ((C_Compiler) this.F_Comp.Obj).F_Defined_value[((C_Compiler) this.F_Comp.Obj).F_Defined_name.IndexOf("$ICON")];
-          // A path with no ":" is treated as relative and resolved against the first source path.
-          if (!icon_path.Contains(":"))
+          // A path with no ":" and no leading "/" is treated as relative and resolved against the
+          // first source path.
+          if (!icon_path.Contains(":") && !C_String_functions.M_Starting(icon_path, "/"))
             icon_path = C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Source_paths[0]) + icon_path;
           if (!C_File_path.M_Exists(icon_path))
             ((C_Compiler) this.F_Comp.Obj).M_Error("Icon file was not found: " + icon_path);

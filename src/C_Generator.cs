@@ -394,15 +394,16 @@ public partial class C_Generator : AL4.AL4_object
        LV_par[LV_par.Count -1] = LV_par[LV_par.Count -1] + "exe " + LV_platform + " -warn:0";
        if (((C_Compiler) X_C.Obj).F_Defined_name.Contains("$ICON")) {
          LV_val = ((C_Compiler) X_C.Obj).F_Defined_value[((C_Compiler) X_C.Obj).F_Defined_name.IndexOf("$ICON")];
-         // A value without a colon is taken as relative and joined to the first source path. A
-         // missing file is reported, but the switch is still added.
-         if (!LV_val.Contains(":"))  {
+         // A value without a colon or a leading slash is taken as relative and joined to the first
+         // source path. A missing file is reported, but the switch is still added, with the path
+         // made absolute, since the C# compiler runs in the destination.
+         if (!LV_val.Contains(":") && !C_String_functions.M_Starting(LV_val, "/"))  {
            LV_val = C_String_functions.M_Trailing_slash( ((C_Compiler) X_C.Obj).F_Source_paths[0]) + LV_val;
          }
          if (!C_File_path.M_Exists( LV_val))  {
            ((C_Compiler) X_C.Obj).M_Error("Icon file was not found: " + LV_val);
          }
-         LV_par.Add("/win32icon:" + "\"" + LV_val + "\"");
+         LV_par.Add("/win32icon:" + "\"" + C_System_functions.M_Absolute_path(LV_val) + "\"");
        }
        // /o turns on optimisation. The output name is the project name plus ".exe", and every .cs
        // file in the working directory is compiled.
@@ -541,6 +542,14 @@ public partial class C_Generator : AL4.AL4_object
          }
        }
        LV_sp.Clear();
+       // The .cs files left in the destination by an earlier build are deleted, since the C#
+       // compiler builds every *.cs there; files to copy are copied after this.
+       C_File_path.M_Catalog(X_Path, LV_sp);
+       for (int LV_n = LV_sp.Count, LV_i = 0; LV_i < LV_n; LV_i++) {
+         if (C_String_functions.M_Lower(C_File_path.M_Ext(LV_sp[LV_i])).Equals(".cs")) {
+           C_File_path.M_Delete_file(X_Path + LV_sp[LV_i]);
+         }
+       }
      } finally {
       LV_c.Ref_dec_hard(); LV_sp.Dispose();
      }  /* try */

@@ -116,7 +116,7 @@ public virtual bool M_do_generate_project (
 	  if (C_String_functions.M_Starting (bc, "<bin>")) {
 		// A "<bin>" prefix is stripped, and the remaining path's file name is kept relative to the
 		// destination.
-		bd = AL4_system.Substring (bc, "<bin>".Length , bc.Length -1);
+		bd = C_File_path.M_Extract_file_name (AL4_system.Substring (bc, "<bin>".Length , bc.Length -1));
 	  } else {
 		bd = C_File_path.M_Extract_file_name (bc);
 	  }

@@ -754,13 +754,13 @@ static int disabled = 0;
 
 public static void log_method( string Name )
 {
-    if ( disabled == 0 && Name != "" && LOG_METHODS_PATH != null )
+    if ( disabled == 0 && Name != "" && !string.IsNullOrEmpty( LOG_METHODS_PATH ) )
         File.AppendAllText( AL4_system.OS_path( LOG_METHODS_PATH ), Name + Environment.NewLine );
 }
 
 public static void reset_logging()
 {
-    if ( LOG_METHODS_PATH != null )
+    if ( !string.IsNullOrEmpty( LOG_METHODS_PATH ) )
         File.WriteAllText( AL4_system.OS_path( LOG_METHODS_PATH ), "" );
 }
 
