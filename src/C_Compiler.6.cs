@@ -172,6 +172,7 @@ namespace AL4_project {
                                 if (SW2 == "dst") SW2I = 1;
                                 else if (SW2 == "dest") SW2I = 1;
                                 else if (SW2 == "destination") SW2I = 1;
+                                else if (SW2 == "d") SW2I = 15;
                                 else if (SW2 == "debug") SW2I = 15;
                                 else if (SW2 == "do_not_localize") SW2I = 26;
                                 break;
@@ -367,6 +368,7 @@ namespace AL4_project {
                             break;
                         case 12:
                             S3 = ((C_Parser)LP.Obj).M_Ident();
+                            I4 = ((C_Parser)LP.Obj).F_Pos;
                             if (F_Defined_name.Contains("$" + S3)) {
                                 M_Warning("$" + S3 + " is defined more then once: " + ((C_Parser)LP.Obj).M_Next20());
                             }
@@ -377,8 +379,11 @@ namespace AL4_project {
                                 // empty value.
                                 F_Defined_value.Add(M_get_path(LP));
                             }
-                            else if (((C_Parser)LP.Obj).M_Symbol(".")) {
+                            else if (((C_Parser)LP.Obj).F_Pos == I4 && ((C_Parser)LP.Obj).M_Symbol(".")) {
+                                // Only a "." written right after the name (at I4) makes
+                                // "$NAME.suffix", which gets an empty value.
                                 F_Defined_name[F_Defined_name.Count - 1] = F_Defined_name[F_Defined_name.Count - 1] + "." + ((C_Parser)LP.Obj).M_Ident();
+                                F_Defined_value.Add("");
                             }
                             else {
                                 F_Defined_value.Add("");
@@ -450,11 +455,12 @@ namespace AL4_project {
                             break;
                         case 18:
                             // "/t-" turns the report off, "/t+" leaves it unchanged, and "/t SHOW"
-                            // also shows it.
+                            // or "/t+SHOW" also shows it.
                             if (((C_Parser)LP.Obj).M_Symbol("-")) {
                                 F_Test_report = false;
                             }
                             else if (((C_Parser)LP.Obj).M_Symbol("+")) {
+                                F_Test_report_show = ((C_Parser)LP.Obj).M_Symbol("SHOW") || F_Test_report_show;
                             }
                             else if (((C_Parser)LP.Obj).M_Symbol("SHOW")) {
                                 F_Test_report_show = true;

@@ -166,10 +166,11 @@ namespace AL4_project
         {
             if (++CNT_M_Get_windows_dir == 0) { }
             // The WINDIR environment variable when it is set, else the parent of the system
-            // directory, e.g. C:\Windows\System32 gives C:\Windows.
+            // directory, e.g. C:\Windows\System32 gives C:\Windows; "" when there is no system
+            // directory (outside Windows).
             if (!M_Get_environment_var("WINDIR").Equals(""))
                 return M_Get_environment_var("WINDIR");
-            return Path.GetDirectoryName(Environment.SystemDirectory);
+            return Path.GetDirectoryName(Environment.SystemDirectory) ?? "";
         }
         public static string M_Execute_program(string X_App, string X_Param, int X_Redirect)
         {

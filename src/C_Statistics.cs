@@ -76,10 +76,10 @@ public class C_Statistics : AL4_object
   
   /// <summary>
   /// Shows, after a successful build, the time taken from the compiler's start to its second
-  /// stage (generating the project) and on to the end of the build, the compiler's running totals
-  /// of functions, variables and statements, and how often each optimization was applied.
-  /// Functions and statements are numbered from the next thousand in each class, so those two
-  /// totals are where the numbering stopped, not counts.
+  /// stage (generating the project) and on to the end of the build, the compiler's count of
+  /// variables, and how often each optimization was applied. Functions and statements are
+  /// numbered from the next thousand in each class, so their numbers are not counts and are not
+  /// shown.
   /// </summary>
   public static void  M_Statistics_show(Ref_obj  X_C)
     {
@@ -92,8 +92,7 @@ public class C_Statistics : AL4_object
       System.Console.Write("Time: " + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, c.F_Time_start0)) + " ms (compiling "
         + AL4_system.Str(C_Date_time.M_Milliseconds_diff(start1, c.F_Time_start0)) + " ms, generating and building "
         + AL4_system.Str(C_Date_time.M_Milliseconds_diff(c.F_Time_finished, start1)) + " ms)" + "\r\n");
-      System.Console.Write("Totals: functions " + AL4_system.Str(c.F_Total_fun) + ", variables " + AL4_system.Str(c.F_Total_var)
-        + ", statements " + AL4_system.Str(c.F_Total_st) + "\r\n");
+      System.Console.Write("Totals: variables " + AL4_system.Str(c.F_Total_var) + "\r\n");
       System.Console.Write("Optimizations: C0 " + AL4_system.Str(c.F_Count_C0) + ", C1 " + AL4_system.Str(c.F_Count_C1) + ", C2 " + AL4_system.Str(c.F_Count_C2)
         + ", E0 " + AL4_system.Str(c.F_Count_E0) + ", E1 " + AL4_system.Str(c.F_Count_E1) + ", E2 " + AL4_system.Str(c.F_Count_E2)
         + ", F0 " + AL4_system.Str(c.F_Count_F0) + ", F1 " + AL4_system.Str(c.F_Count_F1) + ", F2 " + AL4_system.Str(c.F_Count_F2)

@@ -390,13 +390,15 @@ public class C_Translation : AL4_object
   }
 
   /// <summary>
-  /// Index of the national keyword with special symbols written in X_S at X_Pos, or -1.
+  /// Index of the national keyword with special symbols written in X_S at X_Pos where the word
+  /// ends (no letter, digit or _ follows it), or -1.
   /// </summary>
   public virtual int M_find_special_symbol(string X_S, int X_Pos)
   {
     if ((CNT_M_find_special_symbol = CNT_M_find_special_symbol + 1) == 0) { }
     for (int V_i = 0; V_i < F_National_keyw.Count; V_i++) {
-      if (F_Having_special_symbols[V_i] && AL4_system.Substring(X_S, X_Pos, X_Pos + F_National_keyw[V_i].Length - 1).Equals(F_National_keyw[V_i])) {
+      if (F_Having_special_symbols[V_i] && AL4_system.Substring(X_S, X_Pos, X_Pos + F_National_keyw[V_i].Length - 1).Equals(F_National_keyw[V_i])
+        && M_find_end_of_ident(X_S, X_Pos + F_National_keyw[V_i].Length) == X_Pos + F_National_keyw[V_i].Length) {
         return V_i;
       }
     }

@@ -30,9 +30,9 @@ public class BuildInfoTests
         int total = int.Parse(time.Groups[1].Value), compiling = int.Parse(time.Groups[2].Value);
         Assert.True(compiling > 0 && total > compiling, time.Value);
         Assert.Equal(total, compiling + int.Parse(time.Groups[3].Value));
-        // The functions of a class are numbered from the next thousand: Main and Twice_value take
-        // 1000 and 1001.
-        Assert.Contains("Totals: functions 1002,", output);
+        // Functions and statements are numbered from the next thousand in each class, not counted,
+        // so only the variables are totalled.
+        Assert.Contains("Totals: variables 3\r\n", output);
     }
 
     [Fact]

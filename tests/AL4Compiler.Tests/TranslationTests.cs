@@ -29,14 +29,18 @@ public class TranslationTests
     [Fact]
     public void A_class_in_national_keywords_compiles_as_the_same_class_in_canonical_keywords()
     {
-        // A variant (FUNK|FUNKTION), a keyword of two words and one with a special symbol.
+        // A variant (FUNK|FUNKTION), a keyword of two words and one with a special symbol, which
+        // is not taken from the start of a longer word (GANZ-ZAHLEN_WERT).
         var dictionary = Dictionary("DE", "CLASS=KLASSE\nUNTESTED=UNGETESTET\nFUN=FUNK|FUNKTION\nINT=GANZ-ZAHL\n" +
             "FOR=FÜR\nTO=BIS ZU\nCASE=FALL\nELSE=SONST\nEND=ENDE\n");
         var national = Compile("""
             ['DE']
             KLASSE {Hello_world}, UNGETESTET:
+            CONST GANZ-ZAHL:
+              GANZ|_FUENF = 5
+              ZAHLEN_WERT = 3 .
             FUNKTION Main|_program:
-              GANZ-ZAHL k|_counter = 2
+              GANZ-ZAHL k|_counter = GANZ-ZAHLEN_WERT
               FÜR i IN [0 BIS ZU 3]:
                  k = k + i ;
               FALL k > 3 ? << "big" // FALL
@@ -48,8 +52,11 @@ public class TranslationTests
         var canonical = Compile("""
 
             CLASS {Hello_world}, UNTESTED:
+            CONST INT:
+              GANZ|_FUENF = 5
+              ZAHLEN_WERT = 3 .
             FUN Main|_program:
-              INT k|_counter = 2
+              INT k|_counter = GANZ-ZAHLEN_WERT
               FOR i IN [0 TO 3]:
                  k = k + i ;
               CASE k > 3 ? << "big"
