@@ -148,6 +148,47 @@ public static int RealAsInt( double X )
     return (int) X;
 }
 
+/// <summary>
+/// The .Int of an enumeration item: its number, counted from 0.
+/// </summary>
+public static int EnumAsInt( byte X )
+{
+    return X;
+}
+
+/// <summary>
+/// S[From TO To] compared with T, both bounds clamped as in Substring: less than 0, 0 or greater
+/// than 0 as the substring sorts before, equal to or after T.
+/// </summary>
+public static int CompareSubstrWithStr( string S, int From, int To, string T )
+{
+    return String.CompareOrdinal( Substring( S, From, To ), T );
+}
+
+/// <summary>
+/// X[F1 TO L1] compared with Y[F2 TO L2], as CompareSubstrWithStr.
+/// </summary>
+public static int CompareSubstrings( string X, string Y, int F1, int L1, int F2, int L2 )
+{
+    return String.CompareOrdinal( Substring( X, F1, L1 ), Substring( Y, F2, L2 ) );
+}
+
+/// <summary>
+/// An item of a constant array of Size items read with a variable index; an index outside the
+/// array gives the type's empty value, as the DynA indexers do.
+/// </summary>
+public static int Array_item_int( int[] A, int Size, int i ) { return i >= 0 && i < Size ? A[i] : 0; }
+public static double Array_item_double( double[] A, int Size, int i ) { return i >= 0 && i < Size ? A[i] : 0; }
+public static string Array_item_string( string[] A, int Size, int i ) { return i >= 0 && i < Size ? A[i] : ""; }
+public static bool Array_item_bool( bool[] A, int Size, int i ) { return i >= 0 && i < Size ? A[i] : false; }
+public static byte Array_item_byte( byte[] A, int Size, int i ) { return i >= 0 && i < Size ? A[i] : (byte)0; }
+
+/// <summary>
+/// The bounds of a FOR loop over an array: the start is kept inside the array.
+/// </summary>
+public static int imax( int A, int B ) { return Math.Max( A, B ); }
+public static int imin( int A, int B ) { return Math.Min( A, B ); }
+
 public static int ShiftLeft( int i, int n )
 {
     return i << n;
@@ -718,6 +759,45 @@ public static void Object_assign_weak( ref Ref_obj Dest, AL4_object Value )
 }
 
 /// <summary>
+/// The base of every generated STRUCTURE class. x.Clone copies a structure; x.Dismiss moves it:
+/// the receiver gets the structure and x is left holding a new empty one.
+/// </summary>
+public abstract class Structure_any : AL4_object
+{
+/// <summary>
+/// The generated class returns a copy whose hard count is 0, so the assignment that receives it
+/// counts the only link.
+/// </summary>
+public abstract Ref_obj Clone();
+
+/// <summary>
+/// The structure in X, its count lowered by X's link (without erasing it) so that the receiver
+/// takes that link over; X gets a copy of the type's NONE structure, whose fields hold their
+/// starting values.
+/// </summary>
+public static Ref_obj Dismiss_structure( ref Ref_obj X )
+{
+    Ref_obj Result = X;
+    X = ( (Structure_any)X.Obj.NONE_obj_instance().Obj ).Clone();
+    X.Obj.hard_link.Count += 2;
+    Result.Obj.hard_link.Count -= 2;
+    return Result;
+}
+
+/// <summary>
+/// arr[i].Dismiss: the item is moved out as by Dismiss_structure and an empty structure takes its
+/// place. Structure arrays are always hard.
+/// </summary>
+public static Ref_obj Dismiss_array_item( ArrayObjHard A, int i )
+{
+    Ref_obj X = A[i];
+    Ref_obj Result = Dismiss_structure( ref X );
+    A[i] = X;
+    return Result;
+}
+}
+
+/// <summary>
 /// The methods of AL4_object, the base of every generated Methods_ class; This_obj is the object
 /// they work on.
 /// </summary>
@@ -816,7 +896,7 @@ public static void clear_list_temps( List<object> List_temps ) { List_temps.Clea
 public static void release_temp_lists( List<object> List_temps ) { List_temps.Clear(); }
 }
 
-public class DynAObj : List<Ref_obj>
+public class DynAObj : List<Ref_obj>, ArrayObj
 {
 public DynAObj( Ref_obj none ) { none_obj = none; }
 public Ref_obj none_obj;
@@ -896,7 +976,7 @@ public void Delete( int IndexAt )
 /// The object arrays of a generated program: a hard array holds its objects, a weak one only sees
 /// them; adding, inserting, storing (set_obj) and deleting count the links of that kind.
 /// </summary>
-public class DynAObjHard : DynAObj
+public class DynAObjHard : DynAObj, ArrayObjHard
 {
 public DynAObjHard( Ref_obj none ) : base( none ) { }
 public new void Add( Ref_obj X ) { Add_obj_hard( X ); }
@@ -906,9 +986,12 @@ public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i --
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { Release_objects_hard(); }
 public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
+public DynAObjHard Clone_array() { DynAObjHard R = new DynAObjHard( none_obj ); foreach ( Ref_obj X in this ) R.Add( X ); return R; }
+/// <summary>The items of a structure array are cloned, not shared.</summary>
+public DynAObjHard Clone_struct_array() { DynAObjHard R = new DynAObjHard( none_obj ); foreach ( Ref_obj X in this ) R.Add( ( (Structure_any)X.Obj ).Clone() ); return R; }
 }
 
-public class DynAObjWeak : DynAObj
+public class DynAObjWeak : DynAObj, ArrayObjWeak
 {
 public DynAObjWeak( Ref_obj none ) : base( none ) { }
 public new void Add( Ref_obj X ) { Add_obj_weak( X ); }
@@ -918,6 +1001,7 @@ public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i --
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { foreach ( Ref_obj i in this ) i.Ref_dec_weak(); base.Clear(); }
 public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
+public DynAObjWeak Clone_array() { DynAObjWeak R = new DynAObjWeak( none_obj ); foreach ( Ref_obj X in this ) R.Add( X ); return R; }
 }
 
 /// <summary>
@@ -949,6 +1033,19 @@ public static string get_str( this FixAStr A, int i ) { return A[i]; }
 public static void set_str( this FixAStr A, int i, string v ) { A[i] = v; }
 public static Ref_obj get_obj( this DynAObj A, int i ) { return A[i]; }
 public static Ref_obj get_obj( this FixAObj A, int i ) { return A[i]; }
+public static int get_int( this ArrayInt A, int i ) { return A[i]; }
+public static double get_real( this ArrayReal A, int i ) { return A[i]; }
+public static bool get_bool( this ArrayBool A, int i ) { return A[i]; }
+public static byte get_byte( this ArrayByte A, int i ) { return A[i]; }
+public static string get_str( this ArrayStr A, int i ) { return A[i]; }
+public static Ref_obj get_obj( this ArrayObj A, int i ) { return A[i]; }
+public static void set_int( this ArrayInt A, int i, int v ) { A[i] = v; }
+public static void set_real( this ArrayReal A, int i, double v ) { A[i] = v; }
+public static void set_bool( this ArrayBool A, int i, bool v ) { A[i] = v; }
+public static void set_byte( this ArrayByte A, int i, byte v ) { A[i] = v; }
+public static void set_str( this ArrayStr A, int i, string v ) { A[i] = v; }
+public static void set_obj( this ArrayObjHard A, int i, Ref_obj X ) { if ( i < 0 || i >= A.Count ) return; Ref_obj Old = A[i]; A[i] = X; X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
+public static void set_obj( this ArrayObjWeak A, int i, Ref_obj X ) { if ( i < 0 || i >= A.Count ) return; Ref_obj Old = A[i]; A[i] = X; X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
 
 public static void set_obj( this FixAObj A, int i, Ref_obj X )
 {
@@ -992,7 +1089,7 @@ public static void Nullify<T>( this List<T> A )
 }
 }
 
-public class DynAInt : List<int>
+public class DynAInt : List<int>, ArrayInt
 {
 /// <summary>
 /// Out-of-range reads return 0 and out-of-range writes are dropped, matching the other DynA lists.
@@ -1021,13 +1118,18 @@ public void Dispose()
     Clear();
 }
 
+/// <summary>
+/// The copy that the Clone of a structure makes of its array field.
+/// </summary>
+public DynAInt Clone_array() { DynAInt R = new DynAInt(); R.AddRange( this ); return R; }
+
 public void Delete( int IndexAt ) 
 { 
     RemoveAt( IndexAt ); 
 }
 }
 
-public class DynAReal : List<double>
+public class DynAReal : List<double>, ArrayReal
 {
 public new double this[int index] 
 {
@@ -1052,9 +1154,11 @@ public void Dispose()
 {
     Clear();
 }
+
+public DynAReal Clone_array() { DynAReal R = new DynAReal(); R.AddRange( this ); return R; }
 }
 
-public class DynABool : List<bool>
+public class DynABool : List<bool>, ArrayBool
 {
 public new bool this[int index] 
 {
@@ -1079,9 +1183,11 @@ public void Dispose()
 {
     Clear();
 }
+
+public DynABool Clone_array() { DynABool R = new DynABool(); R.AddRange( this ); return R; }
 }
 
-public class DynAByte : List<byte>
+public class DynAByte : List<byte>, ArrayByte
 {
 public new byte this[int index] 
 {
@@ -1106,16 +1212,27 @@ public void Dispose()
 {
     Clear();
 }
+
+public DynAByte Clone_array() { DynAByte R = new DynAByte(); R.AddRange( this ); return R; }
 #pragma warning disable 0108
 public List<byte> BaseList = new List<byte>();
 #pragma warning restore 0108
 }
 
-public class ArrayByte : DynAByte
-{
-}
+/// <summary>
+/// The types of array parameters: the argument is a DynA or a FixA array of the kind, which the
+/// function reads with Count and get_<kind>(i).
+/// </summary>
+public interface ArrayByte { int Count { get; } byte this[int index] { get; set; } }
+public interface ArrayInt { int Count { get; } int this[int index] { get; set; } }
+public interface ArrayReal { int Count { get; } double this[int index] { get; set; } }
+public interface ArrayBool { int Count { get; } bool this[int index] { get; set; } }
+public interface ArrayStr { int Count { get; } string this[int index] { get; set; } }
+public interface ArrayObj { int Count { get; } Ref_obj this[int index] { get; set; } }
+public interface ArrayObjHard : ArrayObj { }
+public interface ArrayObjWeak : ArrayObj { }
 
-public class DynAStr : List<string>
+public class DynAStr : List<string>, ArrayStr
 {
 public new string this[int index] 
 {
@@ -1140,6 +1257,8 @@ public void Dispose()
 {
     Clear();
 }
+
+public DynAStr Clone_array() { DynAStr R = new DynAStr(); R.AddRange( this ); return R; }
 
 public void Delete( int IndexAt ) 
 { 
@@ -1233,7 +1352,7 @@ public int Count { get { return Count_items; } }
 public void Dispose() { if ( !Is_slice ) BaseList.Dispose(); Count_items = 0; }
 }
 
-public class FixAObj
+public class FixAObj : ArrayObjHard, ArrayObjWeak
 {
 protected DynAObj BaseList;
 public Ref_obj none_obj { get { return BaseList.none_obj; } }
@@ -1250,11 +1369,15 @@ public FixAObj( DynAObj base_list, int From_idx, int To_idx ) { Is_slice = true;
 
 ~FixAObj() { if ( !Is_slice ) BaseList.Clear(); BaseList = null; }
 
+public FixAObj( FixAObj A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixAObj new_FixAObj( List<object> List_temps, FixAObj A, int From_idx, int To_idx ) { FixAObj R = new FixAObj( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixAObj new_FixAObj( List<object> List_temps, DynAObj A, int From_idx, int To_idx ) { FixAObj R = new FixAObj( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
 public Ref_obj this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return none_obj;
                    
         return BaseList[index+Starting];
@@ -1262,7 +1385,7 @@ public Ref_obj this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[index+Starting] = value;
@@ -1275,7 +1398,7 @@ public int IndexOf( Ref_obj Obj )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Obj )
-            return i;
+            return i - Starting;
 
     return -1;
 }
@@ -1283,7 +1406,7 @@ public int IndexOf( Ref_obj Obj )
 public bool Contains( Ref_obj Obj ) { return IndexOf( Obj ) >= 0; }
 }
 
-public class FixAInt
+public class FixAInt : ArrayInt
 {
 protected DynAInt BaseList;
 public int Starting;
@@ -1320,11 +1443,27 @@ public FixAInt( DynAInt base_list, int From_idx, int To_idx ) { Is_slice = true;
 
 ~FixAInt() { if ( !Is_slice ) BaseList.Clear(); }
 
+/// <summary>
+/// A slice of a fixed array, or of a slice, shares the same list; new_FixA<kind> makes the slice
+/// a[x TO y] in an expression and keeps it in the method's List_temps.
+/// </summary>
+public FixAInt( FixAInt A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixAInt new_FixAInt( List<object> List_temps, FixAInt A, int From_idx, int To_idx ) { FixAInt R = new FixAInt( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixAInt new_FixAInt( List<object> List_temps, DynAInt A, int From_idx, int To_idx ) { FixAInt R = new FixAInt( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+/// <summary>
+/// Releasing a local fixed array (Dispose before a slice is assigned to it, Clear at the end of
+/// its method) empties only a list it owns, never the list of the array it is a slice of.
+/// </summary>
+public void Dispose() { if ( !Is_slice ) BaseList.Clear(); Count_items = 0; }
+public void Clear() { Dispose(); }
+public FixAInt Clone_array() { return new FixAInt( BaseList.GetRange( Starting, Count_items ).ToArray() ); }
+
 public int this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return 0;
                    
         return BaseList[Starting+index];
@@ -1332,7 +1471,7 @@ public int this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[Starting+index] = value;
@@ -1345,7 +1484,7 @@ public int IndexOf( int Value )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Value )
-            return i;
+            return i - Starting;
 
     return -1;
 }
@@ -1353,7 +1492,7 @@ public int IndexOf( int Value )
 public bool Contains( int Value ) { return IndexOf( Value ) >= 0; }
 }
 
-public class FixAReal
+public class FixAReal : ArrayReal
 {
 protected DynAReal BaseList;
 public int Starting;
@@ -1384,11 +1523,19 @@ public FixAReal( DynAReal base_list, int From_idx, int To_idx ) { Is_slice = tru
 
 ~FixAReal() { if ( !Is_slice ) BaseList.Clear(); }
 
+public FixAReal( FixAReal A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixAReal new_FixAReal( List<object> List_temps, FixAReal A, int From_idx, int To_idx ) { FixAReal R = new FixAReal( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixAReal new_FixAReal( List<object> List_temps, DynAReal A, int From_idx, int To_idx ) { FixAReal R = new FixAReal( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+public void Dispose() { if ( !Is_slice ) BaseList.Clear(); Count_items = 0; }
+public void Clear() { Dispose(); }
+public FixAReal Clone_array() { return new FixAReal( BaseList.GetRange( Starting, Count_items ).ToArray() ); }
+
 public double this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return 0;
                    
         return BaseList[Starting+index];
@@ -1396,7 +1543,7 @@ public double this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[Starting+index] = value;
@@ -1409,7 +1556,7 @@ public int IndexOf( double Value )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Value )
-            return i;
+            return i - Starting;
 
     return -1;
 }
@@ -1417,7 +1564,7 @@ public int IndexOf( double Value )
 public bool Contains( double Value ) { return IndexOf( Value ) >= 0; }
 }
 
-public class FixAByte
+public class FixAByte : ArrayByte
 {
 protected DynAByte BaseList;
 public int Starting;
@@ -1448,11 +1595,19 @@ public FixAByte( DynAByte base_list, int From_idx, int To_idx ) { Is_slice = tru
 
 ~FixAByte() { if ( !Is_slice ) BaseList.Clear(); }
 
+public FixAByte( FixAByte A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixAByte new_FixAByte( List<object> List_temps, FixAByte A, int From_idx, int To_idx ) { FixAByte R = new FixAByte( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixAByte new_FixAByte( List<object> List_temps, DynAByte A, int From_idx, int To_idx ) { FixAByte R = new FixAByte( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+public void Dispose() { if ( !Is_slice ) BaseList.Clear(); Count_items = 0; }
+public void Clear() { Dispose(); }
+public FixAByte Clone_array() { return new FixAByte( BaseList.GetRange( Starting, Count_items ).ToArray() ); }
+
 public byte this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return 0;
                    
         return BaseList[Starting+index];
@@ -1460,7 +1615,7 @@ public byte this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[Starting+index] = value;
@@ -1473,7 +1628,7 @@ public int IndexOf( byte Value )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Value )
-            return i;
+            return i - Starting;
 
     return -1;
 }
@@ -1481,7 +1636,7 @@ public int IndexOf( byte Value )
 public bool Contains( byte Value ) { return IndexOf( Value ) >= 0; }
 }
 
-public class FixABool
+public class FixABool : ArrayBool
 {
 protected DynABool BaseList;
 public int Starting;
@@ -1512,11 +1667,19 @@ public FixABool( DynABool base_list, int From_idx, int To_idx ) { Is_slice = tru
 
 ~FixABool() { if ( !Is_slice ) BaseList.Clear(); }
 
+public FixABool( FixABool A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixABool new_FixABool( List<object> List_temps, FixABool A, int From_idx, int To_idx ) { FixABool R = new FixABool( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixABool new_FixABool( List<object> List_temps, DynABool A, int From_idx, int To_idx ) { FixABool R = new FixABool( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+public void Dispose() { if ( !Is_slice ) BaseList.Clear(); Count_items = 0; }
+public void Clear() { Dispose(); }
+public FixABool Clone_array() { return new FixABool( BaseList.GetRange( Starting, Count_items ).ToArray() ); }
+
 public bool this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return false;
                    
         return BaseList[Starting+index];
@@ -1524,7 +1687,7 @@ public bool this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[Starting+index] = value;
@@ -1537,7 +1700,7 @@ public int IndexOf( bool Value )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Value )
-            return i;
+            return i - Starting;
 
     return -1;
 }
@@ -1545,7 +1708,7 @@ public int IndexOf( bool Value )
 public bool Contains( bool Value ) { return IndexOf( Value ) >= 0; }
 }
 
-public class FixAStr
+public class FixAStr : ArrayStr
 {
 protected DynAStr BaseList;
 public int Starting;
@@ -1576,11 +1739,19 @@ public FixAStr( DynAStr base_list, int From_idx, int To_idx ) { Is_slice = true;
 
 ~FixAStr() { if ( !Is_slice ) BaseList.Clear(); }
 
+public FixAStr( FixAStr A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
+public static FixAStr new_FixAStr( List<object> List_temps, FixAStr A, int From_idx, int To_idx ) { FixAStr R = new FixAStr( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+public static FixAStr new_FixAStr( List<object> List_temps, DynAStr A, int From_idx, int To_idx ) { FixAStr R = new FixAStr( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+public void Dispose() { if ( !Is_slice ) BaseList.Clear(); Count_items = 0; }
+public void Clear() { Dispose(); }
+public FixAStr Clone_array() { return new FixAStr( BaseList.GetRange( Starting, Count_items ).ToArray() ); }
+
 public string this[int index] 
 {
     get 
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return "";
                    
         return BaseList[Starting+index];
@@ -1588,7 +1759,7 @@ public string this[int index]
     
     set
     {
-        if ( index < Starting || index >= Starting+Count_items )
+        if ( index < 0 || index >= Count_items )
             return;
 
         BaseList[Starting+index] = value;
@@ -1601,7 +1772,7 @@ public int IndexOf( string Value )
 {
     for ( int i = Starting; i < Starting+Count_items; i ++ )
         if ( BaseList[i] == Value )
-            return i;
+            return i - Starting;
 
     return -1;
 }
