@@ -479,7 +479,9 @@ C_Result +=
                                 +   "(" 
                                 +   ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Final_name 
                                 +   ".NoneObj_"
-                                +   ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Final_name + ".hard_link)"
+                                +   ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Final_name + ".hard_link"
+                                // A fixed array gets its size, as the fixed arrays of values above.
+                                +   ( ( ( C_Var ) C_var_.Obj ).F_Is_fixed ? ", " + ( ( ( C_Var ) C_var_.Obj ).F_Size_value > 0 ? AL4_system.Str( ( ( C_Var ) C_var_.Obj ).F_Size_value ) : ( ( C_Var ) C_var_.Obj ).F_Size_n ) : "" ) + ")"
                             };
 var CS_577=string.Concat(CS_571);
 C_s0= CS_577;

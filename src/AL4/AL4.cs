@@ -1365,6 +1365,9 @@ public FixAObj( Ref_obj none )
     BaseList = new DynAObj( none );
 }
 
+/// <summary>A fixed array of N items, each the none object until an item is stored.</summary>
+public FixAObj( Ref_obj none, int N ) : this( none ) { BaseList.Allocate( N ); Count_items = N; }
+
 public FixAObj( DynAObj base_list, int From_idx, int To_idx ) { Is_slice = true;  BaseList = base_list; Starting = From_idx; Count_items = To_idx + 1 - From_idx; }
 
 ~FixAObj() { if ( !Is_slice ) BaseList.Clear(); BaseList = null; }
@@ -1372,6 +1375,12 @@ public FixAObj( DynAObj base_list, int From_idx, int To_idx ) { Is_slice = true;
 public FixAObj( FixAObj A, int From_idx, int To_idx ) : this( A.BaseList, A.Starting + From_idx, A.Starting + To_idx ) { }
 public static FixAObj new_FixAObj( List<object> List_temps, FixAObj A, int From_idx, int To_idx ) { FixAObj R = new FixAObj( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
 public static FixAObj new_FixAObj( List<object> List_temps, DynAObj A, int From_idx, int To_idx ) { FixAObj R = new FixAObj( A, From_idx, To_idx ); List_temps.Add( R ); return R; }
+
+/// <summary>
+/// Releasing the field of a destroyed object: a list of its own gives up its hard links, a slice
+/// leaves the list it shares.
+/// </summary>
+public void Clear() { if ( !Is_slice ) BaseList.Release_objects_hard(); Count_items = 0; }
 
 public Ref_obj this[int index] 
 {
