@@ -35,19 +35,20 @@ public class RunTests
     }
 
     [Fact]
-    public void Objects_in_arrays_are_counted_and_none_leak()
+    public void Objects_in_dynamic_and_fixed_arrays_are_counted_and_none_leak()
     {
-        var dir = Compiler.Program(("Box_holder.AL4", "/*\nCLASS {Box_holder}:\nIMPORT: {Small_box}.\n\n{Small_box} boxes_list[]\n\n"
+        var dir = Compiler.Program(("Box_holder.AL4", "/*\nCLASS {Box_holder}:\nIMPORT: {Small_box}.\n\n{Small_box} boxes_list[]\n{Small_box} boxes_pair[2]\n\n"
             + "METHOD Fill_boxes:\n    boxes_list[] << {Small_box}\n    boxes_list[] << {Small_box}\n"
+            + "    boxes_pair[1] = {Small_box}\n    boxes_pair[1].Size_value = 7\n"
             + "    boxes_list[1].Size_value = 5\n    boxes_list[].Swap(0, 1)\n    .\n\n"
             + "METHOD Show_boxes:\n    FOR box_item IN boxes_list[]:\n        << box_item.Size_value \" \" ;\n"
-            + "    boxes_list[].Delete(0)\n    << boxes_list[].Count #NL .\n\n"
+            + "    boxes_list[].Delete(0)\n    << boxes_list[].Count \" \" boxes_pair[1].Size_value #NL .\n\n"
             + "FUN Make_holder ==> {Box_holder}, NEW:\n    RESULT = {Box_holder} .\n\n"
             + "FUN Main|_program:\n    {Box_holder} temp_holder = Make_holder\n    temp_holder.Fill_boxes\n"
             + "    temp_holder.Show_boxes\n    .\nEND\n"),
             ("Small_box.AL4", "/*\nCLASS {Small_box}:\n\nINT Size_value = 2\nEND\n"));
         var r = Compiler.Run(dir, Compiler.Source(dir, "Box_holder.AL4"), "/run", "/$REPORT_LEAKS");
-        Assert.Contains("5 2 1", r.Out);
+        Assert.Contains("5 2 1 7", r.Out);
         Assert.Contains("There were not leaks detected", r.Out);
     }
 }
