@@ -40,6 +40,9 @@ M_Provide_construct();
 String temp11=((C_Parser)F_Parse.Obj).F_Source[((C_Parser)F_Parse.Obj).F_Line];
 try{//L372:[3.12^AL1_to_CPP.tmp]
 ((C_Parser)F_Parse.Obj.write).F_Source[((C_Parser)F_Parse.Obj.write).F_Line]=((C_Var)X_c.Obj).F_Constant_value;
+// The items of a constant array share one line index, so M_Last must not keep the length of the
+// previous item's text.
+((C_Parser)F_Parse.Obj).M_Reset_cache_last_pos();
 ((C_Parser)F_Parse.Obj.write).F_Pos=0;
 // Kind 2 types are read with M_Recognize_typed at level 2; every other kind goes through the
 // general expression parser of the construct function.
