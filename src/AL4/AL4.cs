@@ -985,7 +985,6 @@ public new void Delete( int i ) { Delete_range( i, i ); }
 public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_hard(); } }
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { Release_objects_hard(); }
-public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
 public DynAObjHard Clone_array() { DynAObjHard R = new DynAObjHard( none_obj ); foreach ( Ref_obj X in this ) R.Add( X ); return R; }
 /// <summary>The items of a structure array are cloned, not shared.</summary>
 public DynAObjHard Clone_struct_array() { DynAObjHard R = new DynAObjHard( none_obj ); foreach ( Ref_obj X in this ) R.Add( ( (Structure_any)X.Obj ).Clone() ); return R; }
@@ -1000,7 +999,6 @@ public new void Delete( int i ) { Delete_range( i, i ); }
 public void Delete_range( int From, int To ) { for ( int i = To; i >= From; i -- ) if ( i >= 0 && i < Count ) { Ref_obj X = this[i]; RemoveAt( i ); X.Ref_dec_weak(); } }
 public new void Remove( Ref_obj X ) { Delete( IndexOf( X ) ); }
 public new void Clear() { foreach ( Ref_obj i in this ) i.Ref_dec_weak(); base.Clear(); }
-public void set_obj( int i, Ref_obj X ) { if ( i < 0 || i >= Count ) return; Ref_obj Old = this[i]; this[i] = X; X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
 public DynAObjWeak Clone_array() { DynAObjWeak R = new DynAObjWeak( none_obj ); foreach ( Ref_obj X in this ) R.Add( X ); return R; }
 }
 
@@ -1011,28 +1009,6 @@ public DynAObjWeak Clone_array() { DynAObjWeak R = new DynAObjWeak( none_obj ); 
 /// </summary>
 public static class Array_access
 {
-public static int get_int( this DynAInt A, int i ) { return A[i]; }
-public static void set_int( this DynAInt A, int i, int v ) { A[i] = v; }
-public static int get_int( this FixAInt A, int i ) { return A[i]; }
-public static void set_int( this FixAInt A, int i, int v ) { A[i] = v; }
-public static double get_real( this DynAReal A, int i ) { return A[i]; }
-public static void set_real( this DynAReal A, int i, double v ) { A[i] = v; }
-public static double get_real( this FixAReal A, int i ) { return A[i]; }
-public static void set_real( this FixAReal A, int i, double v ) { A[i] = v; }
-public static bool get_bool( this DynABool A, int i ) { return A[i]; }
-public static void set_bool( this DynABool A, int i, bool v ) { A[i] = v; }
-public static bool get_bool( this FixABool A, int i ) { return A[i]; }
-public static void set_bool( this FixABool A, int i, bool v ) { A[i] = v; }
-public static byte get_byte( this DynAByte A, int i ) { return A[i]; }
-public static void set_byte( this DynAByte A, int i, byte v ) { A[i] = v; }
-public static byte get_byte( this FixAByte A, int i ) { return A[i]; }
-public static void set_byte( this FixAByte A, int i, byte v ) { A[i] = v; }
-public static string get_str( this DynAStr A, int i ) { return A[i]; }
-public static void set_str( this DynAStr A, int i, string v ) { A[i] = v; }
-public static string get_str( this FixAStr A, int i ) { return A[i]; }
-public static void set_str( this FixAStr A, int i, string v ) { A[i] = v; }
-public static Ref_obj get_obj( this DynAObj A, int i ) { return A[i]; }
-public static Ref_obj get_obj( this FixAObj A, int i ) { return A[i]; }
 public static int get_int( this ArrayInt A, int i ) { return A[i]; }
 public static double get_real( this ArrayReal A, int i ) { return A[i]; }
 public static bool get_bool( this ArrayBool A, int i ) { return A[i]; }
@@ -1047,13 +1023,8 @@ public static void set_str( this ArrayStr A, int i, string v ) { A[i] = v; }
 public static void set_obj( this ArrayObjHard A, int i, Ref_obj X ) { if ( i < 0 || i >= A.Count ) return; Ref_obj Old = A[i]; A[i] = X; X.Obj.hard_link.Count += 2; Old.Ref_dec_hard(); }
 public static void set_obj( this ArrayObjWeak A, int i, Ref_obj X ) { if ( i < 0 || i >= A.Count ) return; Ref_obj Old = A[i]; A[i] = X; X.Obj.weak_link.Count += 2; Old.Ref_dec_weak(); }
 
-public static void set_obj( this FixAObj A, int i, Ref_obj X )
-{
-    Ref_obj Old = A[i];
-    A[i] = X;
-    X.Obj.hard_link.Count += 2;
-    Old.Ref_dec_hard();
-}
+/// <summary>A fixed object array is seen as both kinds; storing into it counts a hard link.</summary>
+public static void set_obj( this FixAObj A, int i, Ref_obj X ) { set_obj( (ArrayObjHard)A, i, X ); }
 
 /// <summary>Adds N items of the type's empty value.</summary>
 public static void Allocate<T>( this List<T> A, int N )
