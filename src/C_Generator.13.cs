@@ -308,11 +308,11 @@ Ref_obj range_from =
    F_o.Add/*add*/(F_spaces+"int last_idx"+suffix+" = 0;");
    expr= M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Array);
    F_o.Add/*add*/(F_spaces+"int count"+suffix+" = "+expr+".Count;");
-   // The array loop stops factor elements before Count, and the last start index is saved so the
-   // remainder loop can continue from there.
+   // The array loop stops factor elements before Count, and the next group's start index is saved
+   // so the remainder loop can continue from there.
    F_o.Add/*add*/(F_spaces+"for (int "+index_var+" = 0; "+index_var+" < count"+suffix+" - "+AL4_system.Str(((C_For)(X_F.Obj)
         ).F_Unroll_factor)+";) {");
-   F_o.Add/*add*/(F_spaces+M_sp/*sp*/(4)+"last_idx"+suffix+" = "+index_var+";");
+   F_o.Add/*add*/(F_spaces+M_sp/*sp*/(4)+"last_idx"+suffix+" = "+index_var+" + "+AL4_system.Str(((C_For)(X_F.Obj)).F_Unroll_factor)+";");
    }
   F_o.Add/*add*/(F_spaces+M_sp/*sp*/(4)+"if (--AL4_system.global_activity_counter < 0)")
      ;
@@ -330,18 +330,18 @@ Ref_obj range_from =
      if (!AL4_system.Is_none(((C_For)(X_F.Obj)).F_Array))
        { if (new FixAInt(new int[] {5, 7}).Contains/*contains*/(((C_Type)(((C_Expr)(((C_For)(X_F.Obj)).F_Array.Obj)).M_Type_expr().Obj)).F_Kind))
       { F_o.Add/*add*/(F_spaces+"AL4_object.Object_assign_hard(ref "+var_name+", "+M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Array)
-           +"["+index_var+" + "+AL4_system.Str(step)+"].Obj);");
+           +"["+index_var+"].Obj);");
       }
      else  {
       F_o.Add/*add*/(F_spaces+M_sp/*sp*/(4)+var_name+" = "+M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Array)+"["
-           +index_var+" + "+AL4_system.Str(step)+"];");
+           +index_var+"];");
       }
      }
    ((C_For)(X_F.Obj).write).F_Continue_label= "Cont_"+AL4_system.Str(((C_For)(X_F.Obj)).F_Total_stmt
         )+"_"+AL4_system.Str(step);
    if ("BA".Contains/*contains*/(F_use_profiler)&&!(((C_Compiler)(F_Comp.Obj)).F_Final)) 
      { string saved_spaces =F_spaces;
-    try { F_spaces=F_spaces+"/ **/";
+    try { F_spaces=F_spaces+"/**/";
      counter_name = M_make_cnt/*make_cnt*/(((C_For)(X_F.Obj)).F_Line);
      } finally { F_spaces=saved_spaces;}}
    else  {
@@ -386,8 +386,8 @@ Ref_obj range_from =
      }
     }
   else  {
-    // The remainder loop starts at the last saved group start and finishes any elements the
-    // grouped loop did not cover.
+    // The remainder loop starts after the last group and finishes any elements the grouped loop
+    // did not cover.
     F_o.Add/*add*/(F_spaces+"for (int "+index_var+" = last_idx"+suffix
        +"; "+index_var+" < count"+suffix+"; "+index_var+"++) {");
     if (new FixAInt(new int[] {5, 7}).Contains/*contains*/(((C_Type)(((C_Expr)(((C_For)(X_F.Obj)).F_Array.Obj)).M_Type_expr().Obj)).F_Kind))
