@@ -107,6 +107,11 @@ namespace AL4_project {
 							F_formal_p.Clear();
 							F_actual_p.Clear();
 							V_CODE.Clear();
+							// What the call must run before it (the copy of a slice into its
+							// Tempfixed_N) goes first, since the call statement is removed.
+							for (V_i = 0, V_max_i = ((C_Expr)(V_expr_call.Obj)).F_Before_assign_.Count; V_i < V_max_i; V_i++) {
+								V_CODE.Add_obj_hard(((C_Expr)(V_expr_call.Obj)).F_Before_assign_[V_i]);
+							}
 							for (V_i = 0, V_max_i = ((C_Expr)(V_expr_call.Obj)).F_Items_.Count; V_i < V_max_i; V_i++) {
 								V_actual = ((C_Expr)(V_expr_call.Obj)).F_Items_[V_i].Obj.Assign_hard(V_actual);
 								// Non-array arguments with operation 5, 7 or 11 are copied as they
