@@ -379,7 +379,7 @@ namespace AL4_project
             if (((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Is_const)
             {
               type_name1 = M_type_gen(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Type_, "");
-              result += "AL4_system.Array_item_" + type_name1 + "(" + ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).M_Final_name() + ", " + AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Size_value) + ", " + M_gen_expr(((C_Expr)X_E.Obj).F_Arg2_) + ")";
+              result += "AL4_system.Array_item_" + type_name1 + "(" + ((C_Type)((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_In_type_.Obj).F_Final_name + "." + ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).M_Final_name() + ", " + AL4_system.Str(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Size_value) + ", " + M_gen_expr(((C_Expr)X_E.Obj).F_Arg2_) + ")";
               return result;
             }
             result += M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_);
@@ -650,6 +650,13 @@ namespace AL4_project
           CNT_M_gen_const_value ++;
           string result = "";
           try{
+          // A whole constant array is a fixed array of its items, built on the static array of
+          // the class that declares it.
+          if (((C_Var)X_V.Obj).F_Is_array)
+          {
+            result = "new " + M_type_gen(((C_Var)X_V.Obj).F_Type_, "AF") + "(" + ((C_Type)((C_Var)X_V.Obj).F_In_type_.Obj).F_Final_name + "." + ((C_Var)X_V.Obj).M_Final_name() + ")";
+            return result;
+          }
           switch (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind){
             case 0: 
             {

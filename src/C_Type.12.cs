@@ -57,10 +57,8 @@ else
 ((C_Fun)F_Construct.Obj).F_All_expr.Add_obj_hard(((C_Var)X_c.Obj).F_Initial_);
 }
 //L377:[3.12^AL1_to_CPP.tmp]
-((C_Var)X_c.Obj.write).F_Bool_c=((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Bool_c;
-((C_Var)X_c.Obj.write).F_Int_c=((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Int_c;
-((C_Var)X_c.Obj.write).F_Real_c=((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Real_c;
-((C_Var)X_c.Obj.write).F_Str_c=((C_Var)((C_Expr)((C_Var)X_c.Obj).F_Initial_.Obj).F_Var_arg.Obj).F_Str_c;
+C_Var c_var=(C_Var)X_c.Obj.write;
+M_const_expr_value(c_var.F_Initial_,ref c_var.F_Bool_c,ref c_var.F_Int_c,ref c_var.F_Real_c,ref c_var.F_Str_c);
 }
 finally {//L370:[3.12^AL1_to_CPP.tmp]
 ((C_Parser)F_Parse.Obj.write).F_Source[((C_Parser)F_Parse.Obj.write).F_Line]=temp11;}
@@ -73,6 +71,39 @@ finally {//L370:[3.12^AL1_to_CPP.tmp]
 }
 
 } // M_calculate_1_const
+
+// The value of a constant expression: a literal or a named constant, a negation (- or !), INT to
+// REAL, or the arithmetic of such operands. A value of kind INT, ENUM or BYTE is also given as
+// REAL, so that it mixes with REAL operands.
+public static void M_const_expr_value(Ref_obj X_E,ref bool X_B,ref int X_I,ref double X_R,ref string X_S)
+{
+C_Expr e=(C_Expr)X_E.Obj;
+bool b2=false;int i2=0;double r2=0;string s2="";
+if(new FixAInt(new int[]{1,12,14,15}).Contains(e.F_Operation))
+{
+M_const_expr_value(e.F_Arg1_,ref X_B,ref X_I,ref X_R,ref X_S);
+}
+else
+{
+C_Var v=(C_Var)e.F_Var_arg.Obj;
+X_B=v.F_Bool_c;X_I=v.F_Int_c;X_R=v.F_Real_c;X_S=v.F_Str_c;
+}
+if(e.F_Operation==14){X_B=!X_B;}
+if(e.F_Operation==15){X_I=-X_I;X_R=-X_R;}
+if(e.F_Operation==1)
+{
+M_const_expr_value(e.F_Arg2_,ref b2,ref i2,ref r2,ref s2);
+switch(e.F_Sign)
+{
+case 0: X_I+=i2;X_R+=r2;break;
+case 1: X_I-=i2;X_R-=r2;break;
+case 2: X_I*=i2;X_R*=r2;break;
+case 3: X_I=AL4.AL4_system.Safe_div_int(X_I,i2);X_R=AL4.AL4_system.Safe_div(X_R,r2);break;
+case 4: X_I=AL4.AL4_system.Safe_rest(X_I,i2);break;
+}
+}
+if(new FixAInt(new int[]{1,4,6}).Contains(((C_Type)e.M_Type_expr().Obj).F_Kind)){X_R=X_I;}
+}
 
 public virtual void M_Check_surnamed_enums()
 {//L386:[3.2^AL1_to_CPP.tmp]
