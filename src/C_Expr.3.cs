@@ -250,9 +250,9 @@ namespace AL4_project
 							}
 						case (4):
 							{
-								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Count.Obj.Assign_hard(fun);
-								// INDEX reuses the Count system function, but its argument must be
-								// a loop variable, read through F_Var_arg, rather than an array.
+								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index.Obj.Assign_hard(fun);
+								// INDEX takes the Index system function, as the dot form does; its
+								// argument must be a loop variable, read through F_Var_arg.
 								ok = (ok && (((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_Is_loop)); break;
 							}
 						case (5):

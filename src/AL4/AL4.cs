@@ -93,6 +93,9 @@ public static string Str( int x )
     return x.ToString();
 }
 
+/// <summary>The value in hexadecimal, padded with zeros to at least Digits digits: 255, 4 gives 00FF.</summary>
+public static string StrHex16( int x, int Digits ) { return x.ToString( "X" + Digits ); }
+
 /// <summary>
 /// The decimal comma some cultures produce is turned into a point, so 1,5 and 1.5 both print as
 /// "1.5".
@@ -162,7 +165,7 @@ public static int EnumAsInt( byte X )
 /// </summary>
 public static int CompareSubstrWithStr( string S, int From, int To, string T )
 {
-    return String.CompareOrdinal( Substring( S, From, To ), T );
+    return Substring( S, From, To ).CompareTo( T );
 }
 
 /// <summary>
@@ -170,7 +173,7 @@ public static int CompareSubstrWithStr( string S, int From, int To, string T )
 /// </summary>
 public static int CompareSubstrings( string X, string Y, int F1, int L1, int F2, int L2 )
 {
-    return String.CompareOrdinal( Substring( X, F1, L1 ), Substring( Y, F2, L2 ) );
+    return Substring( X, F1, L1 ).CompareTo( Substring( Y, F2, L2 ) );
 }
 
 /// <summary>
@@ -203,13 +206,13 @@ public static int ShiftRight( int i, int n )
 
 public static int RotateLeft( int i, int n )
 {
-    return (i << n) | (i >> (32-n));
+    return (i << n) | (int)((uint)i >> (32-n));
 }
 
 
 public static int RotateRight( int i, int n )
 {
-    return (i >> n) | (i << (32-n));
+    return (int)((uint)i >> n) | (i << (32-n));
 }
 
 
@@ -1027,23 +1030,24 @@ public static void set_obj( this ArrayObjWeak A, int i, Ref_obj X ) { if ( i < 0
 public static void set_obj( this FixAObj A, int i, Ref_obj X ) { set_obj( (ArrayObjHard)A, i, X ); }
 
 /// <summary>Adds N items of the type's empty value.</summary>
-public static void Allocate<T>( this List<T> A, int N )
+public static void Allocate<T>( this ArrayOf<T> A, int N )
 {
     T Empty = A is DynAStr ? (T)(object)"" : A is DynAObj ? (T)(object)( (DynAObj)(object)A ).none_obj : default( T );
     for ( int i = 0; i < N; i ++ )
-        A.Add( Empty );
+        ( (List<T>)A ).Add( Empty );
 }
 
 /// <summary>Deletes the items From to To; the range is cut to the items there are.</summary>
-public static void Delete_range<T>( this List<T> A, int From, int To )
+public static void Delete_range<T>( this ArrayOf<T> A, int From, int To )
 {
     From = Math.Max( From, 0 );
     To = Math.Min( To, A.Count - 1 );
     if ( To >= From )
-        A.RemoveRange( From, To - From + 1 );
+        ( (List<T>)A ).RemoveRange( From, To - From + 1 );
 }
 
-public static void Swap<T>( this List<T> A, int I, int J )
+/// <summary>Swaps two items of a dynamic or a fixed array.</summary>
+public static void Swap<T>( this ArrayOf<T> A, int I, int J )
 {
     if ( I < 0 || J < 0 || I >= A.Count || J >= A.Count )
         return;
@@ -1054,10 +1058,28 @@ public static void Swap<T>( this List<T> A, int I, int J )
 }
 
 /// <summary>Assigning NONE to an array empties it.</summary>
-public static void Nullify<T>( this List<T> A )
+public static void Nullify<T>( this ArrayOf<T> A )
 {
-    A.Clear();
+    ( (List<T>)A ).Clear();
 }
+
+/// <summary>
+/// The changes and the search on an array parameter: the argument is the caller's DynA list, an
+/// object list counting its links as its own Add, Insert, Delete and Remove do.
+/// </summary>
+public static void Add<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Add( X ); }
+public static void Insert<T>( this ArrayOf<T> A, int i, T X ) { ( (List<T>)A ).Insert( i, X ); }
+public static void Delete<T>( this ArrayOf<T> A, int i ) { ( (List<T>)A ).RemoveAt( i ); }
+public static void Remove<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Remove( X ); }
+public static int IndexOf<T>( this ArrayOf<T> A, T X ) { for ( int i = 0; i < A.Count; i ++ ) if ( Equals( A[i], X ) ) return i; return -1; }
+public static void Add( this ArrayObjHard A, Ref_obj X ) { ( (DynAObjHard)A ).Add( X ); }
+public static void Insert( this ArrayObjHard A, int i, Ref_obj X ) { ( (DynAObjHard)A ).Insert( i, X ); }
+public static void Delete( this ArrayObjHard A, int i ) { ( (DynAObjHard)A ).Delete( i ); }
+public static void Remove( this ArrayObjHard A, Ref_obj X ) { ( (DynAObjHard)A ).Remove( X ); }
+public static void Add( this ArrayObjWeak A, Ref_obj X ) { ( (DynAObjWeak)A ).Add( X ); }
+public static void Insert( this ArrayObjWeak A, int i, Ref_obj X ) { ( (DynAObjWeak)A ).Insert( i, X ); }
+public static void Delete( this ArrayObjWeak A, int i ) { ( (DynAObjWeak)A ).Delete( i ); }
+public static void Remove( this ArrayObjWeak A, Ref_obj X ) { ( (DynAObjWeak)A ).Remove( X ); }
 }
 
 public class DynAInt : List<int>, ArrayInt
@@ -1192,14 +1214,15 @@ public List<byte> BaseList = new List<byte>();
 
 /// <summary>
 /// The types of array parameters: the argument is a DynA or a FixA array of the kind, which the
-/// function reads with Count and get_<kind>(i).
+/// function reads with Count and get_<kind>(i) and finds in and changes through Array_access.
 /// </summary>
-public interface ArrayByte { int Count { get; } byte this[int index] { get; set; } }
-public interface ArrayInt { int Count { get; } int this[int index] { get; set; } }
-public interface ArrayReal { int Count { get; } double this[int index] { get; set; } }
-public interface ArrayBool { int Count { get; } bool this[int index] { get; set; } }
-public interface ArrayStr { int Count { get; } string this[int index] { get; set; } }
-public interface ArrayObj { int Count { get; } Ref_obj this[int index] { get; set; } }
+public interface ArrayOf<T> { int Count { get; } T this[int index] { get; set; } }
+public interface ArrayByte : ArrayOf<byte> { }
+public interface ArrayInt : ArrayOf<int> { }
+public interface ArrayReal : ArrayOf<double> { }
+public interface ArrayBool : ArrayOf<bool> { }
+public interface ArrayStr : ArrayOf<string> { }
+public interface ArrayObj : ArrayOf<Ref_obj> { }
 public interface ArrayObjHard : ArrayObj { }
 public interface ArrayObjWeak : ArrayObj { }
 
@@ -1238,7 +1261,7 @@ public void Delete( int IndexAt )
 
 }
 
-public class DynARec<T> : List<T> where T:struct
+public class DynARec<T> : List<T>, ArrayOf<T> where T:struct
 {
 protected T none_rec;
 
