@@ -765,10 +765,10 @@ namespace AL4_project
 			   	((C_Parser)F_Parse.Obj).M_Skip_sp();
 
 			   	
-			   	// No assignment follows, so the chain is emitted as a statement of its own. A bare
-			   	// NONE produces no statement at all.
+			   	// No assignment follows (end of line, "==>", ";" or the "." that ends the function),
+			   	// so the chain is emitted as a statement of its own. A bare NONE produces no statement.
 			   	if (((C_Parser)F_Parse.Obj).M_End_of_line() || ((C_Parser)F_Parse.Obj).M_Next_symbol("==>") ||
-			   		((C_Parser)F_Parse.Obj).M_Next_symbol(";"))
+			   		((C_Parser)F_Parse.Obj).M_Next_symbol(";") || ((C_Parser)F_Parse.Obj).M_Next_char().Equals("."))
 			   	{
 				   	if (((C_Expr)e1.Obj).F_Var_arg == ((C_Compiler)compiler_v.Obj).F_NONE_c)
 				   	{

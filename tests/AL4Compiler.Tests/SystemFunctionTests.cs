@@ -73,7 +73,8 @@ public class SystemFunctionTests
                 << Flags_list[0].S " " bytes_list[].Count " " bytes_list[0] #NL .
             FUN Find_seven(INT Numbers_list[]) ==> INT:
                 Numbers_list[] << 5
-                RESULT = Numbers_list[].Find(7) .
+                RESULT = Numbers_list[].Find(7)
+                Numbers_list[].Delete(0) .
             FUN Make_ops ==> {Array_ops}, NEW:
                 RESULT = {Array_ops} .
             FUN Main|_program:
@@ -83,12 +84,12 @@ public class SystemFunctionTests
                 INT numbers_list[]
                 numbers_list[] << 6
                 numbers_list[] << 7
-                << Find_seven(numbers_list[]) " " numbers_list[2] #NL .
+                << Find_seven(numbers_list[]) " " numbers_list[1] #NL .
             END
             */
             """);
-        // Delete(0) leaves the second item; the caller's array is the one the parameter found in
-        // and appended to.
+        // Delete(0) leaves the second item; the caller's array is the one the parameter found in,
+        // appended to and deleted from (a call that ends its function with " .").
         Assert.Contains("2 1\r\n1 2.5 1 FALSE 1 4\r\n1 5\r\n", output);
     }
 }
