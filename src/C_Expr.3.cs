@@ -565,9 +565,9 @@ namespace AL4_project
 							((C_Parser)X_Parse.Obj).M_Wait(")");
 							type2 = ((C_Expr)arg2.Obj).M_Type_expr().Obj.Assign_hard(type2);
 							type3 = ((C_Expr)arg3.Obj).M_Type_expr().Obj.Assign_hard(type3);
-							// SWAP takes an array and two non-array indexes of kind 1 or 6. No
-							// system function is assigned, so F_Fun_ stays whatever fun holds, and
-							// the node is not added to F_All_expr, unlike the other calls.
+							// SWAP takes an array and two non-array indexes of kind 1 or 6, and the
+							// Swap system function, as the dot form does.
+							fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Swap.Obj.Assign_hard(fun);
 							ok = ((C_Expr)arg1.Obj).M_Is_array();
 							ok = ok && !(((C_Expr)arg2.Obj).M_Is_array());
 							ok = ok && !(((C_Expr)arg3.Obj).M_Is_array());
@@ -582,6 +582,7 @@ namespace AL4_project
 							((C_Expr)call.Obj.write).F_Items_.Add_obj_weak(arg1);
 							((C_Expr)call.Obj.write).F_Items_.Add_obj_weak(arg2);
 							((C_Expr)call.Obj.write).F_Items_.Add_obj_weak(arg3);
+							((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(call);
 						}
 					}
 				}

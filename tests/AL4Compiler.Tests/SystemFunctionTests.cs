@@ -13,7 +13,7 @@ public class SystemFunctionTests
     }
 
     [Fact]
-    public void Hex_index_rotations_and_substring_comparisons()
+    public void Hex_index_swap_rotations_and_substring_comparisons()
     {
         var output = Run("Sys_demo", """
             /*
@@ -23,6 +23,7 @@ public class SystemFunctionTests
                 STR names_list[]
                 names_list[] << "ann"
                 names_list[] << "bob"
+                SWAP(names_list[], 0, 1)
                 FOR name_item IN names_list[]:
                     << INDEX(name_item) ":" name_item " " ;
                 << #NL
@@ -37,9 +38,10 @@ public class SystemFunctionTests
             END
             */
             """);
-        // The part that wraps round is shifted without sign; a substring compares as the same
-        // text compares as a whole string.
-        Assert.Contains("00FF\r\n0:ann 1:bob \r\n-3 1 1073741824\r\nFALSE FALSE\r\n", output);
+        // The call forms INDEX() and SWAP() work as the dot forms do; the part that wraps round
+        // is shifted without sign; a substring compares as the same text compares as a whole
+        // string.
+        Assert.Contains("00FF\r\n0:bob 1:ann \r\n-3 1 1073741824\r\nFALSE FALSE\r\n", output);
     }
 
     [Fact]
