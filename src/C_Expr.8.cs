@@ -89,7 +89,7 @@ namespace AL4_project
 						V_Size = 
 						((C_Var)((C_Expr)V_E01.
 							Obj).F_Var_arg.
-							Obj).F_Size_value;
+							Obj).M_Provide_size_value();
 						
 						((C_Expr)X_Call.
 							Obj.write).F_Operation = 

@@ -235,6 +235,9 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 			}).Contains(F_Operation))
 			{
 				local_result = ((C_Var)F_Var_arg.Obj).F_Is_array && ((C_Var)F_Var_arg.Obj).F_Is_temp_fixed;
+			}else if(F_Operation==6)
+			{
+				local_result = M_Is_fixed();
 			}return local_result;
 		}
 		public virtual Ref_obj M_Type_expr()

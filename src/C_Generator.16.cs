@@ -52,7 +52,7 @@ namespace AL4_project
             {
               result = M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0]);
               result = result + ".Insert(" + M_gen_expr(((C_Expr)X_E.Obj).F_Items_[1]);
-              result = result + ", " + M_gen_expr(((C_Expr)X_E.Obj).F_Items_[2]) + ")";
+              result = result + ", " + M_gen_obj_expr(((C_Expr)X_E.Obj).F_Items_[2], ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).M_Type_expr()) + ")";
               break;
             }
             case 8: //new
@@ -84,13 +84,13 @@ namespace AL4_project
             case 9: //remove
             {
               result = M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0]);
-              result = result + ".Remove(" + M_gen_expr(((C_Expr)X_E.Obj).F_Items_[1]) + ")";
+              result = result + ".Remove(" + M_gen_obj_expr(((C_Expr)X_E.Obj).F_Items_[1], ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).M_Type_expr()) + ")";
               break;
             }
             case 11: //search
             {
               result = M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0]);
-              result = result + ".IndexOf(" + M_gen_expr(((C_Expr)X_E.Obj).F_Items_[1]) + ")";
+              result = result + ".IndexOf(" + M_gen_obj_expr(((C_Expr)X_E.Obj).F_Items_[1], ((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).M_Type_expr()) + ")";
               break;
             }
             case 1:  //index

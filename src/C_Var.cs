@@ -376,6 +376,9 @@ public class C_Var : AL4.AL4_object
           {
           cl = C_Type.NoneObj_C_Type.hard_link.Obj.Assign_hard(cl);
           cl = F_In_type_.Obj.Assign_hard(cl);
+          // A local array has no F_In_type_; its enumeration is found in its function's class.
+          if (AL4_system.Is_none (cl))
+            cl = ((C_Fun)(F_In_fun_.Obj)).M_Class().Obj.Assign_hard(cl);
           if (((C_Type)(cl.Obj)).F_Kind == 7)
             cl = ((C_Type)(((C_Type)(cl.Obj)).F_In_class_.Obj)).
                       Assign_hard (cl);

@@ -1072,6 +1072,9 @@ public static void Insert<T>( this ArrayOf<T> A, int i, T X ) { ( (List<T>)A ).I
 public static void Delete<T>( this ArrayOf<T> A, int i ) { ( (List<T>)A ).RemoveAt( i ); }
 public static void Remove<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Remove( X ); }
 public static int IndexOf<T>( this ArrayOf<T> A, T X ) { for ( int i = 0; i < A.Count; i ++ ) if ( Equals( A[i], X ) ) return i; return -1; }
+public static void Insert( this ArrayByte A, int i, byte X ) { ( (List<byte>)A ).Insert( i, X ); }
+public static void Remove( this ArrayByte A, byte X ) { ( (List<byte>)A ).Remove( X ); }
+public static int IndexOf( this ArrayByte A, byte X ) { return IndexOf<byte>( A, X ); }
 public static void Add( this ArrayObjHard A, Ref_obj X ) { ( (DynAObjHard)A ).Add( X ); }
 public static void Insert( this ArrayObjHard A, int i, Ref_obj X ) { ( (DynAObjHard)A ).Insert( i, X ); }
 public static void Delete( this ArrayObjHard A, int i ) { ( (DynAObjHard)A ).Delete( i ); }
@@ -1375,6 +1378,7 @@ public static FixAObj new_FixAObj( List<object> List_temps, DynAObj A, int From_
 /// leaves the list it shares.
 /// </summary>
 public void Clear() { if ( !Is_slice ) BaseList.Release_objects_hard(); Count_items = 0; }
+public void Dispose() { Clear(); }
 
 public Ref_obj this[int index] 
 {
