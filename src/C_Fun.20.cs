@@ -114,6 +114,11 @@ namespace AL4_project {
 							}
 							for (V_i = 0, V_max_i = ((C_Expr)(V_expr_call.Obj)).F_Items_.Count; V_i < V_max_i; V_i++) {
 								V_actual = ((C_Expr)(V_expr_call.Obj)).F_Items_[V_i].Obj.Assign_hard(V_actual);
+								// A NONE argument has no class to be generated as in the body
+								// (compared, its field read), so such a call is not inlined.
+								if (((C_Expr)(V_actual.Obj)).F_Var_arg == ((C_Compiler)(V_comp.Obj)).F_NONE_c) {
+									return V_done;
+								}
 								// Non-array arguments with operation 5, 7 or 11 are copied as they
 								// are. Other non-array arguments for which
 								// M_has_fields_not_objects is true are evaluated once into a new
