@@ -63,9 +63,10 @@ namespace AL4_project {
 						} else {
 							R_out += "hard";
 						}
-						// Sources that are calls to functions with modifier 1 use the _noincref
+						// A call hands its RESULT's reference on (as the set_obj path above takes
+						// it), so a hard destination and any NEW function take the _noincref
 						// variant, which does not add a reference.
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[1]) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && (((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[1] || !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak())) {
 							R_out += "_noincref";
 						}
 						bool LC_isleft_saved = F_is_left_side;
