@@ -1,0 +1,64 @@
+namespace AL4Compiler.Tests;
+
+/// <summary>
+/// Classes and objects: NONE passed to a function and objects returned by a method, built and
+/// run with /run.
+/// </summary>
+public class ObjectTests
+{
+    static string Run(params (string Name, string Text)[] files)
+    {
+        var dir = Compiler.Program(files);
+        return Compiler.Run(dir, [Compiler.Source(dir, files[0].Name), "/run", "/$REPORT_LEAKS"]).Out;
+    }
+
+    const string Item = """
+        /*
+        CLASS {Plain_item}, SAFE:
+        INT Item_value
+        END
+        */
+        """;
+
+    [Fact]
+    public void A_call_given_NONE_is_built()
+    {
+        var output = Run(("None_user.AL4", """
+            /*
+            CLASS {None_user}, SAFE:
+            IMPORT: {Plain_item}.
+            FUN Main|_program:
+                {Plain_item} temp_item = {Plain_item}
+                Check_item(NONE)
+                Check_item(temp_item) .
+            FUN Check_item({Plain_item} Some_item):
+                CASE Some_item == NONE ? << "none " ;
+                << Some_item.Item_value " " .
+            END
+            */
+            """), ("Plain_item.AL4", Item));
+        Assert.Contains("none 0 0 ", output);
+    }
+
+    [Fact]
+    public void An_object_returned_by_a_method_and_kept_in_a_variable_does_not_leak()
+    {
+        var output = Run(("Item_owner.AL4", """
+            /*
+            CLASS {Item_owner}, SAFE:
+            IMPORT: {Plain_item}.
+            {Plain_item} Owned_item
+            METHOD Get_item ==> {Plain_item}:
+                RESULT = Owned_item .
+            FUN Main|_program:
+                {Item_owner} temp_owner = {Item_owner}
+                temp_owner.Owned_item = {Plain_item}
+                {Plain_item} same_item = temp_owner.Get_item
+                << (same_item == temp_owner.Owned_item).S #NL .
+            END
+            */
+            """), ("Plain_item.AL4", Item));
+        Assert.Contains("TRUE\r\n", output);
+        Assert.Contains("There were not leaks detected", output);
+    }
+}
