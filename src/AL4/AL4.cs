@@ -111,8 +111,8 @@ public static string Str( bool x )
 }
 
 /// <summary>
-/// A leading '=' makes the result negative and a leading '+' is skipped; underscores are ignored as
-/// digit separators and the first other character ends parsing, so "=1_000x" gives -1000 and ""
+/// A leading '-' makes the result negative and a leading '+' is skipped; underscores are ignored as
+/// digit separators and the first other character ends parsing, so "-1_000x" gives -1000 and ""
 /// gives 0.
 /// </summary>
 public static int Int( string s )
@@ -124,7 +124,7 @@ public static int Int( string s )
         return v;
 
     int i = 0;
-    if ( s[i] == '=' )
+    if ( s[i] == '-' )
     {
         i ++;
         negative = true;
