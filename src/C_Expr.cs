@@ -501,7 +501,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 					v_x.Clear();v_int_items.Clear();((C_Parser)X_Parse.Obj).M_Skip_sp();
 					if((Convert.ToString('"')+"#").Contains(((C_Parser)X_Parse.Obj).M_Next_char()))
 					{
-						v_has_string = false; 
+						v_has_string = true; 
 					}
 					int v_save_pos=((C_Parser)X_Parse.Obj).F_Pos;
 					int v_last=((C_Parser)X_Parse.Obj).M_Last();
