@@ -73,8 +73,8 @@ finally {//L370:[3.12^AL1_to_CPP.tmp]
 } // M_calculate_1_const
 
 // The value of a constant expression: a literal or a named constant, a negation (- or !), INT to
-// REAL, or the arithmetic of such operands. A value of kind INT, ENUM or BYTE is also given as
-// REAL, so that it mixes with REAL operands.
+// REAL, the arithmetic of such operands, or the concatenation of its items. A value of kind INT,
+// ENUM or BYTE is also given as REAL, so that it mixes with REAL operands.
 public static void M_const_expr_value(Ref_obj X_E,ref bool X_B,ref int X_I,ref double X_R,ref string X_S)
 {
 C_Expr e=(C_Expr)X_E.Obj;
@@ -100,6 +100,7 @@ case 1: X_I-=i2;X_R-=r2;break;
 case 2: X_I*=i2;X_R*=r2;break;
 case 3: X_I=AL4.AL4_system.Safe_div_int(X_I,i2);X_R=AL4.AL4_system.Safe_div(X_R,r2);break;
 case 4: X_I=AL4.AL4_system.Safe_rest(X_I,i2);break;
+case 20: X_S="";for(int k=0;k<e.F_Items_.Count;k++){M_const_expr_value(e.F_Items_[k],ref b2,ref i2,ref r2,ref s2);X_S+=s2;}break;
 }
 }
 if(new FixAInt(new int[]{1,4,6}).Contains(((C_Type)e.M_Type_expr().Obj).F_Kind)){X_R=X_I;}
