@@ -421,9 +421,7 @@ namespace AL4_project {
 				Case_1 = "\a";
 				break;
 			case "DEL" :
-				// The named codes map as written here. Changing a mapping changes the meaning of
-				// existing source text.
-				Case_1 = "\u000C";
+				Case_1 = "\u007F";
 				break;
 			case "SP" :
 				Case_1 = " ";
