@@ -74,8 +74,8 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    if ( ((C_Expr)L_Wd.Obj).M_Is_array())
     { M_err("Can not append an array" );
     }
-   // The flag is forced on so that even object creations without attached assignments are hoisted
-   // into temporaries. The finally block restores the caller's value even when extraction throws.
+   // Object creations below the top level are hoisted into temporaries, flag or not. The
+   // finally block restores the caller's value even when extraction throws.
    bool save1=            F_extract_if_no_assignments;
    try
    { F_extract_if_no_assignments = true;
@@ -297,10 +297,10 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
    { L_Ei_ = ((C_Expr)X_E.Obj).F_Items_[L_I].Obj.Assign_hard(L_Ei_) ;
     M_extract_new_operations( L_Ei_ , X_Block , X_Level + 1 ) ;
    }
-  // A creation (operation 8) is hoisted only below the top level, and only when forced by the flag
-  // or when it carries assignments. For example, inside a call argument at level 2, "new" with one
-  // field assignment becomes _extr_new_N plus an assignment statement.
-  if ( ((C_Expr)X_E.Obj).F_Operation==8 &&  X_Level> 0 && ( F_extract_if_no_assignments ||  ((C_Expr)X_E.Obj).F_Assignments_.Count> 0) )
+  // A creation (operation 8) below the top level is hoisted, so that it is constructed and
+  // released as an assigned object is. For example, inside a call argument at level 2, "new" with
+  // one field assignment becomes _extr_new_N plus an assignment statement.
+  if ( ((C_Expr)X_E.Obj).F_Operation==8 &&  X_Level> 0 )
    { ((C_Compiler)M_comp(F_Parse).Obj.write).F_Count_extr= ((C_Compiler)M_comp(F_Parse).Obj).F_Count_extr+ 1; 
     L_Tn_ = C_Var.New().Obj.Assign_hard(L_Tn_) ;
     L_Tn_.Ref_dec_hard();((C_Var)L_Tn_.Obj.write).F_Line= 0; 

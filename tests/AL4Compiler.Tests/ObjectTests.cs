@@ -61,4 +61,24 @@ public class ObjectTests
         Assert.Contains("TRUE\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }
+
+    [Fact]
+    public void A_new_object_given_to_a_call_is_constructed_and_released()
+    {
+        var output = Run(("Made_box.AL4", """
+            /*
+            CLASS {Made_box}, SAFE:
+            INT value_field
+            CONSTRUCT:
+                value_field = 7 .
+            FUN Main|_program:
+                {Made_box} boxes_list[]
+                boxes_list[].Insert(0, {Made_box})
+                << boxes_list[0].value_field #NL .
+            END
+            */
+            """));
+        Assert.Contains("7\r\n", output);
+        Assert.Contains("There were not leaks detected", output);
+    }
 }
