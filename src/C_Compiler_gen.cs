@@ -312,7 +312,8 @@ namespace AL4_project
         public static string M_Absolute_path(string X_Path)
         {
             if (++CNT_M_Absolute_path == 0) { }
-            return (Path.GetFullPath(C_File_path.M_OS_path(X_Path)));
+            // An empty path (an option with no path after it) stays empty, so the option's own error reports it.
+            return X_Path.Equals("") ? "" : (Path.GetFullPath(C_File_path.M_OS_path(X_Path)));
         }
         public static double M_File_size_kbytes(string X_File_name)
         {
@@ -605,11 +606,9 @@ namespace AL4_project
                     // Shifts the value left one bit; overflow past 32 bits wraps silently because
                     // the code is not in a checked context.
                     X_Sign = X_Val * 2;
-                    // Two successive divisions by 0x10000 and 0x80000 divide by 2^35, so for any
-                    // 32-bit int the result is 0 and this term never feeds bits back. Example:
-                    // X_Val = 0x7FFFFFFF gives 0x7FFF, then 0.
-                    X_Excess = AL4.AL4_system.Safe_div_int(X_Val, 0x10000);
-                    X_Excess = AL4.AL4_system.Safe_div_int(X_Excess, 0x80000);
+                    // The bit shifted out at the top is fed back at the bottom (a rotation), so
+                    // every character of the source counts, not only the last 32.
+                    X_Excess = (int)((uint)X_Val >> 31);
                     // Each character code is XORed into the shifted value, so the hash depends on
                     // character order. Line breaks add nothing here; M_size_calc accounts for them
                     // separately.

@@ -312,7 +312,7 @@ F_tested_lines+=((C_Type)F_Base_.Obj).F_tested_lines;
 if(F_total>0) {
 C_Console.M_Console_color(M_color_depending_on_percentage(F_tested_lines,F_total));
 // This is the tested percentage, truncated. For example, 37 tested lines out of 50 gives 74.
-F_Tested_actually=AL4_system.Safe_div(F_tested_lines*100,F_total);
+F_Tested_actually=AL4_system.Safe_div_int(F_tested_lines*100,F_total);
 {
 // Results more than 5 points below the proclaimed percentage are flagged. If 80 is proclaimed, 74
 // is flagged and 76 is not.
