@@ -408,7 +408,7 @@ string T = "";
                ((C_Var)(Field.Obj.write)).F_Size_value = M_calculate_size_value(((C_Var)(Field.Obj)).F_Size_n);
             }
             T = M_array_type(((C_Var)(Field.Obj)).F_Type_);
-            X_Out.Add(X_Prefix+((C_Var)(Field.Obj)).M_Final_name()+" = new FixA"+T+M_clamp_array(Field)+"("+AL4_system.Str(((C_Var)(Field.Obj)).F_Size_value)+");");
+            X_Out.Add(X_Prefix+((C_Var)(Field.Obj)).M_Final_name()+" = new FixA"+T+M_clamp_array(Field)+"("+(T.Equals("Obj") ? M_gen_none_val(((C_Var)(Field.Obj)).F_Type_)+", " : "")+AL4_system.Str(((C_Var)(Field.Obj)).F_Size_value)+");");
          } else if (((C_Var)(Field.Obj)).F_Is_array) {
             T = M_array_type(((C_Var)(Field.Obj)).F_Type_);
             int[] Object_kinds = new int[] {C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE};
