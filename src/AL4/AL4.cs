@@ -1411,6 +1411,7 @@ public int IndexOf( Ref_obj Obj )
 }
 
 public bool Contains( Ref_obj Obj ) { return IndexOf( Obj ) >= 0; }
+public FixAObj Clone_array() { DynAObjHard R = new DynAObjHard( none_obj ); for ( int i = 0; i < Count_items; i ++ ) R.Add( this[i] ); return new FixAObj( R, 0, R.Count - 1 ); }
 /// <summary>The items of a fixed structure array are cloned into a list of the clone's own.</summary>
 public FixAObj Clone_struct_array() { DynAObjHard R = new DynAObjHard( none_obj ); for ( int i = 0; i < Count_items; i ++ ) R.Add( ( (Structure_any)this[i].Obj ).Clone() ); return new FixAObj( R, 0, R.Count - 1 ); }
 }
