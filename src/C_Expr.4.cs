@@ -158,12 +158,12 @@ namespace AL4_project
 				}
 				return Result;
 			}
-			(Classes = ((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(Classes)).Ref_dec_hard();
+			Classes = ((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(Classes);
 			AL4_temp_4 = ((C_Type)Classes.Obj).F_Enums_.Count;
 			AL4_temp = 0;
 			for(; AL4_temp < AL4_temp_4;AL4_temp++)
 			{
-				(T = ((C_Type)Classes.Obj).F_Enums_[AL4_temp].Obj.Assign_hard(T)).Ref_dec_hard();
+				T = ((C_Type)Classes.Obj).F_Enums_[AL4_temp].Obj.Assign_hard(T);
 				(Result = M_search_enum_item(Name, T).Obj.Assign_hard(Result)).Ref_dec_hard();
 				// The class's own enums win over imports; the first match returns.
 				if(!AL4_system.Is_none(Result))
@@ -190,7 +190,7 @@ namespace AL4_project
 				// F_Import_.Count map into F_Test_import_.
 				if(AL4_temp < ((C_Type)Classes.Obj).F_Import_.Count)
 				{
-					(Imp = ((C_Type)Classes.Obj).F_Import_[AL4_temp].Obj.Assign_hard(Imp)).Ref_dec_hard();
+					Imp = ((C_Type)Classes.Obj).F_Import_[AL4_temp].Obj.Assign_hard(Imp);
 				}
 				else
 				{
@@ -200,13 +200,13 @@ namespace AL4_project
 					{
 						break;
 					}
-					(Imp = ((C_Type)Classes.Obj).F_Test_import_[AL4_temp - ((C_Type)Classes.Obj).F_Import_.Count].Obj.Assign_hard(Imp)).Ref_dec_hard();
+					Imp = ((C_Type)Classes.Obj).F_Test_import_[AL4_temp - ((C_Type)Classes.Obj).F_Import_.Count].Obj.Assign_hard(Imp);
 				}
 				AL4_temp_8 = ((C_Type)Imp.Obj).F_Enums_.Count;
 				AL4_temp_4 = 0;
 				for(; AL4_temp_4 < AL4_temp_8;AL4_temp_4++)
 				{
-					(T = ((C_Type)Imp.Obj).F_Enums_[AL4_temp_4].Obj.Assign_hard(T)).Ref_dec_hard();
+					T = ((C_Type)Imp.Obj).F_Enums_[AL4_temp_4].Obj.Assign_hard(T);
 					(Result = M_search_enum_item(Name, T).Obj.Assign_hard(Result)).Ref_dec_hard();
 					if(!AL4_system.Is_none(Result))
 					{
@@ -254,7 +254,7 @@ namespace AL4_project
 			Ref_obj Imp = C_Type.NoneObj_C_Type.hard_link;
 			Ref_obj T = C_Type.NoneObj_C_Type.hard_link;
 			try{
-			(Classes = ((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(Classes)).Ref_dec_hard();
+			Classes = ((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(Classes);
 			int AL4_temp = 0;
 			int AL4_temp_2 = ((C_Type)Classes.Obj).F_Import_.Count + ((C_Type)Classes.Obj).F_Test_import_.Count - 1;
 			I = AL4_temp;
@@ -262,7 +262,7 @@ namespace AL4_project
 			{
 				if(I < ((C_Type)Classes.Obj).F_Import_.Count)
 				{
-					(Imp = ((C_Type)Classes.Obj).F_Import_[I].Obj.Assign_hard(Imp)).Ref_dec_hard();
+					Imp = ((C_Type)Classes.Obj).F_Import_[I].Obj.Assign_hard(Imp);
 				}
 				else
 				{
@@ -270,11 +270,11 @@ namespace AL4_project
 					{
 						break;
 					}
-					(Imp = ((C_Type)Classes.Obj).F_Test_import_[I - ((C_Type)Classes.Obj).F_Import_.Count].Obj.Assign_hard(Imp)).Ref_dec_hard();
+					Imp = ((C_Type)Classes.Obj).F_Test_import_[I - ((C_Type)Classes.Obj).F_Import_.Count].Obj.Assign_hard(Imp);
 				}
 				for(int AL4_temp_3 = ((C_Type)Imp.Obj).F_Enums_.Count, J = 0; J < AL4_temp_3;J++)
 				{
-					(T = ((C_Type)Imp.Obj).F_Enums_[J].Obj.Assign_hard(T)).Ref_dec_hard();
+					T = ((C_Type)Imp.Obj).F_Enums_[J].Obj.Assign_hard(T);
 					if(!AL4_system.Is_none(M_search_enum_item(X_Name, T)))
 					{
 						Result = Result + ((C_Type)Imp.Obj).F_Names[0] + ", ";
