@@ -426,7 +426,7 @@ namespace AL4_project	{
         ((statement.Obj as C_Assign)!).M__Construct();
         // A read-only field of a class that the current class does not descend from can only be
         // pushed through its setter. Without a setter this is an error.
-        if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.VAR && !((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Is_descend((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_In_type_), M_comp(this.F_Parse)) && (((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Modifier)![C_Var.E_var_mod.READ]) {
+        if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.FIELD && !((M_comp(this.F_Parse).Obj as C_Compiler)!.F_Current_class.Obj as C_Type)!.M_Is_descend((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_In_type_), M_comp(this.F_Parse)) && (((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Modifier)![C_Var.E_var_mod.READ]) {
           if (AL4_system.Is_none((((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.F_Setter_method_))) {
             ((this.F_Parse!.Obj as C_Parser)!).M_Err("Assigning value to a read only field which has no setter: " + ((target.Obj as C_Expr)!.F_Var_arg.Obj as C_Var)!.M_Whole_name());
           } else {
@@ -452,8 +452,8 @@ namespace AL4_project	{
         }
       }
     } else {
-      // Any other target must be a constant, a variable or an array element read.
-      if (!new FixAInt(new int[]{C_Expr.E_operation.CONST, C_Expr.E_operation.VAR, C_Expr.E_operation.INDEX}).Contains((target.Obj as C_Expr)!.F_Operation)) {
+      // Any other target must be a constant, a variable, a field or an array element read.
+      if (!new FixAInt(new int[]{C_Expr.E_operation.CONST, C_Expr.E_operation.VAR, C_Expr.E_operation.FIELD, C_Expr.E_operation.INDEX}).Contains((target.Obj as C_Expr)!.F_Operation)) {
         ((this.F_Parse!.Obj as C_Parser)!).M_Err("PUSHed value is not a variable or a method call");
       }
       if (new FixAInt(new int[]{C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}).Contains(((target.Obj as C_Expr)!.M_Type_expr().Obj as C_Type)!.F_Kind)) {
@@ -490,6 +490,7 @@ namespace AL4_project	{
           ((current_class.Obj.write as C_Type)!).F_Used_imports_!.Add_obj_weak((((statement.Obj as C_Assign)!.F_Dest.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.M_Class());
         }
         ((statement.Obj.write as C_Assign)!).F_Source = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((statement.Obj as C_Assign)!.F_Source));
+        if (!this.F_Use_functions_!.Contains((((statement.Obj as C_Assign)!.F_Dest.Obj as C_Expr)!.F_Fun_))) this.F_Use_functions_!.Add_obj_weak((((statement.Obj as C_Assign)!.F_Dest.Obj as C_Expr)!.F_Fun_));
       }
     }
     X_Block!.Add_obj_hard(statement);

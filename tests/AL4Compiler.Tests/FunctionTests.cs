@@ -1,0 +1,27 @@
+namespace AL4Compiler.Tests;
+
+/// <summary>
+/// Statements of functions and methods, built and run with /run.
+/// </summary>
+public class FunctionTests
+{
+    [Fact]
+    public void A_field_is_pushed_and_restored_after_the_block()
+    {
+        var dir = Compiler.Program(("Push_field.AL4", """
+            /*
+            CLASS {Push_field}, BAD:
+            INT Level_field
+            FUN Main|_program:
+                {Push_field} temp_obj = {Push_field}
+                temp_obj.Level_field = 1
+                PUSH temp_obj.Level_field = 5:
+                    << "in " temp_obj.Level_field #NL ;
+                << "after " temp_obj.Level_field #NL .
+            END
+            */
+            """));
+        var output = Compiler.Run(dir, [Compiler.Source(dir, "Push_field.AL4"), "/run"]).Out;
+        Assert.Contains("in 5\r\nafter 1\r\n", output);
+    }
+}
