@@ -781,6 +781,10 @@ namespace AL4_project {
 							)) {
 								M_Ident();
 							}
+							else {
+								M_Ident();
+								M_Symbol("}");
+							}
 							bFni3 = M_Symbol(",");
 						}
 					}

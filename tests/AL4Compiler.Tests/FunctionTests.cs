@@ -24,4 +24,25 @@ public class FunctionTests
         var output = Compiler.Run(dir, [Compiler.Source(dir, "Push_field.AL4"), "/run"]).Out;
         Assert.Contains("in 5\r\nafter 1\r\n", output);
     }
+
+    [Fact]
+    public void A_parameter_overloaded_by_types_may_list_a_class_first()
+    {
+        var dir = Compiler.Program(("Over_first.AL4", """
+            /*
+            CLASS {Over_first}, BAD:
+            FUN Main|_program:
+                {Over_first} temp_obj = {Over_first}
+                Show_value(temp_obj)
+                Show_value(5) .
+            FUN Show_value({{Over_first},INT} Some_value):
+                CASE ? {{1/{Over_first}}}: << "obj "
+                {{2/INT}}: << "int " ;
+                .
+            END
+            */
+            """));
+        var output = Compiler.Run(dir, [Compiler.Source(dir, "Over_first.AL4"), "/run"]).Out;
+        Assert.Contains("obj int ", output);
+    }
 }
