@@ -338,7 +338,9 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
     ((C_Expr)X_E.Obj.write).F_Operation= 5; 
     ((C_Expr)X_E.Obj.write).F_Var_arg=L_Tn_.Obj.Assign_hard(((C_Expr)X_E.Obj.write).F_Var_arg); 
    }
-  else if (new AL4.FixAInt(new Int32[]{2, 4, 3, }).Contains(((C_Expr)X_E.Obj).F_Operation) && X_Level> 0 && ((C_Type)((C_Var)((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == 7 )
+  // A call below the top level that returns an object or a structure is kept in _extr_tmp_N,
+  // which releases the reference the call hands on when the function ends.
+  else if (new AL4.FixAInt(new Int32[]{2, 4, 3, }).Contains(((C_Expr)X_E.Obj).F_Operation) && X_Level> 0 && new AL4.FixAInt(new Int32[]{5, 7, }).Contains(((C_Type)((C_Var)((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Result.Obj).F_Type_.Obj).F_Kind) )
    { ((C_Compiler)M_comp(F_Parse).Obj.write).F_Count_extr= ((C_Compiler)M_comp(F_Parse).Obj).F_Count_extr+ 1; 
     L_Tn_ = C_Var.New().Obj.Assign_hard(L_Tn_) ;
     L_Tn_.Ref_dec_hard();((C_Var)L_Tn_.Obj.write).F_Line= 0; 

@@ -41,7 +41,7 @@ public class ObjectTests
     }
 
     [Fact]
-    public void An_object_returned_by_a_method_and_kept_in_a_variable_does_not_leak()
+    public void An_object_returned_by_a_method_kept_in_a_variable_or_read_does_not_leak()
     {
         var output = Run(("Item_owner.AL4", """
             /*
@@ -54,11 +54,12 @@ public class ObjectTests
                 {Item_owner} temp_owner = {Item_owner}
                 temp_owner.Owned_item = {Plain_item}
                 {Plain_item} same_item = temp_owner.Get_item
-                << (same_item == temp_owner.Owned_item).S #NL .
+                << (same_item == temp_owner.Owned_item).S #NL
+                << temp_owner.Get_item.Item_value #NL .
             END
             */
             """), ("Plain_item.AL4", Item));
-        Assert.Contains("TRUE\r\n", output);
+        Assert.Contains("TRUE\r\n0\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }
 
