@@ -1515,9 +1515,9 @@ namespace AL4_project {
 			quot = false;
 			ch = false;
 			int Moment_1 = 0;
-			// A raw '' line is cut right after its closing ''. Text after it is dropped whether or
-			// not it is //.
-			if (C_String_functions.M_Starting(C_String_functions.M_Trim(str), "\'\'")) {
+			// A raw '' line (or @'' line) is cut right after its closing ''. Text after it is
+			// dropped whether or not it is //.
+			if (C_String_functions.M_Starting(C_String_functions.M_Trim(str), "\'\'") || C_String_functions.M_Starting(C_String_functions.M_Trim(str), "@\'\'")) {
 				start_pos = AL4.AL4_system.Find_str(str, "\'\'");
 				for (to_15 = ( start_pos + 2 ); to_15 <= (long)( str.Length - 1 ); to_15++) {
 					if (AL4.AL4_system.Single_symbol(str, to_15).Equals("\'") && AL4.AL4_system.Single_symbol(str, ( to_15 + 1 )).Equals("\'")
