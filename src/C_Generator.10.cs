@@ -298,7 +298,7 @@ namespace AL4_project
                         if ( ((C_Var)V_v.Obj).F_Is_fixed && ((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Kind == 4 )
                         {
                             
-                            V_init = V_init + AL4_system.Str(((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Items.Count);
+                            V_init = V_init + (((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 5 ? ", " : "") + AL4_system.Str(((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Items.Count);
                         }
 
                         else if ( ((C_Var)V_v.Obj).F_Is_fixed && !(new AL4.FixAInt(new int[] { 5, 7 })).Contains(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind) )

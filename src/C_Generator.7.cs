@@ -366,8 +366,13 @@ C_s0= CS_572;
                                 C_s += "Hard";
                             }
                         }
-                        // if
-                        if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed && AL4_system.Single_symbol( ( ( C_Var ) C_var_.Obj ).F_Size_n, 0 ).Equals( "{" ) )
+                        // A fixed array of objects or structures sized by an enumeration takes
+                        // the item count as its size and is built below as one of a literal size.
+                        if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed && AL4_system.Single_symbol( ( ( C_Var ) C_var_.Obj ).F_Size_n, 0 ).Equals( "{" ) && C_s.Equals( "Obj" ) )
+                        {
+                            ( ( C_Var ) C_var_.Obj.write ).F_Size_value = ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Size_type_.Obj ).F_Items.Count;
+                        }
+                        else if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed && AL4_system.Single_symbol( ( ( C_Var ) C_var_.Obj ).F_Size_n, 0 ).Equals( "{" ) )
                         {
                             CS_571 = new object[]{
                                 C_Result
@@ -449,7 +454,7 @@ C_Result= CS_574;
 var CS_575=string.Concat(CS_571);
 C_Result= CS_575;
 C_Result += 
-                                    F_spaces + "for (int k=0; k < " + ( ( C_Var ) C_var_.Obj ).F_Size_n + "; k++)"
+                                    F_spaces + "for (int k=0; k < " + AL4_system.Str( ( ( C_Var ) C_var_.Obj ).F_Size_value ) + "; k++)"
                                 +   F_spaces + "  " + C_name + ".Add(" 
                                             + ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Final_name + ".New());";
                             C_s0 = C_s0
