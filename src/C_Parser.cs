@@ -350,6 +350,8 @@ try
      if( _163_ok == false && _163_err_mes.Equals("") && _163_t2 != 3) _163_err_mes = ", concatenation with not string argument";
     break;
    }
+   // A call of a function without a result has the none type, whose kind reads as BOOL's.
+   _163_ok = _163_ok && !AL4_system.Is_none(((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg1_.Obj)).M_Type_expr()) && !AL4_system.Is_none(((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).M_Type_expr());
    if( _163_ok == false)
    {
     // The error is shown at the left operand's position so M_Next20 quotes that source text. The

@@ -11,6 +11,9 @@ namespace AL4_project {
 				bool L_Err = ((C_Compiler)(M_comp(X_Parse).Obj)).F_Suppress_err;
 				try {
 					((C_Compiler)(M_comp(X_Parse).Obj.write)).F_Suppress_err=true;
+					// A call of a function without a result has no value to convert: it is left
+					// as it is, for the concatenation check to refuse.
+					if (AL4_system.Is_none(((C_Expr)(X_E.Obj)).M_Type_expr())) return X_E;
 					// Suppress_err is forced on while candidate Str functions are searched, so a
 					// failed lookup is not reported; the finally block restores the saved flag
 					// even on early return or exception.
