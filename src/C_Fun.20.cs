@@ -119,12 +119,12 @@ namespace AL4_project {
 								if (((C_Expr)(V_actual.Obj)).F_Var_arg == ((C_Compiler)(V_comp.Obj)).F_NONE_c) {
 									return V_done;
 								}
-								// Non-array arguments with operation 5, 7 or 11 are copied as they
+								// Non-array arguments with operation 5 or 11 are copied as they
 								// are. Other non-array arguments for which
 								// M_has_fields_not_objects is true are evaluated once into a new
 								// temp_inline variable through an assignment placed in V_CODE, and
 								// the body then reads that variable. Everything else is copied.
-								if (!((C_Expr)(V_actual.Obj)).M_Is_array() && new AL4.FixAInt(new int[]{5, 7, 11}).Contains(((C_Expr)(V_actual.Obj)).F_Operation)) {
+								if (!((C_Expr)(V_actual.Obj)).M_Is_array() && new AL4.FixAInt(new int[]{5, 11}).Contains(((C_Expr)(V_actual.Obj)).F_Operation)) {
 									F_actual_p.Add_obj_hard(M_copy_expr(V_actual));
 								} else if (!((C_Expr)(V_actual.Obj)).M_Is_array() && M_has_fields_not_objects(V_actual)) {
 									(V_formal_var = C_Var.New().Obj.Assign_hard(V_formal_var)).Ref_dec_hard();
