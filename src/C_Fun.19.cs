@@ -661,8 +661,8 @@ public partial class C_Fun : AL4.AL4_object
       case 3:
       case 4:
          // A call is simple only when its function has modifier 3 set and modifier 2 clear, calls
-         // no natives, and every argument is simple itself.
-         R = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Calling_natives();
+         // no natives, has no side effects, and every argument is simple itself.
+         R = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Calling_natives() && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Has_side_effects();
          if (!R)
          {
             return R;
