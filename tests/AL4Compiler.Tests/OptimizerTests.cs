@@ -1,0 +1,51 @@
+namespace AL4Compiler.Tests;
+
+/// <summary>
+/// Rewrites of the optimizer leave what the program prints as it is without them.
+/// </summary>
+public class OptimizerTests
+{
+    [Fact]
+    public void An_inlined_fun_reads_the_field_value_passed_before_its_body_changes_it()
+    {
+        var dir = Compiler.Program(("Field_arg.AL4", """
+            /*
+            CLASS {Field_arg}, BAD:
+            INT Level_field
+            FUN Change_then_show({Field_arg} Target_obj, INT Amount_val):
+                Target_obj.Level_field = 100
+                << Amount_val " " Target_obj.Level_field #NL .
+            FUN Main|_program:
+                {Field_arg} temp_some = {Field_arg}
+                temp_some.Level_field = 7
+                Change_then_show(temp_some, temp_some.Level_field) .
+            END
+            */
+            """));
+        var output = Compiler.Run(dir, [Compiler.Source(dir, "Field_arg.AL4"), "/run"]).Out;
+        Assert.Contains("7 100\r\n", output);
+    }
+
+    [Fact]
+    public void A_dead_store_of_a_fun_that_changes_a_field_still_calls_it()
+    {
+        var dir = Compiler.Program(("Dead_store.AL4", """
+            /*
+            CLASS {Dead_store}, BAD:
+            INT Level_field
+            FUN Set_level({Dead_store} Target_obj, INT Amount_val) ==> INT:
+                Target_obj.Level_field = Amount_val
+                RESULT = Amount_val .
+            FUN Main|_program:
+                {Dead_store} temp_some = {Dead_store}
+                INT dead_val = 0
+                dead_val = Set_level(temp_some, 4)
+                dead_val = 5
+                << dead_val " " temp_some.Level_field #NL .
+            END
+            */
+            """));
+        var output = Compiler.Run(dir, [Compiler.Source(dir, "Dead_store.AL4"), "/run"]).Out;
+        Assert.Contains("5 4\r\n", output);
+    }
+}
