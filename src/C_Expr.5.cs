@@ -60,9 +60,9 @@ else{
 }
 // F_Deprecate text containing a space is shown as the reason. A single word is shown as the
 // replacement name, for example "use instead: New_fun".
-if(!((((C_Fun)X_F.Obj).F_Deprecate.Equals(@"")))&&(((C_Fun)X_F.Obj).F_Modifiers[(6)])){
+if(!((((C_Fun)X_F.Obj).F_Deprecate.Equals(@"")))&&(((C_Fun)X_F.Obj).F_Modifiers[(16)])){
  N=(@"Function "+((C_Fun)X_F.Obj).M_Whole_name());
-if(((C_Fun)X_F.Obj).F_Modifiers[(6)])
+if(((C_Fun)X_F.Obj).F_Modifiers[(16)])
 {
 if(((C_Fun)X_F.Obj).F_Deprecate.Contains(@" "))
 ((C_Parser)X_Parse.Obj).M_Err((N+(@" is abandoned: "+((C_Fun)X_F.Obj).F_Deprecate)));

@@ -691,7 +691,7 @@ if(CNT_M_gen_fun_call++==0){}
 		{
 		T_S=T_S+((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Final_name+"(";
 		}
-		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Param.Count>0)
+		if (((C_Expr)X_E.Obj).F_Items_.Count>0)
 		{
 		bool _F_is_left_side=F_is_left_side;
 		try

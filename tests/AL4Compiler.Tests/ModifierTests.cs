@@ -1,0 +1,77 @@
+namespace AL4Compiler.Tests;
+
+/// <summary>
+/// Function modifiers (PUSH/POP, STORE, ABANDONED), built and run with /run.
+/// </summary>
+public class ModifierTests
+{
+    static string Run(string name, string text)
+    {
+        var dir = Compiler.Program((name, text));
+        return Compiler.Run(dir, [Compiler.Source(dir, name), "/run"]).Out;
+    }
+
+    [Fact]
+    public void A_call_of_a_PUSH_method_is_undone_by_its_POP_method()
+    {
+        var output = Run("Push_call.AL4", """
+            /*
+            CLASS {Push_call}, BAD:
+            INT level_field
+            INT saved_field
+            METHOD Enter_level(INT New_level), PUSH:
+                saved_field = level_field
+                level_field = New_level .
+            METHOD Leave_level, POP(Enter_level):
+                level_field = saved_field .
+            FUN Main|_program:
+                {Push_call} temp_obj = {Push_call}
+                PUSH temp_obj.Enter_level(5):
+                    << "in " temp_obj.level_field #NL ;
+                << "after " temp_obj.level_field #NL .
+            END
+            */
+            """);
+        Assert.Contains("in 5\r\nafter 0\r\n", output);
+    }
+
+    [Fact]
+    public void A_STORE_method_without_parameters_gets_its_stored_value()
+    {
+        var output = Run("Store_call.AL4", """
+            /*
+            CLASS {Store_call}, BAD:
+            METHOD Next_number ==> INT, STORE(Counter_value = 10):
+                Counter_value = Counter_value + 1
+                RESULT = Counter_value .
+            METHOD Run_numbers:
+                FOR idx_value IN [1 TO 3]:
+                    << Next_number " " ;
+                .
+            FUN Main|_program:
+                {Store_call} temp_obj = {Store_call}
+                temp_obj.Run_numbers .
+            END
+            */
+            """);
+        Assert.Contains("11 12 13 ", output);
+    }
+
+    [Fact]
+    public void Calling_an_ABANDONED_function_is_an_error()
+    {
+        var output = Run("Gone_call.AL4", """
+            /*
+            CLASS {Gone_call}, BAD:
+            FUN Main|_program:
+                Gone_show .
+            FUN Gone_show, ABANDONED('New_show'):
+                << "gone" .
+            FUN New_show:
+                << "new" .
+            END
+            */
+            """);
+        Assert.Contains("ERROR {Gone_call} 4: Function Gone_show is abandoned, use instead: New_show", output);
+    }
+}
