@@ -439,9 +439,9 @@ namespace AL4_project	{
     } finally {
       this.F_Left_side = saved_left_side;
     }
-    // A call to a method marked PUSH is accepted as a PUSH target. Its paired pop
-    // method is counted as used and recorded once in both usage lists.
-    if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.FUN && (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Modifiers)![C_Fun.E_fun_mod.PUSH]) {
+    // A call to a method marked PUSH or SETTER is accepted as a PUSH target. The paired pop
+    // method of a PUSH method is counted as used and recorded once in both usage lists.
+    if ((target.Obj as C_Expr)!.F_Operation == C_Expr.E_operation.FUN && ((((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Modifiers)![C_Fun.E_fun_mod.PUSH] || (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Modifiers)![C_Fun.E_fun_mod.SETTER])) {
       if (!AL4_system.Is_none(((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_)) {
         ((((target.Obj.write as C_Expr)!.F_Fun_.Obj.write as C_Fun)!.F_Pop_method_.Obj.write as C_Fun)!).F_Usage_count = (((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_.Obj as C_Fun)!.F_Usage_count + 1;
         if (!((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Use_functions_!.Contains(((target.Obj as C_Expr)!.F_Fun_.Obj as C_Fun)!.F_Pop_method_)) {

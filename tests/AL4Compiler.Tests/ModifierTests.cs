@@ -12,13 +12,15 @@ public class ModifierTests
     }
 
     [Fact]
-    public void A_call_of_a_PUSH_method_is_undone_by_its_POP_method()
+    public void A_call_of_a_PUSH_method_or_a_setter_is_undone_after_the_block()
     {
         var output = Run("Push_call.AL4", """
             /*
             CLASS {Push_call}, BAD:
             INT level_field
             INT saved_field
+            METHOD Set_saved(INT New_saved), SETTER FOR saved_field:
+                saved_field = New_saved .
             METHOD Enter_level(INT New_level), PUSH:
                 saved_field = level_field
                 level_field = New_level .
@@ -28,11 +30,13 @@ public class ModifierTests
                 {Push_call} temp_obj = {Push_call}
                 PUSH temp_obj.Enter_level(5):
                     << "in " temp_obj.level_field #NL ;
-                << "after " temp_obj.level_field #NL .
+                PUSH temp_obj.Set_saved(7):
+                    << "set " temp_obj.saved_field #NL ;
+                << "after " temp_obj.level_field temp_obj.saved_field #NL .
             END
             */
             """);
-        Assert.Contains("in 5\r\nafter 0\r\n", output);
+        Assert.Contains("in 5\r\nset 7\r\nafter 00\r\n", output);
     }
 
     [Fact]
