@@ -218,7 +218,7 @@ public static int RotateRight( int i, int n )
 
 public static int Find_str( string S, string Pattern )
 {
-    int res = S.IndexOf( Pattern );
+    int res = S.IndexOf( Pattern, StringComparison.Ordinal );
     
     return res;
 }
@@ -258,7 +258,7 @@ public static int Safe_div_int( int X, int Y )
     if ( Y == 0 )
         return X > 0 ? Int32.MaxValue : Int32.MinValue;
 
-    return X / Y;
+    return (int)( (long)X / Y );
 }
 
 
@@ -270,7 +270,7 @@ public static int Safe_rest( int X, int Y )
     if ( Y == 0 )
         return X;
 
-    return X % Y;
+    return (int)( (long)X % Y );
 }
 
 public static void STOP( string message )
@@ -1069,7 +1069,7 @@ public static void Nullify<T>( this ArrayOf<T> A )
 /// </summary>
 public static void Add<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Add( X ); }
 public static void Insert<T>( this ArrayOf<T> A, int i, T X ) { ( (List<T>)A ).Insert( i, X ); }
-public static void Delete<T>( this ArrayOf<T> A, int i ) { ( (List<T>)A ).RemoveAt( i ); }
+public static void Delete<T>( this ArrayOf<T> A, int i ) { Delete_range( A, i, i ); }
 public static void Remove<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Remove( X ); }
 public static int IndexOf<T>( this ArrayOf<T> A, T X ) { for ( int i = 0; i < A.Count; i ++ ) if ( Equals( A[i], X ) ) return i; return -1; }
 public static void Insert( this ArrayByte A, int i, byte X ) { ( (List<byte>)A ).Insert( i, X ); }
@@ -1121,7 +1121,7 @@ public DynAInt Clone_array() { DynAInt R = new DynAInt(); R.AddRange( this ); re
 
 public void Delete( int IndexAt ) 
 { 
-    RemoveAt( IndexAt ); 
+    this.Delete_range( IndexAt, IndexAt ); 
 }
 }
 
@@ -1259,7 +1259,7 @@ public DynAStr Clone_array() { DynAStr R = new DynAStr(); R.AddRange( this ); re
 
 public void Delete( int IndexAt ) 
 { 
-    RemoveAt( IndexAt ); 
+    this.Delete_range( IndexAt, IndexAt ); 
 }
 
 }
