@@ -859,6 +859,8 @@ public class Ref_obj
 public AL4_object Obj;
 public int Count;
 public Ref_obj( AL4_object obj, int count ) { Obj = obj; Count = count; }
+/// <summary>A new object given an owner (x = {Class}, OWNED BY owner) as the generator writes it.</summary>
+public Ref_obj Owned_by( Ref_obj owner ) { Obj.Owned_by( owner ); return this; }
 /// <summary>The starting counts of a new object's links: 2 for the hard link, 1 for the weak one.</summary>
 public static class State { public const int H_unowned = 2, W_unowned = 1; }
 
