@@ -422,6 +422,7 @@ namespace AL4_project{
 	{
 	((C_Expr)copy.Obj.write).F_Array_=M_copy_expr(((C_Expr)X_Source.Obj).F_Array_).Obj.Assign_weak(((C_Expr)copy.Obj.write).F_Array_);
 	}
+	((C_Expr)copy.Obj.write).F_Owned_=M_copy_expr(((C_Expr)X_Source.Obj).F_Owned_).Obj.Assign_weak(((C_Expr)copy.Obj.write).F_Owned_);
 	((C_Expr)copy.Obj.write).F_Localize_n=((C_Expr)X_Source.Obj).F_Localize_n;
 	((C_Expr)copy.Obj.write).F_Localize_i=((C_Expr)X_Source.Obj).F_Localize_i;
 	if (!(AL4_system.Is_none(((C_Expr)X_Source.Obj).F_Arg1_)))
