@@ -1065,13 +1065,15 @@ public static void Nullify<T>( this ArrayOf<T> A )
 
 /// <summary>
 /// The changes and the search on an array parameter: the argument is the caller's DynA list, an
-/// object list counting its links as its own Add, Insert, Delete and Remove do.
+/// object list counting its links as its own Add, Insert, Delete, Remove and Clear do.
 /// </summary>
 public static void Add<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Add( X ); }
 public static void Insert<T>( this ArrayOf<T> A, int i, T X ) { ( (List<T>)A ).Insert( i, X ); }
 public static void Delete<T>( this ArrayOf<T> A, int i ) { Delete_range( A, i, i ); }
 public static void Remove<T>( this ArrayOf<T> A, T X ) { ( (List<T>)A ).Remove( X ); }
 public static int IndexOf<T>( this ArrayOf<T> A, T X ) { for ( int i = 0; i < A.Count; i ++ ) if ( Equals( A[i], X ) ) return i; return -1; }
+public static void Clear<T>( this ArrayOf<T> A ) { ( (List<T>)A ).Clear(); }
+public static void Add( this ArrayByte A, byte X ) { ( (List<byte>)A ).Add( X ); }
 public static void Insert( this ArrayByte A, int i, byte X ) { ( (List<byte>)A ).Insert( i, X ); }
 public static void Remove( this ArrayByte A, byte X ) { ( (List<byte>)A ).Remove( X ); }
 public static int IndexOf( this ArrayByte A, byte X ) { return IndexOf<byte>( A, X ); }
@@ -1079,10 +1081,12 @@ public static void Add( this ArrayObjHard A, Ref_obj X ) { ( (DynAObjHard)A ).Ad
 public static void Insert( this ArrayObjHard A, int i, Ref_obj X ) { ( (DynAObjHard)A ).Insert( i, X ); }
 public static void Delete( this ArrayObjHard A, int i ) { ( (DynAObjHard)A ).Delete( i ); }
 public static void Remove( this ArrayObjHard A, Ref_obj X ) { ( (DynAObjHard)A ).Remove( X ); }
+public static void Clear( this ArrayObjHard A ) { ( (DynAObjHard)A ).Clear(); }
 public static void Add( this ArrayObjWeak A, Ref_obj X ) { ( (DynAObjWeak)A ).Add( X ); }
 public static void Insert( this ArrayObjWeak A, int i, Ref_obj X ) { ( (DynAObjWeak)A ).Insert( i, X ); }
 public static void Delete( this ArrayObjWeak A, int i ) { ( (DynAObjWeak)A ).Delete( i ); }
 public static void Remove( this ArrayObjWeak A, Ref_obj X ) { ( (DynAObjWeak)A ).Remove( X ); }
+public static void Clear( this ArrayObjWeak A ) { ( (DynAObjWeak)A ).Clear(); }
 }
 
 public class DynAInt : List<int>, ArrayInt
