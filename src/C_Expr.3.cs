@@ -222,7 +222,7 @@ namespace AL4_project
 					((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(arg1);
 					((C_Parser)X_Parse.Obj).M_Wait(")");
 					// Default rule for every one-argument built-in: the argument must not be an
-					// array. COUNT and CLEAR replace it with the opposite rule; STR, INT and PREV
+					// array. COUNT and CLEAR replace it with the opposite rule; STR and INT
 					// keep it, and STR and INT report their own type errors through M_Err instead
 					// of failing the check.
 					ok = !(((C_Expr)arg1.Obj).M_Is_array());
@@ -318,9 +318,8 @@ namespace AL4_project
 							}
 						case (8):
 							{
-								// PREV does no type check beyond the non-array default, unlike
-								// NEXT, FIRST and LAST, which require an enum.
-								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Previous.Obj.Assign_hard(fun); break;
+								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Previous.Obj.Assign_hard(fun);
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (9):
 							{
