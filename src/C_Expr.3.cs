@@ -586,6 +586,11 @@ namespace AL4_project
 						}
 					}
 				}
+				// As in the dot form, a function on a dynamic array refuses a fixed one.
+				if ((!(AL4_system.Is_none(call)) && ok && !(((C_Var)((C_Fun)fun.Obj).F_Param[0].Obj).F_Is_fixed) && ((C_Expr)arg1.Obj).M_Is_fixed()))
+				{
+					((C_Parser)X_Parse.Obj).M_Err("Applying method intended for a dynamic array to the fixed array");
+				}
 				// A call node is built for every recognized name, but when its argument checks
 				// fail it is dropped and the parser position goes back to where the name's
 				// arguments began, so the caller sees no built-in call and can parse the text
