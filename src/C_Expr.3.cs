@@ -252,8 +252,9 @@ namespace AL4_project
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index.Obj.Assign_hard(fun);
 								// INDEX takes the Index system function, as the dot form does; its
-								// argument must be a loop variable, read through F_Var_arg.
-								ok = (ok && (((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_Is_loop)); break;
+								// argument must be the variable of a loop over an array, read
+								// through F_Var_arg.
+								ok = (ok && (((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_Is_loop) && !AL4_system.Is_none(((C_For)((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_For_.Obj).F_Array)); break;
 							}
 						case (5):
 							{

@@ -89,4 +89,22 @@ public class SystemFunctionSweepTests
         var output = Compiler.Run(dir, [Compiler.Source(dir, "Call_fixed.AL4"), "/run"]).Out;
         Assert.Contains("ERROR {Call_fixed} 6: Applying method intended for a dynamic array to the fixed array", output);
     }
+
+    [Fact]
+    public void Index_call_form_refuses_the_variable_of_a_loop_over_a_range()
+    {
+        var dir = Compiler.Program(("Index_range.AL4", """
+            /*
+            CLASS {Index_range}, SAFE:
+            FUN Main|_program:
+                FOR idx_val IN [5 TO 6]:
+                    << INDEX(idx_val) " " ;
+                << #NL .
+            END
+            */
+            """));
+        var output = Compiler.Run(dir, [Compiler.Source(dir, "Index_range.AL4"), "/run"]).Out;
+        Assert.Contains("ERROR {Index_range} 5: Name not defined: INDEX", output);
+        Assert.DoesNotContain("Project generation failed", output);
+    }
 }
