@@ -452,7 +452,7 @@ namespace AL4_project
 								((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_Is_deleting_obj = true;
 							}
 							// FIND, INSERT, ALLOCATE, DELETE and REMOVE take an array first; all
-							// other two-argument built-ins take a plain value of kind 1 or 6
+							// other two-argument built-ins take a plain value of kind 1, 4 or 6
 							// first. In every case the second argument must be a non-array of kind
 							// 1 or 6. FIND, INSERT and REMOVE then overwrite ok with their own
 							// checks.
@@ -460,7 +460,7 @@ namespace AL4_project
 						}
 						else
 						{
-							ok = !(((C_Expr)arg1.Obj).M_Is_array()) && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind));
+							ok = !(((C_Expr)arg1.Obj).M_Is_array()) && (new FixAInt(new Int32[] {1, 4, 6}).Contains(((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind));
 						}
 						ok = ok && !(((C_Expr)arg2.Obj).M_Is_array());
 						ok = ok && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind));
