@@ -222,7 +222,7 @@ namespace AL4_project
 					((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(arg1);
 					((C_Parser)X_Parse.Obj).M_Wait(")");
 					// Default rule for every one-argument built-in: the argument must not be an
-					// array. COUNT and CLEAR replace it with the opposite rule; STR, INT and PREV
+					// array. COUNT and CLEAR replace it with the opposite rule; STR and INT
 					// keep it, and STR and INT report their own type errors through M_Err instead
 					// of failing the check.
 					ok = !(((C_Expr)arg1.Obj).M_Is_array());
@@ -252,8 +252,9 @@ namespace AL4_project
 							{
 								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index.Obj.Assign_hard(fun);
 								// INDEX takes the Index system function, as the dot form does; its
-								// argument must be a loop variable, read through F_Var_arg.
-								ok = (ok && (((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_Is_loop)); break;
+								// argument must be the variable of a loop over an array, read
+								// through F_Var_arg.
+								ok = (ok && (((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_Is_loop) && !AL4_system.Is_none(((C_For)((C_Var)((C_Expr)arg1.Obj).F_Var_arg.Obj).F_For_.Obj).F_Array)); break;
 							}
 						case (5):
 							{
@@ -318,9 +319,8 @@ namespace AL4_project
 							}
 						case (8):
 							{
-								// PREV does no type check beyond the non-array default, unlike
-								// NEXT, FIRST and LAST, which require an enum.
-								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Previous.Obj.Assign_hard(fun); break;
+								fun = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Previous.Obj.Assign_hard(fun);
+								ok = (ok && (((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind) == ((int)C_Type.E_kind_type.ENUM)); break;
 							}
 						case (9):
 							{
@@ -452,14 +452,15 @@ namespace AL4_project
 								((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_Is_deleting_obj = true;
 							}
 							// FIND, INSERT, ALLOCATE, DELETE and REMOVE take an array first; all
-							// other two-argument built-ins take a plain value first. In every case
-							// the second argument must be a non-array of kind 1 or 6. FIND, INSERT
-							// and REMOVE then overwrite ok with their own checks.
+							// other two-argument built-ins take a plain value of kind 1, 4 or 6
+							// first. In every case the second argument must be a non-array of kind
+							// 1 or 6. FIND, INSERT and REMOVE then overwrite ok with their own
+							// checks.
 							ok = ((C_Expr)arg1.Obj).M_Is_array();
 						}
 						else
 						{
-							ok = !(((C_Expr)arg1.Obj).M_Is_array());
+							ok = !(((C_Expr)arg1.Obj).M_Is_array()) && (new FixAInt(new Int32[] {1, 4, 6}).Contains(((C_Type)((C_Expr)arg1.Obj).M_Type_expr().Obj).F_Kind));
 						}
 						ok = ok && !(((C_Expr)arg2.Obj).M_Is_array());
 						ok = ok && (new FixAInt(new Int32[] {1, 6}).Contains(((C_Type)((C_Expr)arg2.Obj).M_Type_expr().Obj).F_Kind));
@@ -585,6 +586,11 @@ namespace AL4_project
 							((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(call);
 						}
 					}
+				}
+				// As in the dot form, a function on a dynamic array refuses a fixed one.
+				if ((!(AL4_system.Is_none(call)) && ok && !(((C_Var)((C_Fun)fun.Obj).F_Param[0].Obj).F_Is_fixed) && ((C_Expr)arg1.Obj).M_Is_fixed()))
+				{
+					((C_Parser)X_Parse.Obj).M_Err("Applying method intended for a dynamic array to the fixed array");
 				}
 				// A call node is built for every recognized name, but when its argument checks
 				// fail it is dropped and the parser position goes back to where the name's
