@@ -297,7 +297,7 @@ public virtual void M_generate_project(string X_Exe)
                    
                   // ASSEMBLY-FILE-VERSION also contains ASSEMBLY-VERSION, so a file-version line
                   // is caught by the ASSEMBLY-VERSION branch before its own test is reached.
-                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TITLE",title); 
+                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TITLE",title.Replace("\\","\\\\").Replace("\"","\\\"")); 
                  }
                 else
                   if(F_o[F_o.Count-1].Contains("ASSEMBLY-DESCRIPTION"))
@@ -306,7 +306,7 @@ public virtual void M_generate_project(string X_Exe)
                         else
                           missing_options.Add("$Description"); 
                       
-                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-DESCRIPTION",description); 
+                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-DESCRIPTION",description.Replace("\\","\\\\").Replace("\"","\\\"")); 
                     }
                    else
                      if(F_o[F_o.Count-1].Contains("ASSEMBLY-CONFIGURATION"))
@@ -315,7 +315,7 @@ public virtual void M_generate_project(string X_Exe)
                            else
                              missing_options.Add("$Configuration"); 
                          
-                        F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-CONFIGURATION",configuration); 
+                        F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-CONFIGURATION",configuration.Replace("\\","\\\\").Replace("\"","\\\"")); 
                        }
                       else
                         if(F_o[F_o.Count-1].Contains("ASSEMBLY-COMPANY"))
@@ -324,7 +324,7 @@ public virtual void M_generate_project(string X_Exe)
                               else
                                 missing_options.Add("$Company"); 
                             
-                           F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COMPANY",company); 
+                           F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COMPANY",company.Replace("\\","\\\\").Replace("\"","\\\"")); 
                           }
                          else
                            if(F_o[F_o.Count-1].Contains("ASSEMBLY-PRODUCT"))
@@ -333,7 +333,7 @@ public virtual void M_generate_project(string X_Exe)
                                  else
                                    missing_options.Add("$ProductName"); 
                                
-                              F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-PRODUCT",product); 
+                              F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-PRODUCT",product.Replace("\\","\\\\").Replace("\"","\\\"")); 
                              }
                             else
                               if(F_o[F_o.Count-1].Contains("ASSEMBLY-COPYRIGHT"))
@@ -342,7 +342,7 @@ public virtual void M_generate_project(string X_Exe)
                                     else
                                       missing_options.Add("$Copyright"); 
                                   
-                                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COPYRIGHT",copyright); 
+                                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COPYRIGHT",copyright.Replace("\\","\\\\").Replace("\"","\\\"")); 
                                 }
                                else
                                  if(F_o[F_o.Count-1].Contains("ASSEMBLY-TRADEMARK"))
@@ -351,7 +351,7 @@ public virtual void M_generate_project(string X_Exe)
                                        else
                                          missing_options.Add("$Trademark"); 
                                      
-                                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TRADEMARK",trademark); 
+                                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TRADEMARK",trademark.Replace("\\","\\\\").Replace("\"","\\\"")); 
                                    }
                                   else
                                     if(F_o[F_o.Count-1].Contains("ASSEMBLY-VERSION"))
