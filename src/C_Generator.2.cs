@@ -152,7 +152,7 @@ public virtual void M_generate_project(string X_Exe)
                // The "." output path in the template is swapped for the destination folder, with a
                // trailing slash added.
                if(C_String_functions.M_Trim(F_o[F_o.Count-1]).Equals("<OutputPath>.</OutputPath>"))
-                  F_o[F_o.Count-1] = "<OutputPath>" +C_String_functions.M_Trailing_slash(((C_Compiler)F_Comp.Obj).F_Destination)+ "</OutputPath>"; 
+                  F_o[F_o.Count-1] = "<OutputPath>" +System.Security.SecurityElement.Escape(C_String_functions.M_Trailing_slash(((C_Compiler)F_Comp.Obj).F_Destination))+ "</OutputPath>"; 
               
                // Lines such as "FRAMEWORK4.5:<tag>" keep only the text after the first colon, and
                // only when the tag equals the chosen framework. For "FRAMEWORK4.5:<X>" the tag is
@@ -233,7 +233,7 @@ public virtual void M_generate_project(string X_Exe)
                      ((C_Compiler)F_Comp.Obj).M_Warning("Ambiguous COPY command for class file: "+file_name);
                   else
                     { compiled_files.Add(file_name);
-                      F_o.Add("   <Compile Include="+'"'+file_name+'"'+" />");
+                      F_o.Add("   <Compile Include="+'"'+System.Security.SecurityElement.Escape(file_name)+'"'+" />");
                     }
                  
                  }
