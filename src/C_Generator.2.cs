@@ -534,7 +534,7 @@ public virtual void M_generate_project(string X_Exe)
                                                   
                                                  else
                                                    if(F_LOGGING_METHODS&&C_String_functions.M_Starting(C_String_functions.M_Trim(line),"public static string LOG_METHODS_PATH;"))
-                                                     { line = C_String_functions.M_Replace(line,";"," = "+'"'+((C_Compiler)F_Comp.Obj).F_Defined_value[((C_Compiler)F_Comp.Obj).F_Defined_name.IndexOf("$LOG_METHODS")]+'"'+";"); 
+                                                     { line = C_String_functions.M_Replace(line,";"," = "+'"'+((C_Compiler)F_Comp.Obj).F_Defined_value[((C_Compiler)F_Comp.Obj).F_Defined_name.IndexOf("$LOG_METHODS")].Replace("\\","\\\\").Replace("\"","\\\"")+'"'+";"); 
                                                      }
                }
               F_o.Add(line); 
