@@ -6,16 +6,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class ArrayTests
 {
-    static string Run(string name, string source)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run"]).Out;
-    }
-
     [Fact]
     public void A_slice_of_a_fixed_structure_array_is_passed_to_a_fun()
     {
-        var output = Run("Point_slices", """
+        var output = Compiler.Run_program("Point_slices", """
             /*
             CLASS {Point_slices}, BAD:
             STRUCTURE {point_rec}:
@@ -43,7 +37,7 @@ public class ArrayTests
     [Fact]
     public void A_byte_array_parameter_takes_Insert_Remove_and_Find()
     {
-        var output = Run("Byte_params", """
+        var output = Compiler.Run_program("Byte_params", """
             /*
             CLASS {Byte_params}, BAD, BYTES:
             FUN Change_bytes(BYTE Bytes_list[]):
@@ -66,7 +60,7 @@ public class ArrayTests
     [Fact]
     public void None_is_inserted_found_and_removed_in_an_object_array()
     {
-        var output = Run("None_items", """
+        var output = Compiler.Run_program("None_items", """
             /*
             CLASS {None_items}, BAD:
             STRUCTURE {point_rec}:
@@ -88,7 +82,7 @@ public class ArrayTests
     [Fact]
     public void Count_of_a_slice_is_its_length()
     {
-        var output = Run("Slice_count", """
+        var output = Compiler.Run_program("Slice_count", """
             /*
             CLASS {Slice_count}, BAD:
             FUN Main|_program:
@@ -105,7 +99,7 @@ public class ArrayTests
     [Fact]
     public void Count_of_an_array_sized_by_an_enumeration_is_its_item_count()
     {
-        var output = Run("Enum_sizes", """
+        var output = Compiler.Run_program("Enum_sizes", """
             /*
             CLASS {Enum_sizes}, BAD:
             ENUM {colour}: 'RED_COLOUR', 'GREEN_COLOUR', 'BLUE_COLOUR' .

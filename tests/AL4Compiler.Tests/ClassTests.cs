@@ -6,12 +6,6 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class ClassTests
 {
-    static string Run(params (string Name, string Text)[] files)
-    {
-        var dir = Compiler.Program(files);
-        return Compiler.Run(dir, [Compiler.Source(dir, files[0].Name), "/run", "/$REPORT_LEAKS"]).Out;
-    }
-
     const string Leaf = """
         /*
         CLASS {Owned_leaf}, SAFE:
@@ -25,7 +19,7 @@ public class ClassTests
     [Fact]
     public void A_new_object_owned_by_THIS_is_built_and_dies_with_its_owner()
     {
-        var output = Run(("Leaf_owner.AL4", """
+        var output = Compiler.Run_files([("Leaf_owner.AL4", """
             /*
             CLASS {Leaf_owner}, SAFE:
             IMPORT: {Owned_leaf}.
@@ -41,7 +35,7 @@ public class ClassTests
                 Kept_leaf_.Leaf_name = Leaf_text .
             END
             */
-            """), ("Owned_leaf.AL4", Leaf));
+            """), ("Owned_leaf.AL4", Leaf)], "/$REPORT_LEAKS");
         Assert.Contains("kept a\r\ngone a\r\nend\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }
@@ -49,7 +43,7 @@ public class ClassTests
     [Fact]
     public void An_inlined_method_keeps_the_owner_of_the_object_it_makes()
     {
-        var output = Run(("Leaf_keeper.AL4", """
+        var output = Compiler.Run_files([("Leaf_keeper.AL4", """
             /*
             CLASS {Leaf_keeper}, SAFE:
             IMPORT: {Owned_leaf}.
@@ -67,7 +61,7 @@ public class ClassTests
                 RESULT = new_leaf .
             END
             */
-            """), ("Owned_leaf.AL4", Leaf));
+            """), ("Owned_leaf.AL4", Leaf)], "/$REPORT_LEAKS");
         // Made_leaf is inlined into CONSTRUCT; the leaf still belongs to the keeper.
         Assert.Contains("kept b\r\ngone b\r\nend\r\n", output);
         Assert.Contains("There were not leaks detected", output);

@@ -78,6 +78,20 @@ public static class Compiler
         return d;
     }
 
+    /// <summary>
+    /// Writes a program's files into a fresh folder and compiles the first one with /run and the
+    /// options given; returns what the compiler printed.
+    /// </summary>
+    public static string Run_files((string name, string text)[] files, params string[] options)
+    {
+        var dir = Program(files);
+        return Run(dir, [Source(dir, files[0].name), "/run", .. options]).Out;
+    }
+
+    /// <summary>Run_files for a program of one file, name.AL4.</summary>
+    public static string Run_program(string name, string source, params string[] options) =>
+        Run_files([($"{name}.AL4", source)], options);
+
     /// <summary>Writes the files of a source program into a fresh folder.</summary>
     public static string Program(params (string name, string text)[] files)
     {

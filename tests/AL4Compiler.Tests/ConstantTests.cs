@@ -8,7 +8,7 @@ public class ConstantTests
     [Fact]
     public void Str_and_bool_constant_arrays_are_read_with_a_variable_index()
     {
-        var dir = Compiler.Program(("Const_demo.AL4", """
+        var output = Compiler.Run_files([("Const_demo.AL4", """
             /*
             CLASS {Const_demo}, SAFE:
             CONST STR:
@@ -21,8 +21,7 @@ public class ConstantTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Const_demo.AL4"), "/run"]).Out;
+            """)]);
         // Each item is longer than the one before it; an index past the array reads FALSE.
         Assert.Contains("one TRUE two FALSE three FALSE ", output);
     }

@@ -8,7 +8,7 @@ public class ErrorTests
     [Fact]
     public void A_function_without_result_is_refused_as_a_value()
     {
-        var dir = Compiler.Program(("Void_value.AL4", """
+        var output = Compiler.Run_files([("Void_value.AL4", """
             /*
             CLASS {Void_value}, SAFE:
             FUN Main|_program:
@@ -19,8 +19,7 @@ public class ErrorTests
                 << "x" .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Void_value.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("ERROR {Void_value} 4: Inapplicable operation", output);
         Assert.Contains("ERROR {Void_value} 5: Inapplicable operation: TRUE && Do_thing", output);
         Assert.DoesNotContain("Project generation failed", output);

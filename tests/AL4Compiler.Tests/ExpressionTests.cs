@@ -6,16 +6,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class ExpressionTests
 {
-    static string Run(string name, string source)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run"]).Out;
-    }
-
     [Fact]
     public void Int_of_a_string_with_a_minus_sign_is_negative()
     {
-        var output = Run("Minus_demo", """
+        var output = Compiler.Run_program("Minus_demo", """
             /*
             CLASS {Minus_demo}, SAFE:
             FUN Main|_program:
@@ -30,7 +24,7 @@ public class ExpressionTests
     [Fact]
     public void Concatenation_that_starts_with_a_string_converts_the_other_items()
     {
-        var output = Run("Join_demo", """
+        var output = Compiler.Run_program("Join_demo", """
             /*
             CLASS {Join_demo}, SAFE:
             FUN Main|_program:
@@ -46,7 +40,7 @@ public class ExpressionTests
     [Fact]
     public void Named_string_constant_joined_from_items_holds_them_all()
     {
-        var output = Run("Joined_const", """
+        var output = Compiler.Run_program("Joined_const", """
             /*
             CLASS {Joined_const}, SAFE:
             CONST STR:
@@ -63,7 +57,7 @@ public class ExpressionTests
     [Fact]
     public void Del_character_code_is_127()
     {
-        var output = Run("Del_demo", """
+        var output = Compiler.Run_program("Del_demo", """
             /*
             CLASS {Del_demo}, SAFE:
             FUN Main|_program:

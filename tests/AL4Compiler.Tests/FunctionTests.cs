@@ -8,7 +8,7 @@ public class FunctionTests
     [Fact]
     public void A_field_is_pushed_and_restored_after_the_block()
     {
-        var dir = Compiler.Program(("Push_field.AL4", """
+        var output = Compiler.Run_files([("Push_field.AL4", """
             /*
             CLASS {Push_field}, BAD:
             INT Level_field
@@ -20,15 +20,14 @@ public class FunctionTests
                 << "after " temp_obj.Level_field #NL .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Push_field.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("in 5\r\nafter 1\r\n", output);
     }
 
     [Fact]
     public void A_parameter_overloaded_by_types_may_list_a_class_first()
     {
-        var dir = Compiler.Program(("Over_first.AL4", """
+        var output = Compiler.Run_files([("Over_first.AL4", """
             /*
             CLASS {Over_first}, BAD:
             FUN Main|_program:
@@ -41,8 +40,7 @@ public class FunctionTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Over_first.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("obj int ", output);
     }
 }

@@ -8,7 +8,7 @@ public class LoopTests
     [Fact]
     public void Partial_unroll_visits_each_value_and_item_once_in_order()
     {
-        var dir = Compiler.Program(("Probe_unroll.AL4", """
+        var output = Compiler.Run_files([("Probe_unroll.AL4", """
             /*
             CLASS {Probe_unroll}, BAD:
             FUN Main|_program:
@@ -27,15 +27,14 @@ public class LoopTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Probe_unroll.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("1 2 3 4 5 6 \n9 8 7 6 5 4 3 \n1 2 3 4 5 6 7 8 9 10 \n", output.Replace("\r\n", "\n"));
     }
 
     [Fact]
     public void Slice_passed_to_an_inlined_fun_is_changed_in_place()
     {
-        var dir = Compiler.Program(("Slice_inline.AL4", """
+        var output = Compiler.Run_files([("Slice_inline.AL4", """
             /*
             CLASS {Slice_inline}, BAD:
             INT fixed_numbers[4]
@@ -56,8 +55,7 @@ public class LoopTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Slice_inline.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("after=10 12", output);
     }
 }

@@ -5,16 +5,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class ModifierTests
 {
-    static string Run(string name, string text)
-    {
-        var dir = Compiler.Program((name, text));
-        return Compiler.Run(dir, [Compiler.Source(dir, name), "/run"]).Out;
-    }
-
     [Fact]
     public void A_call_of_a_PUSH_method_or_a_setter_is_undone_after_the_block()
     {
-        var output = Run("Push_call.AL4", """
+        var output = Compiler.Run_program("Push_call", """
             /*
             CLASS {Push_call}, BAD:
             INT level_field
@@ -42,7 +36,7 @@ public class ModifierTests
     [Fact]
     public void A_STORE_method_without_parameters_gets_its_stored_value()
     {
-        var output = Run("Store_call.AL4", """
+        var output = Compiler.Run_program("Store_call", """
             /*
             CLASS {Store_call}, BAD:
             METHOD Next_number ==> INT, STORE(Counter_value = 10):
@@ -64,7 +58,7 @@ public class ModifierTests
     [Fact]
     public void Calling_an_ABANDONED_function_is_an_error()
     {
-        var output = Run("Gone_call.AL4", """
+        var output = Compiler.Run_program("Gone_call", """
             /*
             CLASS {Gone_call}, BAD:
             FUN Main|_program:

@@ -9,7 +9,7 @@ public class NamedConstantTests
     [Fact]
     public void Constants_written_as_expressions_get_their_value()
     {
-        var dir = Compiler.Program(("Probe_consts.AL4", """
+        var output = Compiler.Run_files([("Probe_consts.AL4", """
             /*
             CLASS {Probe_consts}, BAD:
             CONST INT:
@@ -34,15 +34,14 @@ public class NamedConstantTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Probe_consts.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("-1 7 14 8\r\n-0.5 1.5\r\n-1 2 6 other-2 minus-1 other0 ", output);
     }
 
     [Fact]
     public void Constant_arrays_are_read_from_methods_imports_and_used_whole()
     {
-        var dir = Compiler.Program(("Const_user.AL4", """
+        var output = Compiler.Run_files([("Const_user.AL4", """
             /*
             CLASS {Const_user}, BAD:
             IMPORT: {Const_host}.
@@ -82,8 +81,7 @@ public class NamedConstantTests
                 .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Const_user.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("5 one 7one2 5zero zero,one,two, 17 2\r\n", output);
     }
 }

@@ -6,12 +6,6 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class ObjectTests
 {
-    static string Run(params (string Name, string Text)[] files)
-    {
-        var dir = Compiler.Program(files);
-        return Compiler.Run(dir, [Compiler.Source(dir, files[0].Name), "/run", "/$REPORT_LEAKS"]).Out;
-    }
-
     const string Item = """
         /*
         CLASS {Plain_item}, SAFE:
@@ -23,7 +17,7 @@ public class ObjectTests
     [Fact]
     public void A_call_given_NONE_is_built()
     {
-        var output = Run(("None_user.AL4", """
+        var output = Compiler.Run_files([("None_user.AL4", """
             /*
             CLASS {None_user}, SAFE:
             IMPORT: {Plain_item}.
@@ -36,14 +30,14 @@ public class ObjectTests
                 << Some_item.Item_value " " .
             END
             */
-            """), ("Plain_item.AL4", Item));
+            """), ("Plain_item.AL4", Item)], "/$REPORT_LEAKS");
         Assert.Contains("none 0 0 ", output);
     }
 
     [Fact]
     public void An_object_returned_by_a_method_kept_in_a_variable_or_read_does_not_leak()
     {
-        var output = Run(("Item_owner.AL4", """
+        var output = Compiler.Run_files([("Item_owner.AL4", """
             /*
             CLASS {Item_owner}, SAFE:
             IMPORT: {Plain_item}.
@@ -58,7 +52,7 @@ public class ObjectTests
                 << temp_owner.Get_item.Item_value #NL .
             END
             */
-            """), ("Plain_item.AL4", Item));
+            """), ("Plain_item.AL4", Item)], "/$REPORT_LEAKS");
         Assert.Contains("TRUE\r\n0\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }
@@ -66,7 +60,7 @@ public class ObjectTests
     [Fact]
     public void A_new_object_given_to_a_call_is_constructed_and_released()
     {
-        var output = Run(("Made_box.AL4", """
+        var output = Compiler.Run_files([("Made_box.AL4", """
             /*
             CLASS {Made_box}, SAFE:
             INT value_field
@@ -78,7 +72,7 @@ public class ObjectTests
                 << boxes_list[0].value_field #NL .
             END
             */
-            """));
+            """)], "/$REPORT_LEAKS");
         Assert.Contains("7\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }

@@ -8,7 +8,7 @@ public class OptimizerTests
     [Fact]
     public void An_inlined_fun_reads_the_field_value_passed_before_its_body_changes_it()
     {
-        var dir = Compiler.Program(("Field_arg.AL4", """
+        var output = Compiler.Run_files([("Field_arg.AL4", """
             /*
             CLASS {Field_arg}, BAD:
             INT Level_field
@@ -21,15 +21,14 @@ public class OptimizerTests
                 Change_then_show(temp_some, temp_some.Level_field) .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Field_arg.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("7 100\r\n", output);
     }
 
     [Fact]
     public void A_dead_store_of_a_fun_that_changes_a_field_still_calls_it()
     {
-        var dir = Compiler.Program(("Dead_store.AL4", """
+        var output = Compiler.Run_files([("Dead_store.AL4", """
             /*
             CLASS {Dead_store}, BAD:
             INT Level_field
@@ -44,8 +43,7 @@ public class OptimizerTests
                 << dead_val " " temp_some.Level_field #NL .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Dead_store.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("5 4\r\n", output);
     }
 }

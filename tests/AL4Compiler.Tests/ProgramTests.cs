@@ -8,7 +8,7 @@ public class ProgramTests
     [Fact]
     public void Object_and_structure_arrays_sized_by_an_enumeration_are_built()
     {
-        var dir = Compiler.Program(("Side_holder.AL4", """
+        var output = Compiler.Run_files([("Side_holder.AL4", """
             /*
             CLASS {Side_holder}, BAD:
             IMPORT: {Leaf_thing}.
@@ -35,8 +35,7 @@ public class ProgramTests
             INT Leaf_value
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Side_holder.AL4"), "/run", "/$REPORT_LEAKS"]).Out;
+            """)], "/$REPORT_LEAKS");
         Assert.Contains("5 0 TRUE FALSE\r\n", output);
         Assert.Contains("There were not leaks detected", output);
     }

@@ -5,16 +5,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class RuntimeReviewTests
 {
-    static string Run(string name, string source)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run"]).Out;
-    }
-
     [Fact]
     public void Find_matches_the_characters_as_written()
     {
-        var output = Run("Find_text", """
+        var output = Compiler.Run_program("Find_text", """
             /*
             CLASS {Find_text}, SAFE:
             FUN Main|_program:
@@ -29,7 +23,7 @@ public class RuntimeReviewTests
     [Fact]
     public void Lowest_int_divided_by_minus_one_wraps_as_multiplication_does()
     {
-        var output = Run("Low_div", """
+        var output = Compiler.Run_program("Low_div", """
             /*
             CLASS {Low_div}, SAFE:
             FUN Main|_program:
@@ -46,7 +40,7 @@ public class RuntimeReviewTests
     [Fact]
     public void Delete_outside_an_array_of_values_changes_nothing()
     {
-        var output = Run("Del_values", """
+        var output = Compiler.Run_program("Del_values", """
             /*
             CLASS {Del_values}, SAFE:
             FUN Main|_program:

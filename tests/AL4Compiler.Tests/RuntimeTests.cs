@@ -6,16 +6,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class RuntimeTests
 {
-    static string Run(string name, string source, params string[] options)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run", .. options]).Out;
-    }
-
     [Fact]
     public void Structures_are_copied_by_Clone_and_moved_by_Dismiss()
     {
-        var output = Run("Team_demo", """
+        var output = Compiler.Run_program("Team_demo", """
             /*
             CLASS {Team_demo}, SAFE:
             STRUCTURE {member_rec}:
@@ -59,7 +53,7 @@ public class RuntimeTests
     [Fact]
     public void Substrings_enumeration_numbers_and_constant_array_items()
     {
-        var output = Run("Text_demo", """
+        var output = Compiler.Run_program("Text_demo", """
             /*
             CLASS {Text_demo}, SAFE:
             ENUM {colour}: 'RED_COLOUR', 'GREEN_COLOUR', 'BLUE_COLOUR' .
@@ -88,7 +82,7 @@ public class RuntimeTests
     [Fact]
     public void Array_parameters_take_dynamic_fixed_and_sliced_arrays()
     {
-        var output = Run("Array_demo", """
+        var output = Compiler.Run_program("Array_demo", """
             /*
             CLASS {Array_demo}, BYTES:
             INT fixed_numbers[4]

@@ -9,7 +9,7 @@ public class StructureTests
     [Fact]
     public void Fixed_object_arrays_in_a_structure_are_built_and_cloned()
     {
-        var dir = Compiler.Program(("Poly_demo.AL4", """
+        var output = Compiler.Run_files([("Poly_demo.AL4", """
             /*
             CLASS {Poly_demo}, BAD:
             STRUCTURE {vertex_rec}:
@@ -32,8 +32,7 @@ public class StructureTests
                 << second_poly.Poly_owners_[0].demo_value #NL .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Poly_demo.AL4"), "/run"]).Out;
+            """)]);
         // The clone has its own structure items and shares the class objects.
         Assert.Contains("4 5\r\n", output);
     }
@@ -41,7 +40,7 @@ public class StructureTests
     [Fact]
     public void An_array_sized_by_an_imported_enumeration_is_indexed_by_items_again()
     {
-        var dir = Compiler.Program(("Tally_user.AL4", """
+        var output = Compiler.Run_files([("Tally_user.AL4", """
             /*
             CLASS {Tally_user}, BAD:
             IMPORT: {Shade_host}.
@@ -57,8 +56,7 @@ public class StructureTests
             ENUM {shade_kind}: 'DARK_SHADE', 'LIGHT_SHADE' .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Tally_user.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("3 0\r\n", output);
     }
 }

@@ -6,16 +6,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class SystemFunctionSweepTests
 {
-    static string Run(string name, string source)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run"]).Out;
-    }
-
     [Fact]
     public void Clear_and_append_of_a_number_on_array_parameters_build()
     {
-        var output = Run("Clear_param", """
+        var output = Compiler.Run_program("Clear_param", """
             /*
             CLASS {Clear_param}, BYTES:
             FUN Main|_program:
@@ -36,7 +30,7 @@ public class SystemFunctionSweepTests
     [Fact]
     public void Insert_remove_and_find_of_an_int_value_on_a_byte_array_build()
     {
-        var output = Run("Byte_items", """
+        var output = Compiler.Run_program("Byte_items", """
             /*
             CLASS {Byte_items}, BYTES:
             FUN Main|_program:
@@ -58,7 +52,7 @@ public class SystemFunctionSweepTests
     [InlineData("PREV(text_value)", "PREV")]
     public void Call_forms_refuse_the_kinds_their_dot_forms_refuse(string call, string name)
     {
-        var dir = Compiler.Program(("Call_kinds.AL4", $$"""
+        var output = Compiler.Run_files([("Call_kinds.AL4", $$"""
             /*
             CLASS {Call_kinds}, SAFE:
             FUN Main|_program:
@@ -67,8 +61,7 @@ public class SystemFunctionSweepTests
                 << {{call}} #NL .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Call_kinds.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains($"ERROR {{Call_kinds}} 6: Name not defined: {name}", output);
         Assert.DoesNotContain("Project generation failed", output);
     }
@@ -76,7 +69,7 @@ public class SystemFunctionSweepTests
     [Fact]
     public void Call_forms_of_dynamic_array_functions_refuse_a_fixed_array()
     {
-        var dir = Compiler.Program(("Call_fixed.AL4", """
+        var output = Compiler.Run_files([("Call_fixed.AL4", """
             /*
             CLASS {Call_fixed}, SAFE:
             FUN Main|_program:
@@ -85,15 +78,14 @@ public class SystemFunctionSweepTests
                 DELETE(Items_list[], 0) .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Call_fixed.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("ERROR {Call_fixed} 6: Applying method intended for a dynamic array to the fixed array", output);
     }
 
     [Fact]
     public void Index_call_form_refuses_the_variable_of_a_loop_over_a_range()
     {
-        var dir = Compiler.Program(("Index_range.AL4", """
+        var output = Compiler.Run_files([("Index_range.AL4", """
             /*
             CLASS {Index_range}, SAFE:
             FUN Main|_program:
@@ -102,8 +94,7 @@ public class SystemFunctionSweepTests
                 << #NL .
             END
             */
-            """));
-        var output = Compiler.Run(dir, [Compiler.Source(dir, "Index_range.AL4"), "/run"]).Out;
+            """)]);
         Assert.Contains("ERROR {Index_range} 5: Name not defined: INDEX", output);
         Assert.DoesNotContain("Project generation failed", output);
     }

@@ -6,16 +6,10 @@ namespace AL4Compiler.Tests;
 /// </summary>
 public class SystemFunctionTests
 {
-    static string Run(string name, string source)
-    {
-        var dir = Compiler.Program(($"{name}.AL4", source));
-        return Compiler.Run(dir, [Compiler.Source(dir, $"{name}.AL4"), "/run"]).Out;
-    }
-
     [Fact]
     public void Hex_index_swap_rotations_and_substring_comparisons()
     {
-        var output = Run("Sys_demo", """
+        var output = Compiler.Run_program("Sys_demo", """
             /*
             CLASS {Sys_demo}, SAFE:
             FUN Main|_program:
@@ -47,7 +41,7 @@ public class SystemFunctionTests
     [Fact]
     public void Delete_swap_on_a_fixed_array_and_changes_to_an_array_parameter()
     {
-        var output = Run("Array_ops", """
+        var output = Compiler.Run_program("Array_ops", """
             /*
             CLASS {Array_ops}, BYTES:
             INT fixed_numbers[2]
