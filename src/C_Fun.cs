@@ -134,7 +134,6 @@ public partial class C_Fun : global::AL4.AL4_object {
     i.F_temp_local = 0;
     i.F_has_assignments_to_fields = false;
     i.F_In_new_obj = false;
-    i.F_extract_if_no_assignments = false;
     i.F_assign_verb = "ssign";
     i.F_Classes_created_ = new global::AL4.DynAObj(((AL4.Ref_obj)(C_Type.NoneObj_C_Type.hard_link)));
     i.F_Compiling_output = false;
@@ -733,7 +732,6 @@ public partial class C_Fun : global::AL4.AL4_object {
   public int F_temp_local;
   public bool F_has_assignments_to_fields;
   public bool F_In_new_obj;
-  public bool F_extract_if_no_assignments;
   public global::AL4.DynAObj F_Classes_created_;
   public bool F_Compiling_output;
   public bool F_Union_done;

@@ -8,6 +8,9 @@ namespace AL4_project
 {
 public partial class C_Generator:AL4_object
  {
+/// <summary>Text put between the quotes of a C# string: backslashes and quotes escaped.</summary>
+public static string M_cs_text(string X_S) { return X_S.Replace("\\","\\\\").Replace("\"","\\\""); }
+
 /// <summary>
 /// Writes four build files into the destination folder: the .csproj, AssemblyInfo.cs, AL4.cs and
 /// app.config, each cut from DATA between its marker lines. F_o is the shared output buffer and is
@@ -297,7 +300,7 @@ public virtual void M_generate_project(string X_Exe)
                    
                   // ASSEMBLY-FILE-VERSION also contains ASSEMBLY-VERSION, so a file-version line
                   // is caught by the ASSEMBLY-VERSION branch before its own test is reached.
-                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TITLE",title.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TITLE",M_cs_text(title)); 
                  }
                 else
                   if(F_o[F_o.Count-1].Contains("ASSEMBLY-DESCRIPTION"))
@@ -306,7 +309,7 @@ public virtual void M_generate_project(string X_Exe)
                         else
                           missing_options.Add("$Description"); 
                       
-                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-DESCRIPTION",description.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-DESCRIPTION",M_cs_text(description)); 
                     }
                    else
                      if(F_o[F_o.Count-1].Contains("ASSEMBLY-CONFIGURATION"))
@@ -315,7 +318,7 @@ public virtual void M_generate_project(string X_Exe)
                            else
                              missing_options.Add("$Configuration"); 
                          
-                        F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-CONFIGURATION",configuration.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                        F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-CONFIGURATION",M_cs_text(configuration)); 
                        }
                       else
                         if(F_o[F_o.Count-1].Contains("ASSEMBLY-COMPANY"))
@@ -324,7 +327,7 @@ public virtual void M_generate_project(string X_Exe)
                               else
                                 missing_options.Add("$Company"); 
                             
-                           F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COMPANY",company.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                           F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COMPANY",M_cs_text(company)); 
                           }
                          else
                            if(F_o[F_o.Count-1].Contains("ASSEMBLY-PRODUCT"))
@@ -333,7 +336,7 @@ public virtual void M_generate_project(string X_Exe)
                                  else
                                    missing_options.Add("$ProductName"); 
                                
-                              F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-PRODUCT",product.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                              F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-PRODUCT",M_cs_text(product)); 
                              }
                             else
                               if(F_o[F_o.Count-1].Contains("ASSEMBLY-COPYRIGHT"))
@@ -342,7 +345,7 @@ public virtual void M_generate_project(string X_Exe)
                                     else
                                       missing_options.Add("$Copyright"); 
                                   
-                                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COPYRIGHT",copyright.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                                  F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-COPYRIGHT",M_cs_text(copyright)); 
                                 }
                                else
                                  if(F_o[F_o.Count-1].Contains("ASSEMBLY-TRADEMARK"))
@@ -351,7 +354,7 @@ public virtual void M_generate_project(string X_Exe)
                                        else
                                          missing_options.Add("$Trademark"); 
                                      
-                                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TRADEMARK",trademark.Replace("\\","\\\\").Replace("\"","\\\"")); 
+                                     F_o[F_o.Count-1] = C_String_functions.M_Replace(F_o[F_o.Count-1],"ASSEMBLY-TRADEMARK",M_cs_text(trademark)); 
                                    }
                                   else
                                     if(F_o[F_o.Count-1].Contains("ASSEMBLY-VERSION"))
@@ -534,7 +537,7 @@ public virtual void M_generate_project(string X_Exe)
                                                   
                                                  else
                                                    if(F_LOGGING_METHODS&&C_String_functions.M_Starting(C_String_functions.M_Trim(line),"public static string LOG_METHODS_PATH;"))
-                                                     { line = C_String_functions.M_Replace(line,";"," = "+'"'+((C_Compiler)F_Comp.Obj).F_Defined_value[((C_Compiler)F_Comp.Obj).F_Defined_name.IndexOf("$LOG_METHODS")].Replace("\\","\\\\").Replace("\"","\\\"")+'"'+";"); 
+                                                     { line = C_String_functions.M_Replace(line,";"," = "+'"'+M_cs_text(((C_Compiler)F_Comp.Obj).F_Defined_value[((C_Compiler)F_Comp.Obj).F_Defined_name.IndexOf("$LOG_METHODS")])+'"'+";"); 
                                                      }
                }
               F_o.Add(line); 

@@ -74,18 +74,9 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    if ( ((C_Expr)L_Wd.Obj).M_Is_array())
     { M_err("Can not append an array" );
     }
-   // Object creations below the top level are hoisted into temporaries, flag or not. The
-   // finally block restores the caller's value even when extraction throws.
-   bool save1=            F_extract_if_no_assignments;
-   try
-   { F_extract_if_no_assignments = true;
    // Level 1 is passed so that the right side itself, not only its subexpressions, passes the
    // X_Level > 0 test and can be replaced by a temporary.
    M_extract_new_operations( L_Wd , X_Block , 1 ) ;
-   }
-   finally
-   { F_extract_if_no_assignments=save1;
-   }
    // The {DB} case must be handled before the append statement is built, because it emits its own
    // read statements and leaves the method. Any right sides after it in the chain are not
    // processed.
