@@ -187,14 +187,14 @@ if(CNT_M_gen_expr++==0){}
 		}
 		break;
 		case 12: /*Int2Real()*/
-		// The operand is emitted unchanged, and C# widens int to double implicitly.
-		T_S=M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_); break;
+		// The operand is cast, so that an operation whose operands are both Int2Real is done in double.
+		T_S="(double)"+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_); break;
 		case 13: /*~*/
 		T_S="~"+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_); break;
 		case 14: /*!*/
 		T_S="!"+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_); break;
 		case 15: /*-*/
-		T_S="-"+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_); break;
+		T_S="-("+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_)+")"; break;
 		case 0:
 		((C_Compiler)F_Comp.Obj).M_Error("Generating unknown operation");break;
 		}

@@ -68,4 +68,21 @@ public class ExpressionTests
             """);
         Assert.Contains("TRUE\r\n", output);
     }
+
+    [Fact]
+    public void Minus_before_a_negative_operand_negates_it()
+    {
+        var output = Compiler.Run_program("Neg_forms", """
+            /*
+            CLASS {Neg_forms}, SAFE:
+            CONST INT:
+                MINUS_FIVE = -5 .
+            FUN Main|_program:
+                INT minus_seven = -7
+                << (-MINUS_FIVE) " " (-(-minus_seven)) " " minus_seven #NL .
+            END
+            */
+            """);
+        Assert.Contains("5 -7 -7\r\n", output);
+    }
 }

@@ -46,4 +46,22 @@ public class OptimizerTests
             """)]);
         Assert.Contains("5 4\r\n", output);
     }
+
+    [Fact]
+    public void A_real_variable_given_an_int_keeps_real_arithmetic_when_its_assignments_are_joined()
+    {
+        var output = Compiler.Run_program("Fold_demo", """
+            /*
+            CLASS {Fold_demo}, BAD:
+            FUN Main|_program:
+                INT count_num = 100000
+                REAL total_value = count_num
+                total_value = total_value * count_num
+                << "total=" total_value #NL .
+            END
+            */
+            """);
+        Assert.Contains("V4 1,", output);
+        Assert.Contains("total=10000000000\r\n", output);
+    }
 }
