@@ -1103,8 +1103,8 @@ namespace AL4_project {
           F_Code.Add("\t\t\t" + Res_out + "(Result);/*d2*/");
         }
         // After the call, every non-array object parameter is refreshed from its shadow, so
-        // changes the native code made are seen by the interpreter. OBJ parameters are checked for
-        // NONE first, while STE parameters are not.
+        // changes the native code made are seen by the interpreter. OBJ and STE parameters are both
+        // checked for NONE first.
         Last_param = ((C_Fun)X_F.Obj).F_Param.Count - 1;
         for (i = 0; i <= Last_param; i++) {
           P = ((C_Fun)X_F.Obj).F_Param[i].Obj.Assign_hard(P);
@@ -1113,7 +1113,8 @@ namespace AL4_project {
             F_Code.Add("\t\t\t\t((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).update_from_Shadow();/*d4*/");
           }
           else if (new AL4.FixAInt(new int[] { C_Type.E_kind_type.STRUCTURE }).Contains(((C_Type)((C_Var)P.Obj).F_Type_.Obj).F_Kind) && !(((C_Var)P.Obj).F_Is_array)) {
-            F_Code.Add("\t\t\t((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).update_from_Shadow();/*d5*/");
+            F_Code.Add("\t\t\tif (!p" + AL4.AL4_system.Str(i + 1) + ".Obj.Is_NONE_object)");
+            F_Code.Add("\t\t\t\t((AL4_object_interpreted)p" + AL4.AL4_system.Str(i + 1) + ".Obj).update_from_Shadow();/*d5*/");
           }
         }
         F_Code.Add("\t\t}");
@@ -1152,13 +1153,14 @@ namespace AL4_project {
               // (!((p1.Obj).Is_NONE_object && ...).
               Tmp = C_String_functions.M_Replace(X_V, "(AL4_object_interpreted)", "");
               F_Code.Add("\t\t\tif (!" + Tmp + ".Is_NONE_object");
-              F_Code[F_Code.Count - 1] += " && " + X_V + ".Fields.Count > " + AL4.AL4_system.Str(i) + ")";
-              F_Code.Add("\t\t\t\t((AL4_object_interpreted)((Ref_obj)" + X_V + ".Fields[" + AL4.AL4_system.Str(i) + "]).Obj).get_Shadow();/*e1*/");
+              F_Code[F_Code.Count - 1] += " && " + X_V + ".Fields.Count > " + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + " && !((Ref_obj)" + X_V + ".Fields[" + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + "]).Obj.Is_NONE_object)";
+              F_Code.Add("\t\t\t\t((AL4_object_interpreted)((Ref_obj)" + X_V + ".Fields[" + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + "]).Obj).get_Shadow();/*e1*/");
             }
             else {
-              F_Code.Add("\t\t\tif (" + X_V + ".Fields.Count > " + AL4.AL4_system.Str(i) + ")");
-              F_Code.Add("\t\t\tfor (int i=0; i < ((DynAObjHard)" + X_V + ".Fields[" + AL4.AL4_system.Str(i) + "]).Count; i++)");
-              F_Code.Add("\t\t\t\t((AL4_object_interpreted)(((DynAObjHard)" + X_V + ".Fields[" + AL4.AL4_system.Str(i) + "]).get_obj(i)).Obj).get_Shadow();/*e2*/");
+              F_Code.Add("\t\t\tif (!" + C_String_functions.M_Replace(X_V, "(AL4_object_interpreted)", "") + ".Is_NONE_object && " + X_V + ".Fields.Count > " + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + ")");
+              F_Code.Add("\t\t\tfor (int i=0; i < ((ArrayObjHard)" + X_V + ".Fields[" + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + "]).Count; i++)");
+              F_Code.Add("\t\t\t\tif (((ArrayObjHard)" + X_V + ".Fields[" + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + "]).get_obj(i).Obj is AL4_object_interpreted)");
+              F_Code.Add("\t\t\t\t\t((AL4_object_interpreted)(((ArrayObjHard)" + X_V + ".Fields[" + AL4.AL4_system.Str(((C_Var)F.Obj).F_Field_index) + "]).get_obj(i)).Obj).get_Shadow();/*e2*/");
             }
           }
         }
