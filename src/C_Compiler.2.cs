@@ -319,6 +319,7 @@ namespace AL4_project {
 							F_total_constant_expr = ( F_total_constant_expr + 1 );
 						}
 					}
+					system_import = C_Type.NoneObj_C_Type.hard_link.Obj.Assign_hard(system_import);
 					inner_count = ((C_Type)cls.Obj).F_Import_.Count;
 					for (j = 0; j < inner_count; j++) {
 						imported = ((C_Type)cls.Obj).F_Import_[j].Obj.Assign_hard(imported);
