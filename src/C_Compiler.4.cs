@@ -135,7 +135,7 @@ try
  ((C_Compiler)i000.Obj).F_M1_c.Ref_dec_hard();
  ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Is_const = true;
  ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Type_);
- ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Constant_value = "1";
+ ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Constant_value = "-1";
  ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Int_c = -1;
  ((C_Var)((C_Compiler)i000.Obj.write).F_M1_c.Obj.write).F_Line = (-1);
  ((C_Var)((C_Compiler)i000.Obj).F_M1_c.Obj).M__Construct();
@@ -177,7 +177,7 @@ try
  ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Names.Add("INF");
  ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Names.Add("INFINITY");
  ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Line = (-1);
- ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Real_c = 0.0;
+ ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Real_c = Double.PositiveInfinity;
  ((C_Var)((C_Compiler)i000.Obj.write).F_INFINITY_c.Obj.write).F_Is_const = true;
  ((C_Var)((C_Compiler)i000.Obj).F_INFINITY_c.Obj).M__Construct();
  ((C_Var)((C_Compiler)i000.Obj).F_INFINITY_c.Obj).M_Set_final_name("INF");
