@@ -202,12 +202,13 @@ namespace AL4_project
                     Process.StartInfo.RedirectStandardOutput = ((X_Redirect & 1) != 0);
                     Process.StartInfo.RedirectStandardError = ((X_Redirect & 2) != 0);
                     Process.Start();
-                    // Stderr is read to the end before stdout. If the child fills the stdout pipe
-                    // while this read is still waiting, both sides can block.
-                    if ((X_Redirect & 2) != 0 && !Process.StandardError.EndOfStream)
-                        M_execute_program1 = M_execute_program1 + Process.StandardError.ReadToEnd();
-                    if ((X_Redirect & 1) != 0 && !Process.StandardOutput.EndOfStream)
-                        M_execute_program1 = M_execute_program1 + Process.StandardOutput.ReadToEnd();
+                    // Stderr is read in the background while stdout is read, so neither pipe can
+                    // fill up and block the child; stderr text still comes first in the result.
+                    System.Threading.Tasks.Task<string> X_Err = ((X_Redirect & 2) != 0) ? Process.StandardError.ReadToEndAsync() : null;
+                    string X_Out = ((X_Redirect & 1) != 0) ? Process.StandardOutput.ReadToEnd() : "";
+                    if (X_Err != null)
+                        M_execute_program1 = M_execute_program1 + X_Err.Result;
+                    M_execute_program1 = M_execute_program1 + X_Out;
 
                     // Waits after both reads, so the returned text holds everything the child
                     // wrote to the redirected streams.
