@@ -108,7 +108,8 @@ try{
 X_Path = M_OS_path(X_Path); X_New = M_OS_path(X_New);
 if (!System.IO.File.Exists(X_Path)) return;
 // An existing destination is deleted first, because File.Move fails when the target exists.
-if (System.IO.File.Exists(X_New))
+if (System.IO.File.Exists(X_New) && !string.Equals(System.IO.Path.GetFullPath(X_Path),
+System.IO.Path.GetFullPath(X_New), System.StringComparison.OrdinalIgnoreCase))
 System.IO.File.Delete(X_New);
 {
 if (System.IO.File.Exists(X_Path))
@@ -144,10 +145,9 @@ public static void M_do_copy_file(string X_S, string X_D) {
 CNT_M_do_copy_file++;
 try{
  X_S = M_OS_path(X_S); X_D = M_OS_path(X_D);
- // The destination is deleted first because File.Copy without overwrite fails on an existing file;
+ // An existing destination is overwritten by the copy itself;
  // errors are swallowed.
- System.IO.File.Delete(X_D);
- System.IO.File.Copy(X_S, X_D);
+ System.IO.File.Copy(X_S, X_D, true);
 }catch{}
 }
 
