@@ -62,10 +62,9 @@ namespace AL4_project
 								M_Optimize_now(((C_Statement)(object)r.Obj).F_Block_, X_Level_op + 1);
 							}
 							
-							// Only statements that are not a top case get the following-statement
-							// scan and the rewrites. For a statement that is a top case, this
-							// branch is empty.
-							if (((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case) {
+							// Case branches (a case that is not a top case) get no following-statement
+							// scan and no rewrites. For such a statement, this branch is empty.
+							if (!AL4_system.Is_none(AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link)) && !((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case) {
 							} else {
 								// s becomes the first following statement that is not a
 								// placeholder of work kind 15. Kind 15 is the kind given to the
