@@ -251,7 +251,7 @@ public partial class C_Fun : AL4.AL4_object
    {
       if (((C_Var)(((C_Expr)(X_E.Obj)).F_Var_arg.Obj)).F_Replaced)
       {
-         ((C_Var)(((C_Var)(((C_Expr)(X_E.Obj.write)).F_Var_arg.Obj.write)).F_Replace_to_.Obj.write)).F_Used_for_w = true;
+         ((C_Var)(((C_Var)(((C_Expr)(X_E.Obj.write)).F_Var_arg.Obj.write)).F_Replace_to_.Obj.write)).F_Used_for_r = true;
       }
 
       ((C_Var)(((C_Expr)(X_E.Obj.write)).F_Var_arg.Obj.write)).F_Used_for_r = true;
