@@ -34,6 +34,7 @@ public partial class C_Fun: AL4_object {
     Ref_obj V_C = C_Case.NoneObj_C_Case.hard_link;
     Ref_obj V_V = C_Var.NoneObj_C_Var.hard_link;
     try {
+    bool V_Was_failed = F_failed_copy_expr;
     F_failed_copy_expr = false;
     int XforLimit1 = X_Source.Count;
     for (int V_Inx=0; V_Inx<XforLimit1; V_Inx++) {
@@ -251,6 +252,7 @@ C_Case.NoneObj_C_Case.hard_link).Obj).F_Values[V_Vinx].Obj.Assign_hard(
     // A statement can be copied structurally while an expression copy still fails. M_copy_expr
     // signals this through F_failed_copy_expr, which is cleared at entry (line 34).
     Result = !(F_failed_copy_expr);
+    F_failed_copy_expr = F_failed_copy_expr || V_Was_failed;
     return Result;
     } catch (OutOfMemoryException ex) {
         AL4_system.Any_exception(ex);
@@ -339,11 +341,11 @@ return false;
     Ref_obj V_E = C_Statement.NoneObj_C_Statement.hard_link;
     try {
     int XforLimit1 = ((C_Expr)X_Source.Obj).F_Before_assign_.Count;
-    for (int V_Inx=0; V_Inx<XforLimit1; V_Inx++) {
-      V_E = ((C_Expr)X_Source.Obj).F_Before_assign_[V_Inx].Obj.
+    if (XforLimit1>0) {
+      V_E = ((C_Expr)X_Source.Obj).F_Before_assign_[0].Obj.
           Assign_hard(V_E);
       if (!(M_obtain_inlined_function_statements(((C_Expr)X_Dest.Obj).F_Before_assign_,
-          ((C_Expr)X_Source.Obj).F_Before_assign_, V_Inx))) {
+          ((C_Expr)X_Source.Obj).F_Before_assign_, ((C_Statement)V_E.Obj).F_Line))) {
         return;
       }
       if (F_failed_copy_expr) {
