@@ -564,9 +564,9 @@ namespace AL4_project {
                                 M_error_param_not_const(n, C_Expr.Names_E_operation[((C_Expr)(object)X_E[s].Obj).F_Operation], F_line_restr);
                             }
                             // a1 holds the result of the earlier OR alternatives. Once it is true
-                            // the check is skipped, but the text still has to be parsed to move
-                            // past it.
-                            i = a1 || M_check_relation(x, X_E[s], bf);
+                            // the check no longer decides the result, but the text still has to be
+                            // parsed to move past it.
+                            i = M_check_relation(x, X_E[s], bf) || a1;
                         }
                         else {
                             ((C_Parser)(object)F_Parse.Obj).M_Wait("IN");
@@ -578,7 +578,7 @@ namespace AL4_project {
                             if (((!(bg) && F_actually_restrict) && (((C_Expr)(object)X_E[s].Obj).F_Operation != 11))) {
                                 M_error_param_not_const(n, C_Expr.Names_E_operation[((C_Expr)(object)X_E[s].Obj).F_Operation], F_line_restr);
                             }
-                            i = a1 || M_check_single_IN_list(x, X_E[s], bg);
+                            i = M_check_single_IN_list(x, X_E[s], bg) || a1;
                         }
                         ((C_Parser)(object)F_Parse.Obj).M_Skip_sp();
                         if (!(((C_Parser)(object)F_Parse.Obj).M_Next_char().Equals(","))) {
