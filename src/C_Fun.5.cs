@@ -275,7 +275,7 @@ public virtual void M_compile_function()
 	}
 	S2 = "";
 	S2 = ((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).M_Whole_name();
-	if (!(((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Kind == 4))
+	if (((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Kind == 4)
 	{
 	S2 = ((C_Type)(((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Base_.Obj)).M_Whole_name() + "."+(S2);
 	}
