@@ -153,10 +153,10 @@ namespace AL4_project {
 						((C_For)i_for.Obj.write).F_Range2 = C_Expr.M_Recognize_typed(F_Parse, 1).Obj.Assign_hard(((C_For)i_for.Obj.write).F_Range2);
 						F_All_expr.Add_obj_hard(((C_For)i_for.Obj).F_Range2);
 						M_extract_new_operations(((C_For)i_for.Obj).F_Range2, X_Block, 0);
-						// The upper bound is rejected when it equals MAX_INT for TO, or -1 for
+						// The upper bound is rejected when it equals MAX_INT for TO, or MIN_INT for
 						// DOWNTO, whenever the bound is a constant.
 						if (((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Operation==11) {
-							if ((((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==-1) || (!((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==int.MaxValue)) {
+							if ((((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==int.MinValue) || (!((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==int.MaxValue)) {
 								M_err("Using ...TO MAX_INT] and ...DOWNTO MIN_INT] in a FOR loop is not allowed: "+AL4_system.Str(((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c));
 							}
 						}
