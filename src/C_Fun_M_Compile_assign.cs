@@ -504,6 +504,8 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		// Compound assignments to a trapped field also go through the write trap with the combined
 		// value.
 		if(((C_Expr)X_Left.Obj).F_Operation == 6/*C_field*/ && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
+			right = ((C_Assign)assign.Obj).F_Source.Obj.Assign_hard(right); // combined value
+			F_All_expr.Add_obj_hard(right); // memorizing
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
