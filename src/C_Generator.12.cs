@@ -101,7 +101,7 @@ return;
 }
 st = ("tmp" + AL4_system.Str(((C_Assign) X_A.Obj).F_Line));
 F_o.Add((F_spaces + "string ") + st + ";");
-F_o.Add(F_spaces + "AL4_system.Null_to_EOF(Console.ReadLine(" + st + "));");
+F_o.Add(F_spaces + st + " = AL4_system.Null_to_EOF(Console.ReadLine());");
 bool st2 = F_is_left_side;
 try {
 F_is_left_side = true;
