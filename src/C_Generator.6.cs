@@ -11,7 +11,8 @@ public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
    try {
       if (X_Read) {
          // A read trap returns the field's type; for an array it takes an int Index.
-         F_o.Add("public "+((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Final_name+" Trap_read_"+((C_Var)(X_F.Obj)).M_Final_name()+"(");
+         // Class references and structures are stored as Ref_obj, so the trap returns Ref_obj for them.
+         F_o.Add("public "+((Array.IndexOf(new int[] {C_Type.E_kind_type.CLASS, C_Type.E_kind_type.STRUCTURE}, ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind)>=0) ? "Ref_obj" : ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Final_name)+" Trap_read_"+((C_Var)(X_F.Obj)).M_Final_name()+"(");
          if (((C_Var)(X_F.Obj)).F_Is_array) {
             F_o[F_o.Count-1] += "int Index";
          }
@@ -21,13 +22,8 @@ public virtual void M_implementation_of_trap(Ref_obj X_F, bool X_Read) {
          if (((C_Var)(X_F.Obj)).F_Is_array) {
             F_o[F_o.Count-1] += "int Index, ";
          }
-         // Structure types are nested in their owning class, so the parameter type is qualified
-         // with that class name.
-         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
-            F_o[F_o.Count-1] += ((C_Type)(((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_In_class_.Obj)).F_Final_name+".";
-         }
-         // Class references are passed as Ref_obj rather than by their own type name.
-         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.CLASS) {
+         // Class references and structures are passed as Ref_obj rather than by their own type name.
+         if (((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.CLASS || ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
             F_o[F_o.Count-1] += "Ref_obj Value)";
          } else {
             F_o[F_o.Count-1] += ((C_Type)(((C_Var)(X_F.Obj)).F_Type_.Obj)).F_Final_name+" Value)";
