@@ -339,7 +339,9 @@ public partial class C_Generator : AL4.AL4_object
                "$LINUX",
                "$MAC",
                "$TARGET",
-               "$TEST_IN_WINDOWS"}).Contains(LV_def)) {
+               "$TEST_IN_WINDOWS",
+               "$CHCH",
+               "$CHECK_CHANGED"}).Contains(LV_def)) {
            ((C_Compiler) X_C.Obj).M_Error("Unknown option: " + LV_def);
          }
        }

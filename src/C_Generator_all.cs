@@ -85,7 +85,7 @@ public virtual bool M_do_generate_project (
 	  }
 	  // With change checking on, a file is rewritten only when its lines differ, which keeps
 	  // unchanged files' timestamps.
-	  if (((C_Compiler)((F_Comp)).Obj).F_Defined_name .Contains ("/$CHCH") || ((C_Compiler)((F_Comp)).Obj).F_Defined_name .Contains ("/$CHECK_CHANGED")) {
+	  if (((C_Compiler)((F_Comp)).Obj).F_Defined_name .Contains ("$CHCH") || ((C_Compiler)((F_Comp)).Obj).F_Defined_name .Contains ("$CHECK_CHANGED")) {
 		@as = M_check_changed (x, F_o);
 	  } else {
 		@as = true;
