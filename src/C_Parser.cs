@@ -299,7 +299,7 @@ try
      { 
       _163_type1 = ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg1_.Obj)).M_Type_expr().Obj.Assign_hard(_163_type1);
       _163_type2 = ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).M_Type_expr().Obj.Assign_hard(_163_type2);
-      _163_ok = ((C_Type)(_163_type1.Obj)).F_Names[0].Equals(((C_Type)(_163_type2.Obj)).F_Names[0]);
+      _163_ok = _163_ok && ((C_Type)(_163_type1.Obj)).F_Names[0].Equals(((C_Type)(_163_type2.Obj)).F_Names[0]);
       _163_ok = _163_ok && ((C_Type)(_163_type1.Obj)).F_Names[1].Equals(((C_Type)(_163_type2.Obj)).F_Names[1]);
       _163_ok = _163_ok && ((C_Type)(_163_type1.Obj)).F_Base_ == ((C_Type)(_163_type2.Obj)).F_Base_;
      }
