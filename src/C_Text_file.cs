@@ -145,7 +145,8 @@ namespace AL4_project
       string dir = IO.Path.GetDirectoryName( X_Path );
       // The directory part is created when missing. A bare file name yields an empty directory,
       // and nothing is created.
-      if ( !string.IsNullOrEmpty( dir ) && !IO.Directory.Exists( dir ) ) IO.Directory.CreateDirectory( dir );
+      if ( !string.IsNullOrEmpty( dir ) && !IO.Directory.Exists( dir ) )
+        try { IO.Directory.CreateDirectory( dir ); } catch { }
       // If the directory still does not exist after the create attempt, false is returned without
       // opening the file.
       if ( !string.IsNullOrEmpty( dir ) && !IO.Directory.Exists( dir ) ) return false;
