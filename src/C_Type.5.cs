@@ -640,8 +640,8 @@ int s=0;
 int x=1000;
 r = s;
 // The bound of 1000 halvings is far above the at most 31 halvings an int needs, so the loop always
-// returns from inside. Zero gives false and one gives true. For 12 the values run 12, 6, 3, 1, so
-// it returns true, because halving drops the remainder and odd values are never rejected.
+// returns from inside. Zero gives false and one gives true. For 12 the values run 12, 6, 3, and
+// the odd value 3 makes it return false.
 for (; !(r > x); (r)++)
 {
     if (n == 0)
@@ -651,6 +651,10 @@ for (; !(r > x); (r)++)
     if (n == 1)
     {
         i = true;
+        return i;
+    }
+    if (n % 2 != 0)
+    {
         return i;
     }
     n = AL4.AL4_system.Safe_div_int(n, 2);
