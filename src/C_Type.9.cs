@@ -97,6 +97,12 @@ public partial class C_Type: AL4_object
 		((C_Fun)N_Fun.Obj.write).F_Names.Add("_Divide");
 		break;
 		}
+		default:
+		{
+		((C_Parser)F_Parse.Obj).M_Err("Unknown operator: " + op);
+		((C_Fun)N_Fun.Obj.write).F_Names.Add("_Unknown");
+		break;
+		}
 		}
 		((C_Parser)F_Parse.Obj.write).F_Pos = ((C_Parser)F_Parse.Obj).F_Pos + 1;
 		N_Type_B = ((C_Parser)F_Parse.Obj).M_Scan_type();
