@@ -499,9 +499,11 @@ public partial class C_Fun : AL4.AL4_object
       for(int I_3=((C_Expr)(X_E.Obj)).F_Items_.Count, ElC_6=0; ElC_6<I_3; ElC_6++)
       {
          sgclt=((C_Expr)(X_E.Obj)).F_Items_[ElC_6].Obj.Assign_hard(sgclt);
-         // A call that has any argument passing a field of a variable is left as it is; no
-         // replacement of any kind is tried for it.
-         if (M_is_field_of_variable(sgclt))
+         // A call that has any argument passing a field of a variable, or an argument that is not
+         // simple (it may have side effects), is left as it is; no replacement of any kind is tried
+         // for it: a replacement would run such an argument once per use of its parameter, or not
+         // at all.
+         if (M_is_field_of_variable(sgclt) || !M_is_simple_expr(sgclt))
          {
             return;
          }

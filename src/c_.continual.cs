@@ -96,6 +96,7 @@ namespace AL4_project{
 	return result;
 	}
 	}
+	result=expr;
 	return result;
 	}
 	finally
