@@ -618,6 +618,7 @@ public partial class C_Type
             {
                 return;
             }
+            ((C_Table) (X_Table.Obj.write)).F_Compiled = true;
             ((C_Table) (X_Table.Obj.write)).F_Name_actual = ((C_Table) (X_Table.Obj)).F_Names[0];
             Ref_obj K_save_ = ((C_Compiler) (M_comp().Obj)).F_Current_class;
             try
