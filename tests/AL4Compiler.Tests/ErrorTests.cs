@@ -41,4 +41,24 @@ public class ErrorTests
         Assert.Contains("ERROR(Handling import at line 3, class is {Importer1}),   1: Waiting for CLASS", output);
         Assert.Contains("FAILED", output);
     }
+
+    [Fact]
+    public void Comparing_two_enumeration_arrays_is_refused()
+    {
+        var output = Compiler.Run_program("Enum_cmp", """
+            /*
+            CLASS {Enum_cmp}, BAD:
+            ENUM {colour}: 'RED_COLOUR', 'GREEN_COLOUR', 'BLUE_COLOUR' .
+            FUN Main|_program:
+                {colour} first_colours[]
+                {colour} second_colours[]
+                first_colours[] << 'RED_COLOUR'
+                second_colours[] << 'RED_COLOUR'
+                CASE first_colours[] == second_colours[] ? << "same " ;
+                << "end" #NL .
+            END
+            */
+            """);
+        Assert.Contains("ERROR {Enum_cmp} 9: Inapplicable operation: first_colours[] == se", output);
+    }
 }

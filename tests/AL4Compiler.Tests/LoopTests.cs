@@ -1,7 +1,8 @@
 namespace AL4Compiler.Tests;
 
 /// <summary>
-/// Loops as the generated program runs them: partial UNROLL, and a slice handed to an inlined FUN.
+/// Loops as the generated program runs them: partial UNROLL, a slice handed to an inlined FUN, and
+/// a DOWNTO range.
 /// </summary>
 public class LoopTests
 {
@@ -57,5 +58,23 @@ public class LoopTests
             */
             """)]);
         Assert.Contains("after=10 12", output);
+    }
+
+    [Fact]
+    public void A_DOWNTO_loop_runs_down_to_a_constant_minus_one()
+    {
+        var output = Compiler.Run_program("Down_probe", """
+            /*
+            CLASS {Down_probe}, BAD:
+            CONST INT:
+                MINUS_ONE = -1 .
+            FUN Main|_program:
+                FOR idx_val IN [2 DOWNTO MINUS_ONE]:
+                    << idx_val " " ;
+                << "end" #NL .
+            END
+            */
+            """);
+        Assert.Contains("2 1 0 -1 end\r\n", output);
     }
 }

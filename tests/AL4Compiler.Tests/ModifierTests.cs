@@ -1,7 +1,7 @@
 namespace AL4Compiler.Tests;
 
 /// <summary>
-/// Function modifiers (PUSH/POP, STORE, ABANDONED), built and run with /run.
+/// Function and field modifiers (PUSH/POP, STORE, ABANDONED, RESTRICT, TRAP), built and run with /run.
 /// </summary>
 public class ModifierTests
 {
@@ -71,5 +71,47 @@ public class ModifierTests
             */
             """);
         Assert.Contains("ERROR {Gone_call} 4: Function Gone_show is abandoned, use instead: New_show", output);
+    }
+
+    [Fact]
+    public void A_restriction_after_a_satisfied_OR_alternative_is_still_checked()
+    {
+        var output = Compiler.Run_program("Or_probe", """
+            /*
+            CLASS {Or_probe}, BAD:
+            FUN Show_level(INT Level_num, INT Other_num),
+                RESTRICT Level_num IN [1, 2], OR IN [5, 6], RESTRICT Other_num IN [1]:
+                << Level_num " " Other_num #NL .
+            FUN Main|_program:
+                Show_level(1, 7) .
+            END
+            */
+            """);
+        Assert.Contains("ERROR {Or_probe} 7: Restriction is not satisfied for a parameter:  Other_num IN [1]", output);
+    }
+
+    [Fact]
+    public void A_read_trap_of_an_object_field_is_built_when_debugging()
+    {
+        var output = Compiler.Run_program("Trap_class", """
+            /*
+            CLASS {Trap_class}, BAD:
+            {Trap_class} Other_field_, TRAP(Read_other, Write_other)
+            INT Reads_count
+            METHOD Read_other, TRAP:
+                Reads_count = Reads_count + 10 .
+            METHOD Write_other({Trap_class} Dummy_other), TRAP:
+                Reads_count = Reads_count + 1000 .
+            METHOD Show_other:
+                Other_field_ = THIS
+                {Trap_class} other_object = Other_field_
+                << other_object.Reads_count #NL .
+            FUN Main|_program:
+                {Trap_class} temp_obj = {Trap_class}
+                temp_obj.Show_other .
+            END
+            */
+            """, "/debug");
+        Assert.Contains("1010\r\n", output);
     }
 }

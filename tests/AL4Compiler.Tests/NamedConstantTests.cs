@@ -2,7 +2,7 @@ namespace AL4Compiler.Tests;
 
 /// <summary>
 /// Named constants: values written as expressions, constant arrays read outside a FUN of their
-/// class and a whole constant array used as a value.
+/// class, a whole constant array used as a value, and INF.
 /// </summary>
 public class NamedConstantTests
 {
@@ -83,5 +83,21 @@ public class NamedConstantTests
             */
             """)]);
         Assert.Contains("5 one 7one2 5zero zero,one,two, 17 2\r\n", output);
+    }
+
+    [Fact]
+    public void A_real_constant_set_to_INF_is_infinite()
+    {
+        var output = Compiler.Run_program("Inf_consts", """
+            /*
+            CLASS {Inf_consts}, SAFE:
+            CONST REAL:
+                BIG_VALUE = INF .
+            FUN Main|_program:
+                << BIG_VALUE.S " " (BIG_VALUE > 5.0).S #NL .
+            END
+            */
+            """);
+        Assert.Contains("Infinity TRUE\r\n", output);
     }
 }
