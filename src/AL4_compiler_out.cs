@@ -391,13 +391,13 @@ public virtual  bool M_Is_jump()
  }
  // For a CASE (7), the whole statement counts as a jump only if every branch ends in a jump and no
  // path falls out of it.
- if (F_Work == 7)
+ if (F_Work == C_Statement.E_work.CASE)
  {
   // When the last branch is not ELSE (8), some value can match no branch, unless the condition
   // type has Kind 4; otherwise the answer stays false.
-  if (((C_Statement) F_Block_[F_Block_.Count - 1].Obj).F_Work != 8)
+  if (((C_Statement) F_Block_[F_Block_.Count - 1].Obj).F_Work != C_Statement.E_work.ELSE)
   {
-   if (((C_Type) ((C_Expr) ((C_Case) AL4_system.As_obj(hard_link, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind != 4)
+   if (((C_Type) ((C_Expr) ((C_Case) AL4_system.As_obj(hard_link, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.ENUM)
    {
     return V_Res;
    }

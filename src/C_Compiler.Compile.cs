@@ -314,7 +314,7 @@ namespace AL4_project {
 					inner_count = ((C_Type)cls.Obj).F_Constant_expr.Count;
 					for (j = 0; j < inner_count; j++) {
 						expr = ((C_Type)cls.Obj).F_Constant_expr[j].Obj.Assign_hard(expr);
-						if ( !( (((C_Expr)expr.Obj).F_Operation == 11) ) ) {
+						if ( !( (((C_Expr)expr.Obj).F_Operation == C_Expr.E_operation.CONST) ) ) {
 							((C_Expr)expr.Obj.write).F_Total_const = ( F_total_constant_expr );
 							F_total_constant_expr = ( F_total_constant_expr + 1 );
 						}

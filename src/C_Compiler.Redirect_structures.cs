@@ -33,14 +33,14 @@ namespace AL4_project {
             // sides have the same kind.
             if (!(((C_Type)((C_Var)V_V_1.Obj).F_Type_.Obj).F_Kind == ((C_Type)((C_Var)V_V_2.Obj).F_Type_.Obj).F_Kind))
             return V_structure_match;
-            if (((C_Type)((C_Var)V_V_1.Obj).F_Type_.Obj).F_Kind == 5)
+            if (((C_Type)((C_Var)V_V_1.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS)
             {
               // For kind 5 the two fields must point at the very same type object; an equal but
               // separate definition does not count.
               if (!(Object.ReferenceEquals(((C_Var)V_V_1.Obj).F_Type_, ((C_Var)V_V_2.Obj).F_Type_)))
               return V_structure_match;
             }
-            if (((C_Type)((C_Var)V_V_1.Obj).F_Type_.Obj).F_Kind == 7)
+            if (((C_Type)((C_Var)V_V_1.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
             {
               if (!(M_structure_match(((C_Var)V_V_1.Obj).F_Type_, ((C_Var)V_V_2.Obj).F_Type_)))
               return V_structure_match;
@@ -105,7 +105,7 @@ namespace AL4_project {
           V_V = (((C_Type)X_St.Obj).F_Field[V_ii].Obj.Assign_hard(V_V));
           // Kind 7 fields are nested records, so they are walked recursively rather than
           // repointed.
-          if (((C_Type)((C_Var)V_V.Obj).F_Type_.Obj).F_Kind == 7)
+          if (((C_Type)((C_Var)V_V.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
           {
             M_redirect_structure(((C_Var)V_V.Obj).F_Type_, X_Old, X_New);
           }

@@ -252,7 +252,7 @@ namespace AL4_project
 				v = ((C_Fun)F.Obj).F_Local_var[l].Obj.Assign_hard(v);
 						// A local of kind 7 whose enclosing class is X_To also counts as use of
 						// X_To.
-						if (((C_Var)v.Obj).F_Type_ == X_To || ((C_Type)((C_Var)v.Obj).F_Type_.Obj).F_Kind == 7 &&  ((C_Type)((C_Var)v.Obj).F_Type_.Obj).F_In_class_ == X_To ) {
+						if (((C_Var)v.Obj).F_Type_ == X_To || ((C_Type)((C_Var)v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE &&  ((C_Type)((C_Var)v.Obj).F_Type_.Obj).F_In_class_ == X_To ) {
 							r = true;
 							return r;
 						};
@@ -401,15 +401,15 @@ namespace AL4_project
 						// operation 6 over an operation 7, and the source has side effects, the
 						// destination is handled by M_side_effects_in_expr so that the effects
 						// happen in the right order.
-						if (  ( ((C_Statement)st.Obj).F_Work == 1  &&  ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == 7)  &&  dest_has_side_effect  ){
+						if (  ( ((C_Statement)st.Obj).F_Work == C_Statement.E_work.APPEND  &&  ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.FIELD)  &&  dest_has_side_effect  ){
 							M_side_effects_in_expr(  X_F ,  st ,  ((C_Assign)a.Obj).F_Dest );
-						} else if ( ((C_Statement)st.Obj).F_Work == 1  &&  ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == 6  &&  ((C_Expr)((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == 7  &&  dest_has_side_effect  ){
+						} else if ( ((C_Statement)st.Obj).F_Work == C_Statement.E_work.APPEND  &&  ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.INDEX  &&  ((C_Expr)((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.FIELD  &&  dest_has_side_effect  ){
 							M_side_effects_in_expr(  X_F ,  st ,  ((C_Assign)a.Obj).F_Dest );
 						}
 						// A destination of operation 7 whose object expression has type kind 5 is
 						// reported as having side effects even when no sub-expression has them.
-						if (  ( r == false )  &&  ( ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == 7 )  ){
-							r = ((C_Type)((C_Expr)((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == 5 ;
+						if (  ( r == false )  &&  ( ((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.FIELD )  ){
+							r = ((C_Type)((C_Expr)((C_Expr)((C_Assign)a.Obj).F_Dest.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS ;
 						}
 						break;
 					case 7: case 8: case 13: case 14:
@@ -551,8 +551,8 @@ namespace AL4_project
 			++CNT_M_accessing_fields;
 
 			bool    r = false;
-			r =  ((C_Expr)X_E.Obj).F_Operation == 7  ;
-			r = r ||  ((C_Expr)X_E.Obj).F_Operation == 5  &&   ! ( AL4.AL4_system.Is_none(  ((C_Expr)X_E.Obj).F_Arg1_  ))  ;
+			r =  ((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.FIELD  ;
+			r = r ||  ((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.VAR  &&   ! ( AL4.AL4_system.Is_none(  ((C_Expr)X_E.Obj).F_Arg1_  ))  ;
 			return r;
 		}
     }

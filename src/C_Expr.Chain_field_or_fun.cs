@@ -215,7 +215,7 @@ namespace AL4_project
 					}
 					// Structures and kind 4 match only on the exact same type, because descendant
 					// matching is applied to classes only.
-					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE || ((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == 4)
+					if(((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE || ((C_Type)((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.ENUM)
 					{
 						if(((C_Expr)X_V.Obj).M_Type_expr() == ((C_Var)((C_Fun)a_Fun3.Obj).F_Param[0].Obj).F_Type_)
 						{

@@ -49,12 +49,12 @@ namespace AL4_project {
 			Ref_obj item_obj = NoneObj_C_Expr.hard_link;
 			try {
 				try {
-					if (((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind != 7) {
+					if (((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STRUCTURE) {
 						return;
 					}
 					bool check_;
 					// An operation 4 call of system function 30 or 31 is exempt from the check.
-					if (((C_Expr)X_E.Obj).F_Operation == 4) {
+					if (((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.SYSTEM_FUN) {
 						check_ = !new FixAInt(new int[] { 30, 31 }).Contains(((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_System_fun);
 					}
 					else check_ = true;
@@ -92,7 +92,7 @@ namespace AL4_project {
 					if (new FixAInt(new int[] { 2, 3 }).Contains(((C_Expr)X_E.Obj).F_Operation)) {
 						return;
 					}
-					if (((C_Expr)X_E.Obj).F_Operation == 8) {
+					if (((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.NEW_OBJ) {
 						return;
 					}
 					// A variable whose first name starts with "_" is not reported.
@@ -249,7 +249,7 @@ namespace AL4_project {
 				}
 				// An explicit bracket flag, or an operation 9 start, counts as brackets already
 				// seen, so an array here does not yet demand '['.
-				br_ = X_Br || F_Operation == 9;
+				br_ = X_Br || F_Operation == C_Expr.E_operation.ARRAY;
 				int p_start = ((C_Parser)X_Parse.Obj).F_Pos;
 				int p_last = ((C_Parser)X_Parse.Obj).M_Last();
 				bool chain_end_ = false;
@@ -334,7 +334,7 @@ namespace AL4_project {
 							scalar_ = !((C_Expr)indexed_obj.Obj).M_Is_array();
 							// Kind 3 types can be indexed although they are not arrays, so they
 							// are not reported as scalars.
-							scalar_ = scalar_ && ((C_Type)((C_Expr)indexed_obj.Obj).M_Type_expr().Obj).F_Kind != 3;
+							scalar_ = scalar_ && ((C_Type)((C_Expr)indexed_obj.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STR;
 							if (scalar_) {
 								((C_Parser)X_Parse.Obj).M_Err("Indexing can not be applied for scalar: " + ((C_Parser)X_Parse.Obj).M_Next20());
 							}
@@ -375,7 +375,7 @@ namespace AL4_project {
 				}
 				// For an operation 7 result, its first argument becomes the current function's
 				// last argument after the chain ends.
-				if (((C_Expr)result_obj.Obj).F_Operation == 7) {
+				if (((C_Expr)result_obj.Obj).F_Operation == C_Expr.E_operation.FIELD) {
 					((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_Last_arg = ((C_Expr)result_obj.Obj).F_Arg1_.Obj.Assign_hard(((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_Last_arg);
 				}
 				return result_obj;
@@ -419,10 +419,10 @@ namespace AL4_project {
 						// A kind 4 size type needs an index of the same type: both names match and
 						// the base is the same object. Any other size type takes an index
 						// recognized with M_Recognize_typed.
-						if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Kind == 4) {
+						if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Kind == C_Type.E_kind_type.ENUM) {
 							expr_obj = M_Recognize(X_Parse).Obj.Assign_hard(expr_obj);
 							((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr_obj);
-							if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Kind == 4) {
+							if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Kind == C_Type.E_kind_type.ENUM) {
 								ok_ = ((C_Type)((C_Expr)expr_obj.Obj).M_Type_expr().Obj).F_Names[0].Equals(((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Names[0]) && ((C_Type)((C_Expr)expr_obj.Obj).M_Type_expr().Obj).F_Names[1].Equals(((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Names[1]) && ReferenceEquals(((C_Type)((C_Expr)expr_obj.Obj).M_Type_expr().Obj).F_Base_, ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).F_Base_);
 							}
 							else {
@@ -430,7 +430,7 @@ namespace AL4_project {
 							}
 							// A mismatch is still accepted when the index is an operation 2 call
 							// of the system Index function.
-							if (!ok_ && (((C_Expr)expr_obj.Obj).F_Operation != 2 || !ReferenceEquals(((C_Expr)expr_obj.Obj).F_Fun_, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index))) {
+							if (!ok_ && (((C_Expr)expr_obj.Obj).F_Operation != C_Expr.E_operation.FUN || !ReferenceEquals(((C_Expr)expr_obj.Obj).F_Fun_, ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Index))) {
 								((C_Parser)X_Parse.Obj).M_Err("Invalid index type: " + ((C_Type)((C_Expr)expr_obj.Obj).M_Type_expr().Obj).M_Whole_name() + "(required: " + ((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Size_type_.Obj).M_Whole_name() + ")");
 							}
 						}
@@ -451,7 +451,7 @@ namespace AL4_project {
 						// A subrange is allowed only on arrays or kind 3 types. The upper bound is
 						// parsed even after an error, so parsing can go on.
 						if (((C_Parser)X_Parse.Obj).M_Symbol("TO")) {
-							if (((C_Expr)X_E.Obj).M_Is_array() || ((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind == 3) {
+							if (((C_Expr)X_E.Obj).M_Is_array() || ((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STR) {
 							}
 							else {
 								((C_Parser)X_Parse.Obj).M_Err("Subrange is not applicable: " + ((C_Parser)X_Parse.Obj).M_Next20());

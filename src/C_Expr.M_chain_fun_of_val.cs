@@ -29,7 +29,7 @@ namespace AL4_project
               if(Fun==((C_Compiler)( M_comp(X_Parse).Obj)).F_SYSFUN_Delete || Fun==((C_Compiler)( M_comp(X_Parse).Obj)).F_SYSFUN_Remove)
                 ((C_Fun)(((C_Compiler)( M_comp(X_Parse).Obj.write)).F_Current_fun.Obj.write)).F_Is_deleting_obj=true;
             }
-            else if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==5)
+            else if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==C_Type.E_kind_type.CLASS)
             {
               Md=2;
               // Each search gets mode bits. Bit 4 is added when the current function's parser is
@@ -38,7 +38,7 @@ namespace AL4_project
                 Md|=4;
               Fun=((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).M_Search_fun(Id,Md,true).Obj.Assign_hard(Fun);
             }
-            else if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==7)
+            else if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==C_Type.E_kind_type.STRUCTURE)
             {
               Md=1;
               if(!((C_Parser)((C_Fun)Old.Obj).F_Parse.Obj).F_Case_insensitive)
@@ -74,7 +74,7 @@ namespace AL4_project
                 Result=X_V.Obj.Assign_hard(Result);
                 return Result;
               }
-              if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==5)
+              if(((C_Type)(((C_Expr)X_V.Obj).M_Type_expr().Obj)).F_Kind==C_Type.E_kind_type.CLASS)
               {
                 Md=8;
                 if(!((C_Parser)((C_Fun)Old.Obj).F_Parse.Obj).F_Case_insensitive)
@@ -163,7 +163,7 @@ namespace AL4_project
               // The system-function handler decides whether the function applies to this value.
               // Operation 11 means the handler has built the complete expression itself.
               Mod=((C_Expr)X_V.Obj).M_system_function_param(Fun,X_Parse,Result);
-              if(((C_Expr)Result.Obj).F_Operation==11)
+              if(((C_Expr)Result.Obj).F_Operation==C_Expr.E_operation.CONST)
                 return Result;
             }
             else if(!((C_Fun)Fun.Obj).F_Modifiers[3])
@@ -216,8 +216,8 @@ namespace AL4_project
                 // operation 12 node typed as real. The wrapper, not the original argument, becomes
                 // the call item.
                 Conv=!(((C_Expr)Arg.Obj).M_Is_array());
-                Conv=Conv && ((C_Type)(((C_Expr)Arg.Obj).M_Type_expr().Obj)).F_Kind==1;
-                Conv=Conv && ((C_Type)(((C_Var)(((C_Fun)Fun.Obj).F_Param[Pos].Obj)).F_Type_.Obj)).F_Kind==2;
+                Conv=Conv && ((C_Type)(((C_Expr)Arg.Obj).M_Type_expr().Obj)).F_Kind==C_Type.E_kind_type.INT;
+                Conv=Conv && ((C_Type)(((C_Var)(((C_Fun)Fun.Obj).F_Param[Pos].Obj)).F_Type_.Obj)).F_Kind==C_Type.E_kind_type.REAL;
                 if(Conv)
                 {
                 
@@ -290,7 +290,7 @@ namespace AL4_project
             // Other result kinds leave the '(' for the caller.
             if(((C_Parser)X_Parse.Obj).M_Next_char().Equals("("))
             {
-              if(((C_Type)(((C_Var)(((C_Fun)Fun.Obj).F_Result.Obj)).F_Type_.Obj)).F_Kind==3)
+              if(((C_Type)(((C_Var)(((C_Fun)Fun.Obj).F_Result.Obj)).F_Type_.Obj)).F_Kind==C_Type.E_kind_type.STR)
                 ((C_Parser)X_Parse.Obj).M_Err("Symbol '(' should not follow the function call if the function returns STR result and has no explicit parameters");
             }
             }

@@ -133,7 +133,7 @@ namespace AL4_project
 			// Explicit qualification skips the ambiguity check, since the enumeration is named.
 			if(!AL4_system.Is_none(X_From))
 			{
-				if(!(((C_Type)X_From.Obj).F_Kind == 4))
+				if(!(((C_Type)X_From.Obj).F_Kind == C_Type.E_kind_type.ENUM))
 				{
 					((C_Parser)X_Parse.Obj).M_Err("Type " + ((C_Type)X_From.Obj).F_Names[((C_Type)X_From.Obj).F_Names.Count - 1] + " is not a enumeration");
 				}

@@ -46,7 +46,7 @@ if (!L_Im) {
 L_Tp = ((C_Expr)(object)X_V.Obj).M_Type_expr().Obj.Assign_hard(L_Tp);
 // Kind 3 must also be a constant expression and not an array. The kind name goes into the message
 // so the user sees what was found instead.
-L_Ok = ((C_Type)(object)L_Tp.Obj).F_Kind == 3
+L_Ok = ((C_Type)(object)L_Tp.Obj).F_Kind == C_Type.E_kind_type.STR
  && ((C_Expr)(object)X_V.Obj).M_Is_constant_expr();
 L_Ok = L_Ok && !((C_Expr)(object)X_V.Obj).M_Is_array();
 if (!L_Ok) {
@@ -89,14 +89,14 @@ bool L_R = false;
 try {
 // Operation 11 holds a constant variable. Its text F_Str_c is searched for a carriage return or a
 // line feed.
-if (F_Operation == 11) {
+if (F_Operation == C_Expr.E_operation.CONST) {
 L_R = ((C_Var)(object)F_Var_arg.Obj).F_Str_c.Contains(""+( '\r'))
  || ((C_Var)(object)F_Var_arg.Obj).F_Str_c.Contains(""+( '\n'));
 return L_R;
 }
 // Only operation 1 with sign 20 is walked into. Any other shape is reported, but both arguments
 // are still visited below.
-if (F_Operation != 1 || F_Sign != 20) {
+if (F_Operation != C_Expr.E_operation.BINARY || F_Sign != 20) {
 ((C_Parser)(object)X_Parse.Obj).M_Err("Can not check if CR/LF are in a string constant");
 }
 L_R = ((C_Expr)(object)F_Arg1_.Obj).M_has_CR_LF(X_Parse);
@@ -128,7 +128,7 @@ if (AL4.AL4_system.Is_none(L_Ae)) {
 ((C_Parser)(object)X_Parse.Obj).M_Err("Operand '*' is not applicable");
 }
 // Operation 2 on the current array expression is rejected here.
-if (((C_Expr)(object)L_Ae.Obj).F_Operation == 2) {
+if (((C_Expr)(object)L_Ae.Obj).F_Operation == C_Expr.E_operation.FUN) {
 ((C_Parser)(object)X_Parse.Obj).M_Err("Operand '*' can not be used to index function result");
 }
 L_I = C_Expr.New().Obj.Assign_hard(L_I);
@@ -227,14 +227,14 @@ L_F = ((C_Type)(object)X_T.Obj).M_Find_field(L_Nam).Obj.Assign_hard(L_F);
 L_Tf = ((C_Var)(object)L_F.Obj).F_Type_.Obj.Assign_hard(L_Tf);
 // For kind 4 the field's base type is checked instead, so the import rule applies to the type
 // underneath.
-if (((C_Type)(object)L_Tf.Obj).F_Kind == 4) {
+if (((C_Type)(object)L_Tf.Obj).F_Kind == C_Type.E_kind_type.ENUM) {
 L_Tf = ((C_Type)(object)L_Tf.Obj).F_Base_.Obj.Assign_hard(L_Tf);
 }
 L_Cls = ((C_Compiler)(object)M_comp(X_Parse).Obj).F_Current_class.Obj.Assign_hard(L_Cls);
 // A class-typed field needs its class to be the current class, an import, a debug import, or a
 // test import inside a TEST function. Names containing "{}" are exempt. When the type is allowed,
 // it is marked as used once.
-if (((C_Type)(object)L_Tf.Obj).F_Kind == 5
+if (((C_Type)(object)L_Tf.Obj).F_Kind == C_Type.E_kind_type.CLASS
  && !((C_Type)(object)L_Tf.Obj).F_Names.Contains("{}")
  && (object)L_Tf != (object)L_Cls
  && !((C_Type)(object)L_Cls.Obj).F_Import_.Contains(L_Tf)
@@ -243,7 +243,7 @@ if (((C_Type)(object)L_Tf.Obj).F_Kind == 5
   || !((C_Type)(object)L_Cls.Obj).F_Test_import_.Contains(L_Tf))) {
 ((C_Parser)(object)X_Parse.Obj).M_Err("Field type " + ((C_Var)(object)L_F.Obj).M_Whole_name() + " is from class " + ((C_Type)(object)L_Tf.Obj).M_Whole_name() + " which is not imported");
 }
-else if (((C_Type)(object)L_Tf.Obj).F_Kind == 5
+else if (((C_Type)(object)L_Tf.Obj).F_Kind == C_Type.E_kind_type.CLASS
  && ((object)L_Tf != (object)L_Cls
    && !((C_Type)(object)L_Cls.Obj).F_Used_imports_.Contains(L_Tf))) {
 ((C_Type)(object)((C_Type)(object)L_Cls.Obj.write)).F_Used_imports_.Add_obj_weak(L_Tf);
@@ -458,7 +458,7 @@ L_Ii = M_Recognize(X_Parse).Obj.Assign_hard(L_Ii);
 ((C_Expr)(object)((C_Expr)(object)L_R.Obj.write)).F_Items_.Add_obj_weak(L_Ii);
 // Only constant items (operation 11) are accepted. Other items are still added, so the error does
 // not stop the parse.
-if (!(((C_Expr)(object)L_Ii.Obj).F_Operation == 11)) {
+if (!(((C_Expr)(object)L_Ii.Obj).F_Operation == C_Expr.E_operation.CONST)) {
 ((C_Parser)(object)X_Parse.Obj).M_Err("Array construction must contain only constant items");
 }
 // Compatibility is checked again after every item, rescanning the whole list. The first item
@@ -513,7 +513,7 @@ L_Ok = new FixAInt(__Head1).Contains(((C_Type)(object)((C_Expr)(object)L_I.Obj).
 ((C_Expr)(object)((C_Expr)(object)X_A.Obj.write)).F_Type_obj_ = M_int_or_real(((C_Expr)(object)X_A.Obj).F_Type_obj_,((C_Expr)(object)L_I.Obj).M_Type_expr()).Obj.Assign_weak(((C_Expr)(object)((C_Expr)(object)X_A.Obj.write)).F_Type_obj_);
 break;
 case 6:
-L_Ok = ((C_Type)(object)((C_Expr)(object)L_I.Obj).M_Type_expr().Obj).F_Kind == 6;
+L_Ok = ((C_Type)(object)((C_Expr)(object)L_I.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.BYTE;
 break;
 case 5:
 L_Ok = ((C_Type)(object)((C_Expr)(object)L_I.Obj).M_Type_expr().Obj).M_Is_descend(((C_Expr)(object)X_A.Obj).F_Type_obj_,M_comp(X_Parse)) || (object)((C_Expr)(object)X_A.Obj).F_Type_obj_ == (object)((C_Expr)(object)L_I.Obj).M_Type_expr();
@@ -549,7 +549,7 @@ if ((CNT_M_int_or_real = CNT_M_int_or_real + 1) == 0) {
 /*C_Type*/AL4.Ref_obj L_R = C_Type.NoneObj_C_Type.hard_link;
  // Only X_T2 is tested for kind 2. For example, (kind 1, kind 2) gives the second type, and (kind
  // 2, kind 1) gives the first.
- if (((C_Type)(object)X_T2.Obj).F_Kind == 2) {
+ if (((C_Type)(object)X_T2.Obj).F_Kind == C_Type.E_kind_type.REAL) {
 L_R = X_T2.Obj.Assign_hard(L_R);
 }
 else {

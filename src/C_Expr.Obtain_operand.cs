@@ -17,7 +17,7 @@ namespace AL4_project {
 					// Suppress_err is forced on while candidate Str functions are searched, so a
 					// failed lookup is not reported; the finally block restores the saved flag
 					// even on early return or exception.
-					if (((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).F_Kind == 5) {
+					if (((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).F_Kind == C_Type.E_kind_type.CLASS) {
 						// For kind 5 a Str function is searched in the expression's own type,
 						// first with 6 and then with 12 as the search argument; the first hit
 						// wins.
@@ -26,7 +26,7 @@ namespace AL4_project {
 							L_SYSFUN__D2_obj = ((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).M_Search_fun("Str", 12, true).Obj.Assign_hard(L_SYSFUN__D2_obj);
 						}
 					}
-					else if (((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).F_Kind == 7) {
+					else if (((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE) {
 						// For kind 7 the search begins in the type's F_In_class_ rather than the
 						// type itself; the fallback with 12 goes back to the type.
 						L_SYSFUN__D2_obj = ((C_Type)(((C_Type)(((C_Expr)(X_E.Obj)).M_Type_expr().Obj)).F_In_class_.Obj)).M_Search_fun("Str", 5, true).Obj.Assign_hard(L_SYSFUN__D2_obj);
@@ -261,7 +261,7 @@ namespace AL4_project {
 				// Only binary operations (operation 1) are typed here; any other operation takes
 				// M_Type_expr. A binary node with sign 20 returns the string type before its
 				// operands are looked at.
-				if (F_Operation == 1) {
+				if (F_Operation == C_Expr.E_operation.BINARY) {
 					if (F_Sign == 20) {
 						R_Result = ((C_Compiler)(X_C.Obj)).F_TYPE_STR.Obj.Assign_hard(R_Result);
 						return R_Result;
@@ -273,10 +273,10 @@ namespace AL4_project {
 				}
 				// Binary operands get their type computed first and stored weakly in F_Type_obj_,
 				// so the switch below can read it through M_Type_expr.
-				if (((C_Expr)(F_Arg1_.Obj)).F_Operation == 1) {
+				if (((C_Expr)(F_Arg1_.Obj)).F_Operation == C_Expr.E_operation.BINARY) {
 					/*weak:*/ ((C_Expr)(F_Arg1_.Obj.write)).F_Type_obj_ = ((C_Expr)(F_Arg1_.Obj)).M_calculate_type(X_C).Obj.Assign_weak(((C_Expr)(F_Arg1_.Obj.write)).F_Type_obj_);
 				}
-				if (((C_Expr)(F_Arg2_.Obj)).F_Operation == 1) {
+				if (((C_Expr)(F_Arg2_.Obj)).F_Operation == C_Expr.E_operation.BINARY) {
 					/*weak:*/ ((C_Expr)(F_Arg2_.Obj.write)).F_Type_obj_ = ((C_Expr)(F_Arg2_.Obj)).M_calculate_type(X_C).Obj.Assign_weak(((C_Expr)(F_Arg2_.Obj.write)).F_Type_obj_);
 				}
 				// Signs 8 to 19 give bool, 20 gives string, and 4 to 7 give int. Signs 0 to 3 take
@@ -313,13 +313,13 @@ namespace AL4_project {
 				case 2:
 				case 3:
 					R_Result = ((C_Expr)(F_Arg1_.Obj)).M_Type_expr().Obj.Assign_hard(R_Result);
-					if (((C_Type)(R_Result.Obj)).F_Kind == 1) {
+					if (((C_Type)(R_Result.Obj)).F_Kind == C_Type.E_kind_type.INT) {
 						R_Result = ((C_Expr)(F_Arg2_.Obj)).M_Type_expr().Obj.Assign_hard(R_Result);
 					}
-					if (((C_Type)(R_Result.Obj)).F_Kind == 6) {
+					if (((C_Type)(R_Result.Obj)).F_Kind == C_Type.E_kind_type.BYTE) {
 						R_Result = ((C_Expr)(F_Arg2_.Obj)).M_Type_expr().Obj.Assign_hard(R_Result);
 					}
-					if (((C_Type)(R_Result.Obj)).F_Kind == 6) {
+					if (((C_Type)(R_Result.Obj)).F_Kind == C_Type.E_kind_type.BYTE) {
 						R_Result = ((C_Expr)(F_Arg1_.Obj)).M_Type_expr().Obj.Assign_hard(R_Result);
 					}
 					break;
@@ -419,7 +419,7 @@ namespace AL4_project {
 				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[18]) {
 					return R_Result;
 				}
-				if (((C_Expr)(X_Ex.Obj)).F_Operation == 2 && ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).F_Modifiers[18]) {
+				if (((C_Expr)(X_Ex.Obj)).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).F_Modifiers[18]) {
 					((C_Parser)(X_Parse.Obj)).M_Err(("It is not allowed to call TRAP function directly: " + ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).M_Whole_name()));
 				}
 				// Variables on the left side of an assignment are written, not read, so they keep
@@ -431,7 +431,7 @@ namespace AL4_project {
 				if (!(((C_Compiler)(M_comp(X_Parse).Obj)).F_Debugging) && !(((C_Compiler)(M_comp(X_Parse).Obj)).F_TEST_value)) {
 					return R_Result;
 				}
-				if (((C_Expr)(R_Result.Obj)).F_Operation == 6) {
+				if (((C_Expr)(R_Result.Obj)).F_Operation == C_Expr.E_operation.INDEX) {
 					R_Result = C_Expr.M_may_be_trapping_array(R_Result, X_Parse).Obj.Assign_hard(R_Result);
 					return R_Result;
 				}
@@ -456,7 +456,7 @@ namespace AL4_project {
 				L_Self = R_Result.Obj.Assign_hard(L_Self);
 				// For a field access (7) the trap's receiver is the object expression; for a plain
 				// variable (5) it is the node's F_This_.
-				if (((C_Expr)(R_Result.Obj)).F_Operation == 7) {
+				if (((C_Expr)(R_Result.Obj)).F_Operation == C_Expr.E_operation.FIELD) {
 					L_This_obj = ((C_Expr)(L_Self.Obj)).F_Arg1_.Obj.Assign_hard(L_This_obj);
 				}
 				else {
@@ -502,7 +502,7 @@ namespace AL4_project {
 				if (AL4_system.Is_none(((C_Var)(((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Var_arg.Obj)).F_Trap_read_) || (!(((C_Compiler)(M_comp(X_Parse).Obj)).F_Debugging) && !(((C_Compiler)(M_comp(X_Parse).Obj)).F_TEST_value))) {
 					return R_Result;
 				}
-				if (((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Operation == 7) {
+				if (((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Operation == C_Expr.E_operation.FIELD) {
 					L_Self = ((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Arg1_.Obj.Assign_hard(L_Self);
 				}
 				else {

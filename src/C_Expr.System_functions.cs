@@ -413,7 +413,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					3;
+					C_Type.E_kind_type.STR;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -435,7 +435,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					4;
+					C_Type.E_kind_type.ENUM;
 					  
 					if(
 					!V_InvalidType)
@@ -457,7 +457,7 @@ namespace AL4_project
 						((C_Type)((C_Expr)V_E01.
 							Obj).M_Type_expr().
 							Obj).F_Kind == 
-						3;
+						C_Type.E_kind_type.STR;
 						
 					((C_Parser)X_Parse.
 						Obj).M_Wait("(");
@@ -585,7 +585,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					0;
+					C_Type.E_kind_type.BOOL;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -597,7 +597,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					2;
+					C_Type.E_kind_type.REAL;
 					  
 					V_InvalidType = 
 						V_InvalidType &&		
@@ -609,7 +609,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					2;
+					C_Type.E_kind_type.REAL;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -621,7 +621,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					3;
+					C_Type.E_kind_type.STR;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -633,7 +633,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					1;
+					C_Type.E_kind_type.INT;
 						
 					V_InvalidType = 
 						V_InvalidType &&
@@ -678,7 +678,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					4;
+					C_Type.E_kind_type.ENUM;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -747,7 +747,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					4;
+					C_Type.E_kind_type.ENUM;
 					   
 					V_InvalidType = 
 						V_InvalidType &&
@@ -760,7 +760,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)V_E01.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					7;
+					C_Type.E_kind_type.STRUCTURE;
 					  
 					V_InvalidType = 
 						V_InvalidType &&
@@ -1338,7 +1338,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)X_V.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					7)
+					C_Type.E_kind_type.STRUCTURE)
 					{
 						V_Sf = 
 						((C_Compiler)M_comp(X_Parse).
@@ -1351,7 +1351,7 @@ namespace AL4_project
 					((C_Type)((C_Expr)X_V.
 						Obj).M_Type_expr().
 						Obj).F_Kind == 
-					7)
+					C_Type.E_kind_type.STRUCTURE)
 					{
 						V_Sf = 
 						((C_Compiler)M_comp(X_Parse).

@@ -235,7 +235,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 			}).Contains(F_Operation))
 			{
 				local_result = ((C_Var)F_Var_arg.Obj).F_Is_array && ((C_Var)F_Var_arg.Obj).F_Is_temp_fixed;
-			}else if(F_Operation==6)
+			}else if(F_Operation==C_Expr.E_operation.INDEX)
 			{
 				local_result = M_Is_fixed();
 			}return local_result;
@@ -260,7 +260,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 						local_result = ((C_Var)((C_Fun)F_Fun_.Obj).F_Result.Obj).F_Type_.Obj.Assign_hard(local_result); if(((C_Fun)F_Fun_.Obj).F_Modifiers[18])
 						{
 							local_result = ((C_Var)((C_Fun)F_Fun_.Obj).F_Trap_field.Obj).F_Type_.Obj.Assign_hard(local_result);
-						}if(((C_Type)local_result.Obj).F_Kind==4 && ((C_Type)local_result.Obj).F_Names[0].Equals("{}"))
+						}if(((C_Type)local_result.Obj).F_Kind==C_Type.E_kind_type.ENUM && ((C_Type)local_result.Obj).F_Names[0].Equals("{}"))
 						{
 							if(new FixAStr(new string[]
 							{
@@ -303,11 +303,11 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 		{
 			CNT_M_From_type++;
 			bool local_result=false;
-			if(F_Operation==5)
+			if(F_Operation==C_Expr.E_operation.VAR)
 			{
 				local_result = object.ReferenceEquals(((C_Var)F_Var_arg.Obj).F_In_type_,X_T); 
 			}
-			else if(F_Operation==7)
+			else if(F_Operation==C_Expr.E_operation.FIELD)
 			{
 				local_result = object.ReferenceEquals(((C_Expr)F_Arg1_.Obj).M_Type_expr(),X_T); 
 			}return local_result;
@@ -359,7 +359,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 		{
 			CNT_M_Is_new++;
 			bool local_result=false;
-			local_result = F_Operation==8; if(local_result==false)
+			local_result = F_Operation==C_Expr.E_operation.NEW_OBJ; if(local_result==false)
 			{
 				local_result = ((C_Fun)F_Fun_.Obj).F_Modifiers[1];
 			}return local_result;
@@ -436,13 +436,13 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 						((C_Parser)X_Parse.Obj.write).F_Pos=v_xpos;
 					}
 				}
-				if(X_K==1&&((C_Type)((C_Expr)v_e.Obj).M_Type_expr().Obj).F_Kind==6)
+				if(X_K==1&&((C_Type)((C_Expr)v_e.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.BYTE)
 				{
 					return v_e; 
 				}
-				if(X_K==2&&((C_Type)((C_Expr)v_e.Obj).M_Type_expr().Obj).F_Kind==1)
+				if(X_K==2&&((C_Type)((C_Expr)v_e.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.INT)
 				{
-					if(((C_Expr)v_e.Obj).F_Operation==11)
+					if(((C_Expr)v_e.Obj).F_Operation==C_Expr.E_operation.CONST)
 					{
 						((C_Var)((C_Expr)v_e.Obj.write).F_Var_arg.Obj.write).F_Real_c = ((C_Var)((C_Expr)v_e.Obj).F_Var_arg.Obj).F_Int_c; ((C_Var)((C_Expr)v_e.Obj.write).F_Var_arg.Obj.write).F_Type_ = ((C_Compiler)((C_Parser)X_Parse.Obj).M_Compiler().Obj).F_TYPE_REAL.Obj.Assign_weak(((C_Var)((C_Expr)v_e.Obj.write).F_Var_arg.Obj.write).F_Type_);
 					}return v_e;
@@ -472,7 +472,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 			{
 				for(int _lvto=F_Items_.Count,v_i=0; v_i<_lvto; v_i++)
 				{
-					v_e = F_Items_[v_i].Obj.Assign_hard(v_e); if(((C_Expr)v_e.Obj).F_Operation==4 && ((C_Fun)((C_Expr)v_e.Obj).F_Fun_.Obj).F_System_fun==30)
+					v_e = F_Items_[v_i].Obj.Assign_hard(v_e); if(((C_Expr)v_e.Obj).F_Operation==C_Expr.E_operation.SYSTEM_FUN && ((C_Fun)((C_Expr)v_e.Obj).F_Fun_.Obj).F_System_fun==30)
 					{
 						local_result = true;
 						return local_result;
@@ -569,11 +569,11 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 					{
 						for(v_i=0; v_i<=v_int_items.Count - 1; v_i++)
 						{
-							if(v_int_items[v_i]==20 && ((C_Type)((C_Expr)v_x[v_i].Obj).M_Type_expr().Obj).F_Kind != 3)
+							if(v_int_items[v_i]==20 && ((C_Type)((C_Expr)v_x[v_i].Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STR)
 							{
 								v_x[v_i] = M_apply_S(v_x[v_i],X_Parse).Obj.Assign_hard(v_x[v_i]);
 							}
-							if(v_int_items[v_i]==20 && ((C_Type)((C_Expr)v_x[v_i + 1].Obj).M_Type_expr().Obj).F_Kind != 3)
+							if(v_int_items[v_i]==20 && ((C_Type)((C_Expr)v_x[v_i + 1].Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STR)
 							{
 								v_x[v_i + 1] = M_apply_S(v_x[v_i + 1],X_Parse).Obj.Assign_hard(v_x[v_i + 1]);
 							}
@@ -606,7 +606,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 					{
 						((C_Parser)X_Parse.Obj).M_Err("Internal error: expression is not reduced");
 					}
-					local_result = v_x[0].Obj.Assign_hard(local_result); if(((C_Expr)local_result.Obj).F_Operation==1)
+					local_result = v_x[0].Obj.Assign_hard(local_result); if(((C_Expr)local_result.Obj).F_Operation==C_Expr.E_operation.BINARY)
 					{
 						((C_Expr)local_result.Obj.write).F_Type_obj_ = ((C_Expr)local_result.Obj).M_calculate_type(M_comp(X_Parse)).Obj.Assign_weak(((C_Expr)local_result.Obj.write).F_Type_obj_);
 					}

@@ -185,7 +185,7 @@ expr=(((C_Expr)expr.Obj).M_Chain_operations(X_Parse,false)).Obj.Assign_hard(expr
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
 // M_Type_expr is tested for none before F_Kind is read, so an untyped operand reaches the error
 // branch instead of wrapping it in NOT. The expression is then returned unwrapped.
-if(!AL4.AL4_system.Is_none(((C_Expr)expr.Obj).M_Type_expr())&&((C_Type)((C_Expr)expr.Obj).M_Type_expr().Obj).F_Kind==0/*BOOL*/)
+if(!AL4.AL4_system.Is_none(((C_Expr)expr.Obj).M_Type_expr())&&((C_Type)((C_Expr)expr.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.BOOL)
 {
 inner_arg=expr.Obj.Assign_hard(inner_arg);
 expr=(C_Expr.New()).Obj.Assign_hard(expr);

@@ -53,7 +53,7 @@ namespace AL4_project
               ((C_Parser) F_Parse.Obj.write).F_Pos = X_Pos_r;
               // A kind 7 right side gets the structure message whatever the verb is. Any other
               // kind gets the assign or append wording, chosen by F_assign_verb.
-              if (((C_Type) ((C_Expr) X_R.Obj).M_Type_expr().Obj).F_Kind == 7)
+              if (((C_Type) ((C_Expr) X_R.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
               {
                 ((C_Parser) F_Parse.Obj).M_Err("Assigning a structure to a weak reference variable");
               }
@@ -73,7 +73,7 @@ namespace AL4_project
           }
           // Kind 7 values are not checked for a local-only owner, so they skip the temp variable
           // rule below.
-          if (! (((C_Type) ((C_Expr) X_R.Obj).M_Type_expr().Obj).F_Kind == 7))
+          if (! (((C_Type) ((C_Expr) X_R.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE))
           {
             if (M_is_local_var_only(X_Left))
             {
@@ -150,7 +150,7 @@ namespace AL4_project
         // reports an error. The accepted shape is exactly one parameter of kind 3 with modifier 3
         // clear.
         Result = ((C_Type) X_W.Obj).M_Search_fun("Write", 4, true).Obj.Assign_hard(Result);
-        if (! Is_none(Result) && ((C_Fun) Result.Obj).F_Param.Count == 1 && ((C_Type) ((C_Var) ((C_Fun) Result.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == 3 && ! ((C_Fun) Result.Obj).F_Modifiers[3])
+        if (! Is_none(Result) && ((C_Fun) Result.Obj).F_Param.Count == 1 && ((C_Type) ((C_Var) ((C_Fun) Result.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STR && ! ((C_Fun) Result.Obj).F_Modifiers[3])
         {
           return  Result;
         }
@@ -251,7 +251,7 @@ namespace AL4_project
               L_Fun_ok = new FixAInt(new int[] {6, 1, 2}).Contains(L_TYPE_kind_l) && new FixAInt(new int[] {6, 1, 2}).Contains(L_TYPE_kind_r);
               // A kind 1 left type gives way to the right type. For example, kind 1 with kind 2
               // yields the right operand's kind 2 type.
-              if (((C_Type) ((C_Expr) Result.Obj).F_Type_obj_.Obj).F_Kind == 1)
+              if (((C_Type) ((C_Expr) Result.Obj).F_Type_obj_.Obj).F_Kind == C_Type.E_kind_type.INT)
               {
                 ((C_Expr) Result.Obj.write).F_Type_obj_ = L_TYPE_r.Obj.Assign_weak(((C_Expr) Result.Obj.write).F_Type_obj_);
               }
@@ -346,7 +346,7 @@ namespace AL4_project
         L_Right = X_Right.Obj.Assign_hard(L_Right);
         // For a call whose function has modifier 18, the original variable expression is checked
         // in place of the call.
-        if (((C_Expr) L_Right.Obj).F_Operation == 2 && ((C_Fun) ((C_Expr) L_Right.Obj).F_Fun_.Obj).F_Modifiers[18])
+        if (((C_Expr) L_Right.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun) ((C_Expr) L_Right.Obj).F_Fun_.Obj).F_Modifiers[18])
         {
           L_Right = ((C_Expr) L_Right.Obj).F_Original_variable_expr_.Obj.Assign_hard(L_Right);
         }
@@ -361,7 +361,7 @@ namespace AL4_project
           {
                 // Operation 5 with no variable means the destination is NONE, which gets its own
                 // message instead of the type listing.
-                if (((C_Expr) X_L.Obj).F_Operation == 5 && Is_none(((C_Expr) X_L.Obj).F_Var_arg))
+                if (((C_Expr) X_L.Obj).F_Operation == C_Expr.E_operation.VAR && Is_none(((C_Expr) X_L.Obj).F_Var_arg))
             {
               M_err("Destination is NONE and can not be assigned this way");
             }
@@ -463,7 +463,7 @@ namespace AL4_project
         // Names and bases are ignored.
         L_fixed_ok = ((C_Expr) X_L.Obj).M_Is_array();
         L_fixed_ok = L_fixed_ok && ((C_Expr) X_R.Obj).M_Is_array();
-        L_fixed_ok = L_fixed_ok && ! (((C_Type) L_TYPE_L.Obj).F_Kind == 5);
+        L_fixed_ok = L_fixed_ok && ! (((C_Type) L_TYPE_L.Obj).F_Kind == C_Type.E_kind_type.CLASS);
         if (L_fixed_ok)
         {
           Result = ((C_Type) L_TYPE_L.Obj).F_Kind == ((C_Type) L_TYPE_R.Obj).F_Kind;

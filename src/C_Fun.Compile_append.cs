@@ -43,7 +43,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
   Int32 lim_step=2147483646;
   for(L_Step=0;L_Step<=lim_step;L_Step++)
   { if (AL4.AL4_system.Is_none( L_Base )) break;
-    if (((C_Type)((C_Expr)L_Base.Obj).M_Type_expr().Obj).F_Kind == 5) break;
+    if (((C_Type)((C_Expr)L_Base.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS) break;
     L_Base = ((C_Expr)L_Base.Obj).F_Arg1_.Obj.Assign_hard(L_Base) ;
   }
   L_Witem2 = ((C_Expr)L_Base.Obj).M_Type_expr().Obj.Assign_hard(L_Witem2) ;
@@ -52,7 +52,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
   // listed among its friends. It is also skipped when the target's type has kind 5 and has a Write
   // function, since such a target is written through that method rather than assigned.
   if (!AL4.AL4_system.Is_none(((C_Expr)X_Left.Obj).F_Var_arg) && ((C_Expr)X_Left.Obj).M_Is_read_only() && !((C_Type)L_Witem.Obj).M_Is_descend(  L_Witem2, M_comp(F_Parse) )  && !((C_Type)L_Witem2.Obj).F_Friends.Contains(((C_Type)L_Witem.Obj).F_Names[(Int32)0]))
-   { if (!(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 5   && !AL4.AL4_system.Is_none(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Search_fun("Write",4,false))))
+   { if (!(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS   && !AL4.AL4_system.Is_none(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Search_fun("Write",4,false))))
      M_err("Appending to a read only target" );
    }
   F_Has_add = true;
@@ -81,7 +81,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    // read statements and leaves the method. Any right sides after it in the chain are not
    // processed.
    if ( /* case */
-   ((C_Type)((C_Expr)L_Wd.Obj).M_Type_expr().Obj).F_Kind == 5 && ((C_Type)((C_Type)((C_Expr)L_Wd.Obj).M_Type_expr().Obj).M_Top_base().Obj).F_Names.Contains("{DB}"))
+   ((C_Type)((C_Expr)L_Wd.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS && ((C_Type)((C_Type)((C_Expr)L_Wd.Obj).M_Type_expr().Obj).M_Top_base().Obj).F_Names.Contains("{DB}"))
    { L_Met = ((C_Compiler)((C_Parser)F_Parse.Obj).M_Compiler().Obj).F_Current_fun.Obj.Assign_hard(L_Met) ;
     if (null==L_Met.Obj) throw new System.NullReferenceException();
      // Index 3 of the modifiers marks a static function, which has no this to fill. Otherwise this
@@ -131,7 +131,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
      // The trap call receives the object that owns the array. For operation 7 that owner is Arg1
      // instead of This.
      L_Exp_jsona_ = ((C_Expr)X_Left.Obj).F_This_.Obj.Assign_hard(L_Exp_jsona_) ;
-    if ( ((C_Expr)X_Left.Obj).F_Operation == 7 )
+    if ( ((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD )
     {
     L_Exp_jsona_ = ((C_Expr)X_Left.Obj).F_Arg1_.Obj.Assign_hard(L_Exp_jsona_) ;
     }
@@ -207,7 +207,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    {
    // A class-typed target gets its Write method found, and the already queued statement is
    // rewritten into a call of that method on X_Left with the right side as its only argument.
-   if ( ((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind == 5)
+   if ( ((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
     {  L_Mdown = M_search_write( ((C_Expr)X_Left.Obj).M_Type_expr()).Obj.Assign_hard(L_Mdown) ;
      // WRITE ACCESS: L_InstS_.Obj.F_Work ;
      ((C_Assign)L_InstS_.Obj.write).F_Work= 0; 
@@ -231,7 +231,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
     }
    // Only a STRING target (kind 3) remains valid here; the queued append statement with Work 1
    // serves it unchanged.
-   if ( !(((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind == 3))
+   if ( !(((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STR))
     { M_err("Destination for '<<' can be only STRING or dynamic array or an object of a class having a method Write" );
     }
    }
@@ -291,7 +291,7 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
   // A creation (operation 8) below the top level is hoisted, so that it is constructed and
   // released as an assigned object is. For example, inside a call argument at level 2, "new" with
   // one field assignment becomes _extr_new_N plus an assignment statement.
-  if ( ((C_Expr)X_E.Obj).F_Operation==8 &&  X_Level> 0 )
+  if ( ((C_Expr)X_E.Obj).F_Operation==C_Expr.E_operation.NEW_OBJ &&  X_Level> 0 )
    { ((C_Compiler)M_comp(F_Parse).Obj.write).F_Count_extr= ((C_Compiler)M_comp(F_Parse).Obj).F_Count_extr+ 1; 
     L_Tn_ = C_Var.New().Obj.Assign_hard(L_Tn_) ;
     L_Tn_.Ref_dec_hard();((C_Var)L_Tn_.Obj.write).F_Line= 0; 
@@ -406,7 +406,7 @@ public virtual  void M_disallow_new_operations( AL4.Ref_obj X_E )
    }
   // Each creation found in a condition is reported, and the walk continues so that all offending
   // parts are reported, not just the first.
-  if (((C_Expr)X_E.Obj).F_Operation==8)((C_Parser)F_Parse.Obj).M_Err("Creating new object or structure is not allowed in branch conditions");
+  if (((C_Expr)X_E.Obj).F_Operation==C_Expr.E_operation.NEW_OBJ)((C_Parser)F_Parse.Obj).M_Err("Creating new object or structure is not allowed in branch conditions");
   M_disallow_new_operations( ((C_Expr)X_E.Obj).F_Arg1_ ) ;
   M_disallow_new_operations( ((C_Expr)X_E.Obj).F_Arg2_ ) ;
   M_disallow_new_operations( ((C_Expr)X_E.Obj).F_Arg3_ ) ;
@@ -438,7 +438,7 @@ public virtual  void M_Call_method_write( AL4.Ref_obj X_M )
  if (((C_Fun)X_M.Obj).F_Modifiers[(Int32)3])((C_Parser)F_Parse.Obj).M_Err("Destination object's class function Write is static (not a method), so it can not be replaced with operator <<");
  // The Write method must take exactly one scalar STR parameter and return nothing, because <<
  // passes a single string-convertible value and discards no result.
- if (((C_Fun)X_M.Obj).F_Param.Count != 1 || ((C_Type)((C_Var)((C_Fun)X_M.Obj).F_Param[(Int32)0].Obj).F_Type_.Obj).F_Kind != 3 || ((C_Var)((C_Fun)X_M.Obj).F_Param[(Int32)0].Obj).F_Is_array || !AL4.AL4_system.Is_none(((C_Fun)X_M.Obj).F_Result))((C_Parser)F_Parse.Obj).M_Err("Method Write of destination object's class can not be replaced with << operator still it is not a single STR scalar parameter method not returning a value");
+ if (((C_Fun)X_M.Obj).F_Param.Count != 1 || ((C_Type)((C_Var)((C_Fun)X_M.Obj).F_Param[(Int32)0].Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.STR || ((C_Var)((C_Fun)X_M.Obj).F_Param[(Int32)0].Obj).F_Is_array || !AL4.AL4_system.Is_none(((C_Fun)X_M.Obj).F_Result))((C_Parser)F_Parse.Obj).M_Err("Method Write of destination object's class can not be replaced with << operator still it is not a single STR scalar parameter method not returning a value");
  return;
 }
 

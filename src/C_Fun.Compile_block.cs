@@ -198,8 +198,8 @@ namespace AL4_project
                     // Operation 8, or operation 2 calling a function whose modifier 1 is set,
                     // marks the source as creating a new object. Only such sources are held to the
                     // last-assignment rule.
-                    Is_new_f = ((C_Expr)St.Obj).F_Operation == 8;
-                    Is_new_f = Is_new_f || ((C_Expr)St.Obj).F_Operation == 2
+                    Is_new_f = ((C_Expr)St.Obj).F_Operation == C_Expr.E_operation.NEW_OBJ;
+                    Is_new_f = Is_new_f || ((C_Expr)St.Obj).F_Operation == C_Expr.E_operation.FUN
                                          && ((C_Fun)((C_Expr)St.Obj).F_Fun_.Obj).F_Modifiers[1];
                     // A source that already has an owner or goes into an array is not checked,
                     // since the new object is then held elsewhere.
@@ -269,7 +269,7 @@ namespace AL4_project
                     St = X_B[X].Obj.Assign_hard(St);
                     // F_Work 15 is the kind M_compile_comment gives to comment statements, so this
                     // finds them at any depth.
-                    if (((C_Statement)St.Obj).F_Work == 15)
+                    if (((C_Statement)St.Obj).F_Work == C_Statement.E_work.COMMENT)
                     {
                         R_ = true;
                         return R_;

@@ -62,7 +62,7 @@ namespace AL4_project
                         v_N = F_Nesting[v_J].Obj.Assign_hard(v_N);
                         // Each statement of worktype 10 that the jump crosses gets F_Intersect
                         // set, including those crossed before the target loop is reached.
-                        if (((C_Statement)v_N.Obj).F_Work == 10)
+                        if (((C_Statement)v_N.Obj).F_Work == C_Statement.E_work.PUSH)
                         {
                             ((C_Assign)AL4_system.As_obj(v_N, C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Intersect = true;
                         }

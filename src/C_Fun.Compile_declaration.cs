@@ -59,7 +59,7 @@ namespace AL4_project {
                     // static call in the "{...}." branch yields some other operation and always
                     // falls through to the else branch, which only wraps the expression in a
                     // statement.
-                    if (((C_Expr) tmp_expr.Obj).F_Operation == 5) {
+                    if (((C_Expr) tmp_expr.Obj).F_Operation == C_Expr.E_operation.VAR) {
                         // This branch applies only to a fresh variable followed by ';', '.' or end
                         // of input. Anything else, such as an initialiser, goes to
                         // M_Compile_assign. alloc_here_var is false for the static-call branch.
@@ -104,7 +104,7 @@ namespace AL4_project {
                                 // kind 7 gets an allocation through M_make_assign_new. Any other
                                 // kind gets M_make_assign_none, which emits a none-valued
                                 // assignment for it.
-                                if (((C_Type) ((C_Expr) tmp_expr.Obj).M_Type_expr().Obj).F_Kind == 7) {
+                                if (((C_Type) ((C_Expr) tmp_expr.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE) {
                                     M_make_assign_new(tmp_expr, X_Block);
                                 }
                                 else {

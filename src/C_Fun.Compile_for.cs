@@ -100,12 +100,12 @@ namespace AL4_project {
 						i_tp1 = ((C_Type)i_cl.Obj).M_Find_type(i_s1).Obj.Assign_hard(i_tp1);
 						// Kind 5 here is a class qualifier, so a second name after "." gives the
 						// enumeration inside that class.
-						if (((C_Type)i_tp1.Obj).F_Kind==5) {
+						if (((C_Type)i_tp1.Obj).F_Kind==C_Type.E_kind_type.CLASS) {
 							((C_Parser)F_Parse.Obj).M_Wait(".");
 							i_s1 = ((C_Parser)F_Parse.Obj).M_Scan_type();
 							i_tp1 = ((C_Type)i_tp1.Obj).M_Find_type(i_s1).Obj.Assign_hard(i_tp1);
 						}
-						if (!(((C_Type)i_tp1.Obj).F_Kind==4)) {
+						if (!(((C_Type)i_tp1.Obj).F_Kind==C_Type.E_kind_type.ENUM)) {
 							((C_Parser)F_Parse.Obj).M_Err("Waiting for enumeration type");
 						}
 						((C_Var)i_var.Obj.write).F_Type_ = i_tp1.Obj.Assign_weak(((C_Var)i_var.Obj.write).F_Type_);
@@ -155,20 +155,20 @@ namespace AL4_project {
 						M_extract_new_operations(((C_For)i_for.Obj).F_Range2, X_Block, 0);
 						// The upper bound is rejected when it equals MAX_INT for TO, or MIN_INT for
 						// DOWNTO, whenever the bound is a constant.
-						if (((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Operation==11) {
+						if (((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Operation==C_Expr.E_operation.CONST) {
 							if ((((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==int.MinValue) || (!((C_For)i_for.Obj).F_Downto && ((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c==int.MaxValue)) {
 								M_err("Using ...TO MAX_INT] and ...DOWNTO MIN_INT] in a FOR loop is not allowed: "+AL4_system.Str(((C_Var)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Obj).F_Int_c));
 							}
 						}
 						// An integer range needs a kind 1 variable; a variable with no type yet is
 						// given INT.
-						if (!AL4_system.Is_none(((C_Var)i_var.Obj).F_Type_) && ((C_Type)((C_Var)i_var.Obj).F_Type_.Obj).F_Kind!=1) {
+						if (!AL4_system.Is_none(((C_Var)i_var.Obj).F_Type_) && ((C_Type)((C_Var)i_var.Obj).F_Type_.Obj).F_Kind!=C_Type.E_kind_type.INT) {
 							M_err("Loop variable type is not compatible with the integer range");
 						}
 						if (AL4_system.Is_none(((C_Var)i_var.Obj).F_Type_)) {
 							((C_Var)i_var.Obj.write).F_Type_ = ((C_Compiler)M_comp(F_Parse).Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)i_var.Obj.write).F_Type_);
 						}
-						if (!(((C_Type)((C_Var)i_var.Obj).F_Type_.Obj).F_Kind==1)) {
+						if (!(((C_Type)((C_Var)i_var.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.INT)) {
 							i_nefor_type = true;
 						}
 						((C_Parser)F_Parse.Obj).M_Wait("]");
@@ -188,7 +188,7 @@ namespace AL4_project {
 						// Looping over an array of structures (kind 7) is refused.
 						if (!((C_Expr)((C_For)i_for.Obj).F_Array.Obj).M_Is_array()) {
 							M_err("An array must be specified to iterate in it");
-						} else if (((C_Type)((C_Expr)((C_For)i_for.Obj).F_Array.Obj).M_Type_expr().Obj).F_Kind==7) {
+						} else if (((C_Type)((C_Expr)((C_For)i_for.Obj).F_Array.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.STRUCTURE) {
 							M_err("It is not allowed to loop on an array of structures");
 						}
 						if (AL4_system.Is_none(((C_Var)i_var.Obj).F_Type_)) {
@@ -243,8 +243,8 @@ namespace AL4_project {
 					// Only enumeration and range loops set Range1; both bounds must be integer
 					// typed.
 					if (!AL4_system.Is_none(((C_For)i_for.Obj).F_Range1)) {
-						i_d_r_2 = ((C_Type)((C_Expr)((C_For)i_for.Obj).F_Range1.Obj).M_Type_expr().Obj).F_Kind==1;
-						i_d_r_2 = i_d_r_2 && ((C_Type)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).M_Type_expr().Obj).F_Kind==1;
+						i_d_r_2 = ((C_Type)((C_Expr)((C_For)i_for.Obj).F_Range1.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.INT;
+						i_d_r_2 = i_d_r_2 && ((C_Type)((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.INT;
 						if (!i_d_r_2) {
 							M_err("Range for iterations must be specified by two integer values");
 						}
@@ -274,7 +274,7 @@ namespace AL4_project {
 							}
 						} else if (!AL4_system.Is_none(((C_For)i_for.Obj).F_Array)) {
 							((C_Parser)F_Parse.Obj).M_Err("Unroll factor should be specified for an array");
-						} else if ((((C_Expr)((C_For)i_for.Obj).F_Range1.Obj).F_Operation!=11 || ((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Operation!=11)) {
+						} else if ((((C_Expr)((C_For)i_for.Obj).F_Range1.Obj).F_Operation!=C_Expr.E_operation.CONST || ((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Operation!=C_Expr.E_operation.CONST)) {
 							((C_Parser)F_Parse.Obj).M_Err("Unroll factor should be specified in case when range is specified by not constant values");
 						}
 						if (((C_Compiler)M_comp(F_Parse).Obj).F_Not_unroll) {
@@ -440,7 +440,7 @@ namespace AL4_project {
 					i_nts = ((C_Compiler)M_comp(F_Parse).Obj).F_Current_class.Obj.Assign_hard(i_nts);
 					i_tun = X_T.Obj.Assign_hard(i_tun);
 					// For a structure, the check is made on the class that contains it.
-					if (((C_Type)X_T.Obj).F_Kind==7) {
+					if (((C_Type)X_T.Obj).F_Kind==C_Type.E_kind_type.STRUCTURE) {
 						i_tun = ((C_Type)X_T.Obj).F_In_class_.Obj.Assign_hard(i_tun);
 					}
 					if (i_tun==i_nts) {
@@ -455,7 +455,7 @@ namespace AL4_project {
 						i_m = true;
 					}
 					if (i_m) {
-						if (((C_Type)X_T.Obj).F_Kind==5) {
+						if (((C_Type)X_T.Obj).F_Kind==C_Type.E_kind_type.CLASS) {
 							M_err("Variable has type of class which is not imported: "+((C_Type)X_T.Obj).M_Whole_name());
 						} else {
 							M_err("Variable has type of record located in class which is not imported: "+((C_Type)i_tun.Obj).M_Whole_name());

@@ -26,7 +26,7 @@ public static Boolean M_return_statements_present(AL4.DynAObj X_St)
 	// Assign_hard moves the hard reference from the previous statement to this one, so R_Statement
 	// always holds exactly one reference, and the finally releases it.
 	R_Statement = X_St[I_Statement].Obj.Assign_hard(R_Statement);
-	if (((C_Statement)R_Statement.Obj).F_Work == 6)
+	if (((C_Statement)R_Statement.Obj).F_Work == C_Statement.E_work.RETURN)
 	{
 	Result = true;
 	return Result;
@@ -215,7 +215,7 @@ public virtual void M_compile_function()
 	this.F_Local_var.Add_obj_hard(this.F_Result);
 	((C_Var)(this.F_Result.Obj.write)).F_Count_ref = 1;
 	((C_Var)(this.F_Result.Obj.write)).F_Used_for_r = true;
-	if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind == 7&&this.F_Modifiers[2]))
+	if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[2]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("It is not allowed to return a structure as a result of a native function");
 	}
@@ -223,7 +223,7 @@ public virtual void M_compile_function()
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("Result type is not compatible with result type of the ancestor method");
 	}
-	else if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind != 5&&this.F_Modifiers[1]))
+	else if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind != C_Type.E_kind_type.CLASS&&this.F_Modifiers[1]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("Modifier NEW is applicable only for functions returning an object of a class");
 	}
@@ -255,7 +255,7 @@ public virtual void M_compile_function()
 	this.F_all_id.Add(S_Token);
 	}
 	this.F_Local_var.Add_obj_hard(R_Param);
-	if ((((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == 7&&this.F_Modifiers[2]))
+	if ((((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[2]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("It is not allowed to pass a structure to a native function");
 	}
@@ -269,13 +269,13 @@ public virtual void M_compile_function()
 	if (( !AL4.AL4_system.Is_none(this.F_Ancestor_) && !this.M_Variables_compat(R_Param, ((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param])))
 	{
 	S1 = ((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).M_Whole_name();
-	if (((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == 4)
+	if (((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.ENUM)
 	{
 	S1 = ((C_Type)(((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Base_.Obj)).M_Whole_name() + "."+(S1);
 	}
 	S2 = "";
 	S2 = ((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).M_Whole_name();
-	if (((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Kind == 4)
+	if (((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.ENUM)
 	{
 	S2 = ((C_Type)(((C_Type)(((C_Var)(((C_Fun)(this.F_Ancestor_.Obj)).F_Param[I_Param].Obj)).F_Type_.Obj)).F_Base_.Obj)).M_Whole_name() + "."+(S2);
 	}

@@ -436,7 +436,7 @@ namespace AL4_project
 					// an error even when they may be ignored. A following "<<" marks the result as
 					// consumed, and then no call statement is emitted.
 					if (!((C_Parser)F_Parse.Obj).F_Ignore_function_result || 
-						((C_Type)((C_Var)((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == 5)
+						((C_Type)((C_Var)((C_Fun)((C_Expr)e1.Obj).F_Fun_.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS)
 					{
 						if (((C_Parser)F_Parse.Obj).M_Next_symbol("<<"))
 						{

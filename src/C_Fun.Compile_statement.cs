@@ -279,7 +279,7 @@ namespace AL4_project {
 			;
 			// An empty section, or one ending in a statement with work code 15, is exempt from the
 			// missing-ASSERT warning. The counter is reset either way.
-			if (((C_Compiler) M_comp(F_Parse).Obj).M_Generating_test() && X_Block.Count > 0 && F_assertions == 0 && ((C_Statement) X_Block[X_Block.Count - 1].Obj).F_Work != 15) {
+			if (((C_Compiler) M_comp(F_Parse).Obj).M_Generating_test() && X_Block.Count > 0 && F_assertions == 0 && ((C_Statement) X_Block[X_Block.Count - 1].Obj).F_Work != C_Statement.E_work.COMMENT) {
 				((C_Parser) F_Parse.Obj).M_Warn("In TEST block, section should contain ASSERT");
 			}
 			;
@@ -308,7 +308,7 @@ namespace AL4_project {
 				idx = last;
 				for (; idx >= first; idx--) {
 					nested = F_Nesting[idx].Obj.Assign_hard(nested);
-					if (((C_Statement) nested.Obj).F_Work == 10) {
+					if (((C_Statement) nested.Obj).F_Work == C_Statement.E_work.PUSH) {
 						((C_Assign) AL4_system.As_obj(nested, C_Assign.NoneObj_C_Assign.hard_link).Obj.write).F_Intersect = true;
 					}
 				}

@@ -51,11 +51,11 @@ namespace AL4_project {
         ((C_Parser)F_Parse.Obj).M_Wait("[");
         // Kind 2 accepts only a single range "[low TO high]". An integer argument is widened to
         // double for the inclusive comparison.
-        if (((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == 2) {
+        if (((C_Type)((C_Var)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.REAL) {
           low = M_real_value();
           ((C_Parser)F_Parse.Obj).M_Wait("TO");
           high = M_real_value();
-          if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 2) value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c; else value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
+          if (((C_Type)((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.REAL) value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Real_c; else value = ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
           result = value >= low && value <= high;
           ((C_Parser)F_Parse.Obj).M_Wait("]");
           return result;
@@ -232,11 +232,11 @@ namespace AL4_project {
       AL4_system.Recursion_counter++;
       bool result = false;
       try {
-        if (((C_Expr)X_E.Obj).F_Operation == 11) {
+        if (((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.CONST) {
           result = X_N == ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).F_Int_c;
           return result;
           }
-        if (((C_Expr)X_E.Obj).F_Operation == 1) {
+        if (((C_Expr)X_E.Obj).F_Operation == C_Expr.E_operation.BINARY) {
           result = ((C_Expr)X_E.Obj).F_Sign == 6;
           if (result) {
             result = M_number_present_in_flags(X_N,((C_Expr)X_E.Obj).F_Arg1_);
@@ -478,7 +478,7 @@ namespace AL4_project {
             // The return check applies only when the base method is called somewhere and the first
             // statement is not that call. A first statement that is an assignment with operation 2
             // whose function is F_Ancestor_ counts as calling the base first.
-            if (!AL4_system.Is_none(F_Ancestor_) && M_calls_base_method(F_Block) && (((C_Statement)F_Block[0].Obj).F_Work != 0 || ((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation != 2 || !object.ReferenceEquals(((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_,F_Ancestor_))) {
+            if (!AL4_system.Is_none(F_Ancestor_) && M_calls_base_method(F_Block) && (((C_Statement)F_Block[0].Obj).F_Work != C_Statement.E_work.ASSIGN || ((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation != C_Expr.E_operation.FUN || !object.ReferenceEquals(((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_,F_Ancestor_))) {
               if (M_return_statements_present(F_Block)) ((C_Parser)F_Parse.Obj).M_Err("Method calling its ancestor method not in the first statement, can not use return statements ==> in its body"); 
               }
             if (!F_Modifiers[2]) M_check_ambiguous_ret(false,F_Block,true); 
@@ -532,7 +532,7 @@ namespace AL4_project {
         loop_i = 0;
         for (; loop_i < loop_ub; loop_i++) {
           statement = X_B[loop_i].Obj.Assign_hard(statement);
-          if (((C_Statement)statement.Obj).F_Work == 6 && X_Ending) {
+          if (((C_Statement)statement.Obj).F_Work == C_Statement.E_work.RETURN && X_Ending) {
             int saved_Line = ((C_Parser)F_Parse.Obj).F_Line;
             try {
               ((C_Parser)F_Parse.Obj.write).F_Line = ((C_Statement)statement.Obj).F_Line;
@@ -544,7 +544,7 @@ namespace AL4_project {
           }
         // A last statement of work 9 or 14 stops the descent.
         if (new FixAInt(new int[]{9,14}).Contains(((C_Statement)X_B[X_B.Count-1].Obj).F_Work)) return;
-        M_check_ambiguous_ret(((C_Statement)X_B[X_B.Count-1].Obj).F_Work == 7,((C_Statement)X_B[X_B.Count-1].Obj).F_Block_,true);
+        M_check_ambiguous_ret(((C_Statement)X_B[X_B.Count-1].Obj).F_Work == C_Statement.E_work.CASE,((C_Statement)X_B[X_B.Count-1].Obj).F_Block_,true);
         } catch (TooDeepRecursionException e) {
         AL4_system.Any_exception(e);
         if (AL4_system.Recursion_counter > 1) throw;
@@ -570,7 +570,7 @@ namespace AL4_project {
         int loop_ub = X_St.Count;
         for (int loop_i = 0; loop_i < loop_ub; loop_i++) {
           statement = X_St[loop_i].Obj.Assign_hard(statement);
-          if (((C_Statement)statement.Obj).F_Work == 0 && ((C_Expr)((C_Assign)AL4_system.As_obj(statement,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 2 && object.ReferenceEquals(((C_Expr)((C_Assign)AL4_system.As_obj(statement,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_,F_Ancestor_)) {
+          if (((C_Statement)statement.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)((C_Assign)AL4_system.As_obj(statement,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.FUN && object.ReferenceEquals(((C_Expr)((C_Assign)AL4_system.As_obj(statement,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_,F_Ancestor_)) {
             result = true;
             return result;
             }

@@ -78,7 +78,7 @@ public partial class C_Fun: AL4_object {
         if ((AL4_system.Is_none(((C_Assign)V_As.Obj).F_Dest) || 
         ((C_Expr)((C_Assign)V_As.Obj).F_Dest.Obj).F_Var_arg == 
         ((C_Compiler)M_comp(F_Parse).Obj).F_NONE_c) && 
-        ((C_Statement)V_E.Obj).F_Work == 0 && new FixAInt(new int[3] {5,7,
+        ((C_Statement)V_E.Obj).F_Work == C_Statement.E_work.ASSIGN && new FixAInt(new int[3] {5,7,
             11}).Contains(((C_Expr)((C_Assign)V_A.Obj).F_Source.Obj
             ).F_Operation)) {
           // This is the only way an assignment is dropped from the inlined body. It applies when
@@ -455,7 +455,7 @@ return false;
     }
     // Only an operation 2 whose function has a class is tested against the import list. For any
     // other node, the result comes from its subexpressions alone.
-    if (((C_Expr)X_E.Obj).F_Operation!=2 || AL4_system.Is_none(((C_Fun
+    if (((C_Expr)X_E.Obj).F_Operation!=C_Expr.E_operation.FUN || AL4_system.Is_none(((C_Fun
         )((C_Expr)X_E.Obj).F_Fun_.Obj).M_Class())) {
       return Result;
     }

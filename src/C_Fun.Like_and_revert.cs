@@ -445,7 +445,7 @@ for(C__1=0, D_end_32=X_Source.Count-1; C__1<=D_end_32; C__1++) {
 			C_S_31 = X_Source[C__1].Obj.Assign_hard(C_S_31);
 			// Work code 15 is taken as the label comment statement, holding its label as a string
 			// constant.
-			if(((C_Statement)C_S_31.Obj).F_Work==15&&((C_Var)((C_Expr)((C_Assign)AL4.AL4_system.As_obj(C_S_31,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Var_arg.Obj).F_Str_c.Equals(X_Label)){
+			if(((C_Statement)C_S_31.Obj).F_Work==C_Statement.E_work.COMMENT&&((C_Var)((C_Expr)((C_Assign)AL4.AL4_system.As_obj(C_S_31,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Var_arg.Obj).F_Str_c.Equals(X_Label)){
 				if(!((C_Assign)AL4.AL4_system.As_obj(C_S_31,C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Reused){
 					int Result_ = ((C_Parser)F_Parse.Obj).F_Line;
 					try{
@@ -501,7 +501,7 @@ AL4.Ref_obj C_Transfer_36 = C_Assign.NoneObj_C_Assign.hard_link;
 			D_end_35 = X_Source.Count-1;
 for(C_j_34=C__1; C_j_34<=D_end_35; C_j_34++) {
 				((C_Parser)((C_Parser)F_Parse.Obj).write).F_Line = ((C_Statement)X_Source[C_j_34].Obj).F_Line;
-				if(((C_Statement)X_Source[C_j_34].Obj).F_Work==15){
+				if(((C_Statement)X_Source[C_j_34].Obj).F_Work==C_Statement.E_work.COMMENT){
 					// A label followed at once by another label has nothing to revert and only
 					// gives a warning.
 					if(C_i_33==0){
@@ -510,7 +510,7 @@ for(C_j_34=C__1; C_j_34<=D_end_35; C_j_34++) {
 					return;
 				}
 				C_i_33++;
-				if(((C_Statement)X_Source[C_j_34].Obj).F_Work!=0){
+				if(((C_Statement)X_Source[C_j_34].Obj).F_Work!=C_Statement.E_work.ASSIGN){
 					((C_Parser)F_Parse.Obj).M_Err("Only assignments can be reverted");
 				}
 				C_Transfer_36 = C_Assign.New().Obj.Assign_hard(C_Transfer_36);

@@ -76,7 +76,7 @@ namespace AL4_project
 								int bq = X_B.Count - 1;
 								x = bp;
 								for (; !(x > bq); x++) {
-									if (!(((C_Statement)(object)s.Obj).F_Work == 15)) {
+									if (!(((C_Statement)(object)s.Obj).F_Work == C_Statement.E_work.COMMENT)) {
 										break;
 									}
 									s = X_B[x].Obj.Assign_hard(s);
@@ -85,20 +85,20 @@ namespace AL4_project
 								// C1 applies to a top case whose condition has operation 11 and an
 								// empty F_Localize_n. The case collapses to a single branch, and
 								// continue skips all other rules for this index.
-								if (M_should_optimize("C1") && ((C_Statement)(object)r.Obj).F_Work == 7 && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && ((C_Compiler)(object)i.Obj).F_Count_C1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C1") && ((C_Expr)(object)((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).F_Operation == 11 && ((C_Expr)(object)((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).F_Localize_n.Equals("")) {
+								if (M_should_optimize("C1") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.CASE && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && ((C_Compiler)(object)i.Obj).F_Count_C1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C1") && ((C_Expr)(object)((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).F_Operation == C_Expr.E_operation.CONST && ((C_Expr)(object)((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition.Obj).F_Localize_n.Equals("")) {
 									M_log_op(r, "C1[" + AL4_system.Str(((C_Compiler)(object)i.Obj).F_Count_C1) + "]");
 									((C_Compiler)(object)i.Obj.write).F_Count_C1 = ((C_Compiler)(object)i.Obj).F_Count_C1 + 1;
 									F_Optimizations_G = false;
 									((C_Compiler)(object)i.Obj.write).F_Optimizations_count = ((C_Compiler)(object)i.Obj).F_Optimizations_count + 1;
 									M_case_to_single_branch(X_B, n);
 									continue;
-								} else if (M_should_optimize("C1") && ((C_Statement)(object)r.Obj).F_Work == 7 && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && AL4_system.Is_none(((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition) && ((C_Compiler)(object)i.Obj).F_Count_C1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C1")) {
+								} else if (M_should_optimize("C1") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.CASE && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && AL4_system.Is_none(((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition) && ((C_Compiler)(object)i.Obj).F_Count_C1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C1")) {
 									M_optimize_sequential_case(AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link), X_B, n);
 								}
 								
 								// C0 applies when every branch is empty and the condition is
 								// simple. The case is replaced by the block of its first branch.
-								if (M_should_optimize("C0") && ((C_Statement)(object)r.Obj).F_Work == 7 && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && ((C_Compiler)(object)i.Obj).F_Count_C0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C0")) {
+								if (M_should_optimize("C0") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.CASE && ((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Top_case && ((C_Compiler)(object)i.Obj).F_Count_C0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("C0")) {
 									if (M_all_branches_empty(AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link)) && M_is_simple_expr(((C_Case)(object)AL4_system.As_obj(r, C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition)) {
 										M_log_op(r, "C0");
 										F_Optimizations_G = false;
@@ -111,7 +111,7 @@ namespace AL4_project
 								// P0 deletes a work kind 10 statement whose block has no
 								// statements. There is no continue afterwards, so the later rules
 								// still test r, which is no longer in the list.
-								if (M_should_optimize("P0") && ((C_Statement)(object)r.Obj).F_Work == 10 && ((C_Compiler)(object)i.Obj).F_Count_P0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("P0")) {
+								if (M_should_optimize("P0") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.PUSH && ((C_Compiler)(object)i.Obj).F_Count_P0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("P0")) {
 									if (!M_has_statements(((C_Statement)(object)r.Obj).F_Block_)) {
 										M_log_op(r, "P0");
 										F_Optimizations_G = false;
@@ -124,7 +124,7 @@ namespace AL4_project
 								// F0, F2 and F1 are tried in that order on loops of work kind 9.
 								// The first helper that reports success ends the work on this
 								// index.
-								if (M_should_optimize("F0") && ((C_Statement)(object)r.Obj).F_Work == 9 && ((C_Compiler)(object)i.Obj).F_Count_F0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F0")) {
+								if (M_should_optimize("F0") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.FOR && ((C_Compiler)(object)i.Obj).F_Count_F0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F0")) {
 									if (M_for_remove_loop_not_having_body(X_B, n)) {
 										M_log_op(r, "F0");
 										F_Optimizations_G = false;
@@ -134,7 +134,7 @@ namespace AL4_project
 									}
 								}
 								
-								if (M_should_optimize("F2") && ((C_Statement)(object)r.Obj).F_Work == 9 && ((C_Compiler)(object)i.Obj).F_Count_F2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F2")) {
+								if (M_should_optimize("F2") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.FOR && ((C_Compiler)(object)i.Obj).F_Count_F2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F2")) {
 									if (M_for_remove_loop_not_executing(X_B, n)) {
 										M_log_op(r, "F2");
 										F_Optimizations_G = false;
@@ -144,7 +144,7 @@ namespace AL4_project
 									}
 								}
 								
-								if (M_should_optimize("F1") && ((C_Statement)(object)r.Obj).F_Work == 9 && ((C_Compiler)(object)i.Obj).F_Count_F1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F1")) {
+								if (M_should_optimize("F1") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.FOR && ((C_Compiler)(object)i.Obj).F_Count_F1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("F1")) {
 									if (M_for_remove_header_for_once_executing(X_B, n)) {
 										M_log_op(r, "F1");
 										F_Optimizations_G = false;
@@ -173,15 +173,15 @@ namespace AL4_project
 									// At the top level (X_Level_op 0), a jump of work kind 6 left
 									// as the last statement is also removed. Nested blocks keep
 									// it.
-									if (X_Level_op == 0 && ((C_Statement)(object)X_B[n].Obj).F_Work == 6) if (n >= 0 && n < X_B.Count) X_B.Delete(n);
+									if (X_Level_op == 0 && ((C_Statement)(object)X_B[n].Obj).F_Work == C_Statement.E_work.RETURN) if (n >= 0 && n < X_B.Count) X_B.Delete(n);
 								}
 								
 								// E0 removes a call that has no destination to a non-system
 								// function with an empty body whose modifier flags are [2] off and
 								// [3] on. The call must also have no block and no back link.
-								if (M_should_optimize("E0") && ((C_Statement)(object)r.Obj).F_Work == 0 && ((C_Compiler)(object)i.Obj).F_Count_E0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("E0")) {
+								if (M_should_optimize("E0") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Compiler)(object)i.Obj).F_Count_E0 < ((C_Compiler)(object)i.Obj).M_Maximum_op("E0")) {
 									@as = AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(@as);
-									if (AL4_system.Is_none(((C_Assign)(object)@as.Obj).F_Dest) && ((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Operation == 2 && !M_has_statements(((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Block) && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[2] && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Is_system && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3] && ((C_Assign)(object)@as.Obj).F_Block_.Count == 0 && AL4_system.Is_none(((C_Assign)(object)@as.Obj).F_Back_)) {
+									if (AL4_system.Is_none(((C_Assign)(object)@as.Obj).F_Dest) && ((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !M_has_statements(((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Block) && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[2] && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Is_system && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3] && ((C_Assign)(object)@as.Obj).F_Block_.Count == 0 && AL4_system.Is_none(((C_Assign)(object)@as.Obj).F_Back_)) {
 										M_log_op(r, "E0");
 										F_Optimizations_G = false;
 										((C_Compiler)(object)i.Obj.write).F_Count_E0 = ((C_Compiler)(object)i.Obj).F_Count_E0 + 1;
@@ -222,7 +222,7 @@ namespace AL4_project
 								
 								// V2 removes r when it assigns a simple expression to a variable
 								// that the next real statement s assigns again without reading it.
-								if (M_should_optimize("V2") && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Statement)(object)r.Obj).F_Work == 0 && ((C_Statement)(object)s.Obj).F_Work == 0 && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 5 && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == 5 && (object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source) && ((C_Compiler)(object)i.Obj).F_Count_V2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V2") && M_is_simple_expr(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)) {
+								if (M_should_optimize("V2") && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Statement)(object)s.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.VAR && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.VAR && (object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source) && ((C_Compiler)(object)i.Obj).F_Count_V2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V2") && M_is_simple_expr(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)) {
 									if (!M_variable_used_in_st(s, ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg)) {
 										M_log_op(r, "V2: " + ((C_Var)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg.Obj).M_Whole_name());
 										F_Optimizations_G = false;
@@ -236,7 +236,7 @@ namespace AL4_project
 								// V3 applies when r and s are both calls with no destination to
 								// the Clear system function on the same array operand. The earlier
 								// call, r, is removed as redundant.
-								if (M_should_optimize("V3") && AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && n < X_B.Count - 1 && AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2 && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2 && ((C_Compiler)(object)i.Obj).F_Count_V3 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V3")) {
+								if (M_should_optimize("V3") && AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && n < X_B.Count - 1 && AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Compiler)(object)i.Obj).F_Count_V3 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V3")) {
 									bc = ((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj.Assign_hard(bc);
 									bd = ((C_Assign)(object)AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj.Assign_hard(bd);
 									
@@ -250,7 +250,7 @@ namespace AL4_project
 									}
 								}
 								
-								if (M_should_optimize("V4") && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Statement)(object)r.Obj).F_Work == 0 && ((C_Statement)(object)s.Obj).F_Work == 0 && ((C_Compiler)(object)i.Obj).F_Count_V4 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V4")) {
+								if (M_should_optimize("V4") && !AL4_system.Is_none(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest) && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Statement)(object)s.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Compiler)(object)i.Obj).F_Count_V4 < ((C_Compiler)(object)i.Obj).M_Maximum_op("V4")) {
 									be = AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(be);
 									bf = AL4_system.As_obj(s, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(bf);
 									
@@ -258,7 +258,7 @@ namespace AL4_project
 									// and the source calls no functions. It becomes "v = e op y"
 									// by putting e in place of the left operand of s, then
 									// deleting r.
-									if (((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Operation == 5 && ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Operation == 5 && (object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Var_arg && ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Operation == 1 && ((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg1_.Obj).F_Operation == 5 && (object)((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg1_.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Var_arg && !M_variable_used_in_expr(((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg2_, ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Var_arg) && !M_functions_called_in_expr(((C_Assign)(object)bf.Obj).F_Source)) {
+									if (((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.VAR && ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.VAR && (object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Var_arg && ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.BINARY && ((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.VAR && (object)((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg1_.Obj).F_Var_arg == (object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Var_arg && !M_variable_used_in_expr(((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Source.Obj).F_Arg2_, ((C_Expr)(object)((C_Assign)(object)bf.Obj).F_Dest.Obj).F_Var_arg) && !M_functions_called_in_expr(((C_Assign)(object)bf.Obj).F_Source)) {
 										M_log_op(r, "V4: " + ((C_Var)(object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Dest.Obj).F_Var_arg.Obj).M_Whole_name());
 										F_Optimizations_G = false;
 										((C_Compiler)(object)i.Obj.write).F_Count_V4 = ((C_Compiler)(object)i.Obj).F_Count_V4 + 1;
@@ -276,8 +276,8 @@ namespace AL4_project
 								// bg marks a call to a function whose modifiers [19] and [3] are
 								// both set. For such a call, I1 is tried even when I1 optimisation
 								// is turned off.
-								bg = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2 && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
-								if ((bg || M_should_optimize("I1") && ((C_Statement)(object)r.Obj).F_Work == 0 && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2 && !M_before_assigns_in_params(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)) && ((C_Compiler)(object)i.Obj).F_Count_I1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("I1")) {
+								bg = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
+								if ((bg || M_should_optimize("I1") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !M_before_assigns_in_params(((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)) && ((C_Compiler)(object)i.Obj).F_Count_I1 < ((C_Compiler)(object)i.Obj).M_Maximum_op("I1")) {
 									bh = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj.Assign_hard(bh);
 									// When F_Not_auto_inline is set, a function without modifier
 									// [19] is never inlined, and the call is left as it is.
@@ -329,10 +329,10 @@ namespace AL4_project
 								// For I2, bg marks a function with modifier [19] and without [3].
 								// For such a function, a failed check gives a warning and clears
 								// [19], so the warning appears only once.
-								bg = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2 && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
+								bg = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
 								// I2 is only considered for callees without
 								// F_has_assignments_to_fields.
-								if ((bg || M_should_optimize("I2") && ((C_Statement)(object)r.Obj).F_Work == 0 && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == 2) && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_has_assignments_to_fields && ((C_Compiler)(object)i.Obj).F_Count_I2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("I2")) {
+								if ((bg || M_should_optimize("I2") && ((C_Statement)(object)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN) && !((C_Fun)(object)((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_has_assignments_to_fields && ((C_Compiler)(object)i.Obj).F_Count_I2 < ((C_Compiler)(object)i.Obj).M_Maximum_op("I2")) {
 									bh = ((C_Expr)(object)((C_Assign)(object)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj.Assign_hard(bh);
 									if (!((C_Fun)(object)bh.Obj).F_Modifiers[19] && ((C_Compiler)(object)M_comp(F_Parse).Obj).F_Not_auto_inline) {
 										continue;
@@ -352,7 +352,7 @@ namespace AL4_project
 									bi = bi && ((object)((C_Fun)(object)bh.Obj).M_Class() == (object)M_Class());
 									be = AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(be);
 									
-									bi = bi && ((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Source.Obj).F_This_.Obj).F_Operation == 5;
+									bi = bi && ((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Source.Obj).F_This_.Obj).F_Operation == C_Expr.E_operation.VAR;
 									bi = bi && (object)((C_Expr)(object)((C_Expr)(object)((C_Assign)(object)be.Obj).F_Source.Obj).F_This_.Obj).F_Var_arg == (object)((C_Compiler)(object)M_comp(F_Parse).Obj).F_THIS_var;
 									bi = bi && !((C_Fun)(object)bh.Obj).F_Is_system;
 									bi = bi && !((C_Fun)(object)bh.Obj).F_Modifiers[2];

@@ -76,7 +76,7 @@ namespace AL4_project {
 							return V_done;
 						}
 						// Only statements with Work 0 are replaced.
-						if (((C_Statement)(V_statement.Obj)).F_Work != 0) {
+						if (((C_Statement)(V_statement.Obj)).F_Work != C_Statement.E_work.ASSIGN) {
 							return V_done;
 						}
 						V_expr_call = ((C_Assign)(AL4.AL4_system.As_obj(V_statement, C_Assign.NoneObj_C_Assign.hard_link).Obj)).F_Source.Obj.Assign_hard(V_expr_call);
@@ -92,7 +92,7 @@ namespace AL4_project {
 								// A local whose type has kind 5 blocks inlining unless that type
 								// is the current class or is imported by it. Otherwise the copied
 								// body would name a type this class cannot see.
-								if (((C_Type)(((C_Var)(V_local_var.Obj)).F_Type_.Obj)).F_Kind == 5 && !object.ReferenceEquals(((C_Var)(V_local_var.Obj)).F_Type_, M_Class()) && !((C_Type)(M_Class().Obj)).F_Import_.Contains(((C_Var)(V_local_var.Obj)).F_Type_)) {
+								if (((C_Type)(((C_Var)(V_local_var.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.CLASS && !object.ReferenceEquals(((C_Var)(V_local_var.Obj)).F_Type_, M_Class()) && !((C_Type)(M_Class().Obj)).F_Import_.Contains(((C_Var)(V_local_var.Obj)).F_Type_)) {
 									if (!AL4.AL4_system.Is_none(F_inline_fun_)) {
 										System.Console.Write("Parameter " + ((C_Var)(V_local_var.Obj)).F_Names[0] + " type is not imported, function can not be replaced: " + ((C_Fun)(F_inline_fun_.Obj)).F_Names[0] + '\r' + '\n');
 									}

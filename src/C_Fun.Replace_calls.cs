@@ -33,7 +33,7 @@ public partial class C_Fun : AL4.AL4_object
          case 15:
             // A plain variable destination (operation 5) is not marked as read, because assigning
             // to it does not read it; other destination forms read variables and are marked.
-            if (((C_Expr)((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj).F_Dest.Obj).F_Operation == 5) {} 
+            if (((C_Expr)((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj).F_Dest.Obj).F_Operation == C_Expr.E_operation.VAR) {} 
             else
             {
                M_mark_used_variables(((C_Assign)(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj).F_Dest);
@@ -133,7 +133,7 @@ public partial class C_Fun : AL4.AL4_object
             ok = false;
             // Only a plain variable destination (operation 5) equal to F_removing_var loses its
             // destination; the statement stays in place in that case.
-            if (((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Operation == 5 && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Var_arg == F_removing_var)
+            if (((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Operation == C_Expr.E_operation.VAR && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Var_arg == F_removing_var)
             {
                ((C_Assign)(a.Obj.write)).F_Dest = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)(a.Obj.write)).F_Dest);
                ok = true;
@@ -212,7 +212,7 @@ public partial class C_Fun : AL4.AL4_object
    bool R = false;
    // Only a call (operation 2) to a function that is not a system function counts; for any other
    // operation the function is never inspected.
-   R = ((C_Expr)(X_E.Obj)).F_Operation == 2;
+   R = ((C_Expr)(X_E.Obj)).F_Operation == C_Expr.E_operation.FUN;
    if (!R) { return R;}
 
    if (((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Is_system) { R = false;}
@@ -247,7 +247,7 @@ public partial class C_Fun : AL4.AL4_object
       M_mark_used_variables(q);
    }
 
-   if (((C_Expr)(X_E.Obj)).F_Operation == 5)
+   if (((C_Expr)(X_E.Obj)).F_Operation == C_Expr.E_operation.VAR)
    {
       if (((C_Var)(((C_Expr)(X_E.Obj)).F_Var_arg.Obj)).F_Replaced)
       {
@@ -317,7 +317,7 @@ public partial class C_Fun : AL4.AL4_object
    {
       s=X_B[ElC_2].Obj.Assign_hard(s);
       // True as soon as one statement has a work code other than 15; an empty list gives false.
-      if (!(((C_Statement)(s.Obj)).F_Work == 15))
+      if (!(((C_Statement)(s.Obj)).F_Work == C_Statement.E_work.COMMENT))
       {
          R = true;
          return R;
@@ -376,7 +376,7 @@ public partial class C_Fun : AL4.AL4_object
             a=(AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj.Assign_hard(a);
             // A work-0 assignment of a constant to the NONE constant does nothing, so it is turned
             // into work 15, which M_has_statements and M_returning_const skip.
-            if (((C_Statement)s.Obj).F_Work == 0 && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Operation == 11 && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Var_arg == ((C_Compiler)(M_comp(F_Parse).Obj)).F_NONE_c && ((C_Expr)(((C_Assign)(a.Obj)).F_Source.Obj)).F_Operation == 11)
+            if (((C_Statement)s.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Operation == C_Expr.E_operation.CONST && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Var_arg == ((C_Compiler)(M_comp(F_Parse).Obj)).F_NONE_c && ((C_Expr)(((C_Assign)(a.Obj)).F_Source.Obj)).F_Operation == C_Expr.E_operation.CONST)
             {
                ((C_Statement)(s.Obj.write)).F_Work = 15;
                ((C_Var)(((C_Expr)(((C_Assign)(a.Obj.write)).F_Source.Obj.write)).F_Var_arg.Obj.write)).F_Str_c = "removed const";
@@ -494,7 +494,7 @@ public partial class C_Fun : AL4.AL4_object
 
    // Only call expressions (operation 2) are candidates for replacement; their arguments have
    // already been processed above, so a replaced body sees rewritten arguments.
-   if (((C_Expr)(X_E.Obj)).F_Operation == 2)
+   if (((C_Expr)(X_E.Obj)).F_Operation == C_Expr.E_operation.FUN)
    {
       for(int I_3=((C_Expr)(X_E.Obj)).F_Items_.Count, ElC_6=0; ElC_6<I_3; ElC_6++)
       {
@@ -550,7 +550,7 @@ public partial class C_Fun : AL4.AL4_object
          bl = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Class() == M_Class();
          // E2 also requires that the call is made on this object's own THIS variable inside the
          // same class; anything else ends the method with no replacement.
-         bl = bl && (((C_Expr)(((C_Expr)(X_E.Obj)).F_This_.Obj)).F_Operation == 5 && ((C_Expr)(((C_Expr)(X_E.Obj)).F_This_.Obj)).F_Var_arg == ((C_Compiler)(M_comp(F_Parse).Obj)).F_THIS_var);
+         bl = bl && (((C_Expr)(((C_Expr)(X_E.Obj)).F_This_.Obj)).F_Operation == C_Expr.E_operation.VAR && ((C_Expr)(((C_Expr)(X_E.Obj)).F_This_.Obj)).F_Var_arg == ((C_Compiler)(M_comp(F_Parse).Obj)).F_THIS_var);
          if (!bl)
          {
             return;
@@ -611,14 +611,14 @@ public partial class C_Fun : AL4.AL4_object
    {
       s=F_Block[ElC_2].Obj.Assign_hard(s);
       // Statements with work code 15 are ignored here, the same way M_has_statements ignores them.
-      if (((C_Statement)(s.Obj)).F_Work == 15)
+      if (((C_Statement)(s.Obj)).F_Work == C_Statement.E_work.COMMENT)
       {
          continue;
       }
 
       // Only the first statement that is not skipped is examined: it must assign a constant to
       // F_Result, otherwise none is returned.
-      if (((C_Statement)s.Obj).F_Work == 0 && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Dest.Obj)).F_Operation == 5 && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Dest.Obj)).F_Var_arg == F_Result && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Source.Obj)).F_Operation == 11)
+      if (((C_Statement)s.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Dest.Obj)).F_Operation == C_Expr.E_operation.VAR && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Dest.Obj)).F_Var_arg == F_Result && ((C_Expr)(((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Source.Obj)).F_Operation == C_Expr.E_operation.CONST)
       {
          M_r = ((C_Assign)((AL4.AL4_system.As_obj(s,C_Assign.NoneObj_C_Assign.hard_link)).Obj)).F_Source.Obj.Assign_hard(M_r);
          return M_r;

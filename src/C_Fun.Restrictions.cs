@@ -286,7 +286,7 @@ namespace AL4_project {
                 ((C_Parser)(object)F_Parse.Obj).M_Wait("[");
                 // Kind 2 or REAL parameters take a range "a TO b"; other types take a list of
                 // values.
-                if (((((C_Type)(object)((C_Var)(object)X_P.Obj).F_Type_.Obj).F_Kind == 2) || ((C_Var)(object)X_P.Obj).F_Type_n.Equals("REAL"))) {
+                if (((((C_Type)(object)((C_Var)(object)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.REAL) || ((C_Var)(object)X_P.Obj).F_Type_n.Equals("REAL"))) {
                     M_real_value();
                     ((C_Parser)(object)F_Parse.Obj).M_Wait("TO");
                     M_real_value();
@@ -412,11 +412,11 @@ namespace AL4_project {
             AL4.AL4_system.Recursion_counter++;
             bool result = false;
             try {
-                if (((C_Expr)(object)X_E.Obj).F_Operation == 11) {
+                if (((C_Expr)(object)X_E.Obj).F_Operation == C_Expr.E_operation.CONST) {
                     result = true;
                     return result;
                 }
-                else if (((C_Expr)(object)X_E.Obj).F_Operation == 1) {
+                else if (((C_Expr)(object)X_E.Obj).F_Operation == C_Expr.E_operation.BINARY) {
                     result = M_is_parameter_constant(((C_Expr)(object)X_E.Obj).F_Arg1_);
                     result = result && M_is_parameter_constant(((C_Expr)(object)X_E.Obj).F_Arg2_);
                 }
@@ -514,7 +514,7 @@ namespace AL4_project {
                     }
                     // Operation 11 is treated as a constant argument here and in
                     // M_is_parameter_constant.
-                    if (((C_Expr)(object)X_E[s].Obj).F_Operation == 11) {
+                    if (((C_Expr)(object)X_E[s].Obj).F_Operation == C_Expr.E_operation.CONST) {
                         i = true;
                         return i;
                     }
@@ -560,7 +560,7 @@ namespace AL4_project {
                             // Comparisons read the argument's literal value, so a non-constant
                             // argument is reported when restricting. The value is still compared
                             // afterwards.
-                            if ((F_actually_restrict && (((C_Expr)(object)X_E[s].Obj).F_Operation != 11))) {
+                            if ((F_actually_restrict && (((C_Expr)(object)X_E[s].Obj).F_Operation != C_Expr.E_operation.CONST))) {
                                 M_error_param_not_const(n, C_Expr.Names_E_operation[((C_Expr)(object)X_E[s].Obj).F_Operation], F_line_restr);
                             }
                             // a1 holds the result of the earlier OR alternatives. Once it is true
@@ -575,7 +575,7 @@ namespace AL4_project {
                             }
                             // IN FLAGS allows a non-constant argument; a plain IN list requires a
                             // constant.
-                            if (((!(bg) && F_actually_restrict) && (((C_Expr)(object)X_E[s].Obj).F_Operation != 11))) {
+                            if (((!(bg) && F_actually_restrict) && (((C_Expr)(object)X_E[s].Obj).F_Operation != C_Expr.E_operation.CONST))) {
                                 M_error_param_not_const(n, C_Expr.Names_E_operation[((C_Expr)(object)X_E[s].Obj).F_Operation], F_line_restr);
                             }
                             i = M_check_single_IN_list(x, X_E[s], bg) || a1;
@@ -637,7 +637,7 @@ namespace AL4_project {
             double r = 0.0;
             int s = 0;
             int x = 0;
-            if (((C_Type)(object)((C_Var)(object)X_P.Obj).F_Type_.Obj).F_Kind == 2) {
+            if (((C_Type)(object)((C_Var)(object)X_P.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.REAL) {
                 n = ((C_Var)(object)((C_Expr)(object)X_E.Obj).F_Var_arg.Obj).F_Real_c;
                 r = M_real_value();
                 int @as = -1;

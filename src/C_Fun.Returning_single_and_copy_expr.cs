@@ -67,11 +67,11 @@ namespace AL4_project{
 	for (; index<count; index++)
 	{
 	statement=F_Block[index].Obj.Assign_hard(statement);
-	if (((C_Statement)statement.Obj).F_Work==15)
+	if (((C_Statement)statement.Obj).F_Work==C_Statement.E_work.COMMENT)
     {
     continue;
     }
-	if (((C_Statement)statement.Obj).F_Work==0 && ((C_Expr)((C_Assign)AL4_system.As_obj(statement, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg==F_Result && !M_nested_statements(((C_Assign)AL4_system.As_obj(statement, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source))
+	if (((C_Statement)statement.Obj).F_Work==C_Statement.E_work.ASSIGN && ((C_Expr)((C_Assign)AL4_system.As_obj(statement, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Var_arg==F_Result && !M_nested_statements(((C_Assign)AL4_system.As_obj(statement, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source))
 	{
 	// A second assignment to the result disqualifies the function.
 	if (!(AL4_system.Is_none(expr)))
@@ -191,7 +191,7 @@ namespace AL4_project{
 	result=true;
 	return result;
 	}
-	if (((C_Expr)X_E.Obj).F_Operation==3)
+	if (((C_Expr)X_E.Obj).F_Operation==C_Expr.E_operation.BASE_FUN)
 	{
 	result=true;
 	return result;
@@ -284,7 +284,7 @@ namespace AL4_project{
 	body=M_copy_expr(X_Body_of).Obj.Assign_hard(body);
 	// A body that is itself a call on a receiver other than the compiler's THIS expression is not
 	// inlined.
-	if (((C_Expr)body.Obj).F_Operation==2 && !(AL4_system.Is_none(((C_Expr)body.Obj).F_This_)) && ((C_Expr)body.Obj).F_This_!=((C_Compiler)M_comp(F_Parse).Obj).F_THIS_expr)
+	if (((C_Expr)body.Obj).F_Operation==C_Expr.E_operation.FUN && !(AL4_system.Is_none(((C_Expr)body.Obj).F_This_)) && ((C_Expr)body.Obj).F_This_!=((C_Compiler)M_comp(F_Parse).Obj).F_THIS_expr)
 	{
 	return result;
 	}
@@ -379,7 +379,7 @@ namespace AL4_project{
 	return result;
 	}
 	// Object constants cannot be duplicated, except for NONE.
-	if (((C_Expr)X_Source.Obj).F_Operation==11 && ((C_Type)((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==5 && !(((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Constant_value.Equals("NONE")))
+	if (((C_Expr)X_Source.Obj).F_Operation==C_Expr.E_operation.CONST && ((C_Type)((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.CLASS && !(((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Constant_value.Equals("NONE")))
 	{
 	F_reason_cannot="Can not copy not a NONE object constant";
 	F_failed_copy_expr=true;
@@ -449,17 +449,17 @@ namespace AL4_project{
 	// The three visibility checks below run only while no earlier failure is recorded. Each one
 	// rejects a type, function class or variable type with F_Kind 5 that is neither this
 	// function's class nor in its imports.
-	if (!F_failed_copy_expr && !(AL4_system.Is_none(((C_Expr)X_Source.Obj).F_Type_obj_)) && ((C_Type)((C_Expr)X_Source.Obj).F_Type_obj_.Obj).F_Kind==5 && ((C_Expr)X_Source.Obj).F_Type_obj_!=M_Class() && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Expr)X_Source.Obj).F_Type_obj_)))
+	if (!F_failed_copy_expr && !(AL4_system.Is_none(((C_Expr)X_Source.Obj).F_Type_obj_)) && ((C_Type)((C_Expr)X_Source.Obj).F_Type_obj_.Obj).F_Kind==C_Type.E_kind_type.CLASS && ((C_Expr)X_Source.Obj).F_Type_obj_!=M_Class() && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Expr)X_Source.Obj).F_Type_obj_)))
 	{
 	M_when_copy_expr_failed("2 - class unavailable: "+((C_Type)((C_Expr)X_Source.Obj).F_Type_obj_.Obj).M_Whole_name());
 	F_failed_copy_expr=true;
 	}
-	if (!F_failed_copy_expr && ((C_Expr)X_Source.Obj).F_Operation==2 && !(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).F_Is_system) && !(AL4_system.Is_none(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class())) && ((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class()!=M_Class() && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class())))
+	if (!F_failed_copy_expr && ((C_Expr)X_Source.Obj).F_Operation==C_Expr.E_operation.FUN && !(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).F_Is_system) && !(AL4_system.Is_none(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class())) && ((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class()!=M_Class() && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Fun)((C_Expr)X_Source.Obj).F_Fun_.Obj).M_Class())))
 	{
 	M_when_copy_expr_failed("3 - function class is not in import");
 	F_failed_copy_expr=true;
 	}
-	if (!F_failed_copy_expr && !(AL4_system.Is_none(((C_Expr)X_Source.Obj).F_Var_arg)) && ((C_Type)((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==5 && ((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_!=M_Class() && ((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_!=((C_Compiler)M_comp(F_Parse).Obj).F_TYPE_OBJ && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_)))
+	if (!F_failed_copy_expr && !(AL4_system.Is_none(((C_Expr)X_Source.Obj).F_Var_arg)) && ((C_Type)((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.CLASS && ((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_!=M_Class() && ((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_!=((C_Compiler)M_comp(F_Parse).Obj).F_TYPE_OBJ && !(((C_Type)M_Class().Obj).F_Import_.Contains(((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_)))
 	{
 	M_when_copy_expr_failed("4 - variable class is not in import: "+((C_Type)((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Whole_name()+" "+((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).M_Whole_name()+", in function "+((C_Fun)this.hard_link.Obj).M_Whole_name());
 	F_failed_copy_expr=true;
@@ -467,7 +467,7 @@ namespace AL4_project{
 	// Every non-system function reached through the copied call is recorded in the current
 	// function's call list, without duplicates. This keeps M_Calling_natives accurate for the
 	// caller after inlining.
-	if (((C_Expr)X_Source.Obj).F_Operation==2)
+	if (((C_Expr)X_Source.Obj).F_Operation==C_Expr.E_operation.FUN)
 	{
 	current_fun=((C_Compiler)M_comp(F_Parse).Obj).F_Current_fun.Obj.Assign_hard(current_fun);
 	if (!(((C_Fun)current_fun.Obj).F_Call_functions_.Contains(((C_Expr)X_Source.Obj).F_Fun_)))
@@ -478,7 +478,7 @@ namespace AL4_project{
 	{
 	// A call on the callee's own "this" variable is redirected to the actual receiver of the call
 	// being inlined.
-	if (((C_Expr)((C_Expr)X_Source.Obj).F_This_.Obj).F_Operation==5 && !(AL4_system.Is_none(F_actual_this)) && ((C_Expr)((C_Expr)X_Source.Obj).F_This_.Obj).F_Var_arg==((C_Compiler)M_comp(F_Parse).Obj).F_THIS_var)
+	if (((C_Expr)((C_Expr)X_Source.Obj).F_This_.Obj).F_Operation==C_Expr.E_operation.VAR && !(AL4_system.Is_none(F_actual_this)) && ((C_Expr)((C_Expr)X_Source.Obj).F_This_.Obj).F_Var_arg==((C_Compiler)M_comp(F_Parse).Obj).F_THIS_var)
 	{
 	((C_Expr)copy.Obj.write).F_This_=F_actual_this.Obj.Assign_weak(((C_Expr)copy.Obj.write).F_This_);
 	}
@@ -510,7 +510,7 @@ namespace AL4_project{
 	// A parameter reference in the body is replaced by a copy of the matching actual argument.
 	// F_final_replace_var is set during that copy, so the argument's own variables are not
 	// substituted a second time, and it is restored in the finally block.
-	if (((C_Expr)X_Source.Obj).F_Operation==5 && !F_final_replace_var)
+	if (((C_Expr)X_Source.Obj).F_Operation==C_Expr.E_operation.VAR && !F_final_replace_var)
 	{
 	param_index=F_formal_p.IndexOf(((C_Expr)X_Source.Obj).F_Var_arg);
 	// The formal and actual lists are matched by position. If there are fewer actual arguments
@@ -594,7 +594,7 @@ namespace AL4_project{
 	for (; index<count; index++)
 	{
 	statement=X_B[index].Obj.Assign_hard(statement);
-	if (((C_Statement)statement.Obj).F_Work==15)
+	if (((C_Statement)statement.Obj).F_Work==C_Statement.E_work.COMMENT)
     {
 	continue;
     }

@@ -27,7 +27,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 	try {
 		// Records whether this statement writes into a field: a trap-read call, a field of such a
 		// call, or a variable declared inside a struct type.
-		F_has_assignments_to_fields = ((C_Expr)X_Left.Obj).F_Operation == 7 || ((C_Expr)X_Left.Obj).F_Operation == 6 && ((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Operation == 7 || ((C_Expr)X_Left.Obj).F_Operation == 5 && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_In_type_.Obj).F_Kind == 5/*C_struct*/;
+		F_has_assignments_to_fields = ((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD || ((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && ((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.FIELD || ((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_In_type_.Obj).F_Kind == C_Type.E_kind_type.CLASS;
 		((C_Parser)F_Parse.Obj).M_Skip_sp();
 		start_pos = ((C_Parser)F_Parse.Obj).F_Pos;
 		int Mtch = -1;
@@ -116,7 +116,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		// Inside a constructor of a new object, a variable marked with modifier 1 may still be
 		// written.
 		if(F_In_new_obj && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Modifier[1]) { // NEW
-		} else if(sign.Equals("<<") && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 5/*C_struct*/ && !AL4_system.Is_none(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Search_fun("Write", 4/*C_function*/, false))) { // pass
+		} else if(sign.Equals("<<") && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && !AL4_system.Is_none(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Search_fun("Write", 4/*C_function*/, false))) { // pass
 		} else ((C_Parser)F_Parse.Obj).M_Err("Left side of assignment is a read only variable or field");
 		} // if
 		// With no sign, only a call to a function without a result stands as a statement, or the
@@ -152,7 +152,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		case 5/*C_value_var*/:
 			// A loop variable driven by a range may not be changed inside the loop body; other
 			// loop variables may.
-			if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Is_loop && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 1/*C_range*/ && M_loop_by_range(((C_Expr)X_Left.Obj).F_Var_arg)) { // loop controlled by range
+			if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Is_loop && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.INT && M_loop_by_range(((C_Expr)X_Left.Obj).F_Var_arg)) { // loop controlled by range
 		((C_Parser)F_Parse.Obj).M_Err("Assigning a value to a loop variable in case of loop based on range of values");
 		} // if
 		break;
@@ -207,7 +207,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Used_for_w = false;
 		right = C_Expr.M_Recognize(F_Parse).Obj.Assign_hard(right); // recognize
 		F_All_expr.Add_obj_hard(right); // memorizing
-		if(((C_Expr)X_Left.Obj).F_Operation == 6) { // field
+		if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX) { // field
 		// Mode 1 is passed for a field destination and mode 0 otherwise when lifting new-object
 		// operations out of the right side.
 		M_extract_new_operations(right, X_Block, 1);
@@ -220,7 +220,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		if(((C_Expr)right.Obj).M_Is_new()) {
 			// Creating a new object from an expression that reads the same variable being assigned
 			// is refused.
-			if(ref_increased && ((C_Expr)right.Obj).F_Operation == 8) { // binary logic
+			if(ref_increased && ((C_Expr)right.Obj).F_Operation == C_Expr.E_operation.NEW_OBJ) { // binary logic
 		((C_Parser)F_Parse.Obj).M_Err("It is not allowed to use the same variable or field in both sides of new object creation statement: " + ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).M_Whole_name());
 			}
 			M_right_side_is_new_object(X_Left, right, expr_pos);
@@ -230,7 +230,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // if
 		// Assigning a new object to RESULT (except of kind 7) marks the function as returning new
 		// objects; it must then be declared NEW unless the object is owned or is an array.
-		if(((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind != 7 && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Names[0].Equals("RESULT")) {
+		if(((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STRUCTURE && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Names[0].Equals("RESULT")) {
 		F_has_new = true;
 		if(!F_Modifiers[1] && AL4_system.Is_none(((C_Expr)right.Obj).F_Owned_) && AL4_system.Is_none(((C_Expr)right.Obj).F_Array_)) {
 			((C_Parser)F_Parse.Obj).M_Err("New object is assigned to RESULT, but the function " + F_Names[F_Names.Count - 1] + " has no modifier NEW declared");
@@ -245,7 +245,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			// the left side exists and is not a constant.
 			need_temp = need_temp && (right_type != left_type);
 			need_temp = need_temp && !AL4_system.Is_none(X_Left);
-			need_temp = need_temp && ((C_Expr)X_Left.Obj).F_Operation != 11;
+			need_temp = need_temp && ((C_Expr)X_Left.Obj).F_Operation != C_Expr.E_operation.CONST;
 		}
 		// The new object is first built into a hidden local "_tempN" and assigned there; then the
 		// real destination gets that variable, so its fields are set before the destination sees
@@ -291,17 +291,17 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // if
 		// A variable with no type yet takes the right side's struct type; the next check takes any
 		// type of the right side.
-		if(AL4_system.Is_none(((C_Expr)X_Left.Obj).M_Type_expr()) && ((C_Expr)X_Left.Obj).F_Operation == 5/*C_value_var*/) { // correcting variable type
-			if(((C_Type)((C_Expr)right.Obj).M_Type_expr().Obj).F_Kind == 5/*C_struct*/) {
+		if(AL4_system.Is_none(((C_Expr)X_Left.Obj).M_Type_expr()) && ((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR) { // correcting variable type
+			if(((C_Type)((C_Expr)right.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS) {
 				((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Type_ = ((C_Expr)right.Obj).M_Type_expr().Obj.Assign_weak(((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Type_);// copy
 			}
 		} // if
-		if(((C_Expr)X_Left.Obj).F_Operation == 5/*C_value_var*/ && AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_)) { // correcting variable type
+		if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_)) { // correcting variable type
 			((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Type_ = ((C_Expr)right.Obj).M_Type_expr().Obj.Assign_weak(((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Type_);// copy
 		} // if
 		// A range assigned to a number is wrapped in a conversion to REAL; the range expression
 		// becomes its argument.
-		if(((C_Type)right_type.Obj).F_Kind == 1/*C_range*/ && ((C_Type)left_type.Obj).F_Kind == 2/*C_number*/) { // convert range to number
+		if(((C_Type)right_type.Obj).F_Kind == C_Type.E_kind_type.INT && ((C_Type)left_type.Obj).F_Kind == C_Type.E_kind_type.REAL) { // convert range to number
 			range_expr = right.Obj.Assign_hard(range_expr);
 			right = C_Expr.New().Obj.Assign_hard(right); right.Obj.Owned_by(hard_link); // range to number
 			((C_Expr)right.Obj.write).F_Operation = 12/*C_value_as*/;
@@ -370,7 +370,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // if
 		// A function returning a struct-like value must have its result assigned; assigning it to
 		// NONE is an error.
-		if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Constant_value.Equals("NONE") && ((C_Type)((C_Expr)right.Obj).M_Type_expr().Obj).F_Kind == 7/*C_struct_like*/) {
+		if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Constant_value.Equals("NONE") && ((C_Type)((C_Expr)right.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE) {
 			M_err("It is not allowed to omit assigning a result of a function returning a structure");
 		} // if
 		// Assignments to RESULT in a NEW function are collected for later checks.
@@ -443,24 +443,24 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Assign)assign.Obj.write).F_Source = M_binary(X_Left, 9/*C_or_log*/, right).Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); // logical or
 		break;
 		case 10: // =
-			if(!AL4_system.Is_none(X_Left) && ((C_Expr)right.Obj).F_Operation == 2/*C_function_call*/ && AL4_system.Is_none(((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Result) && !((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Modifiers[18/*C_direct*/]) {
+			if(!AL4_system.Is_none(X_Left) && ((C_Expr)right.Obj).F_Operation == C_Expr.E_operation.FUN && AL4_system.Is_none(((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Result) && !((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Modifiers[18/*C_direct*/]) {
 			M_err("Expression right to an assignment sign does not return a value");
 			} // if
 			// For the NONE constant as left side, no traps are made and no compatibility is
 			// checked.
-			if(((C_Expr)X_Left.Obj).F_Operation != 11/*C_value_const*/ || ((C_Expr)X_Left.Obj).F_Var_arg != ((C_Compiler)M_comp(F_Parse).Obj).F_NONE_c) {
+			if(((C_Expr)X_Left.Obj).F_Operation != C_Expr.E_operation.CONST || ((C_Expr)X_Left.Obj).F_Var_arg != ((C_Compiler)M_comp(F_Parse).Obj).F_NONE_c) {
 			if(new AInt(new int[]{
 				 7/*C_function_call_trap_read*/, 5/*C_value_var*/
 			}).Contains(((C_Expr)X_Left.Obj).F_Operation)) {
 				((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).M_Provide_traps();// trap read
 			}
-			else if(((C_Expr)X_Left.Obj).F_Operation == 6/*C_field*/) {
+			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX) {
 				((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).M_Provide_traps();// trap read
 			} // if
 			// With debugging or testing on and no "direct" modifier, a variable with a write trap
 			// is written through a call to that trap instead; the destination is cleared so the
 			// assignment only runs the call.
-			if(((C_Expr)X_Left.Obj).F_Operation == 7/*C_function_call_trap_read*/ && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) {
+			if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) {
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -469,7 +469,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Fun)((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Trap_write_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj).F_Usage_count + 1;
 			((C_Assign)assign.Obj.write).F_Dest = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); // does not check trap read or write
 			}
-			else if(((C_Expr)X_Left.Obj).F_Operation == 5/*C_value_var*/ && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // variable
+			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // variable
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -478,7 +478,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Fun)((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Trap_write_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj).F_Usage_count + 1;
 			((C_Assign)assign.Obj.write).F_Dest = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); // does not check trap read or write
 			}
-			else if(((C_Expr)X_Left.Obj).F_Operation == 6/*C_field*/ && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
+			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -498,12 +498,12 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // switch
 		// Compound results are checked against the left side after the rewrite, so the checked
 		// type is that of the whole operation.
-		if(((C_Expr)X_Left.Obj).F_Operation != 11/*C_value_const*/ || ((C_Expr)X_Left.Obj).F_Var_arg != ((C_Compiler)M_comp(F_Parse).Obj).F_NONE_c) {
+		if(((C_Expr)X_Left.Obj).F_Operation != C_Expr.E_operation.CONST || ((C_Expr)X_Left.Obj).F_Var_arg != ((C_Compiler)M_comp(F_Parse).Obj).F_NONE_c) {
 			M_Assign_check_compat(X_Left, ((C_Assign)assign.Obj).F_Source);
 		} // if
 		// Compound assignments to a trapped field also go through the write trap with the combined
 		// value.
-		if(((C_Expr)X_Left.Obj).F_Operation == 6/*C_field*/ && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
+		if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
 			right = ((C_Assign)assign.Obj).F_Source.Obj.Assign_hard(right); // combined value
 			F_All_expr.Add_obj_hard(right); // memorizing
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write

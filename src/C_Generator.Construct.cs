@@ -74,7 +74,7 @@ namespace AL4_project {
 			this.F_new_init = X_E.Obj.Assign_hard(this.F_new_init);
 			Result = ((C_Type)((C_Expr)X_E.Obj).F_Type_obj_.Obj).F_Final_name + ".New()";
 			// Kind 7 types are qualified by the name of the class they are declared in.
-			if (((C_Type)((C_Expr)X_E.Obj).F_Type_obj_.Obj).F_Kind == 7) {
+			if (((C_Type)((C_Expr)X_E.Obj).F_Type_obj_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE) {
 				Result = ((C_Type)((C_Type)((C_Expr)X_E.Obj).F_Type_obj_.Obj).F_In_class_.Obj).F_Final_name + "." + Result;
 			}
 			return Result;

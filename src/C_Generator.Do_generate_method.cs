@@ -281,13 +281,13 @@ namespace AL4_project
                     {
                         V_init = "new " + M_type_gen(((C_Var)V_v.Obj).F_Type_, "A" + M_F_if(((C_Var)V_v.Obj).F_Is_fixed) + M_W_if(((C_Var)V_v.Obj).M_Is_weak())) + "(";
                         V_class_name = ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name;
-                        if ( ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 5 )
+                        if ( ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS )
                         {
                             
                             V_init = V_init+ V_class_name+ ".NoneObj_"+ V_class_name+ ".hard_link";
                         }
 
-                        else if ( ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 7 )
+                        else if ( ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE )
                         {
                             
                             V_init = V_init+ ((C_Type)((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name+ "."+ V_class_name+ ".NoneObj_"+ V_class_name+ ".hard_link";
@@ -295,10 +295,10 @@ namespace AL4_project
 
                         // Fixed arrays with a kind 4 size type get their length from the item
                         // count; other fixed arrays of non-reference kinds start with length 0.
-                        if ( ((C_Var)V_v.Obj).F_Is_fixed && ((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Kind == 4 )
+                        if ( ((C_Var)V_v.Obj).F_Is_fixed && ((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Kind == C_Type.E_kind_type.ENUM )
                         {
                             
-                            V_init = V_init + (((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 5 ? ", " : "") + AL4_system.Str(((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Items.Count);
+                            V_init = V_init + (((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS ? ", " : "") + AL4_system.Str(((C_Type)((C_Var)V_v.Obj).F_Size_type_.Obj).F_Items.Count);
                         }
 
                         else if ( ((C_Var)V_v.Obj).F_Is_fixed && !(new AL4.FixAInt(new int[] { 5, 7 })).Contains(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind) )

@@ -406,8 +406,8 @@ if(CNT_M_gen_binary++==0){}
 		// Division goes through Safe_div, and the _int variant is used only when both operand
 		// kinds are 1. The remainder goes through Safe_rest.
 		T_S="AL4_system.Safe_div";
-		if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind==1 
-		&& ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).M_Type_expr().Obj).F_Kind==1)
+		if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.INT 
+		&& ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).M_Type_expr().Obj).F_Kind==C_Type.E_kind_type.INT)
 		{
 		T_S+="_int"; 
 		}
@@ -435,7 +435,7 @@ if(CNT_M_gen_binary++==0){}
 		}
 		// An array literal of kind 6, 1, 3 or 4 on the right is emitted as a constant array for
 		// ArrayContains.
-		if (((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation==9
+		if (((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation==C_Expr.E_operation.ARRAY
 		&& (new FixAInt(new int[]{6,1,3,4}).Contains(((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).M_Type_expr().Obj).F_Kind)))
 		{
 		T_S=T_S+"AL4_system.ArrayContains("+M_gen_const_array(((C_Expr)X_E.Obj).F_Arg2_)+", "+M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_)+")"; 
@@ -637,7 +637,7 @@ if(CNT_M_gen_fun_call++==0){}
 		T_S=M_gen_expr(((C_Expr)X_E.Obj).F_This_)+".";
 		}
 		else
-		if(((C_Expr)X_E.Obj).F_Operation!=3)
+		if(((C_Expr)X_E.Obj).F_Operation!=C_Expr.E_operation.BASE_FUN)
 		{
 		if(((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_This_.Obj).F_Var_arg.Obj).F_Names[0].Equals("THIS"))
 		{
@@ -653,7 +653,7 @@ if(CNT_M_gen_fun_call++==0){}
 		}
 		}
 		}
-		if (((C_Expr)X_E.Obj).F_Operation==3)
+		if (((C_Expr)X_E.Obj).F_Operation==C_Expr.E_operation.BASE_FUN)
 		{
 		T_S+="base.";
 		}
@@ -714,13 +714,13 @@ if(CNT_M_gen_fun_call++==0){}
 		T_S+=M_gen_none_val(((C_Var)((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Param[l107].Obj).F_Type_)+",";
 		}
 		else
-		if (((C_Expr)T_y.Obj).F_Operation==6 && AL4_system.Is_none(((C_Expr)T_y.Obj).F_Arg2_)==false )
+		if (((C_Expr)T_y.Obj).F_Operation==C_Expr.E_operation.INDEX && AL4_system.Is_none(((C_Expr)T_y.Obj).F_Arg2_)==false )
 		{
 		T_S+=M_gen_index(T_y)+",";
 		}
 		else
 		if (((C_Expr)T_y.Obj).M_Is_array()==false 
-		&& ((C_Type)((C_Var)((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Param[l107].Obj).F_Type_.Obj).F_Kind==6)
+		&& ((C_Type)((C_Var)((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Param[l107].Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.BYTE)
 		{
 		T_S+="(byte)("+M_remove_br(M_gen_expr(T_y))+"),"; 
 		}

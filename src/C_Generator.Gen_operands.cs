@@ -244,7 +244,7 @@ namespace AL4_project
             {
               // Operation 6 is used here for an array item: array and index are passed separately.
               // Anything else is passed by ref so that the callee can reset the variable itself.
-              if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation == 6)
+              if (((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Operation == C_Expr.E_operation.INDEX)
               {
                 result = "Structure_any.Dismiss_array_item(";
                 result += M_gen_expr(((C_Expr)((C_Expr)X_E.Obj).F_Items_[0].Obj).F_Arg1_);
@@ -339,7 +339,7 @@ namespace AL4_project
             // A slice of a fixed array that starts at the integer constant 0 and runs to the end
             // ("*") covers the whole array, so the array expression itself is emitted and no copy
             // is made.
-            if (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Is_fixed() && !AL4_system.Is_none(((C_Expr)X_E.Obj).F_Arg3_) && ((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation == 11 && ((C_Type)((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 1 && ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Int_c == 0 && ((C_Expr)((C_Expr)X_E.Obj).F_Arg3_.Obj).F_Is_star_operation)
+            if (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Is_fixed() && !AL4_system.Is_none(((C_Expr)X_E.Obj).F_Arg3_) && ((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation == C_Expr.E_operation.CONST && ((C_Type)((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.INT && ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Int_c == 0 && ((C_Expr)((C_Expr)X_E.Obj).F_Arg3_.Obj).F_Is_star_operation)
             {
               result += M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_);
               return result;
@@ -348,7 +348,7 @@ namespace AL4_project
             {
               // The same whole-array shortcut, here without the check that the constant's type is
               // kind 1.
-              if (((C_Expr)((C_Expr)X_E.Obj).F_Arg3_.Obj).F_Is_star_operation && ((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Is_fixed() && (((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation == 11 && ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Int_c == 0))
+              if (((C_Expr)((C_Expr)X_E.Obj).F_Arg3_.Obj).F_Is_star_operation && ((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Is_fixed() && (((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Operation == C_Expr.E_operation.CONST && ((C_Var)((C_Expr)((C_Expr)X_E.Obj).F_Arg2_.Obj).F_Var_arg.Obj).F_Int_c == 0))
               {
                 result = M_gen_expr(((C_Expr)X_E.Obj).F_Arg1_);
                 return result;
@@ -542,7 +542,7 @@ namespace AL4_project
             result = ((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Final_name + ".";
             result = result + ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).M_Final_name();
           }
-          else if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == 5)
+          else if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
           {
             bool _ref1 = F_is_left_side;
             try{
@@ -571,7 +571,7 @@ namespace AL4_project
             }
             result = result + ")." + ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).M_Final_name() + comma;
           }
-          else if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == 7)
+          else if (((C_Type)((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
           {
             bool _ref2 = F_is_left_side;
             try{
@@ -596,7 +596,7 @@ namespace AL4_project
             }
             result = result + ")." + ((C_Var)((C_Expr)X_E.Obj).F_Var_arg.Obj).M_Final_name() + comma;
           }
-          else if (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Operation == 6)
+          else if (((C_Expr)((C_Expr)X_E.Obj).F_Arg1_.Obj).F_Operation == C_Expr.E_operation.INDEX)
           {
             // Operation 6 gives a field taken from an array item. The item is first copied into a
             // new temporary, tmpN, declared on its own output line, and the field is read from
@@ -759,7 +759,7 @@ namespace AL4_project
           string ty = "";
           string in_class1 = "";
           ty = ((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Final_name;
-          if (((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind == 7)
+          if (((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
           {
             in_class1 = ((C_Type)((C_Type)((C_Expr)X_E.Obj).M_Type_expr().Obj).F_In_class_.Obj).F_Final_name + ".";
           }

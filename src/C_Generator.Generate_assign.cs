@@ -297,7 +297,7 @@ namespace AL4_project {
 					R_out = M_gen_expr (X_E);
 				}
 				// An item of a BYTE array (Insert, Remove, Find) is cast to byte, as an appended one is.
-				if (((C_Type) X_T.Obj).F_Kind == 6) R_out = "(byte)(" + M_remove_br (R_out) + ")";
+				if (((C_Type) X_T.Obj).F_Kind == C_Type.E_kind_type.BYTE) R_out = "(byte)(" + M_remove_br (R_out) + ")";
 				if (!AL4.AL4_system.Is_none(((C_Expr) X_E.Obj).F_Owned_)) {
 					R_out += ".Owned_by(" + M_gen_expr (((C_Expr) X_E.Obj).F_Owned_) + ")";
 				}

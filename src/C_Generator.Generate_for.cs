@@ -255,8 +255,8 @@ Ref_obj range_from =
  range_to= ((C_For)(X_F.Obj)).F_Range2.Obj.Assign_hard/*assign_hard*/(range_to);
  // Full unrolling applies only when both bounds are constants (operation 11), so the iteration
  // count is known at compile time; e.g. 3 to 10 gives 8.
- if (((C_Expr)(range_from.Obj)).F_Operation==11
-   && ((C_Expr)(range_to.Obj)).F_Operation==11) 
+ if (((C_Expr)(range_from.Obj)).F_Operation==C_Expr.E_operation.CONST
+   && ((C_Expr)(range_to.Obj)).F_Operation==C_Expr.E_operation.CONST) 
    { if (((C_For)(X_F.Obj)).F_Downto) 
     { iterations= ((C_Var)(((C_Expr)(range_from.Obj)).F_Var_arg.Obj)).F_Int_c-((C_Var)(((C_Expr)(range_to.Obj)).F_Var_arg.Obj)).F_Int_c+1;
      }

@@ -182,7 +182,7 @@ namespace AL4_project
             try
             {
                 // if
-                if( ( ( C_Type ) X_Class.Obj ).F_Kind == 5 && !AL4_system.Is_none( ( ( C_Type ) X_Class.Obj ).F_Base_ ) )
+                if( ( ( C_Type ) X_Class.Obj ).F_Kind == C_Type.E_kind_type.CLASS && !AL4_system.Is_none( ( ( C_Type ) X_Class.Obj ).F_Base_ ) )
                 {
                     this.M_gen_create_base( ( ( C_Type ) X_Class.Obj ).F_Base_ );
                 }
@@ -425,7 +425,7 @@ C_Result= CS_574;
                             continue;
                         }
                         // if
-                        if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed && ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == 7 
+                        if( ( ( C_Var ) C_var_.Obj ).F_Is_fixed && ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == C_Type.E_kind_type.STRUCTURE 
                            && ( 
                                !( ( C_Var ) C_var_.Obj ).F_Size_n.Equals("")  
                                || ( ( C_Var ) C_var_.Obj ).F_Size_value > 0 
@@ -477,7 +477,7 @@ C_Result +=
                             C_s0 += "new DynA" + C_s;
                         }
                         // if
-                        if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == 5 )
+                        if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == C_Type.E_kind_type.CLASS )
                         {
                             CS_571 = new object[]{
                                 C_s0
@@ -492,7 +492,7 @@ var CS_577=string.Concat(CS_571);
 C_s0= CS_577;
                         }
                         // else if
-                        else if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == 7 )
+                        else if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == C_Type.E_kind_type.STRUCTURE )
                         {
                             CS_571 = new object[]{
                                 C_s0+ "(" 
@@ -528,7 +528,7 @@ C_s0= CS_578;
                             C_s0 += this.M_gen_expr( ( ( C_Var ) C_var_.Obj ).F_Initial_ );
                         }
                         // else if
-                        else if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == 7 )
+                        else if( ( ( C_Type ) ( ( C_Var ) C_var_.Obj ).F_Type_.Obj ).F_Kind == C_Type.E_kind_type.STRUCTURE )
                         {
                             CS_571 = new object[]{
                                 C_s0
@@ -678,7 +678,7 @@ var CS_585=string.Concat(CS_584);
 					);
                 // Kind 7 classes get no Noneclass_ wrapper assigned to DO. All other kinds wrap
                 // both the none and dummy instances.
-                if( !( ( ( C_Type ) X_Class.Obj ).F_Kind == 7 ) )
+                if( !( ( ( C_Type ) X_Class.Obj ).F_Kind == C_Type.E_kind_type.STRUCTURE ) )
                 {
                     F_o.Add(
                     "\r\n" 

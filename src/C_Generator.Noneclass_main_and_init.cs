@@ -593,7 +593,7 @@ namespace AL4_project
 					field = ((C_Type)X_Obj[ X_Index ].Obj).F_Field[ field_no ].Obj.Assign_hard(field);
 					// Only fields whose type has kind 7 create an ordering dependency. Fields of
 					// all other kinds do not affect the order.
-					if (((C_Type)((C_Var)field.Obj).F_Type_.Obj).F_Kind == 7)
+					if (((C_Type)((C_Var)field.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
 						{
 						}
 					else
@@ -773,28 +773,28 @@ namespace AL4_project
 				F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 
 				}
-				else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==3)
+				else if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.STR)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + " = " + '"' + '"' + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==0)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.BOOL)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==1)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.INT)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==2)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.REAL)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==4)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.ENUM)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==5)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.CLASS)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==6)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.BYTE)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				else
-				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==7)
+				if (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.STRUCTURE)
 					F_o[ F_o.Count - 1 ] = F_o[ F_o.Count - 1 ] + ";";
 				}
 				catch(OutOfMemoryException G_ex)

@@ -32,7 +32,7 @@ st = M_remove_br(M_gen_expr(((C_Assign) X_A.Obj).F_Source));
 }
 // Kind 6 elements are cast to byte, since the generated expression would otherwise be an int and
 // Add would not accept it.
-if (((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind == 6)
+if (((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.BYTE)
 {
 st = "(byte)(" + M_remove_br(st) + ")";
 }
@@ -94,7 +94,7 @@ return Result;
 }
 // Kind 3 destinations are read directly; other types go through a string temporary named by the
 // source line and Safe_convert.
-if (((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind == 3)
+if (((C_Type) ((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.STR)
 {
 F_o.Add((F_spaces + M_gen_expr(((C_Assign) X_A.Obj).F_Dest)) + " = AL4_system.Null_to_EOF(Console.ReadLine());");
 return;
@@ -189,7 +189,7 @@ F_o.Add(F_spaces + "return RESULT;");
         try
 {
     // A block with work kind 8 is the default branch and is emitted without an if guard.
-    if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[X_Index].Obj).F_Work != 8)
+    if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[X_Index].Obj).F_Work != C_Statement.E_work.ELSE)
 {
 st3 = true;
 st = M_gen_expr(((C_Case) AL4_system.As_obj(((C_Case) X_Sw.Obj).F_Block_[X_Index], C_Case.NoneObj_C_Case.hard_link).Obj).F_Condition);
@@ -299,7 +299,7 @@ switch (((C_Type) ((C_Expr) ((C_Case) X_Sw.Obj).F_Condition.Obj).M_Type_expr().O
 case 0:
 {
 F_o.Add(F_spaces + "if (" + M_remove_br(M_gen_expr(((C_Case) X_Sw.Obj).F_Condition)) + ") {");
-if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[0].Obj).F_Work != 8)
+if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[0].Obj).F_Work != C_Statement.E_work.ELSE)
 {
 if ("BA".Contains(F_use_profiler) && !((C_Compiler) F_Comp.Obj).F_Final)
 {
@@ -318,7 +318,7 @@ F_o[F_o.Count - 1] += ((", ref CNT1_" + st) + ");");
 }
 }
 // Only a default block in the last position produces an else branch for a boolean case.
-if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[((C_Case) X_Sw.Obj).F_Block_.Count - 1].Obj).F_Work == 8)
+if (((C_Statement) ((C_Case) X_Sw.Obj).F_Block_[((C_Case) X_Sw.Obj).F_Block_.Count - 1].Obj).F_Work == C_Statement.E_work.ELSE)
 {
 F_o.Add(F_spaces + "} else {");
 st = "";
@@ -359,7 +359,7 @@ st2 = ((C_Case) X_Sw.Obj).F_Block_.Count;
 for (int st5 = 0; st5 < st2; st5++)
 {
 lr = ((C_Case) X_Sw.Obj).F_Block_[st5].Obj.Assign_hard(lr);
-if (((C_Statement) lr.Obj).F_Work != 8)
+if (((C_Statement) lr.Obj).F_Work != C_Statement.E_work.ELSE)
 {
 F_o.Add((((F_spaces + M_sp(4)) + "case ") + AL4_system.Str(st5)) + ":");
 }
@@ -537,7 +537,7 @@ for (int st5 = ((C_Case) X_Sw.Obj).F_Block_.Count, st6 = 0; st6 < st5; st6++)
 {
     lr = ((C_Case) X_Sw.Obj).F_Block_[st6].Obj.Assign_hard(lr);
     lr1 = AL4_system.As_obj(lr, C_Case.NoneObj_C_Case.hard_link).Obj.Assign_hard(lr1);
-if (((C_Case) lr1.Obj).F_Work == 7 && ((C_Case) lr1.Obj).F_Values.Count > 0)
+if (((C_Case) lr1.Obj).F_Work == C_Statement.E_work.CASE && ((C_Case) lr1.Obj).F_Values.Count > 0)
 {
 for (int st7 = ((C_Case) AL4_system.As_obj(lr, C_Case.NoneObj_C_Case.hard_link).Obj).F_Values.Count, st8 = 0; st8 < st7; st8++)
 {
@@ -545,7 +545,7 @@ lr2 = ((C_Case) AL4_system.As_obj(lr, C_Case.NoneObj_C_Case.hard_link).Obj).F_Va
 F_o.Add((((F_spaces + M_sp(4)) + "case ") + AL4_system.Str(((C_Var) lr2.Obj).F_Int_c)) + ":");
 }
 }
-if (((C_Case) lr1.Obj).F_Work == 7 && ((C_Case) lr1.Obj).F_Values.Count == 0)
+if (((C_Case) lr1.Obj).F_Work == C_Statement.E_work.CASE && ((C_Case) lr1.Obj).F_Values.Count == 0)
 {
 // A range with no listed values expands into one case label per integer from Range1 to Range2
 // inclusive; an empty range yields no labels.
@@ -558,7 +558,7 @@ F_o.Add(F_spaces + M_sp(4) + "case " + AL4_system.Str(st) + ":");
 st += 1;
 }
 }
-if (((C_Statement) lr.Obj).F_Work == 8)
+if (((C_Statement) lr.Obj).F_Work == C_Statement.E_work.ELSE)
 {
 F_o.Add(((F_spaces + M_sp(4)) + "default") + ":");
 }

@@ -20,10 +20,10 @@ else{if(new FixAInt(new int[]{5, 7}).Contains(((C_Type)((C_Var)V_v.Obj).F_Type_.
 // Weak fields of kind 5 or 7 are reset through the weak assign, so they are not treated as owned.
 F_o.Add(F_spaces + "    AL4_object.Object_assign_weak(ref THIS." + ((C_Var)V_v.Obj).M_Final_name() + ", " + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ");");
 }
-else{if(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 5){
+else{if(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS){
 F_o.Add(F_spaces + "    AL4_object.Object_assign_hard(ref THIS." + ((C_Var)V_v.Obj).M_Final_name() + ", " + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ");");
 }
-else{if(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == 7){
+else{if(((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE){
 // Kind 7 types are named through their enclosing class, as Outer.Inner.NoneObj_Inner.
 F_o.Add(F_spaces + "    AL4_object.Object_assign_hard(ref THIS." + ((C_Var)V_v.Obj).M_Final_name() + ", " + ((C_Type)((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_In_class_.Obj).F_Final_name + "." + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ".NoneObj_" + ((C_Type)((C_Var)V_v.Obj).F_Type_.Obj).F_Final_name + ");");
 }}}}}}
@@ -83,7 +83,7 @@ F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + AL4_system.Str(((C_Statement)X_St.Obj)
 }
 }
 // Statements of kind 7 or 15 are left out of line coverage.
-if(((C_Compiler)F_Comp.Obj).F_TEST_value && !((C_Compiler)F_Comp.Obj).M_Generating_test()  && ((C_Statement)X_St.Obj).F_Line > 0 && ((C_Statement)X_St.Obj).F_Work != 7 && ((C_Statement)X_St.Obj).F_Work != 15){
+if(((C_Compiler)F_Comp.Obj).F_TEST_value && !((C_Compiler)F_Comp.Obj).M_Generating_test()  && ((C_Statement)X_St.Obj).F_Line > 0 && ((C_Statement)X_St.Obj).F_Work != C_Statement.E_work.CASE && ((C_Statement)X_St.Obj).F_Work != C_Statement.E_work.COMMENT){
 // Grows F_tcl so that index F_Line exists; new slots hold -1, and only lines written below are set
 // to 0.
 V_j = F_tcl.Count;

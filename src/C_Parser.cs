@@ -258,7 +258,7 @@ try
       // The result type follows the left operand unless that operand is kind 1, in which case it
       // follows the right one. For example, kinds (1,6) give the right operand's type and (6,1)
       // the left one's.
-      if( ((C_Type)(((C_Expr)(X_E.Obj)).F_Type_obj_.Obj)).F_Kind == 1)
+      if( ((C_Type)(((C_Expr)(X_E.Obj)).F_Type_obj_.Obj)).F_Kind == C_Type.E_kind_type.INT)
       { 
        ((C_Expr)(X_E.Obj.write)).F_Type_obj_ = ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).M_Type_expr().Obj.Assign_weak(((C_Expr)(X_E.Obj.write)).F_Type_obj_);
       }
@@ -285,7 +285,7 @@ try
      // recognised only as an operation-11 node whose constant value is "NONE".
      if( _163_ok == false && new FixAInt(new int[] {5,7}).Contains(_163_t1) &&
       _163_t2 == 5 && 
-      ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Operation == 11 && // only for NONE 
+      ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Operation == C_Expr.E_operation.CONST && // only for NONE 
       ((C_Var)(((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Var_arg.Obj)).F_Constant_value.Equals("NONE")) 
      { 
       _163_ok = true; // NIL/NONE
@@ -312,7 +312,7 @@ try
      _163_ok = _163_ok || (_163_t1 == 6 && new FixAInt(new int[] {6,1}).Contains(_163_t2) && _163_arr1 == false && _163_arr2 != false);
      // A string tested against a one-item list literal (operation 9) is reported even when the
      // types fit, and the message points the user to == or !=.
-     if( _163_t1 == 3 && _163_arr2 != false && ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Operation == 9 && // String IN [x]
+     if( _163_t1 == 3 && _163_arr2 != false && ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Operation == C_Expr.E_operation.ARRAY && // String IN [x]
       ((C_Expr)(((C_Expr)(X_E.Obj)).F_Arg2_.Obj)).F_Items_.Count == 1 ) M_Err("Don't use IN/!IN to check a string for a certain value, use ==/!= in such case");
      // For kind 4 only the last name and the base are compared, unlike == which compares the first
      // two names.
@@ -500,9 +500,9 @@ for( int _143_s2 = 0; _143_s2 < _146_t2; _143_s2++)
       // A comparison whose string operand is an operation-6 node with a third argument is
       // rewritten into a built-in compare call. The left operand is tried first, and the right one
       // only if the left was not rewritten.
-      if( X_Set == "<" && ((C_Expr)(_144_N1.Obj)).F_Operation == 6 )
+      if( X_Set == "<" && ((C_Expr)(_144_N1.Obj)).F_Operation == C_Expr.E_operation.INDEX )
       { 
-       _144_ok = ((C_Type)(((C_Expr)(_144_N1.Obj)).M_Type_expr().Obj)).F_Kind == 3;
+       _144_ok = ((C_Type)(((C_Expr)(_144_N1.Obj)).M_Type_expr().Obj)).F_Kind == C_Type.E_kind_type.STR;
        _144_ok = _144_ok && ((C_Expr)(_144_N1.Obj)).M_Is_array() == false;
        _144_ok = _144_ok && AL4_system.Is_none(((C_Expr)(_144_N1.Obj)).F_Arg3_) == false;
        if( _144_ok)
@@ -514,8 +514,8 @@ for( int _143_s2 = 0; _143_s2 < _146_t2; _143_s2++)
       if( _144_optim == false && X_Set == "<")
       { 
       _144_ok = ((C_Expr)(_144_E2.Obj)).M_Is_array() == false;
-      _144_ok = _144_ok && ((C_Expr)(_144_E2.Obj)).F_Operation == 6;
-      _144_ok = _144_ok && ((C_Type)(((C_Expr)(_144_E2.Obj)).M_Type_expr().Obj)).F_Kind == 3;
+      _144_ok = _144_ok && ((C_Expr)(_144_E2.Obj)).F_Operation == C_Expr.E_operation.INDEX;
+      _144_ok = _144_ok && ((C_Type)(((C_Expr)(_144_E2.Obj)).M_Type_expr().Obj)).F_Kind == C_Type.E_kind_type.STR;
       _144_ok = _144_ok && AL4_system.Is_none(((C_Expr)(_144_E2.Obj)).F_Arg3_) == false;
       if( _144_ok)
       { 
@@ -548,7 +548,7 @@ for( int _143_s2 = 0; _143_s2 < _146_t2; _143_s2++)
      if( X_Signs[_143_s2] != 20) return Result;
      // check_operation only saw the first pair, so each absorbed operand is checked here for being
      // a non-array string.
-     if( (((C_Type)(((C_Expr)(X_Operands[_143_s2+1].Obj)).M_Type_expr().Obj)).F_Kind != 3 || ((C_Expr)(X_Operands[_143_s2+1].Obj)).M_Is_array()) && F_Ignore_errors == false)
+     if( (((C_Type)(((C_Expr)(X_Operands[_143_s2+1].Obj)).M_Type_expr().Obj)).F_Kind != C_Type.E_kind_type.STR || ((C_Expr)(X_Operands[_143_s2+1].Obj)).M_Is_array()) && F_Ignore_errors == false)
         {
          // The operand's position is set only for the message and is then restored, as in
          // M_check_operation.
@@ -649,7 +649,7 @@ try
    _155_E2_s = ((C_Expr)(X_C.Obj)).F_Arg2_.Obj.Assign_hard(_155_E2_s);
    // When both sides are substrings, the items are X, Y, F1, L1, F2, L2 in that order, and the
    // sign is kept.
-   if( ((C_Expr)(_155_E1_s.Obj)).F_Operation == 6 && ((C_Expr)(_155_E2_s.Obj)).F_Operation == 6) // substr < substr
+   if( ((C_Expr)(_155_E1_s.Obj)).F_Operation == C_Expr.E_operation.INDEX && ((C_Expr)(_155_E2_s.Obj)).F_Operation == C_Expr.E_operation.INDEX) // substr < substr
    { 
     _155_add_op = C_Expr.New().Obj.Assign_hard(_155_add_op);
     _155_add_op.Obj.Owned_by(X_C);
@@ -678,7 +678,7 @@ try
    }
    // When only the left side is a substring, the right expression goes in whole as the fourth
    // item, and the sign is kept.
-   if( ((C_Expr)(_155_E1_s.Obj)).F_Operation == 6) // substr < str
+   if( ((C_Expr)(_155_E1_s.Obj)).F_Operation == C_Expr.E_operation.INDEX) // substr < str
    { 
      _155_add_op = C_Expr.New().Obj.Assign_hard(_155_add_op);
      _155_add_op.Obj.Owned_by(X_C);

@@ -143,7 +143,7 @@ public partial class C_Type : AL4_object {
           ((C_Parser)F_Parse.Obj).M_Err("Constant " + const_name + " is array, not supported");
         }
         // Kind 3 is 'STR' in Names_E_kind_type. Only string constants can be joined.
-        if (((C_Type)((C_Var)const_obj.Obj).F_Type_.Obj).F_Kind != 3) {
+        if (((C_Type)((C_Var)const_obj.Obj).F_Type_.Obj).F_Kind != C_Type.E_kind_type.STR) {
           ((C_Parser)F_Parse.Obj).M_Err("Constant " + const_name + " is of type " + Names_E_kind_type[((C_Type)((C_Var)const_obj.Obj).F_Type_.Obj).F_Kind] + ", not 'STR'");
         }
         Result += ((C_Var)const_obj.Obj).F_Str_c;

@@ -227,7 +227,7 @@ int cnt3 = Inspected.Count;
 for(int cnt3a = 0 ; cnt3a < cnt3 ; ++cnt3a) {
 st=Inspected[cnt3a].Obj.Assign_hard(st);
 {
-if(!(((C_Type)st.Obj).F_Kind==7)) {
+if(!(((C_Type)st.Obj).F_Kind==C_Type.E_kind_type.STRUCTURE)) {
 continue; } };
 M_add_types_of_struc(st,Inspected); }
 {
@@ -484,7 +484,7 @@ int cnt1 = F_Field.Count; for(int cnt1a =0 ; cnt1a<cnt1 ;++cnt1a) {
 fiel=F_Field[cnt1a].Obj.Assign_hard(fiel);
 {
 // Only fields of kind 5 are collected. Fields whose first name ends in "_" are skipped.
-if(!(((C_Type)((C_Var)fiel.Obj).F_Type_.Obj).F_Kind==5)) {
+if(!(((C_Type)((C_Var)fiel.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.CLASS)) {
 continue; } };
 {
 if(AL4_system.Single_symbol(((C_Var)fiel.Obj).F_Names[0],((C_Var)fiel.Obj).F_Names[0].Length-1).Equals("_")) {

@@ -214,7 +214,7 @@ public partial class C_Type
                             // Fields whose type kind is 2 are parsed with typed recognition. All
                             // other fields go through the generic expression parser of the
                             // temporary function.
-                            if (((C_Type) (((C_Var) (x1.Obj)).F_Type_.Obj)).F_Kind == 2)
+                            if (((C_Type) (((C_Var) (x1.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.REAL)
                             {
                                 exp = C_Expr.M_Recognize_typed(this.F_Parse, 2).Obj.Assign_hard(exp);
                                 ((C_Fun) (construct.Obj)).F_All_expr.Add_obj_hard(exp);
@@ -640,7 +640,7 @@ public partial class C_Type
                         ((C_Table) (X_Table.Obj.write)).F_Base_ = M_Find_type("{" + ((C_Parser) (this.F_Parse.Obj)).M_Ident() + "}").Obj.Assign_weak(((C_Table) (X_Table.Obj.write)).F_Base_);
                         ((C_Parser) (this.F_Parse.Obj)).M_Wait("}");
                         // This reports an error, and the field checks below still run afterwards.
-                        if (((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind != 7)
+                        if (((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind != C_Type.E_kind_type.STRUCTURE)
                         {
                             ((C_Parser) (this.F_Parse.Obj)).M_Err("TABLE must be based on a STRUCTURE, not on " + Names_E_kind_type[((C_Type) (((C_Table) (X_Table.Obj)).F_Base_.Obj)).F_Kind]);
                         }

@@ -46,7 +46,7 @@ try{//L372:[3.12^AL1_to_CPP.tmp]
 ((C_Parser)F_Parse.Obj.write).F_Pos=0;
 // Kind 2 types are read with M_Recognize_typed at level 2; every other kind goes through the
 // general expression parser of the construct function.
-if(((C_Type)((C_Var)X_c.Obj).F_Type_.Obj).F_Kind==2)
+if(((C_Type)((C_Var)X_c.Obj).F_Type_.Obj).F_Kind==C_Type.E_kind_type.REAL)
 {//L371:[3.13^AL1_to_CPP.tmp]
 ((C_Var)X_c.Obj.write).F_Initial_=(C_Expr.M_Recognize_typed(F_Parse,2).Obj.Assign_weak(((C_Var)X_c.Obj.write).F_Initial_));
 ((C_Fun)F_Construct.Obj).F_All_expr.Add_obj_hard(((C_Var)X_c.Obj).F_Initial_);
@@ -88,9 +88,9 @@ else
 C_Var v=(C_Var)e.F_Var_arg.Obj;
 X_B=v.F_Bool_c;X_I=v.F_Int_c;X_R=v.F_Real_c;X_S=v.F_Str_c;
 }
-if(e.F_Operation==14){X_B=!X_B;}
-if(e.F_Operation==15){X_I=-X_I;X_R=-X_R;}
-if(e.F_Operation==1)
+if(e.F_Operation==C_Expr.E_operation.NOT){X_B=!X_B;}
+if(e.F_Operation==C_Expr.E_operation.NEG){X_I=-X_I;X_R=-X_R;}
+if(e.F_Operation==C_Expr.E_operation.BINARY)
 {
 M_const_expr_value(e.F_Arg2_,ref b2,ref i2,ref r2,ref s2);
 switch(e.F_Sign)
@@ -203,7 +203,7 @@ else
 {//L517:[3.18^AL1_to_CPP.tmp]
 // Fields of a kind 4 type are always queued as enum items needing qualification, whether or not a
 // clash is found; fields of other kinds are queued as structure fields.
-if(((C_Type)temp13.Obj).F_Kind==4)
+if(((C_Type)temp13.Obj).F_Kind==C_Type.E_kind_type.ENUM)
 {//L519:[3.20^AL1_to_CPP.tmp]
 if(!F_Enum_items_need_q.Contains(temp16))
 {//L520:[3.21^AL1_to_CPP.tmp]

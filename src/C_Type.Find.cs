@@ -452,7 +452,7 @@ Ref_obj V_I = C_Var.NoneObj_C_Var.hard_link;
 try {
   // The item search is meant only for kind 4; for any other kind an error is reported before
   // searching.
-  if ( ! ( F_Kind == 4/*Kind_Enumeration*/ ) ) { M_err(
+  if ( ! ( F_Kind == C_Type.E_kind_type.ENUM ) ) { M_err(
       @"Type " + F_Names[ F_Names.Count - 1 ] + @" is not a enumeration so it can not contain " + X_N ); }
   // выберем тот или иной вариант поиска, чтобы не искать одни и те же условия в цикле
   // дополнительный фактор оптимизации состоит в том, что вызывающий метод берет тот же флаг из этого же класса

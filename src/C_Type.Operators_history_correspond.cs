@@ -617,7 +617,7 @@ public partial class C_Type: AL4_object
 		((C_Var)(N_Member.Obj.write)).F_Size_type_ = M_Find_enum(((C_Var)N_Member.Obj).F_Size_n, false, true).Obj.Assign_weak(((C_Var)(N_Member.Obj.write)).F_Size_type_);
 		}
 		// A weak link to a kind-7 type is rejected; the error text calls these structures.
-		if (((C_Var)N_Member.Obj).M_Is_weak() && ((C_Type)((C_Var)N_Member.Obj).F_Type_.Obj).F_Kind == 7)
+		if (((C_Var)N_Member.Obj).M_Is_weak() && ((C_Type)((C_Var)N_Member.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STRUCTURE)
 		{
 		((C_Parser)F_Parse.Obj).M_Err("Structures can not referenced with weak links");
 		}
@@ -672,7 +672,7 @@ public partial class C_Type: AL4_object
 		}
 		// A kind-4 type whose F_Base_ is not this class, or a kind-7 type whose F_In_class_ is not
 		// this class, is noted once in F_Outer_.
-		if ((((C_Type)(X_T.Obj)).F_Kind == 4 && ((C_Type)(X_T.Obj)).F_Base_ != hard_link || ((C_Type)(X_T.Obj)).F_Kind == 7 && ((C_Type)(X_T.Obj)).F_In_class_ != hard_link) && !F_Outer_.Contains(X_T))
+		if ((((C_Type)(X_T.Obj)).F_Kind == C_Type.E_kind_type.ENUM && ((C_Type)(X_T.Obj)).F_Base_ != hard_link || ((C_Type)(X_T.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE && ((C_Type)(X_T.Obj)).F_In_class_ != hard_link) && !F_Outer_.Contains(X_T))
 		{
 		F_Outer_.Add_obj_weak(X_T);
 		}

@@ -292,11 +292,11 @@ namespace AL4_project
                 // Fallback when the direct check fails and the operand's type has kind 1: the
                 // parameter is accepted if REAL fits it. This applies only when neither side is an
                 // array.
-                if (!X_Ok && ((C_Type)X_Ta.Obj).F_Kind == 1 && !((C_Expr)X_Ca.Obj).M_Is_array() && !X_A_is_array)
+                if (!X_Ok && ((C_Type)X_Ta.Obj).F_Kind == C_Type.E_kind_type.INT && !((C_Expr)X_Ca.Obj).M_Is_array() && !X_A_is_array)
                 {
                     X_Ok = ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_types_compat(((C_Var)((C_Expr)X_Ca.Obj).F_Var_arg.Obj).F_Type_, ((C_Compiler)M_comp().Obj).F_TYPE_REAL);
                 }
-                else if (!X_Ok && ((C_Type)((C_Var)((C_Expr)X_Ca.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == 1)
+                else if (!X_Ok && ((C_Type)((C_Var)((C_Expr)X_Ca.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.INT)
                 {
                     X_Ok = !((C_Expr)X_Ca.Obj).M_Is_array() && !X_A_is_array;
                     X_Ok = X_Ok && ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_types_compat(((C_Compiler)M_comp().Obj).F_TYPE_REAL, ((C_Expr)X_A.Obj).M_Type_expr());
@@ -323,11 +323,11 @@ namespace AL4_project
                 X_Tb = ((C_Expr)X_B.Obj).M_Type_expr().Obj.Assign_hard(X_Tb);
                 X_B_is_array = ((C_Expr)X_B.Obj).M_Is_array();
                 // The second operand gets the same kind 1 and REAL fallbacks as the first.
-                if (!X_Okb && ((C_Type)X_Tb.Obj).F_Kind == 1 && !((C_Expr)X_Cb.Obj).M_Is_array() && !X_B_is_array)
+                if (!X_Okb && ((C_Type)X_Tb.Obj).F_Kind == C_Type.E_kind_type.INT && !((C_Expr)X_Cb.Obj).M_Is_array() && !X_B_is_array)
                 {
                     X_Okb = ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_types_compat(((C_Expr)X_Cb.Obj).M_Type_expr(), ((C_Compiler)M_comp().Obj).F_TYPE_REAL);
                 }
-                else if (!X_Okb && ((C_Type)((C_Expr)X_Cb.Obj).M_Type_expr().Obj).F_Kind == 1)
+                else if (!X_Okb && ((C_Type)((C_Expr)X_Cb.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.INT)
                 {
                     X_Okb = !((C_Expr)X_Cb.Obj).M_Is_array() && !X_B_is_array;
                     X_Okb = X_Okb && ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_types_compat(((C_Compiler)M_comp().Obj).F_TYPE_REAL, ((C_Expr)X_B.Obj).M_Type_expr());
@@ -359,7 +359,7 @@ namespace AL4_project
             {
                 // For kind 5, a variant with the trailing underscore removed, or with one added,
                 // is tried. If it exists it is offered in the error as a likely intended name.
-                if ((F_Kind == 5))
+                if ((F_Kind == C_Type.E_kind_type.CLASS))
                 {
                     X_Nc = X_N;
                     if (AL4.AL4_system.Single_symbol(X_N, X_N.Length - 1).Equals("_"))
@@ -382,13 +382,13 @@ namespace AL4_project
                     M_err(X_Msg);
                     return R;
                 }
-                if ((F_Kind == 5))
+                if ((F_Kind == C_Type.E_kind_type.CLASS))
                 {
                     M_err("Field " + X_N + " is not found in class " + M_Whole_name());
                     return R;
                 }
                 // Kind 7 names its base before its own name in the message.
-                if ((F_Kind == 7))
+                if ((F_Kind == C_Type.E_kind_type.STRUCTURE))
                 {
                     X_Msg = "Field " + X_N;
                     X_Msg += " is not found in structure";

@@ -40,11 +40,11 @@ public partial class C_Type : AL4.AL4_object {
 				target = ( ( C_Type) F_Base_.Obj ).M_find_enum_or_struct(  name, X_Section.Equals( "STRUCTURES" ), true ).Obj.Assign_hard( target );
 				switch( X_Section ) {
 				case "ENUMERATIONS": {
-					kind_ok = ( ( C_Type) target.Obj ).F_Kind == 4;
+					kind_ok = ( ( C_Type) target.Obj ).F_Kind == C_Type.E_kind_type.ENUM;
 					}
 					break;
 				case "STRUCTURES": {
-					kind_ok = ( ( C_Type) target.Obj ).F_Kind == 7;
+					kind_ok = ( ( C_Type) target.Obj ).F_Kind == C_Type.E_kind_type.STRUCTURE;
 					}
 					break;
 				}

@@ -277,10 +277,10 @@ public class C_Var : AL4.AL4_object
         // The parser is chosen from where the variable is declared. Kind 5 uses the type's own
         // parser, and kind 7 uses the parser of its enclosing class. Anything else is treated as a
         // local, so F_In_fun_ must be set for it.
-        if (((C_Type)(F_In_type_.Obj)).F_Kind == 5)
+        if (((C_Type)(F_In_type_.Obj)).F_Kind == C_Type.E_kind_type.CLASS)
           R = ((C_Parser)(((C_Type)(F_In_type_.Obj)).F_Parse.Obj)).
                     Assign_hard (R);
-        else if (((C_Type)(F_In_type_.Obj)).F_Kind == 7)
+        else if (((C_Type)(F_In_type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE)
           R = ((C_Parser)(((C_Type)(((C_Type)(F_In_type_.Obj)).F_In_class_.Obj)).F_Parse.Obj)).
                     Assign_hard (R);
         else
@@ -379,14 +379,14 @@ public class C_Var : AL4.AL4_object
           // A local array has no F_In_type_; its enumeration is found in its function's class.
           if (AL4_system.Is_none (cl))
             cl = ((C_Fun)(F_In_fun_.Obj)).M_Class().Obj.Assign_hard(cl);
-          if (((C_Type)(cl.Obj)).F_Kind == 7)
+          if (((C_Type)(cl.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE)
             cl = ((C_Type)(((C_Type)(cl.Obj)).F_In_class_.Obj)).
                       Assign_hard (cl);
           enum_type = ((C_Type)(((C_Type)(cl.Obj)).M_Find_type (X_S).Obj)).
                      Assign_hard (enum_type);
           if (AL4_system.Is_none (enum_type))
             ((C_Parser)(((C_Type)(cl.Obj)).F_Parse.Obj)).M_Err ("Enumeration type was not found: " + X_S);
-          if (!(((C_Type)(enum_type.Obj)).F_Kind == 4))
+          if (!(((C_Type)(enum_type.Obj)).F_Kind == C_Type.E_kind_type.ENUM))
             ((C_Parser)(((C_Type)(cl.Obj)).F_Parse.Obj)).M_Err ("Type is not a enumeration: " + X_S);
           R = ((C_Type)(enum_type.Obj)).F_Items.Count;
           return R;
@@ -397,7 +397,7 @@ public class C_Var : AL4.AL4_object
         if (!(R > 0))
           {
           cl = F_In_type_.Obj.Assign_hard(cl);
-          if (((C_Type)(cl.Obj)).F_Kind == 7)
+          if (((C_Type)(cl.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE)
             cl = ((C_Type)(((C_Type)(cl.Obj)).F_In_class_.Obj)).
                       Assign_hard (cl);
           ((C_Parser)(((C_Type)(cl.Obj)).F_Parse.Obj)).M_Err ("Array size value must be greater then 0");
@@ -583,7 +583,7 @@ public class C_Var : AL4.AL4_object
             cl = F_In_type_.Obj.Assign_hard(cl);
             // Kind 7 is resolved to its enclosing class (F_In_class_), the same way M_Parse and
             // M_calculate_size_value do. Trap methods are then searched in that class.
-            if (((C_Type)(cl.Obj)).F_Kind == 7)
+            if (((C_Type)(cl.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE)
               cl = ((C_Type)(((C_Type)(cl.Obj)).F_In_class_.Obj)).
                         Assign_hard (cl);
             for (int
