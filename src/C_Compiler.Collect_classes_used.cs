@@ -10,9 +10,9 @@ public partial class C_Compiler : AL4_object {
          try {
             // Scans the class's own methods for one whose first name matches the first name of
             // X_F. Only the first match is followed; the method then returns at once.
-            for (int count = ((C_Type)(object)X_C.Obj).F_Method.Count, index = 0; index < count; index++) {
-                method = ((C_Type)(object)X_C.Obj).F_Method[index].Obj.Assign_hard(method);
-                if (((C_Fun)(object)method.Obj).F_Names[0].Equals(((C_Fun)(object)X_F.Obj).F_Names[0])) {
+            for (int count = ((C_Type)X_C.Obj).F_Method.Count, index = 0; index < count; index++) {
+                method = ((C_Type)X_C.Obj).F_Method[index].Obj.Assign_hard(method);
+                if (((C_Fun)method.Obj).F_Names[0].Equals(((C_Fun)X_F.Obj).F_Names[0])) {
                     // Skipping functions already in F_Functions_used keeps recursion through
                     // mutually calling methods from looping.
                     if (!F_Functions_used.Contains(method)) {
@@ -38,43 +38,43 @@ public partial class C_Compiler : AL4_object {
                      F_indent_c = F_indent_c + "c  ";
                      // A class whose F_Path is empty is not collected here, and
                      // M_collect_class_type_used would return at once for it anyway.
-                     if (!F_Classes_used.Contains(((C_Fun)(object)X_F.Obj).M_Class()) && !((C_Type)(object)((C_Fun)(object)X_F.Obj).M_Class().Obj).F_Path.Equals("")) {
-                         M_collect_class_type_used(((C_Fun)(object)X_F.Obj).M_Class());
+                     if (!F_Classes_used.Contains(((C_Fun)X_F.Obj).M_Class()) && !((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Path.Equals("")) {
+                         M_collect_class_type_used(((C_Fun)X_F.Obj).M_Class());
                      };
                      {
-                        int paramCount = ((C_Fun)(object)X_F.Obj).F_Param.Count;
+                        int paramCount = ((C_Fun)X_F.Obj).F_Param.Count;
                         int index = 0;
                         for (; index < paramCount; index++) {
-                            variable = ((C_Fun)(object)X_F.Obj).F_Param[index].Obj.Assign_hard(variable);
+                            variable = ((C_Fun)X_F.Obj).F_Param[index].Obj.Assign_hard(variable);
                             // For a class-typed parameter the type itself is recorded. For an
                             // enum-typed one, its enclosing class (F_In_class_) is recorded
                             // instead, because the enum has no entry of its own. Other kinds are
                             // ignored.
-                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
-                                F_Classes_used.Add_obj_hard(((C_Var)(object)variable.Obj).F_Type_);
-                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
-                                F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_);
+                            if (((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)variable.Obj).F_Type_)) {
+                                F_Classes_used.Add_obj_hard(((C_Var)variable.Obj).F_Type_);
+                            } else if (((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_In_class_)) {
+                                F_Classes_used.Add_obj_hard(((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_In_class_);
                             };
                         };
                      };
                      {
-                        int localCount = ((C_Fun)(object)X_F.Obj).F_Local_var.Count;
+                        int localCount = ((C_Fun)X_F.Obj).F_Local_var.Count;
                         int index = 0;
                         for (; index < localCount; index++) {
-                            variable = ((C_Fun)(object)X_F.Obj).F_Local_var[index].Obj.Assign_hard(variable);
-                            if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)variable.Obj).F_Type_)) {
-                                F_Classes_used.Add_obj_hard(((C_Var)(object)variable.Obj).F_Type_);
-                            } else if (((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_)) {
-                                F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)variable.Obj).F_Type_.Obj).F_In_class_);
+                            variable = ((C_Fun)X_F.Obj).F_Local_var[index].Obj.Assign_hard(variable);
+                            if (((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)variable.Obj).F_Type_)) {
+                                F_Classes_used.Add_obj_hard(((C_Var)variable.Obj).F_Type_);
+                            } else if (((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_In_class_)) {
+                                F_Classes_used.Add_obj_hard(((C_Type)((C_Var)variable.Obj).F_Type_.Obj).F_In_class_);
                             };
                         };
                      };
                      // The result variable is treated like a parameter: a class result adds its
                      // type, and an enum result adds the class that declares the enum.
-                     if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_)) {
-                         F_Classes_used.Add_obj_hard(((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_);
-                     } else if (((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)) {
-                         F_Classes_used.Add_obj_hard(((C_Type)(object)((C_Var)(object)((C_Fun)(object)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_);
+                     if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_)) {
+                         F_Classes_used.Add_obj_hard(((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_);
+                     } else if (((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_)) {
+                         F_Classes_used.Add_obj_hard(((C_Type)((C_Var)((C_Fun)X_F.Obj).F_Result.Obj).F_Type_.Obj).F_In_class_);
                      };
                  } finally  {
                     F_indent_c = savedIndent;
@@ -122,7 +122,7 @@ public partial class C_Compiler : AL4_object {
                         int classIndex = 0;
                         for (; classIndex < classCount; classIndex++) {
                             type = F_All_classes[classIndex].Obj.Assign_hard(type);
-                            ((C_Type)(object)type.Obj.write).F_Has_descendant = false;
+                            ((C_Type)type.Obj.write).F_Has_descendant = false;
                         };
                      };
                      {
@@ -132,14 +132,14 @@ public partial class C_Compiler : AL4_object {
                             type = F_All_classes[classIndex].Obj.Assign_hard(type);
                             // Translation classes neither mark their base as having a descendant
                             // nor get collected through F_Anyway.
-                            if (((C_Type)(object)type.Obj).F_Is_translation) {
+                            if (((C_Type)type.Obj).F_Is_translation) {
                                 continue;
                             };
-                            if (!AL4_system.Is_none(((C_Type)(object)type.Obj).F_Base_)) {
-                                ((C_Type)(object)((C_Type)(object)type.Obj.write).F_Base_.Obj.write).F_Has_descendant = true;
+                            if (!AL4_system.Is_none(((C_Type)type.Obj).F_Base_)) {
+                                ((C_Type)((C_Type)type.Obj.write).F_Base_.Obj.write).F_Has_descendant = true;
                             };
                             // Classes flagged F_Anyway are kept even if nothing references them.
-                            if (((C_Type)(object)type.Obj).F_Anyway && !F_Classes_used.Contains(type)) {
+                            if (((C_Type)type.Obj).F_Anyway && !F_Classes_used.Contains(type)) {
                                 M_collect_class_type_used(type);
                             };
                         };
@@ -156,16 +156,16 @@ public partial class C_Compiler : AL4_object {
                             type = F_Classes_used[classIndex].Obj.Assign_hard(type);
                             string classIndent = F_indent_c;
                             try {
-                                F_indent_c = F_indent_c + ((C_Type)(object)type.Obj).F_Names[0];
+                                F_indent_c = F_indent_c + ((C_Type)type.Obj).F_Names[0];
                                 {
-                                    int importCount = ((C_Type)(object)type.Obj).F_Import_.Count;
+                                    int importCount = ((C_Type)type.Obj).F_Import_.Count;
                                     int importIndex = 0;
                                     for (; importIndex < importCount; importIndex++) {
-                                        imported = ((C_Type)(object)type.Obj).F_Import_[importIndex].Obj.Assign_hard(imported);
+                                        imported = ((C_Type)type.Obj).F_Import_[importIndex].Obj.Assign_hard(imported);
                                         // Only imports flagged F_Anyway are pulled in here. Other
                                         // imports count only when something actually refers to
                                         // them.
-                                        if (!((C_Type)(object)imported.Obj).F_Anyway) {
+                                        if (!((C_Type)imported.Obj).F_Anyway) {
                                             continue;
                                         };
                                         string importIndent = F_indent_c;
@@ -179,45 +179,45 @@ public partial class C_Compiler : AL4_object {
                                 };
                                 // The base class takes priority. F_In_class_ is added only when
                                 // there is no base to add, or the base is already present.
-                                if (!AL4_system.Is_none(((C_Type)(object)type.Obj).F_Base_) && !F_Classes_used.Contains(((C_Type)(object)type.Obj).F_Base_)) {
-                                    F_Classes_used.Add_obj_hard(((C_Type)(object)type.Obj).F_Base_);
-                                } else if (!AL4_system.Is_none(((C_Type)(object)type.Obj).F_In_class_) && !F_Classes_used.Contains(((C_Type)(object)type.Obj).F_In_class_)) {
-                                    F_Classes_used.Add_obj_hard(((C_Type)(object)type.Obj).F_In_class_);
+                                if (!AL4_system.Is_none(((C_Type)type.Obj).F_Base_) && !F_Classes_used.Contains(((C_Type)type.Obj).F_Base_)) {
+                                    F_Classes_used.Add_obj_hard(((C_Type)type.Obj).F_Base_);
+                                } else if (!AL4_system.Is_none(((C_Type)type.Obj).F_In_class_) && !F_Classes_used.Contains(((C_Type)type.Obj).F_In_class_)) {
+                                    F_Classes_used.Add_obj_hard(((C_Type)type.Obj).F_In_class_);
                                 };
                                 string constructIndent = F_indent_c;
                                 try {
                                     F_indent_c = F_indent_c + "1";
-                                    M_collect_functions_used(((C_Type)(object)type.Obj).F_Construct);
+                                    M_collect_functions_used(((C_Type)type.Obj).F_Construct);
                                 } finally  {
                                     F_indent_c = constructIndent;
                                 };
                                 string destructIndent = F_indent_c;
                                 try {
                                     F_indent_c = F_indent_c + "2";
-                                    M_collect_functions_used(((C_Type)(object)type.Obj).F_Destruct);
+                                    M_collect_functions_used(((C_Type)type.Obj).F_Destruct);
                                 } finally  {
                                     F_indent_c = destructIndent;
                                 };
                                 {
-                                    int fieldCount = ((C_Type)(object)type.Obj).F_Field.Count;
+                                    int fieldCount = ((C_Type)type.Obj).F_Field.Count;
                                     int fieldIndex = 0;
                                     for (; fieldIndex < fieldCount; fieldIndex++) {
-                                        field = ((C_Type)(object)type.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
+                                        field = ((C_Type)type.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
                                         // Fields of class, string and enum kinds are followed.
                                         // String is included here but not in
                                         // M_collect_class_type_used's own field scan; strings with
                                         // an empty F_Path return there at once.
-                                        if (!new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.STR, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
+                                        if (!new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.STR, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)((C_Var)field.Obj).F_Type_.Obj).F_Kind)) {
                                             continue;
                                         };
-                                        M_collect_class_type_used(((C_Var)(object)field.Obj).F_Type_);
+                                        M_collect_class_type_used(((C_Var)field.Obj).F_Type_);
                                     };
                                 };
                                 {
-                                    int methodCount = ((C_Type)(object)type.Obj).F_Method.Count;
+                                    int methodCount = ((C_Type)type.Obj).F_Method.Count;
                                     int methodIndex = 0;
                                     for (; methodIndex < methodCount; methodIndex++) {
-                                        method = ((C_Type)(object)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                                        method = ((C_Type)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
                                         // Callbacks may be invoked from outside the program, so
                                         // callback methods of a used class are always kept,
                                         // together with their ancestors' callback flag. See
@@ -227,13 +227,13 @@ public partial class C_Compiler : AL4_object {
                                         };
                                         // The result and parameter types of every method are
                                         // collected, even for methods that are never called.
-                                        M_collect_class_type_used(((C_Var)(object)((C_Fun)(object)method.Obj).F_Result.Obj).F_Type_);
+                                        M_collect_class_type_used(((C_Var)((C_Fun)method.Obj).F_Result.Obj).F_Type_);
                                         {
-                                            int paramCount = ((C_Fun)(object)method.Obj).F_Param.Count;
+                                            int paramCount = ((C_Fun)method.Obj).F_Param.Count;
                                             int paramIndex = 0;
                                             for (; paramIndex < paramCount; paramIndex++) {
-                                                param = ((C_Fun)(object)method.Obj).F_Param[paramIndex].Obj.Assign_hard(param);
-                                                M_collect_class_type_used(((C_Var)(object)param.Obj).F_Type_);
+                                                param = ((C_Fun)method.Obj).F_Param[paramIndex].Obj.Assign_hard(param);
+                                                M_collect_class_type_used(((C_Var)param.Obj).F_Type_);
                                             };
                                         };
                                     };
@@ -241,7 +241,7 @@ public partial class C_Compiler : AL4_object {
                                 // Classes not flagged F_Anyway are done at this point. Anyway
                                 // classes are passed once more through M_collect_class_type_used;
                                 // this only has an effect if it still sees them as unused.
-                                if (!((C_Type)(object)type.Obj).F_Anyway) {
+                                if (!((C_Type)type.Obj).F_Anyway) {
                                     continue;
                                 };
                                 string anywayIndent = F_indent_c;
@@ -311,11 +311,11 @@ public partial class C_Compiler : AL4_object {
                     if (AL4_system.Is_none(fun)) {
                         return result;
                     };
-                    if (((C_Fun)(object)fun.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK]) {
+                    if (((C_Fun)fun.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK]) {
                         result = true;
                         return result;
                     };
-                    fun = ((C_Fun)(object)fun.Obj).F_Ancestor_.Obj.Assign_hard(fun);
+                    fun = ((C_Fun)fun.Obj).F_Ancestor_.Obj.Assign_hard(fun);
                 };
              };
          } finally  {
@@ -342,7 +342,7 @@ public partial class C_Compiler : AL4_object {
              try {
                  // Types with an empty F_Path are skipped entirely. This is also how non-class
                  // built-in kinds stop the recursion.
-                 if (((C_Type)(object)X_T.Obj).F_Path.Equals("")) {
+                 if (((C_Type)X_T.Obj).F_Path.Equals("")) {
                      return;
                  };
                  string savedIndent = F_indent_c;
@@ -350,19 +350,19 @@ public partial class C_Compiler : AL4_object {
                      F_indent_c = F_indent_c + "e  ";
                      // The type is added before its members are scanned. A recursive reference
                      // back to this class then sees it as present and does not loop.
-                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(X_T)) {
+                     if (((C_Type)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.CLASS && !F_Classes_used.Contains(X_T)) {
                          F_Classes_used.Add_obj_hard(X_T);
                          string constructIndent = F_indent_c;
                          try {
                              F_indent_c = F_indent_c + "1";
-                             M_collect_functions_used(((C_Type)(object)X_T.Obj).F_Construct);
+                             M_collect_functions_used(((C_Type)X_T.Obj).F_Construct);
                          } finally  {
                              F_indent_c = constructIndent;
                          };
                          string destructIndent = F_indent_c;
                          try {
                              F_indent_c = F_indent_c + "2";
-                             M_collect_functions_used(((C_Type)(object)X_T.Obj).F_Destruct);
+                             M_collect_functions_used(((C_Type)X_T.Obj).F_Destruct);
                          } finally  {
                              F_indent_c = destructIndent;
                          };
@@ -370,12 +370,12 @@ public partial class C_Compiler : AL4_object {
                          try {
                              F_indent_c = F_indent_c + "3";
                              {
-                                int fieldCount = ((C_Type)(object)X_T.Obj).F_Field.Count;
+                                int fieldCount = ((C_Type)X_T.Obj).F_Field.Count;
                                 int fieldIndex = 0;
                                 for (; fieldIndex < fieldCount; fieldIndex++) {
-                                    field = ((C_Type)(object)X_T.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
-                                    if (new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)(object)((C_Var)(object)field.Obj).F_Type_.Obj).F_Kind)) {
-                                        M_collect_class_type_used(((C_Var)(object)field.Obj).F_Type_);
+                                    field = ((C_Type)X_T.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
+                                    if (new FixAInt(new int[]{(int) C_Type.E_kind_type.CLASS, (int) C_Type.E_kind_type.ENUM}).Contains(((C_Type)((C_Var)field.Obj).F_Type_.Obj).F_Kind)) {
+                                        M_collect_class_type_used(((C_Var)field.Obj).F_Type_);
                                     };
                                 };
                              };
@@ -386,13 +386,13 @@ public partial class C_Compiler : AL4_object {
                          try {
                              F_indent_c = F_indent_c + "4";
                              {
-                                int methodCount = ((C_Type)(object)X_T.Obj).F_Method.Count;
+                                int methodCount = ((C_Type)X_T.Obj).F_Method.Count;
                                 int methodIndex = 0;
                                 for (; methodIndex < methodCount; methodIndex++) {
-                                    method = ((C_Type)(object)X_T.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                                    method = ((C_Type)X_T.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
                                     // Methods without declared dependencies need no name lookup,
                                     // so the current-class switch below is skipped for them.
-                                    if (((C_Fun)(object)method.Obj).F_Depends.Count == 0) {
+                                    if (((C_Fun)method.Obj).F_Depends.Count == 0) {
                                         continue;
                                     };
                                     // F_Current_class and its parser's F_Line are set to the
@@ -402,19 +402,19 @@ public partial class C_Compiler : AL4_object {
                                     Ref_obj savedClass = F_Current_class;
                                     try {
                                         F_Current_class = X_T.Obj.Assign_hard(F_Current_class);
-                                        int savedLine = ((C_Parser)(object)((C_Type)(object)F_Current_class.Obj).F_Parse.Obj).F_Line;
+                                        int savedLine = ((C_Parser)((C_Type)F_Current_class.Obj).F_Parse.Obj).F_Line;
                                         try {
-                                            ((C_Parser)(object)((C_Type)(object)F_Current_class.Obj.write).F_Parse.Obj.write).F_Line = ((C_Fun)(object)method.Obj).F_Line_start;
+                                            ((C_Parser)((C_Type)F_Current_class.Obj.write).F_Parse.Obj.write).F_Line = ((C_Fun)method.Obj).F_Line_start;
                                             {
-                                               int dependCount = ((C_Fun)(object)method.Obj).F_Depends.Count;
+                                               int dependCount = ((C_Fun)method.Obj).F_Depends.Count;
                                                int dependIndex = 0;
                                                for (; dependIndex < dependCount; dependIndex++) {
-                                                   dependency = ((C_Fun)(object)method.Obj).F_Depends[dependIndex];
+                                                   dependency = ((C_Fun)method.Obj).F_Depends[dependIndex];
                                                    M_collect_class_depending_on(dependency, X_T);
                                                };
                                             };
                                         } finally  {
-                                            ((C_Parser)(object)((C_Type)(object)F_Current_class.Obj.write).F_Parse.Obj.write).F_Line = savedLine;
+                                            ((C_Parser)((C_Type)F_Current_class.Obj.write).F_Parse.Obj.write).F_Line = savedLine;
                                         };
                                     } finally  {
                                         F_Current_class = savedClass.Obj.Assign_hard(F_Current_class);
@@ -428,23 +428,23 @@ public partial class C_Compiler : AL4_object {
                          try {
                              F_indent_c = F_indent_c + "5";
                              {
-                                int fieldCount = ((C_Type)(object)X_T.Obj).F_Field.Count;
+                                int fieldCount = ((C_Type)X_T.Obj).F_Field.Count;
                                 int fieldIndex = 0;
                                 for (; fieldIndex < fieldCount; fieldIndex++) {
-                                    field = ((C_Type)(object)X_T.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
+                                    field = ((C_Type)X_T.Obj).F_Field[fieldIndex].Obj.Assign_hard(field);
                                     // Access-trap functions are kept only when compiling for
                                     // debugging. Otherwise the loop stops at the first field.
                                     if (!F_Debugging) {
                                         break;
                                     };
-                                    if (!((C_Var)(object)field.Obj).F_Modifier[(int) C_Var.E_var_mod.TRAP]) {
+                                    if (!((C_Var)field.Obj).F_Modifier[(int) C_Var.E_var_mod.TRAP]) {
                                         continue;
                                     };
-                                    if (!AL4_system.Is_none(((C_Var)(object)field.Obj).F_Trap_read_)) {
-                                        M_collect_functions_used(((C_Var)(object)field.Obj).F_Trap_read_);
+                                    if (!AL4_system.Is_none(((C_Var)field.Obj).F_Trap_read_)) {
+                                        M_collect_functions_used(((C_Var)field.Obj).F_Trap_read_);
                                     };
-                                    if (!AL4_system.Is_none(((C_Var)(object)field.Obj).F_Trap_write_)) {
-                                        M_collect_functions_used(((C_Var)(object)field.Obj).F_Trap_write_);
+                                    if (!AL4_system.Is_none(((C_Var)field.Obj).F_Trap_write_)) {
+                                        M_collect_functions_used(((C_Var)field.Obj).F_Trap_write_);
                                     };
                                 };
                              };
@@ -454,8 +454,8 @@ public partial class C_Compiler : AL4_object {
                      };
                      // Enums have no entry of their own. The class that declares the enum is
                      // recorded, but it is not scanned further here.
-                     if (((C_Type)(object)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)(object)X_T.Obj).F_In_class_)) {
-                         F_Classes_used.Add_obj_hard(((C_Type)(object)X_T.Obj).F_In_class_);
+                     if (((C_Type)X_T.Obj).F_Kind == (int) C_Type.E_kind_type.ENUM && !F_Classes_used.Contains(((C_Type)X_T.Obj).F_In_class_)) {
+                         F_Classes_used.Add_obj_hard(((C_Type)X_T.Obj).F_In_class_);
                      };
                  } finally  {
                      F_indent_c = savedIndent;
@@ -503,12 +503,12 @@ public partial class C_Compiler : AL4_object {
                   funName = AL4_system.Substring(X_D, dotPos + 1, X_D.Length - 1);
                   typeName = AL4_system.Substring(X_D, 0, dotPos - 1);
                };
-               type = ((C_Type)(object)X_Search_in.Obj).M_Find_type(typeName).Obj.Assign_hard(type);
+               type = ((C_Type)X_Search_in.Obj).M_Find_type(typeName).Obj.Assign_hard(type);
                M_collect_class_type_used(type);
                if (funName.Equals("")) {
                   return;
                };
-               fun = ((C_Type)(object)type.Obj).M_Find_fun(funName, true).Obj.Assign_hard(fun);
+               fun = ((C_Type)type.Obj).M_Find_fun(funName, true).Obj.Assign_hard(fun);
                M_collect_functions_used(fun);
             } finally  {
                F_indent_c = savedIndent;
@@ -535,21 +535,21 @@ public partial class C_Compiler : AL4_object {
                for (; classIndex < classCount; classIndex++) {
                   type = F_All_classes[classIndex].Obj.Assign_hard(type);
                   {
-                     int last = ((C_Type)(object)type.Obj).F_Method.Count - 1;
+                     int last = ((C_Type)type.Obj).F_Method.Count - 1;
                      int first = 0;
                      methodIndex = last;
                      // Iterates from the end. M_remove_references_to_method may change F_Method,
                      // and walking backwards keeps the indexes that remain still valid.
                      for (; methodIndex >= first; methodIndex--) {
-                        method = ((C_Type)(object)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                        method = ((C_Type)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
                         // A final name of "-" marks a method to be ignored here. These are never
                         // removed.
-                        if (((C_Fun)(object)method.Obj).F_Final_name.Equals("-")) {
+                        if (((C_Fun)method.Obj).F_Final_name.Equals("-")) {
                             continue;
                         };
                         // Both limits are checked on each candidate. Once either limit is reached,
                         // the remaining unused methods are kept.
-                        if (((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && !((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK] && F_Count_R1 < M_Maximum_op("R1") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
+                        if (((C_Fun)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && !((C_Fun)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.CALLBACK] && F_Count_R1 < M_Maximum_op("R1") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
                             F_count_removed_static_f = F_count_removed_static_f + 1;
                             M_Console_color(0 + 11);
                             M_report_remove_method(method, "R1", F_Count_R1);
@@ -600,27 +600,27 @@ public partial class C_Compiler : AL4_object {
                     type = F_All_classes[classIndex].Obj.Assign_hard(type);
                     // Methods of classes flagged F_Anyway are never candidates for removal, nor
                     // roots for collection here.
-                    if (((C_Type)(object)type.Obj).F_Anyway) {
+                    if (((C_Type)type.Obj).F_Anyway) {
                         continue;
                     };
                     {
-                       int last = ((C_Type)(object)type.Obj).F_Method.Count - 1;
+                       int last = ((C_Type)type.Obj).F_Method.Count - 1;
                        int first = 0;
                        methodIndex = last;
                        for (; methodIndex >= first; methodIndex--) {
-                           method = ((C_Type)(object)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
-                           if (((C_Fun)(object)method.Obj).F_Final_name.Equals("-")) {
+                           method = ((C_Type)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                           if (((C_Fun)method.Obj).F_Final_name.Equals("-")) {
                                continue;
                            };
                            // Methods with declared dependencies, methods already removed, and
                            // methods with a nonzero usage count are excluded from removal.
-                           if (((C_Fun)(object)method.Obj).F_Depends.Count > 0) {
+                           if (((C_Fun)method.Obj).F_Depends.Count > 0) {
                                continue;
                            };
-                           if (((C_Fun)(object)method.Obj).F_Removed) {
+                           if (((C_Fun)method.Obj).F_Removed) {
                                continue;
                            };
-                           if (((C_Fun)(object)method.Obj).F_Usage_count > 0) {
+                           if (((C_Fun)method.Obj).F_Usage_count > 0) {
                                continue;
                            };
                            // toRemove.Contains keeps a method from being added twice. Note that
@@ -629,7 +629,7 @@ public partial class C_Compiler : AL4_object {
                            if (toRemove.Contains(method)) {
                                continue;
                            };
-                           if (((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && ((C_Fun)(object)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)(object)method.Obj).F_Final_name.Equals("-") && F_Count_R2 < M_Maximum_op("R2") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
+                           if (((C_Fun)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.STATIC] && ((C_Fun)method.Obj).F_Modifiers[(int) C_Fun.E_fun_mod.NATIVE] && !F_Functions_used.Contains(method) && !((C_Fun)method.Obj).F_Final_name.Equals("-") && F_Count_R2 < M_Maximum_op("R2") && F_Count_R0 + F_Count_R1 + F_Count_R2 + F_Count_R3 + F_Count_R4 < M_Maximum_op("R")) {
                                toRemove.Add_obj_hard(method);
                            };
                        };
@@ -641,22 +641,22 @@ public partial class C_Compiler : AL4_object {
                 int classIndex = 0;
                 for (; classIndex < classCount; classIndex++) {
                     type = F_All_classes[classIndex].Obj.Assign_hard(type);
-                    if (((C_Type)(object)type.Obj).F_Anyway) {
+                    if (((C_Type)type.Obj).F_Anyway) {
                         continue;
                     };
                     {
-                       int last = ((C_Type)(object)type.Obj).F_Method.Count - 1;
+                       int last = ((C_Type)type.Obj).F_Method.Count - 1;
                        int first = 0;
                        methodIndex = last;
                        for (; methodIndex >= first; methodIndex--) {
-                           method = ((C_Type)(object)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
-                           if (((C_Fun)(object)method.Obj).F_Removed) {
+                           method = ((C_Type)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                           if (((C_Fun)method.Obj).F_Removed) {
                                continue;
                            };
                            // Only methods that are actually referenced (nonzero usage and
                            // reference counts) act as roots. Collecting from them can mark a
                            // candidate as used and so save it.
-                           if (((C_Fun)(object)method.Obj).F_Usage_count == 0 || ((C_Fun)(object)method.Obj).F_Count_ref == 0) {
+                           if (((C_Fun)method.Obj).F_Usage_count == 0 || ((C_Fun)method.Obj).F_Count_ref == 0) {
                                continue;
                            };
                            if (!toRemove.Contains(method)) {
@@ -671,21 +671,21 @@ public partial class C_Compiler : AL4_object {
                 int classIndex = 0;
                 for (; classIndex < classCount; classIndex++) {
                     type = F_All_classes[classIndex].Obj.Assign_hard(type);
-                    if (((C_Type)(object)type.Obj).F_Anyway) {
+                    if (((C_Type)type.Obj).F_Anyway) {
                         continue;
                     };
                     {
-                       int last = ((C_Type)(object)type.Obj).F_Method.Count - 1;
+                       int last = ((C_Type)type.Obj).F_Method.Count - 1;
                        int first = 0;
                        methodIndex = last;
                        for (; methodIndex >= first; methodIndex--) {
-                           method = ((C_Type)(object)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
+                           method = ((C_Type)type.Obj).F_Method[methodIndex].Obj.Assign_hard(method);
                            // A candidate is dropped only if it is still absent from
                            // F_Functions_used after phase 2.
                            if (F_Functions_used.Contains(method) || !toRemove.Contains(method)) {
                                continue;
                            };
-                           ((C_Fun)(object)method.Obj.write).F_Removed = true;
+                           ((C_Fun)method.Obj.write).F_Removed = true;
                            M_Console_color(0 + 14);
                            M_report_remove_method(method, "R2", F_Count_R2);
                            F_Count_R2++;

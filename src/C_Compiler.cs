@@ -405,5 +405,5 @@ public partial class C_Compiler
 		return result;}
 
 
-	public C_Compiler Write { get { return (C_Compiler)(object)write; }  set { write = value; } }
+	public C_Compiler Write { get { return (C_Compiler)write; }  set { write = value; } }
 }

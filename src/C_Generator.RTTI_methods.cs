@@ -49,52 +49,52 @@ namespace AL4_project {
 				while ((T8i < T7i)) {
 					//A6 Multiple assignment
 					X_item=((C_Compiler)F_Comp.Obj).F_All_classes[T8i].Obj.Assign_hard(X_item);
-					/*Target_ C_Type */ ((C_Type)(object)X_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Type_total_index,6+T8i);
-					R_all.Add(M_sp(8)+"7, // "+/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Names[0]);
-					As_Whole_name=/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).M_Whole_name();
+					/*Target_ C_Type */ ((C_Type)X_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Type_total_index,6+T8i);
+					R_all.Add(M_sp(8)+"7, // "+/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Names[0]);
+					As_Whole_name=/*Target_ C_Type */ ((C_Type)X_item.Obj).M_Whole_name();
 					F_o.Add(M_sp(8)+"\""+As_Whole_name);
-					if (AL4_system.Is_none(/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Base_)==false) {
+					if (AL4_system.Is_none(/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Base_)==false) {
 						// The base index uses the same +6 offset as the class indexes, so it
 						// points at the base's own row.
-						F_o[F_o.Count-1]=F_o[F_o.Count-1]+",base:"+AL4_system.Str(((C_Compiler)F_Comp.Obj).F_All_classes.IndexOf(/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Base_)+6);
+						F_o[F_o.Count-1]=F_o[F_o.Count-1]+",base:"+AL4_system.Str(((C_Compiler)F_Comp.Obj).F_All_classes.IndexOf(/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Base_)+6);
 					}//:If none
-					if (/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Enums_.Count+/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Structures_.Count>0) {
+					if (/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Enums_.Count+/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Structures_.Count>0) {
 						// Nested enums and structures are numbered after all classes, in the order
 						// they are met. If there are 10 classes and 3 nested types are already
 						// recorded, the next one is 6+10+3=19. "rec:" is the index of this class's
 						// first nested type, and "count:" is how many follow it.
 						F_o[F_o.Count-1]=F_o[F_o.Count-1]+",rec:"+AL4_system.Str(6+((C_Compiler)F_Comp.Obj).F_All_classes.Count+I_references.Count);
-						F_o[F_o.Count-1]=F_o[F_o.Count-1]+",count:"+AL4_system.Str(/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Enums_.Count+/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Structures_.Count);
-						/*Integer_ */ int T9i=/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Enums_.Count;
+						F_o[F_o.Count-1]=F_o[F_o.Count-1]+",count:"+AL4_system.Str(/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Enums_.Count+/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Structures_.Count);
+						/*Integer_ */ int T9i=/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Enums_.Count;
 						/*Integer_ */ int T10i=0;
 						// Enums are numbered before structures within each class. The
 						// "rec:"/"count:" range assumes this order.
 						while ((T10i < T9i)) {
 							//A6 Multiple assignment
-							Bb_Enum_item=/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Enums_[T10i].Obj.Assign_hard(Bb_Enum_item);
-							/*Target_ C_Type */ ((C_Type)(object)Bb_Enum_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)(object)Bb_Enum_item.Obj).F_Type_total_index,6+((C_Compiler)F_Comp.Obj).F_All_classes.Count+I_references.Count);
-							S_using.Add(M_sp(14)+"5, //"+/*Target_ C_Type */ ((C_Type)(object)Bb_Enum_item.Obj).F_Names[0]);
+							Bb_Enum_item=/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Enums_[T10i].Obj.Assign_hard(Bb_Enum_item);
+							/*Target_ C_Type */ ((C_Type)Bb_Enum_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)Bb_Enum_item.Obj).F_Type_total_index,6+((C_Compiler)F_Comp.Obj).F_All_classes.Count+I_references.Count);
+							S_using.Add(M_sp(14)+"5, //"+/*Target_ C_Type */ ((C_Type)Bb_Enum_item.Obj).F_Names[0]);
 							// "items:" is the offset of this enum's first item in RTTI_enum_items.
 							// It is read before M_add_items_of_enum appends the items.
-							I_references.Add(M_sp(14)+"\""+/*Target_ C_Type */ ((C_Type)(object)Bb_Enum_item.Obj).M_Whole_name()+",items:"+AL4_system.Str(N_obj_items.Count)+",count:"+AL4_system.Str(/*Target_ C_Type */ ((C_Type)(object)Bb_Enum_item.Obj).F_Items.Count)+"\",");
+							I_references.Add(M_sp(14)+"\""+/*Target_ C_Type */ ((C_Type)Bb_Enum_item.Obj).M_Whole_name()+",items:"+AL4_system.Str(N_obj_items.Count)+",count:"+AL4_system.Str(/*Target_ C_Type */ ((C_Type)Bb_Enum_item.Obj).F_Items.Count)+"\",");
 							M_add_items_of_enum(N_obj_items,Bb_Enum_item);
 							++T10i;
 						}//:For each
-						/*Integer_ */ int T11i=/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Structures_.Count;
+						/*Integer_ */ int T11i=/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Structures_.Count;
 						/*Integer_ */ int T12i=0;
 						while ((T12i < T11i)) {
 							//A6 Multiple assignment
-							Bc_Struct_item=/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Structures_[T12i].Obj.Assign_hard(Bc_Struct_item);
-							/*Target_ C_Type */ ((C_Type)(object)Bc_Struct_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)(object)Bc_Struct_item.Obj).F_Type_total_index,6+((C_Compiler)F_Comp.Obj).F_All_classes.Count+I_references.Count);
+							Bc_Struct_item=/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Structures_[T12i].Obj.Assign_hard(Bc_Struct_item);
+							/*Target_ C_Type */ ((C_Type)Bc_Struct_item.Obj.write).F_Type_total_index = M_renumber(/*Target_ C_Type */ ((C_Type)Bc_Struct_item.Obj).F_Type_total_index,6+((C_Compiler)F_Comp.Obj).F_All_classes.Count+I_references.Count);
 							// Kind 7 marks a structure row and kind 5 marks an enum row.
-							S_using.Add(M_sp(14)+"7, //"+/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Names[0]+"."+/*Target_ C_Type */ ((C_Type)(object)Bc_Struct_item.Obj).F_Names[0]);
-							I_references.Add(M_sp(14)+"\""+/*Target_ C_Type */ ((C_Type)(object)Bc_Struct_item.Obj).M_Whole_name()+"\",// / "+AL4_system.Str(/*Target_ C_Type */ ((C_Type)(object)Bc_Struct_item.Obj).F_Type_total_index));
+							S_using.Add(M_sp(14)+"7, //"+/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Names[0]+"."+/*Target_ C_Type */ ((C_Type)Bc_Struct_item.Obj).F_Names[0]);
+							I_references.Add(M_sp(14)+"\""+/*Target_ C_Type */ ((C_Type)Bc_Struct_item.Obj).M_Whole_name()+"\",// / "+AL4_system.Str(/*Target_ C_Type */ ((C_Type)Bc_Struct_item.Obj).F_Type_total_index));
 							++T12i;
 						}//:For each
 					}//:If structures
 					// This closes the class's info string. The trailing comment shows the type
 					// index, so the generated table can be checked by eye.
-					F_o[F_o.Count-1]=F_o[F_o.Count-1]+"\", // "+AL4_system.Str(/*Target_ C_Type */ ((C_Type)(object)X_item.Obj).F_Type_total_index);
+					F_o[F_o.Count-1]=F_o[F_o.Count-1]+"\", // "+AL4_system.Str(/*Target_ C_Type */ ((C_Type)X_item.Obj).F_Type_total_index);
 					++T8i;
 				}//:For each
 				// Nested rows are emitted only after every class row. This keeps their positions
