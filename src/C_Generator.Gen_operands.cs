@@ -174,9 +174,10 @@ namespace AL4_project
               result = "(" + M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0]) + ").Trunc()";
               break;
             }
-            case 18: //round
+            case 18: //enumint
             {
-              // round emits the argument unchanged, with no call around it.
+              // An enumeration value is a byte, which widens to int, so the argument is emitted
+              // unchanged, with no call around it.
               result = M_gen_expr(((C_Expr)X_E.Obj).F_Items_[0]);
               break;
             }
