@@ -433,15 +433,15 @@ public partial class C_Fun : AL4.AL4_object
 // simulated parameter: E
 {if(++CNT_M_replace_in_expr==0) {}
 // args: par:X_E
-// locals: c_R, sgclt, cl, a, eq, hr
+// locals: c_R, argument, cl, a, single_expr, const_expr
    if (AL4_system.Recursion_counter>128) throw new AL4.TooDeepRecursionException();
    AL4_system.Recursion_counter++;
    AL4.Ref_obj c_R = C_Compiler.NoneObj_C_Compiler.hard_link;
-   AL4.Ref_obj sgclt = C_Expr.NoneObj_C_Expr.hard_link;
+   AL4.Ref_obj argument = C_Expr.NoneObj_C_Expr.hard_link;
    AL4.DynAObj cl = new AL4.DynAObj(C_Statement.NoneObj_C_Statement.hard_link);
    AL4.Ref_obj a = C_Statement.NoneObj_C_Statement.hard_link;
-   AL4.Ref_obj eq = C_Expr.NoneObj_C_Expr.hard_link;
-   AL4.Ref_obj hr = C_Expr.NoneObj_C_Expr.hard_link;
+   AL4.Ref_obj single_expr = C_Expr.NoneObj_C_Expr.hard_link;
+   AL4.Ref_obj const_expr = C_Expr.NoneObj_C_Expr.hard_link;
    bool bl = false;
    try
    {
@@ -464,8 +464,8 @@ public partial class C_Fun : AL4.AL4_object
    M_replace_in_expr(((C_Expr)(X_E.Obj)).F_This_);
    for(int I=((C_Expr)(X_E.Obj)).F_Items_.Count, ElC_3=0; ElC_3<I; ElC_3++)
    {
-      sgclt=((C_Expr)(X_E.Obj)).F_Items_[ElC_3].Obj.Assign_hard(sgclt);
-      M_replace_in_expr(sgclt);
+      argument=((C_Expr)(X_E.Obj)).F_Items_[ElC_3].Obj.Assign_hard(argument);
+      M_replace_in_expr(argument);
    }
 
    M_replace_in_expr(((C_Expr)(X_E.Obj)).F_Array_);
@@ -498,12 +498,12 @@ public partial class C_Fun : AL4.AL4_object
    {
       for(int I_3=((C_Expr)(X_E.Obj)).F_Items_.Count, ElC_6=0; ElC_6<I_3; ElC_6++)
       {
-         sgclt=((C_Expr)(X_E.Obj)).F_Items_[ElC_6].Obj.Assign_hard(sgclt);
+         argument=((C_Expr)(X_E.Obj)).F_Items_[ElC_6].Obj.Assign_hard(argument);
          // A call that has any argument passing a field of a variable, or an argument that is not
          // simple (it may have side effects), is left as it is; no replacement of any kind is tried
          // for it: a replacement would run such an argument once per use of its parameter, or not
          // at all.
-         if (M_is_field_of_variable(sgclt) || !M_is_simple_expr(sgclt))
+         if (M_is_field_of_variable(argument) || !M_is_simple_expr(argument))
          {
             return;
          }
@@ -514,14 +514,14 @@ public partial class C_Fun : AL4.AL4_object
       // a constant to its result becomes that constant (operation 11), within the E1 limit.
       if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
       {
-         hr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_const().Obj.Assign_hard(hr);
-         if (!AL4.AL4_system.Is_none(hr))
+         const_expr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_const().Obj.Assign_hard(const_expr);
+         if (!AL4.AL4_system.Is_none(const_expr))
          {
             M_log_expr(X_E, "E1");
             ((C_Compiler)(c_R.Obj.write)).F_Count_E1 = ((C_Compiler)(c_R.Obj)).F_Count_E1 + 1;
             ((C_Compiler)(c_R.Obj.write)).F_Optimizations_count = ((C_Compiler)(c_R.Obj)).F_Optimizations_count + 1;
             ((C_Expr)(X_E.Obj.write)).F_Operation = 11;
-            ((C_Expr)(X_E.Obj.write)).F_Var_arg = ((C_Expr)(hr.Obj)).F_Var_arg.Obj.Assign_hard(((C_Expr)(X_E.Obj.write)).F_Var_arg);
+            ((C_Expr)(X_E.Obj.write)).F_Var_arg = ((C_Expr)(const_expr.Obj)).F_Var_arg.Obj.Assign_hard(((C_Expr)(X_E.Obj.write)).F_Var_arg);
             return;
          }
 
@@ -531,9 +531,9 @@ public partial class C_Fun : AL4.AL4_object
       // returned expression if M_replace_call_fun_with_its_body accepts it.
       if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
       {
-         eq=C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(eq);
-         eq=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_single().Obj.Assign_hard(eq);
-         if (!AL4.AL4_system.Is_none(eq) && M_replace_call_fun_with_its_body(X_E, eq, ((C_Expr)(X_E.Obj)).F_Fun_))
+         single_expr=C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(single_expr);
+         single_expr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_single().Obj.Assign_hard(single_expr);
+         if (!AL4.AL4_system.Is_none(single_expr) && M_replace_call_fun_with_its_body(X_E, single_expr, ((C_Expr)(X_E.Obj)).F_Fun_))
          {
             M_log_expr(X_E, "E1");
             ((C_Compiler)(c_R.Obj.write)).F_Count_E1 = ((C_Compiler)(c_R.Obj)).F_Count_E1 + 1;
@@ -556,8 +556,8 @@ public partial class C_Fun : AL4.AL4_object
             return;
          }
 
-         eq=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_single().Obj.Assign_hard(eq);
-         if (!AL4.AL4_system.Is_none(eq) && M_replace_call_fun_with_its_body(X_E, eq, ((C_Expr)(X_E.Obj)).F_Fun_))
+         single_expr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_single().Obj.Assign_hard(single_expr);
+         if (!AL4.AL4_system.Is_none(single_expr) && M_replace_call_fun_with_its_body(X_E, single_expr, ((C_Expr)(X_E.Obj)).F_Fun_))
          {
             M_log_expr(X_E, "E2");
             ((C_Compiler)(c_R.Obj.write)).F_Count_E2 = ((C_Compiler)(c_R.Obj)).F_Count_E2 + 1;
@@ -590,11 +590,11 @@ public partial class C_Fun : AL4.AL4_object
    {
       AL4_system.Recursion_counter--;
       c_R.Ref_dec_hard();
-      sgclt.Ref_dec_hard();
+      argument.Ref_dec_hard();
       cl.Release_objects_hard();
       a.Ref_dec_hard();
-      eq.Ref_dec_hard();
-      hr.Ref_dec_hard();
+      single_expr.Ref_dec_hard();
+      const_expr.Ref_dec_hard();
    }
 }
 
@@ -643,9 +643,9 @@ public partial class C_Fun : AL4.AL4_object
 // args: par:X_E
    if (AL4_system.Recursion_counter>128) throw new AL4.TooDeepRecursionException();
    AL4_system.Recursion_counter++;
-// locals: R, sdkj
+// locals: R, argument
    bool R = false;
-   AL4.Ref_obj sdkj = C_Expr.NoneObj_C_Expr.hard_link;
+   AL4.Ref_obj argument = C_Expr.NoneObj_C_Expr.hard_link;
    try
    {
    switch (((C_Expr)(X_E.Obj)).F_Operation)
@@ -672,8 +672,8 @@ public partial class C_Fun : AL4.AL4_object
 
          for(int I=((C_Expr)(X_E.Obj)).F_Items_.Count, ElC_3=0; ElC_3<I; ElC_3++)
          {
-            sdkj=((C_Expr)(X_E.Obj)).F_Items_[ElC_3].Obj.Assign_hard(sdkj);
-            R = M_is_simple_expr(sdkj);
+            argument=((C_Expr)(X_E.Obj)).F_Items_[ElC_3].Obj.Assign_hard(argument);
+            R = M_is_simple_expr(argument);
             if (!R)
             {
                return R;
@@ -721,7 +721,7 @@ public partial class C_Fun : AL4.AL4_object
    finally
    {
       AL4_system.Recursion_counter--;
-      sdkj.Ref_dec_hard();
+      argument.Ref_dec_hard();
    }
 }
 

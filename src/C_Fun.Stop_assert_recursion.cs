@@ -354,7 +354,7 @@ public virtual int M_add_calling(Ref_obj X_F )
 if( ++CNT_M_add_calling == 0 ) { };
 int ret = 0, j, sz;
 Ref_obj Fcall = NoneObj_C_Fun.hard_link;
-string ftstr = "";
+string caller_name = "";
 try
 {
 // Merges X_F's callees into this function's call list and returns how many were new. Each new
@@ -367,9 +367,9 @@ if( !F_Call_functions_.Contains( Fcall ) )
 {
 ret++;
 F_Call_functions_.Add_obj_weak( Fcall );
-ftstr = ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).M_Whole_name();
-ftstr = ftstr + "." + ((C_Fun)X_F.Obj).F_Names[0];
-F_Call_from.Add( ftstr );
+caller_name = ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).M_Whole_name();
+caller_name = caller_name + "." + ((C_Fun)X_F.Obj).F_Names[0];
+F_Call_from.Add( caller_name );
 // Calls made from test functions do not count toward usage and give no deprecation warning.
 if( !((C_Fun)X_F.Obj).F_Is_test )
 {
