@@ -475,7 +475,7 @@ namespace AL4_project {
                     // afterwards.
                     for (V_j = 0; (V_j < V_count); V_j = (V_j + 1)) {
                         V_f = F_Functions_used[V_j].Obj.Assign_hard(V_f);
-                        if (((C_Fun)(V_f.Obj)).F_Modifiers[21]) {
+                        if (((C_Fun)(V_f.Obj)).F_Modifiers[C_Fun.E_fun_mod.UNSUPPORTED]) {
                             Ref_obj tmp_V_cc;
                             tmp_V_cc = F_Current_class;
                             try {
@@ -821,7 +821,7 @@ namespace AL4_project {
                             // Methods with modifier 3 and methods that are not callbacks are
                             // skipped. Callbacks are kept because they can be invoked without a
                             // call from Main.
-                            if (((C_Fun)(V_m.Obj)).F_Modifiers[3] || !M_is_callback(V_m)) {
+                            if (((C_Fun)(V_m.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] || !M_is_callback(V_m)) {
                                 continue;
                             }
                             if (!F_Functions_used.Contains(V_m)) {
@@ -908,7 +908,7 @@ namespace AL4_project {
                                     // For methods without modifier 3, the same-named methods in
                                     // ancestor and descendant classes are also kept, since a
                                     // virtual call may dispatch to any of them.
-                                    if (!((C_Fun)(X_F.Obj)).F_Modifiers[3]) {
+                                    if (!((C_Fun)(X_F.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC]) {
                                         M_add_all_ancestors_and_descendants_of_method(X_F);
                                     }
                                 }

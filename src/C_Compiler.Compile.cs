@@ -301,7 +301,7 @@ namespace AL4_project {
 					M_Error(err_msg);
 				}
 				else {
-					if ( !( ((C_Fun)main_fun.Obj).F_Modifiers[3] ) ) {
+					if ( !( ((C_Fun)main_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] ) ) {
 						M_Error("Main function must be static");
 					}
 				}
@@ -396,7 +396,7 @@ namespace AL4_project {
 									// Tests are wanted for a class that lacks modifier 8 or that
 									// declares tests. Each class's old ".test" file is deleted, so
 									// stale results are not read.
-									if ( !( ((C_Type)cls.Obj).F_Modifiers[8] ) || ( ((C_Type)cls.Obj).F_Test.Count > 0 ) ) {
+									if ( !( ((C_Type)cls.Obj).F_Modifiers[C_Type.E_class_mod.UNTESTED] ) || ( ((C_Type)cls.Obj).F_Test.Count > 0 ) ) {
 										F_Want_tests = C_Generator.M_Tests_available();
 									}
 									test_file = ((C_String_functions.M_Trailing_slash(F_Destination) + ((C_Type)cls.Obj).F_Final_name) + ".test");
@@ -478,7 +478,7 @@ namespace AL4_project {
 						if (( F_Defined_name.Contains("$INC") || F_Defined_name.Contains("$INCREMENTAL") )) {
 							continue;
 						}
-						if ( !( ((C_Type)F_All_classes[idx].Obj).F_Not_for_test || ((C_Type)((C_Type)F_All_classes[idx].Obj).F_Translation_of_.Obj).F_Not_for_test || ((C_Type)F_All_classes[idx].Obj).F_Modifiers[1] ) ) {
+						if ( !( ((C_Type)F_All_classes[idx].Obj).F_Not_for_test || ((C_Type)((C_Type)F_All_classes[idx].Obj).F_Translation_of_.Obj).F_Not_for_test || ((C_Type)F_All_classes[idx].Obj).F_Modifiers[C_Type.E_class_mod.NATIVE] ) ) {
 							if (F_Verbose2) {
 								System.Console.Write(" -- removing class ");
 								System.Console.Write(((C_Type)F_All_classes[idx].Obj).M_Whole_name());
@@ -532,7 +532,7 @@ namespace AL4_project {
 				count = F_All_classes.Count;
 				for (k = 0; k < count; k++) {
 					cls = F_All_classes[k].Obj.Assign_hard(cls);
-					if (((C_Type)cls.Obj).F_Modifiers[8]) {
+					if (((C_Type)cls.Obj).F_Modifiers[C_Type.E_class_mod.UNTESTED]) {
 						untested.Add(((C_Type)cls.Obj).F_Names[((C_Type)cls.Obj).F_Names.Count - 1]);
 						list = ( list + ((C_Type)cls.Obj).M_Whole_name() + ", ");
 					}
@@ -552,7 +552,7 @@ namespace AL4_project {
 					if (untested.Contains(((C_Type)cls.Obj).F_Names[((C_Type)cls.Obj).F_Names.Count - 1])) {
 						continue;
 					}
-					if (( ((C_Type)cls.Obj).F_Modifiers[15] )) {
+					if (( ((C_Type)cls.Obj).F_Modifiers[C_Type.E_class_mod.SAFE] )) {
 						continue;
 					}
 					list = ( list + ((C_Type)cls.Obj).F_Names[((C_Type)cls.Obj).F_Names.Count - 1] + ", ");

@@ -157,7 +157,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_TEST_f.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_BOOL.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_TEST_f.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_TEST_f.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_TEST_f.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_TEST_f.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_TEST_f.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj).F_TEST_f.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_THIS_var = C_Var.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_THIS_var);
  ((C_Compiler)i000.Obj).F_THIS_var.Ref_dec_hard();
@@ -216,7 +216,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Index.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Index.Obj).F_Result.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Index.Obj.write).F_System_fun = 1;
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Index.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Index.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Index.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Len = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Len);
  ((C_Compiler)i000.Obj).F_SYSFUN_Len.Ref_dec_hard();
@@ -238,7 +238,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Len.Obj).F_Result.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Len.Obj.write).F_System_fun = 2;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Len.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Count = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Count);
@@ -262,7 +262,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Count.Obj).F_Result.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Count.Obj.write).F_System_fun = 3;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Count.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Name = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Name);
@@ -284,7 +284,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Name.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Name.Obj.write).F_System_fun = 4;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Name.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str);
@@ -317,7 +317,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Find_str.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_str.Obj.write).F_System_fun = 5;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Find_str.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Find_str.Obj).M_Set_final_name("Find_str");
@@ -344,7 +344,7 @@ try
  ((C_Var)r007.Obj.write).F_Line = (-1);
  ((C_Var)r007.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Insert.Obj.write).F_Param.Add_obj_hard(r007);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Insert.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Insert.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Insert.Obj.write).F_System_fun = 6;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Insert.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Delete = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Delete);
@@ -369,7 +369,7 @@ try
  ((C_Var)r009.Obj.write).F_Line = (-1);
  ((C_Var)r009.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Delete.Obj.write).F_Param.Add_obj_hard(r009);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Delete.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Delete.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Delete.Obj.write).F_System_fun = 7;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Delete.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate);
@@ -394,7 +394,7 @@ try
  ((C_Var)r011.Obj.write).F_Line = (-1);
  ((C_Var)r011.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate.Obj.write).F_Param.Add_obj_hard(r011);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Allocate.Obj.write).F_System_fun = 8;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Allocate.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Remove = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Remove);
@@ -420,7 +420,7 @@ try
  ((C_Var)r013.Obj.write).F_Line = (-1);
  ((C_Var)r013.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Remove.Obj.write).F_Param.Add_obj_hard(r013);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Remove.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Remove.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Remove.Obj.write).F_System_fun = 9;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Remove.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Clear = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Clear);
@@ -437,7 +437,7 @@ try
  ((C_Var)r014.Obj.write).F_Line = (-1);
  ((C_Var)r014.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clear.Obj.write).F_Param.Add_obj_hard(r014);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clear.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clear.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clear.Obj.write).F_System_fun = 10;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Clear.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item);
@@ -469,7 +469,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Find_item.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Find_item.Obj.write).F_System_fun = 11;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Find_item.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Swap = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Swap);
@@ -506,7 +506,7 @@ try
  ((C_Var)r019.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)r019.Obj.write).F_Type_);
  ((C_Var)r019.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Swap.Obj.write).F_Param.Add_obj_hard(r019);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Swap.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Swap.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Swap.Obj.write).F_System_fun = 12;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Swap.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Str = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Str);
@@ -531,7 +531,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Str.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Str.Obj.write).F_System_fun = 13;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Str.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Str.Obj).M_Set_final_name("Str");
@@ -556,7 +556,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealStr.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealStr.Obj.write).F_System_fun = 14;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealStr.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealStr.Obj).M_Set_final_name("Str");
@@ -581,7 +581,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_BoolStr.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_BoolStr.Obj.write).F_System_fun = 15;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_BoolStr.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_BoolStr.Obj).M_Set_final_name("Str");
@@ -606,7 +606,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrInt.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrInt.Obj.write).F_System_fun = 16;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrInt.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrInt.Obj).M_Set_final_name("Int");
@@ -630,7 +630,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealInt.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_RealInt.Obj.write).F_System_fun = 17;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealInt.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_RealInt.Obj).M_Set_final_name("RealAsInt");
@@ -654,7 +654,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrHex16.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_StrHex16.Obj.write).F_System_fun = 19;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrHex16.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_StrHex16.Obj).M_Set_final_name("StrHex16");
@@ -679,7 +679,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_ENUM.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_First.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_First.Obj.write).F_System_fun = 20;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_First.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Last = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Last);
@@ -701,7 +701,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_ENUM.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Last.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Last.Obj.write).F_System_fun = 23;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Last.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Next = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Next);
@@ -723,7 +723,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_ENUM.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Next.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Next.Obj.write).F_System_fun = 21;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Next.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_Previous = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_Previous);
@@ -747,7 +747,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_ENUM.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Previous.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Previous.Obj.write).F_System_fun = 22;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Previous.Obj).M__Construct();
  ((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt = C_Fun.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt);
@@ -769,7 +769,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_EnumInt.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_EnumInt.Obj.write).F_System_fun = 18;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_EnumInt.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_EnumInt.Obj).M_Set_final_name("EnumAsInt");
@@ -802,7 +802,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shl.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shl.Obj.write).F_System_fun = 24;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shl.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shl.Obj).M_Set_final_name("ShiftLeft");
@@ -834,7 +834,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shr.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Shr.Obj.write).F_System_fun = 25;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shr.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Shr.Obj).M_Set_final_name("ShiftRight");
@@ -874,7 +874,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Rol.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Rol.Obj.write).F_System_fun = 26;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Rol.Obj).M__Construct();
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Rol.Obj).M_Set_final_name("RotateLeft");
@@ -914,7 +914,7 @@ try
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Result.Obj.write).F_Type_ = ((C_Compiler)i000.Obj).F_TYPE_INT.Obj.Assign_weak(((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Result.Obj.write).F_Type_);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Result.Obj.write).F_Line = (-1);
  ((C_Var)((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Ror.Obj).F_Result.Obj).M__Construct();
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_Final_name = "RotateRight";
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Ror.Obj.write).F_System_fun = 27;
  ((C_Fun)((C_Compiler)i000.Obj).F_SYSFUN_Ror.Obj).M__Construct();
@@ -925,7 +925,7 @@ try
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_Names.Add("CompareSubstrings");
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_A_Name_0 = "CompareSubstrings";
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substrings.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  // CompareSubstrings takes six arguments: two strings (r041, r042) followed by four ints (r043 to
  // r046), and it returns an int. The ints come only after both strings, so keep these blocks in
  // this order.
@@ -990,7 +990,7 @@ try
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_Names.Add("CompareSubstr1");
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_A_Name_0 = "CompareSubstr1";
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Compare_substr1.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  // CompareSubstr1 takes a string, two ints and a string (r047 to r050), in that order, and returns
  // an int. Its final name is "CompareSubstrWithStr".
  r047 = C_Var.New().Obj.Assign_hard(r047);
@@ -1038,7 +1038,7 @@ try
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_A_Name_0 = "Clone";
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_Names.Add("Clone");
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Clone.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  // Clone takes one untyped argument. Its result variable is also left without a type, so neither
  // side is tied to a particular type.
  r051 = C_Var.New().Obj.Assign_hard(r051);
@@ -1059,7 +1059,7 @@ try
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_A_Name_0 = "Dismiss";
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_Names.Add("Dismiss");
  ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_Parse = X_Parse.Obj.Assign_hard(((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_Parse);
- ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_Modifiers[3] = true;
+ ((C_Fun)((C_Compiler)i000.Obj.write).F_SYSFUN_Dismiss.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
  // Dismiss takes one untyped argument, and its result variable has no type either. It has the
  // highest F_System_fun here, 31.
  r052 = C_Var.New().Obj.Assign_hard(r052);

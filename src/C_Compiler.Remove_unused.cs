@@ -42,8 +42,8 @@ namespace AL4_project
 						if ( M_is_callback ( X_M )  )continue ;
 						if (((C_Fun)X_M.Obj).F_Final_name.Equals("-")  )continue ;
 						if ( X_M == ((C_Type)((C_Fun)X_M.Obj).M_Class().Obj).F_Construct  ||  X_M == ((C_Type)((C_Fun)X_M.Obj).M_Class().Obj).F_Destruct   )continue ;
-						if (((C_Fun)X_M.Obj).F_Modifiers[18] )continue ;
-						if ( ((C_Fun)X_M.Obj).F_Modifiers[3]  ||  ((C_Fun)X_M.Obj).F_Modifiers[2]  ||  this.F_Functions_used.Contains( X_M )  )continue ;
+						if (((C_Fun)X_M.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP] )continue ;
+						if ( ((C_Fun)X_M.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]  ||  ((C_Fun)X_M.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE]  ||  this.F_Functions_used.Contains( X_M )  )continue ;
 						if ( ((C_Var)((C_Fun)X_M.Obj).F_Getter_field_.Obj).F_Used_for_w  ||  ( ! ( AL4.AL4_system.Is_none( (  (  ((C_Fun)X_M.Obj).F_Getter_method_ ) ))) && ( this.F_Functions_used.Contains( ((C_Fun)X_M.Obj).F_Getter_method_ ) ) )  )continue ;
 						// not override
 						t_except .Clear();
@@ -144,7 +144,7 @@ namespace AL4_project
 						for( r=0; r < _n_; r++)
 					{
 						X_Func = ((C_Type)X_C.Obj).F_Method[r].Obj.Assign_hard(X_Func);
-						if ( ! ( ((C_Fun)X_Func.Obj).F_Call_functions_.Contains(  X_M )   ||  ((C_Fun)X_Func.Obj).F_Use_functions_.Contains(  X_M )   )   || ((C_Fun)X_Func.Obj).F_Modifiers[12] ) continue ;
+						if ( ! ( ((C_Fun)X_Func.Obj).F_Call_functions_.Contains(  X_M )   ||  ((C_Fun)X_Func.Obj).F_Use_functions_.Contains(  X_M )   )   || ((C_Fun)X_Func.Obj).F_Modifiers[C_Fun.E_fun_mod.POP] ) continue ;
 						((C_Fun)X_Func.Obj).F_Block.Clear();
 						((C_Fun)X_Func.Obj).F_Call_functions_.Clear();
 						((C_Fun)X_Func.Obj).F_Use_functions_.Clear();
@@ -167,7 +167,7 @@ namespace AL4_project
 			 try{int  _start_ = (int)((this.F_All_classes.Count - 1)),_finish_ = (int)(0);for(i=_start_;i >= _finish_; i += -1){
 				X_C = this.F_All_classes[i].Obj.Assign_hard(X_C);
 				// A class with modifier 1 that still has structures is kept.
-				if (((C_Type)X_C.Obj).F_Modifiers[1] &&  ((C_Type)X_C.Obj).F_Structures_.Count > 0  ) continue ;
+				if (((C_Type)X_C.Obj).F_Modifiers[C_Type.E_class_mod.NATIVE] &&  ((C_Type)X_C.Obj).F_Structures_.Count > 0  ) continue ;
 				if (((C_Type)X_C.Obj).F_Is_translation ) continue ;
 				if (((C_Type)X_C.Obj).F_Anyway  ||  this.M_has_used_descendant(X_C)  ) continue ;
 				bool    t_used = false;

@@ -240,11 +240,11 @@ namespace AL4_project
 				/*SCRIPT: * <: Fun static - the object X_V type and the first parameter type of Fun must be compatible. 
 				Object static - X_V can be a type identifier or object. 
 				Fun non static - the object of X_V must be instance of the same type as the Fun host :>*/
-				if(((C_Fun)a_Fun.Obj).F_Modifiers[3] && ((C_Fun)a_Fun.Obj).F_Param.Count == 0)
+				if(((C_Fun)a_Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun)a_Fun.Obj).F_Param.Count == 0)
 				{
 					((C_Parser)X_Parse.Obj).M_Err("Static function has no parameters: " + ((C_Fun)a_Fun.Obj).M_Whole_name());
 				}
-				else if(((C_Fun)a_Fun.Obj).F_Modifiers[3])
+				else if(((C_Fun)a_Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 				{
 				if(((C_Type)((C_Var)((C_Fun)a_Fun.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && ((C_Type)((C_Expr)X_V.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.CLASS)
 				{

@@ -116,7 +116,7 @@ namespace AL4_project
             ((C_Expr)Result.Obj.write).F_Fun_=Fun.Obj.Assign_weak(((C_Expr)Result.Obj.write).F_Fun_);
             ((C_Expr)Result.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
             ((C_Expr)Result.Obj.write).F_At_pos=Ps;
-            if(((C_Fun)Fun.Obj).F_Modifiers[3])
+            if(((C_Fun)Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
             {
               ((C_Expr)Result.Obj.write).F_Items_.Add_obj_weak(X_V);
               if(!((C_Var)(((C_Fun)Fun.Obj).F_Param[0].Obj)).F_Is_fixed)
@@ -166,7 +166,7 @@ namespace AL4_project
               if(((C_Expr)Result.Obj).F_Operation==C_Expr.E_operation.CONST)
                 return Result;
             }
-            else if(!((C_Fun)Fun.Obj).F_Modifiers[3])
+            else if(!((C_Fun)Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
             
               Mod=true;
             // A non-system function that takes the value as parameter 0 and was not matched
@@ -185,7 +185,7 @@ namespace AL4_project
             // than one parameter. Other functions need them when they have any parameter at all.
             // For example, a modifier-3 function with 3 parameters reads 2 arguments, at positions
             // 1 and 2.
-            if(((C_Fun)(Fun.Obj)).F_Modifiers[3] && ((C_Fun)Fun.Obj).F_Param.Count>1 || !(((C_Fun)Fun.Obj).F_Modifiers[3]) && ((C_Fun)Fun.Obj).F_Param.Count>0)
+            if(((C_Fun)(Fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun)Fun.Obj).F_Param.Count>1 || !(((C_Fun)Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]) && ((C_Fun)Fun.Obj).F_Param.Count>0)
             {
             
             ((C_Parser)X_Parse.Obj).M_Wait("(");
@@ -197,7 +197,7 @@ namespace AL4_project
             
             {
               ((C_Fun)(Old.Obj.write)).F_Left_side=false;
-              if(((C_Fun)Fun.Obj).F_Modifiers[3])
+              if(((C_Fun)Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
                 Mp=1;
               else
                 Mp=0;

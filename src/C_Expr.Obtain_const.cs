@@ -308,7 +308,7 @@ namespace AL4_project
 			(F = ((C_Type)X_T.Obj).M_Find_fun(Name, true).Obj.Assign_hard(F)).Ref_dec_hard();
 			// Modifier index 3 marks a function as static; others are rejected but the call
 			// expression is still built.
-			if(!((C_Fun)F.Obj).F_Modifiers[3])
+			if(!((C_Fun)F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 			{
 				((C_Parser)X_Parse.Obj).M_Err("Calling regular function as a static method: " + Name);
 			}

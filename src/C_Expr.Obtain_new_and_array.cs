@@ -191,7 +191,7 @@ if (!new FixAInt(__Head1).Contains(((C_Type)X_T.Obj).F_Kind)) {
 }
 // F_Modifiers[0] marks an abstract class. It may still be created for a base part (X_Base) or
 // inside a TEST function.
-if (((C_Type)X_T.Obj).F_Modifiers[0]
+if (((C_Type)X_T.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT]
  && !X_Base
  && !((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Is_test) {
 ((C_Parser)X_Parse.Obj).M_Err("Creating object of abstract class in a function which is not a TEST: " + ((C_Type)X_T.Obj).M_Whole_name());
@@ -293,7 +293,7 @@ while(L_J5 < i__Max5) {
 L_V = ((C_Type)L_C.Obj).F_Field[L_J5].Obj.Assign_hard(L_V);
 // F_Modifier[1] marks a field that must be set. These fields are collected over the whole class
 // chain and then compared against the fields set here or in base F_Init lists.
-if (((C_Var)L_V.Obj).F_Modifier[1]) {
+if (((C_Var)L_V.Obj).F_Modifier[C_Var.E_var_mod.INIT]) {
 L_Au0_Vars.Add_obj_hard(L_V);
 }
 L_J5++; }
@@ -410,8 +410,8 @@ if (L_Orw) {
 }
 // A field with F_Modifier[0] but without F_Modifier[1] is read only. It may be set from its own
 // class or from a class for which M_Is_descend holds.
-L_Or = !((C_Var)X_F.Obj).F_Modifier[1]
- && ((C_Var)X_F.Obj).F_Modifier[0];
+L_Or = !((C_Var)X_F.Obj).F_Modifier[C_Var.E_var_mod.INIT]
+ && ((C_Var)X_F.Obj).F_Modifier[C_Var.E_var_mod.READ];
 L_Or = L_Or && !((object)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class == (object)((C_Var)X_F.Obj).F_In_type_)
  && !((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).M_Is_descend(((C_Expr)X_Obj.Obj).M_Type_expr(), M_comp(X_Parse));
 if (L_Or) {

@@ -142,8 +142,8 @@ namespace AL4_project {
 				case 2:
 				case 3:
 				case 4:
-					R_Result = ((C_Fun)(F_Fun_.Obj)).F_Modifiers[3];
-					R_Result = R_Result && !(((C_Fun)(F_Fun_.Obj)).F_Modifiers[2]);
+					R_Result = ((C_Fun)(F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC];
+					R_Result = R_Result && !(((C_Fun)(F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE]);
 					R_Result = R_Result && C_Expr.M_all_arguments_const(F_Items_);
 					R_Result = R_Result && !(((C_Fun)(F_Fun_.Obj)).M_Calling_natives());
 					break;
@@ -416,10 +416,10 @@ namespace AL4_project {
 				R_Result = X_Ex.Obj.Assign_hard(R_Result);
 				// Code inside a trap function (modifier 18) is never rewritten, so a trap's own
 				// reads do not call itself.
-				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[18]) {
+				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP]) {
 					return R_Result;
 				}
-				if (((C_Expr)(X_Ex.Obj)).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).F_Modifiers[18]) {
+				if (((C_Expr)(X_Ex.Obj)).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP]) {
 					((C_Parser)(X_Parse.Obj)).M_Err(("It is not allowed to call TRAP function directly: " + ((C_Fun)(((C_Expr)(X_Ex.Obj)).F_Fun_.Obj)).M_Whole_name()));
 				}
 				// Variables on the left side of an assignment are written, not read, so they keep
@@ -444,13 +444,13 @@ namespace AL4_project {
 				if (((C_Var)(((C_Expr)(R_Result.Obj)).F_Var_arg.Obj)).F_Is_array) {
 					return R_Result;
 				}
-				if (!(((C_Var)(((C_Expr)(R_Result.Obj)).F_Var_arg.Obj)).F_Modifier[2])) {
+				if (!(((C_Var)(((C_Expr)(R_Result.Obj)).F_Var_arg.Obj)).F_Modifier[C_Var.E_var_mod.TRAP])) {
 					return R_Result;
 				}
 				if (AL4_system.Is_none(((C_Var)(((C_Expr)(R_Result.Obj)).F_Var_arg.Obj)).F_Trap_read_) || (!(((C_Compiler)(M_comp(X_Parse).Obj)).F_Debugging) && !(((C_Compiler)(M_comp(X_Parse).Obj)).F_TEST_value))) {
 					return R_Result;
 				}
-				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[18]) {
+				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP]) {
 					return R_Result;
 				}
 				L_Self = R_Result.Obj.Assign_hard(L_Self);
@@ -490,13 +490,13 @@ namespace AL4_project {
 			Ref_obj L_Self = NoneObj_C_Expr.hard_link;
 			try {
 				R_Result = X_Ex.Obj.Assign_hard(R_Result);
-				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[18]) {
+				if (((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP]) {
 					return R_Result;
 				}
 				if (!((new AL4.FixAInt(new int[] { 7, 5 })).Contains(((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Operation))) {
 					return R_Result;
 				}
-				if (!(((C_Var)(((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Var_arg.Obj)).F_Modifier[2])) {
+				if (!(((C_Var)(((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Var_arg.Obj)).F_Modifier[C_Var.E_var_mod.TRAP])) {
 					return R_Result;
 				}
 				if (AL4_system.Is_none(((C_Var)(((C_Expr)(((C_Expr)(R_Result.Obj)).F_Arg1_.Obj)).F_Var_arg.Obj)).F_Trap_read_) || (!(((C_Compiler)(M_comp(X_Parse).Obj)).F_Debugging) && !(((C_Compiler)(M_comp(X_Parse).Obj)).F_TEST_value))) {

@@ -257,7 +257,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 					case 2:
 					case 3:
 					case 4:
-						local_result = ((C_Var)((C_Fun)F_Fun_.Obj).F_Result.Obj).F_Type_.Obj.Assign_hard(local_result); if(((C_Fun)F_Fun_.Obj).F_Modifiers[18])
+						local_result = ((C_Var)((C_Fun)F_Fun_.Obj).F_Result.Obj).F_Type_.Obj.Assign_hard(local_result); if(((C_Fun)F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP])
 						{
 							local_result = ((C_Var)((C_Fun)F_Fun_.Obj).F_Trap_field.Obj).F_Type_.Obj.Assign_hard(local_result);
 						}if(((C_Type)local_result.Obj).F_Kind==C_Type.E_kind_type.ENUM && ((C_Type)local_result.Obj).F_Names[0].Equals("{}"))
@@ -325,11 +325,11 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 				switch(F_Operation)
 				{
 					case 5:
-						local_result = ((C_Var)F_Var_arg.Obj).F_Modifier[0];
+						local_result = ((C_Var)F_Var_arg.Obj).F_Modifier[C_Var.E_var_mod.READ];
 						local_result = local_result || (((C_Var)F_Var_arg.Obj).F_Is_loop && AL4_system.Is_none(((C_For)((C_Var)F_Var_arg.Obj).F_For_.Obj).F_Array));
 						break;
 					case 7:
-						v_in_class = ((C_Type)((C_Var)F_Var_arg.Obj).F_In_type_.Obj).F_Parse.Obj.Assign_hard(v_in_class); mytype = ((C_Compiler)M_comp(v_in_class).Obj).F_Current_class.Obj.Assign_hard(mytype); local_result = ((C_Var)F_Var_arg.Obj).F_Modifier[0];
+						v_in_class = ((C_Type)((C_Var)F_Var_arg.Obj).F_In_type_.Obj).F_Parse.Obj.Assign_hard(v_in_class); mytype = ((C_Compiler)M_comp(v_in_class).Obj).F_Current_class.Obj.Assign_hard(mytype); local_result = ((C_Var)F_Var_arg.Obj).F_Modifier[C_Var.E_var_mod.READ];
 						local_result = local_result || (!((C_Var)F_Var_arg.Obj).M_Is_pub() && !((C_Type)mytype.Obj).M_Is_descend(((C_Var)F_Var_arg.Obj).F_In_type_,M_comp(v_in_class)));
 						break;
 					case 6:
@@ -361,7 +361,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 			bool local_result=false;
 			local_result = F_Operation==C_Expr.E_operation.NEW_OBJ; if(local_result==false)
 			{
-				local_result = ((C_Fun)F_Fun_.Obj).F_Modifiers[1];
+				local_result = ((C_Fun)F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.NEW];
 			}return local_result;
 		}
 		public virtual bool M_Has_function_calls()

@@ -398,11 +398,11 @@ if(((C_Var)found_var.Obj).F_Declared_in_debug&&!((C_Fun)((C_Compiler)M_comp(X_Pa
 {
 ((C_Parser)X_Parse.Obj).M_Err("Variable "+((C_Var)found_var.Obj).M_Whole_name()+" was declared in debug block and can not be used in regular code");
 }
-if(((C_Var)found_var.Obj).F_Modifier[6/*ABANDONED*/])
+if(((C_Var)found_var.Obj).F_Modifier[C_Var.E_var_mod.ABANDONED_FIELD])
 {
 ((C_Parser)X_Parse.Obj).M_Err("Field "+((C_Var)found_var.Obj).M_Whole_name()+" is abandoned, use: "+((C_Var)found_var.Obj).F_Deprecate);
 }
-if(((C_Var)found_var.Obj).F_Modifier[5/*DEPRECATED*/])
+if(((C_Var)found_var.Obj).F_Modifier[C_Var.E_var_mod.DEPRECATED_FIELD])
 {
 ((C_Parser)X_Parse.Obj).M_Warn("Field "+((C_Var)found_var.Obj).M_Whole_name()+" is deprecated, use: "+((C_Var)found_var.Obj).F_Deprecate);
 }
@@ -411,7 +411,7 @@ if(((C_Var)found_var.Obj).M_Final_name().Equals("this"))
 ((C_Fun)cur_fun.Obj.write).F_This_used=true;
 }
 // In a non-static function, referencing anything that is not a local variable implies use of this.
-if(!((C_Fun)cur_fun.Obj).F_Modifiers[3/*STATIC_OF_TYPE*/]&&!((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Local_var.Contains(found_var))
+if(!((C_Fun)cur_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]&&!((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Local_var.Contains(found_var))
 {
 ((C_Fun)cur_fun.Obj.write).F_This_used=true;
 }
@@ -423,7 +423,7 @@ if(((C_Fun)cur_fun.Obj).F_Left_side&&!((C_Parser)X_Parse.Obj).M_Next_symbol(".")
 {
 ((C_Parser)X_Parse.Obj).M_Err("Assigning value to a loop variable: "+((C_Var)found_var.Obj).M_Whole_name());
 }
-if(((C_Var)found_var.Obj).F_Modifier[0/*READ_ONLY*/])
+if(((C_Var)found_var.Obj).F_Modifier[C_Var.E_var_mod.READ])
 {
 ((C_Parser)X_Parse.Obj).M_Err("Assigning value to a read only variable");
 }
@@ -485,23 +485,23 @@ called_fun=((C_Type)((C_Compiler)M_comp(X_Parse).Obj).F_Current_class.Obj).M_Sea
 }
 if(!AL4.AL4_system.Is_none(called_fun))
 {
-if(((C_Fun)called_fun.Obj).F_Modifiers[12/*POP*/]&&!((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Compiling_push)
+if(((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.POP]&&!((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Compiling_push)
 {
 ((C_Parser)X_Parse.Obj).M_Err("Calling function having modifier POP not in a PUSH statement header");
 }
 // Any call to a POP method reports an error here. Inside a PUSH header the first error is skipped,
 // but this one still applies.
-if(((C_Fun)called_fun.Obj).F_Modifiers[12/*POP*/])
+if(((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.POP])
 {
 ((C_Parser)X_Parse.Obj).M_Err("Direct call of a POP-method "+((C_Fun)called_fun.Obj).M_Whole_name());
 }
-if(!((C_Fun)called_fun.Obj).F_Modifiers[3/*STATIC_OF_TYPE*/]&&((C_Fun)cur_fun.Obj).F_Modifiers[3/*STATIC_OF_TYPE*/])
+if(!((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]&&((C_Fun)cur_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 {
 ((C_Parser)X_Parse.Obj).M_Err("Calling non-static method from static function without object implicit parameter");
 }
 // Non-static methods receive the compiler's THIS expression as the implicit object. With BASE the
 // operation becomes CALL_PARENT so the ancestor is bound directly.
-if(!((C_Fun)called_fun.Obj).F_Modifiers[3/*STATIC_OF_TYPE*/])
+if(!((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 {
 expr=M_Operation_call_fun(called_fun,((C_Compiler)M_comp(X_Parse).Obj).F_THIS_expr,X_Parse).Obj.Assign_hard(expr);
 if(is_base)

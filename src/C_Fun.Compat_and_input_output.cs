@@ -150,7 +150,7 @@ namespace AL4_project
         // reports an error. The accepted shape is exactly one parameter of kind 3 with modifier 3
         // clear.
         Result = ((C_Type) X_W.Obj).M_Search_fun("Write", 4, true).Obj.Assign_hard(Result);
-        if (! Is_none(Result) && ((C_Fun) Result.Obj).F_Param.Count == 1 && ((C_Type) ((C_Var) ((C_Fun) Result.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STR && ! ((C_Fun) Result.Obj).F_Modifiers[3])
+        if (! Is_none(Result) && ((C_Fun) Result.Obj).F_Param.Count == 1 && ((C_Type) ((C_Var) ((C_Fun) Result.Obj).F_Param[0].Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.STR && ! ((C_Fun) Result.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
         {
           return  Result;
         }
@@ -346,7 +346,7 @@ namespace AL4_project
         L_Right = X_Right.Obj.Assign_hard(L_Right);
         // For a call whose function has modifier 18, the original variable expression is checked
         // in place of the call.
-        if (((C_Expr) L_Right.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun) ((C_Expr) L_Right.Obj).F_Fun_.Obj).F_Modifiers[18])
+        if (((C_Expr) L_Right.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun) ((C_Expr) L_Right.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP])
         {
           L_Right = ((C_Expr) L_Right.Obj).F_Original_variable_expr_.Obj.Assign_hard(L_Right);
         }

@@ -200,7 +200,7 @@ namespace AL4_project
                     // last-assignment rule.
                     Is_new_f = ((C_Expr)St.Obj).F_Operation == C_Expr.E_operation.NEW_OBJ;
                     Is_new_f = Is_new_f || ((C_Expr)St.Obj).F_Operation == C_Expr.E_operation.FUN
-                                         && ((C_Fun)((C_Expr)St.Obj).F_Fun_.Obj).F_Modifiers[1];
+                                         && ((C_Fun)((C_Expr)St.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.NEW];
                     // A source that already has an owner or goes into an array is not checked,
                     // since the new object is then held elsewhere.
                     if (Is_new_f && AL4_system.Is_none(((C_Expr)St.Obj).F_Owned_)
@@ -849,7 +849,7 @@ namespace AL4_project
                             // at the outermost block, level 1.
                             if (((C_Parser)F_Parse.Obj).M_Next_symbol("NATIVE"))
                             {
-                                if (!F_Modifiers[2])
+                                if (!F_Modifiers[C_Fun.E_fun_mod.NATIVE])
                                 {
                                     ((C_Parser)F_Parse.Obj)
                                     .M_Err(

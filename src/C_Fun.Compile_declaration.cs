@@ -31,7 +31,7 @@ namespace AL4_project {
                         tmpF = ((C_Type) c_type.Obj).M_Find_fun(((C_Parser) F_Parse.Obj).M_Ident(), true).Obj.Assign_hard(tmpF);
                         // Modifier index 3 is required on the called function. Without it an error
                         // is reported, but compilation continues.
-                        if (!((C_Fun) tmpF.Obj).F_Modifiers[3]) {
+                        if (!((C_Fun) tmpF.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]) {
                             M_err("Function " + ((C_Fun) tmpF.Obj).F_Names[((C_Fun) tmpF.Obj).F_Names.Count -1] + " is not static");
                         }
                         Boolean tmp74 = F_Left_side;
@@ -323,7 +323,7 @@ namespace AL4_project {
                     // field. Non-static functions only warn about it and mark the variable reused.
                     // Static functions say nothing.
                     if (!(AL4_system.Is_none(tt))&&!(F_Local_var.Contains(tt))) {
-                        if (!(F_Modifiers[3])) {
+                        if (!(F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
                             M_warn("Local variable has the same name as class field: " + sname);
                             reused = true;
                         }
@@ -341,7 +341,7 @@ namespace AL4_project {
                             M_err("Duplicating name: " + sname);
                         }
                     }
-                    if (!(F_Modifiers[3])) {
+                    if (!(F_Modifiers[C_Fun.E_fun_mod.STATIC])) {
                         M_check_reusing_field_name(sname);
                     }
                     if (!F_Dummy_compile) {

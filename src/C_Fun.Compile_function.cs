@@ -215,7 +215,7 @@ public virtual void M_compile_function()
 	this.F_Local_var.Add_obj_hard(this.F_Result);
 	((C_Var)(this.F_Result.Obj.write)).F_Count_ref = 1;
 	((C_Var)(this.F_Result.Obj.write)).F_Used_for_r = true;
-	if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[2]))
+	if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[C_Fun.E_fun_mod.NATIVE]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("It is not allowed to return a structure as a result of a native function");
 	}
@@ -223,14 +223,14 @@ public virtual void M_compile_function()
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("Result type is not compatible with result type of the ancestor method");
 	}
-	else if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind != C_Type.E_kind_type.CLASS&&this.F_Modifiers[1]))
+	else if ((((C_Type)(((C_Var)(this.F_Result.Obj)).F_Type_.Obj)).F_Kind != C_Type.E_kind_type.CLASS&&this.F_Modifiers[C_Fun.E_fun_mod.NEW]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("Modifier NEW is applicable only for functions returning an object of a class");
 	}
 	}
 	// Modifier 3 means there is no THIS. Otherwise an implicit THIS local is built with the
 	// current class as its type and the final name "this".
-	if (!this.F_Modifiers[3])
+	if (!this.F_Modifiers[C_Fun.E_fun_mod.STATIC])
 	{
 	R_Fun = C_Var.New().Obj.Assign_hard(R_Fun);
 	// The extra hard reference taken by New() is released at once; the list and R_Fun hold the
@@ -255,14 +255,14 @@ public virtual void M_compile_function()
 	this.F_all_id.Add(S_Token);
 	}
 	this.F_Local_var.Add_obj_hard(R_Param);
-	if ((((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[2]))
+	if ((((C_Type)(((C_Var)(R_Param.Obj)).F_Type_.Obj)).F_Kind == C_Type.E_kind_type.STRUCTURE&&this.F_Modifiers[C_Fun.E_fun_mod.NATIVE]))
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err("It is not allowed to pass a structure to a native function");
 	}
 	// Non-array parameters get modifier 0 set.
 	if (!((C_Var)(R_Param.Obj)).F_Is_array)
 	{
-	((C_Var)(R_Param.Obj.write)).F_Modifier[0] = true;
+	((C_Var)(R_Param.Obj.write)).F_Modifier[C_Var.E_var_mod.READ] = true;
 	}
 	// Parameters are compared with the ancestor's by position, so both must have at least as many
 	// parameters for I_Param to be a valid index.
@@ -332,7 +332,7 @@ public virtual void M_compile_function()
 	// For a native function, a body that starts with a quote or @ is taken as the native code
 	// string itself. The parser's F_Ending_incl flag is put back afterwards whatever the scan
 	// changed.
-	if (((this.F_Modifiers[2]) && (""+'"'+"@").Contains( ((C_Parser)(this.F_Parse.Obj)).M_Next_char() )))
+	if (((this.F_Modifiers[C_Fun.E_fun_mod.NATIVE]) && (""+'"'+"@").Contains( ((C_Parser)(this.F_Parse.Obj)).M_Next_char() )))
 	{
 	bool B_Ending_incl_saved = ((C_Parser)(this.F_Parse.Obj)).F_Ending_incl;
 	try
@@ -351,7 +351,7 @@ public virtual void M_compile_function()
 	this.F_Line_native = ((C_Parser)(this.F_Parse.Obj)).F_Line;
 	// For native functions an ordinary block is followed by "NATIVE :" and the native text; the
 	// three checks below parse that tail in order.
-	B_New_operators_extracted = this.F_Modifiers[2];
+	B_New_operators_extracted = this.F_Modifiers[C_Fun.E_fun_mod.NATIVE];
 	}
 	if (B_New_operators_extracted)
 	{
@@ -412,7 +412,7 @@ public virtual void M_compile_function()
 	this.F_Is_trivial = true;
 	}
 	// Native functions stop here, so none of the usage or layout warnings apply to them.
-	if (this.F_Modifiers[2])
+	if (this.F_Modifiers[C_Fun.E_fun_mod.NATIVE])
 	{
 	((C_Type)(((C_Compiler)(M_comp(this.F_Parse).Obj)).F_Current_class.Obj)).M_Detect(1);
 	return ;
@@ -462,7 +462,7 @@ public virtual void M_compile_function()
 	// The THIS-unused warning is raised only for non-static functions with a body that are not a
 	// constructor or destructor, have no ancestor, lack modifier 18, and carry neither dummy nor
 	// PROTOTYPE in their last name.
-	if ((( !this.F_Modifiers[3]&& !this.F_This_used&& this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Construct&& this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Destruct )&&( !new AL4.FixAStr(new string[] {"_Construct","_Destruct"}).Contains( this.F_Names[( this.F_Names.Count -  1)] ) && ( (this.F_Block.Count > 0)&& ( !C_String_functions.M_Upper( this.F_Names[( this.F_Names.Count -  1)] ).Contains(((C_Parser)(this.F_Parse.Obj)).F_Dummy_word) && ( AL4.AL4_system.Is_none(this.F_Ancestor_)&& ( !this.F_Modifiers[18] && (!C_String_functions.M_Upper( this.F_Names[( this.F_Names.Count -  1)] ).Contains("PROTOTYPE") &&  ((C_Parser)(this.F_Parse.Obj)).F_Syntax_name.Equals("")) ) ) )) )))
+	if ((( !this.F_Modifiers[C_Fun.E_fun_mod.STATIC]&& !this.F_This_used&& this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Construct&& this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Destruct )&&( !new AL4.FixAStr(new string[] {"_Construct","_Destruct"}).Contains( this.F_Names[( this.F_Names.Count -  1)] ) && ( (this.F_Block.Count > 0)&& ( !C_String_functions.M_Upper( this.F_Names[( this.F_Names.Count -  1)] ).Contains(((C_Parser)(this.F_Parse.Obj)).F_Dummy_word) && ( AL4.AL4_system.Is_none(this.F_Ancestor_)&& ( !this.F_Modifiers[C_Fun.E_fun_mod.TRAP] && (!C_String_functions.M_Upper( this.F_Names[( this.F_Names.Count -  1)] ).Contains("PROTOTYPE") &&  ((C_Parser)(this.F_Parse.Obj)).F_Syntax_name.Equals("")) ) ) )) )))
 	{
 	I_Line_before = ((C_Parser)(this.F_Parse.Obj)).F_Line;
 	try
@@ -478,7 +478,7 @@ public virtual void M_compile_function()
 	((C_Parser)(this.F_Parse.Obj.write)).F_Line = this.F_Line_start;
 	// An override without a result must call BASE or use modifier 4 (REPLACE). It is exempt when
 	// the ancestor is itself a root with an empty body, since there is nothing to call then.
-	if ((( ( !AL4.AL4_system.Is_none(this.F_Ancestor_) &&  AL4.AL4_system.Is_none(this.F_Result) )&& ( !this.F_Calls_base &&!this.F_Modifiers[4] )&&this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Construct&&this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Destruct )&&( !AL4.AL4_system.Is_none(((C_Fun)(this.F_Ancestor_.Obj)).F_Ancestor_) ||  (((C_Fun)(this.F_Ancestor_.Obj)).F_Block.Count != 0) )) )
+	if ((( ( !AL4.AL4_system.Is_none(this.F_Ancestor_) &&  AL4.AL4_system.Is_none(this.F_Result) )&& ( !this.F_Calls_base &&!this.F_Modifiers[C_Fun.E_fun_mod.REPLACE] )&&this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Construct&&this.hard_link != ((C_Type)(this.M_Class().Obj)).F_Destruct )&&( !AL4.AL4_system.Is_none(((C_Fun)(this.F_Ancestor_.Obj)).F_Ancestor_) ||  (((C_Fun)(this.F_Ancestor_.Obj)).F_Block.Count != 0) )) )
 	{
 	((C_Parser)(this.F_Parse.Obj)).M_Err( ""+("Function ")+(((C_Fun)(this.hard_link.Obj)).F_Names[ 0])+(" overrides base method ")+(((C_Type)(((C_Fun)(this.F_Ancestor_.Obj)).M_Class().Obj)).F_Names[ 0])+(".")+(((C_Fun)(this.F_Ancestor_.Obj)).F_Names[ 0])+(" but does not call it (BASE) and has not replacing it (REPLACE)") );
 	}
@@ -522,7 +522,7 @@ public virtual void M_compile_function()
 	}
 	// Despite its name, this flag here means the header ends with ':' on its own line.
 	B_Some_local_variables_are_not_used = (B_Some_local_variables_are_not_used&& AL4.AL4_system.Single_symbol( S1, (S1.Length -  1) ).Equals(":"));
-	if ((( B_Multiple_lines&& !B_This_Used_difference&& !B_Some_local_variables_are_not_used )&& !this.F_Modifiers[2] ))
+	if ((( B_Multiple_lines&& !B_This_Used_difference&& !B_Some_local_variables_are_not_used )&& !this.F_Modifiers[C_Fun.E_fun_mod.NATIVE] ))
 	{
 	I_Line_before = ((C_Parser)(this.F_Parse.Obj)).F_Line;
 	try
@@ -536,7 +536,7 @@ public virtual void M_compile_function()
 	}
 	}
 	}
-	if (this.F_Modifiers[1])
+	if (this.F_Modifiers[C_Fun.E_fun_mod.NEW])
 	{
 	this.M_check_all_assignments_to_RESULT_are_last();
 	}

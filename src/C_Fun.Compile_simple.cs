@@ -106,7 +106,7 @@ namespace AL4_project
 				   	((C_Parser)F_Parse.Obj).M_Err("It is not allowed to call a base function as a standalone statement if a function is returning a result");
 			   	}
 			   	
-			   	if (F_Modifiers[4]) ((C_Parser)F_Parse.Obj).M_Err("The method declared as replacing the ancestor's can not call the BASE method");
+			   	if (F_Modifiers[C_Fun.E_fun_mod.REPLACE]) ((C_Parser)F_Parse.Obj).M_Err("The method declared as replacing the ancestor's can not call the BASE method");
 			   	
 
 			   	ft1 = F_Ancestor_.Obj.Assign_hard(ft1);
@@ -324,7 +324,7 @@ namespace AL4_project
 					}
 			   	}
 
-				if (!((C_Fun)ft1.Obj).F_Modifiers[3] && ((C_Fun)((C_Compiler)compiler_v.Obj).F_Current_fun.Obj).F_Modifiers[3])
+				if (!((C_Fun)ft1.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun)((C_Compiler)compiler_v.Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 				{
 					// The error is reported at the start of the statement, b_pos. The parse
 					// position is then restored in the finally, so scanning continues from where
@@ -343,7 +343,7 @@ namespace AL4_project
 					}
 				}
 				
-				if (!((C_Fun)ft1.Obj).F_Modifiers[3])
+				if (!((C_Fun)ft1.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 				{
 					((C_Fun)((C_Compiler)compiler_v.Obj.write).F_Current_fun.Obj.write).F_This_used = true;
 					
@@ -472,7 +472,7 @@ namespace AL4_project
 				   	// Only a call to a function with modifier 14 goes on to reset the class's
 				   	// cache fields.
 				   	if (((C_Expr)e1.Obj).F_Operation != C_Expr.E_operation.FUN ||
-					    !((C_Fun)ft1.Obj).F_Modifiers[14])
+					    !((C_Fun)ft1.Obj).F_Modifiers[C_Fun.E_fun_mod.FORGET])
 					{
 						return;
 					}
@@ -547,7 +547,7 @@ namespace AL4_project
 					vr1 = M_Search_var(s, !((C_Parser)F_Parse.Obj).F_Case_insensitive).Obj.Assign_hard(vr1);
 				}
 			
-				if (!AL4_system.Is_none(vr1) && !F_Modifiers[3] &&
+				if (!AL4_system.Is_none(vr1) && !F_Modifiers[C_Fun.E_fun_mod.STATIC] &&
 					((C_Type)((C_Compiler)compiler_v.Obj).F_Current_class.Obj).F_Field.Contains(vr1))
 				{
 					F_This_used = true;

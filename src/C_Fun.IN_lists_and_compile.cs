@@ -438,7 +438,7 @@ namespace AL4_project {
             // The import count is saved before the debug imports are appended, so that exactly
             // those additions can be removed afterwards.
             import_count = ((C_Type)cls.Obj).F_Import_.Count;
-            if (F_Modifiers[20]) {
+            if (F_Modifiers[C_Fun.E_fun_mod.DEBUG]) {
               loop_ub = ((C_Type)cls.Obj).F_Debug_import_.Count;
               for (int loop_i = 0; loop_i < loop_ub; loop_i++) {
                 debug_import = ((C_Type)cls.Obj).F_Debug_import_[loop_i].Obj.Assign_hard(debug_import);
@@ -481,7 +481,7 @@ namespace AL4_project {
             if (!AL4_system.Is_none(F_Ancestor_) && M_calls_base_method(F_Block) && (((C_Statement)F_Block[0].Obj).F_Work != C_Statement.E_work.ASSIGN || ((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Operation != C_Expr.E_operation.FUN || !object.ReferenceEquals(((C_Expr)((C_Assign)AL4_system.As_obj(F_Block[0],C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Dest.Obj).F_Fun_,F_Ancestor_))) {
               if (M_return_statements_present(F_Block)) ((C_Parser)F_Parse.Obj).M_Err("Method calling its ancestor method not in the first statement, can not use return statements ==> in its body"); 
               }
-            if (!F_Modifiers[2]) M_check_ambiguous_ret(false,F_Block,true); 
+            if (!F_Modifiers[C_Fun.E_fun_mod.NATIVE]) M_check_ambiguous_ret(false,F_Block,true); 
             if (((C_Compiler)comp.Obj).F_Verbose2) Console.Write("end compiling: " + ((C_Type)cls.Obj).F_Names[0] + "." + M_Whole_name() + "\r\n"); 
             } finally {
             ((C_Parser)F_Parse.Obj.write).F_Line = saved_Line;

@@ -181,7 +181,7 @@ namespace AL4_project
 								// [3] on. The call must also have no block and no back link.
 								if (M_should_optimize("E0") && ((C_Statement)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Compiler)i.Obj).F_Count_E0 < ((C_Compiler)i.Obj).M_Maximum_op("E0")) {
 									@as = AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj.Assign_hard(@as);
-									if (AL4_system.Is_none(((C_Assign)@as.Obj).F_Dest) && ((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !M_has_statements(((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Block) && !((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[2] && !((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Is_system && ((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3] && ((C_Assign)@as.Obj).F_Block_.Count == 0 && AL4_system.Is_none(((C_Assign)@as.Obj).F_Back_)) {
+									if (AL4_system.Is_none(((C_Assign)@as.Obj).F_Dest) && ((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !M_has_statements(((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Block) && !((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && !((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Is_system && ((C_Fun)((C_Expr)((C_Assign)@as.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Assign)@as.Obj).F_Block_.Count == 0 && AL4_system.Is_none(((C_Assign)@as.Obj).F_Back_)) {
 										M_log_op(r, "E0");
 										F_Optimizations_G = false;
 										((C_Compiler)i.Obj.write).F_Count_E0 = ((C_Compiler)i.Obj).F_Count_E0 + 1;
@@ -276,19 +276,19 @@ namespace AL4_project
 								// bg marks a call to a function whose modifiers [19] and [3] are
 								// both set. For such a call, I1 is tried even when I1 optimisation
 								// is turned off.
-								bg = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
+								bg = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.INLINE] && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 								if ((bg || M_should_optimize("I1") && ((C_Statement)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && !M_before_assigns_in_params(((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source)) && ((C_Compiler)i.Obj).F_Count_I1 < ((C_Compiler)i.Obj).M_Maximum_op("I1")) {
 									bh = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj.Assign_hard(bh);
 									// When F_Not_auto_inline is set, a function without modifier
 									// [19] is never inlined, and the call is left as it is.
-									if (!((C_Fun)bh.Obj).F_Modifiers[19] && ((C_Compiler)M_comp(F_Parse).Obj).F_Not_auto_inline) {
+									if (!((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.INLINE] && ((C_Compiler)M_comp(F_Parse).Obj).F_Not_auto_inline) {
 										continue;
 									}
 									
 									// bj keeps the original [3] flag, because bi is narrowed
 									// below. An error is still raised when a [3] function marked
 									// F_Error_if_not_inlined fails to inline.
-									bi = ((C_Fun)bh.Obj).F_Modifiers[3];
+									bi = ((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 									if (bi) {
 										bj = true;
 									} else {
@@ -296,9 +296,9 @@ namespace AL4_project
 									}
 									bi = bi && ((C_Statement)r.Obj).F_Inline_index.Equals("");
 									bi = bi && !((C_Fun)bh.Obj).F_Is_system;
-									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[2];
-									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[1];
-									bi = bi && (!((C_Fun)bh.Obj).F_Modifiers[0] && !((C_Fun)bh.Obj).F_Call_functions_.Contains(bh));
+									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE];
+									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.NEW];
+									bi = bi && (!((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.RECURSIVE] && !((C_Fun)bh.Obj).F_Call_functions_.Contains(bh));
 									bk = M_statements_count(((C_Fun)bh.Obj).F_Block);
 									
 									// The size limit rejects a body of more than 3 statements when
@@ -329,23 +329,23 @@ namespace AL4_project
 								// For I2, bg marks a function with modifier [19] and without [3].
 								// For such a function, a failed check gives a warning and clears
 								// [19], so the warning appears only once.
-								bg = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[19] && !((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[3];
+								bg = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && ((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.INLINE] && !((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 								// I2 is only considered for callees without
 								// F_has_assignments_to_fields.
 								if ((bg || M_should_optimize("I2") && ((C_Statement)r.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN) && !((C_Fun)((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj).F_has_assignments_to_fields && ((C_Compiler)i.Obj).F_Count_I2 < ((C_Compiler)i.Obj).M_Maximum_op("I2")) {
 									bh = ((C_Expr)((C_Assign)AL4_system.As_obj(r, C_Assign.NoneObj_C_Assign.hard_link).Obj).F_Source.Obj).F_Fun_.Obj.Assign_hard(bh);
-									if (!((C_Fun)bh.Obj).F_Modifiers[19] && ((C_Compiler)M_comp(F_Parse).Obj).F_Not_auto_inline) {
+									if (!((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.INLINE] && ((C_Compiler)M_comp(F_Parse).Obj).F_Not_auto_inline) {
 										continue;
 									}
 									
 									bi = true;
 									if (!bg) {
-										bi = !((C_Fun)bh.Obj).F_Modifiers[3];
+										bi = !((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 										bi = bi && ((C_Statement)r.Obj).F_Inline_index.Equals("");
-										bi = bi && !F_Modifiers[3];
+										bi = bi && !F_Modifiers[C_Fun.E_fun_mod.STATIC];
 									}
 									
-									bi = bi && (!((C_Fun)bh.Obj).F_Modifiers[0] && !((C_Fun)bh.Obj).F_Call_functions_.Contains(bh));
+									bi = bi && (!((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.RECURSIVE] && !((C_Fun)bh.Obj).F_Call_functions_.Contains(bh));
 									// I2 inlines only calls made on this, to a function of the
 									// same class that is neither the constructor nor the
 									// destructor.
@@ -355,8 +355,8 @@ namespace AL4_project
 									bi = bi && ((C_Expr)((C_Expr)((C_Assign)be.Obj).F_Source.Obj).F_This_.Obj).F_Operation == C_Expr.E_operation.VAR;
 									bi = bi && (object)((C_Expr)((C_Expr)((C_Assign)be.Obj).F_Source.Obj).F_This_.Obj).F_Var_arg == (object)((C_Compiler)M_comp(F_Parse).Obj).F_THIS_var;
 									bi = bi && !((C_Fun)bh.Obj).F_Is_system;
-									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[2];
-									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[1];
+									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE];
+									bi = bi && !((C_Fun)bh.Obj).F_Modifiers[C_Fun.E_fun_mod.NEW];
 									bi = bi && !((object)bh == (object)((C_Type)((C_Fun)bh.Obj).M_Class().Obj).F_Construct);
 									bi = bi && !((object)bh == (object)((C_Type)((C_Fun)bh.Obj).M_Class().Obj).F_Destruct);
 									if (!(bi || !bg)) {
@@ -367,21 +367,21 @@ namespace AL4_project
 									if (!(!((C_Fun)bh.Obj).F_Overridden || !bg)) {
 										((C_Parser)F_Parse.Obj).M_Warn("The function is overridden somewhere so it can not be inlined: " + ((C_Fun)bh.Obj).M_Whole_name());
 										bg = false;
-										((C_Fun)bh.Obj.write).F_Modifiers[19] = false;
+										((C_Fun)bh.Obj.write).F_Modifiers[C_Fun.E_fun_mod.INLINE] = false;
 									}
 									
 									bi = bi && !((C_Fun)bh.Obj).F_Calls_base;
 									if (!(!((C_Fun)bh.Obj).F_Calls_base || !bg)) {
 										((C_Parser)F_Parse.Obj).M_Warn("The function is calling BASE method so it can not be inlined: " + ((C_Fun)bh.Obj).M_Whole_name());
 										bg = false;
-										((C_Fun)bh.Obj.write).F_Modifiers[19] = false;
+										((C_Fun)bh.Obj.write).F_Modifiers[C_Fun.E_fun_mod.INLINE] = false;
 									}
 									
 									bi = bi && (!((C_Fun)bh.Obj).F_Has_return && !((C_Fun)bh.Obj).F_Has_break_cont);
 									if (!(bi || !bg)) {
 										((C_Parser)F_Parse.Obj).M_Warn("The function has ==>, BREAK or CONTINUE statements so it can not be inlined: " + ((C_Fun)bh.Obj).M_Whole_name());
 										bg = false;
-										((C_Fun)bh.Obj.write).F_Modifiers[19] = false;
+										((C_Fun)bh.Obj.write).F_Modifiers[C_Fun.E_fun_mod.INLINE] = false;
 									}
 									
 									// Functions marked for explicit inlining skip the size check.
@@ -458,7 +458,7 @@ namespace AL4_project
 						}
 						
 						// Removing unused variables is skipped for functions with modifier [2].
-						if (M_should_optimize("V0") && !F_Optimizations_G && !F_Modifiers[2] && ((C_Compiler)i.Obj).F_Count_V0 < ((C_Compiler)i.Obj).M_Maximum_op("V0")) {
+						if (M_should_optimize("V0") && !F_Optimizations_G && !F_Modifiers[C_Fun.E_fun_mod.NATIVE] && ((C_Compiler)i.Obj).F_Count_V0 < ((C_Compiler)i.Obj).M_Maximum_op("V0")) {
 							bl = true;
 							if (M_remove_unused_vars()) {
 								((C_Compiler)i.Obj.write).F_Count_V0 = ((C_Compiler)i.Obj).F_Count_V0 + 1;

@@ -512,7 +512,7 @@ public partial class C_Fun : AL4.AL4_object
 
       // First attempt: a function with modifier 3 set and modifier 2 clear whose body only assigns
       // a constant to its result becomes that constant (operation 11), within the E1 limit.
-      if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
+      if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
       {
          const_expr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_const().Obj.Assign_hard(const_expr);
          if (!AL4.AL4_system.Is_none(const_expr))
@@ -529,7 +529,7 @@ public partial class C_Fun : AL4.AL4_object
 
       // Second attempt under the same E1 conditions: the call is replaced by the function's single
       // returned expression if M_replace_call_fun_with_its_body accepts it.
-      if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
+      if (M_should_optimize("E1") && ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && ((C_Compiler)(c_R.Obj)).F_Count_E1 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E1"))
       {
          single_expr=C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(single_expr);
          single_expr=((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_returning_single().Obj.Assign_hard(single_expr);
@@ -545,7 +545,7 @@ public partial class C_Fun : AL4.AL4_object
 
       // E2 applies to functions without modifier 3 or 2, whose class has no descendants and which
       // do not call base, so the body bound at compile time is the one that runs.
-      if (M_should_optimize("E2") && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && !((C_Type)(((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Class().Obj)).F_Has_descendant && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Calls_base && ((C_Compiler)(c_R.Obj)).F_Count_E2 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E2"))
+      if (M_should_optimize("E2") && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && !((C_Type)(((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Class().Obj)).F_Has_descendant && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Calls_base && ((C_Compiler)(c_R.Obj)).F_Count_E2 < ((C_Compiler)(c_R.Obj)).M_Maximum_op("E2"))
       {
          bl = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Class() == M_Class();
          // E2 also requires that the call is made on this object's own THIS variable inside the
@@ -664,7 +664,7 @@ public partial class C_Fun : AL4.AL4_object
       case 4:
          // A call is simple only when its function has modifier 3 set and modifier 2 clear, calls
          // no natives, has no side effects, and every argument is simple itself.
-         R = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[3] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[2] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Calling_natives() && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Has_side_effects();
+         R = ((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Calling_natives() && !((C_Fun)(((C_Expr)(X_E.Obj)).F_Fun_.Obj)).M_Has_side_effects();
          if (!R)
          {
             return R;

@@ -31,7 +31,7 @@ namespace AL4_project{
 	for (; index<count; index++)
 	{
 	fun=F_Call_functions_[index].Obj.Assign_hard(fun);
-	if (((C_Fun)fun.Obj).F_Modifiers[2])
+	if (((C_Fun)fun.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE])
 	{
 	F_is_calling_natives=true;
 	break;
@@ -60,7 +60,7 @@ namespace AL4_project{
 	Ref_obj statement=C_Statement.NoneObj_C_Statement.hard_link;
 	try
 	{
-	if (AL4_system.Is_none(F_Result) || F_Modifiers[2])
+	if (AL4_system.Is_none(F_Result) || F_Modifiers[C_Fun.E_fun_mod.NATIVE])
         return result;
 	Int32 count=F_Block.Count;
 	Int32 index=0;
@@ -315,7 +315,7 @@ namespace AL4_project{
 	((C_Expr)X_E.Obj.write).F_Var_arg=((C_Expr)body.Obj).F_Var_arg.Obj.Assign_hard(((C_Expr)X_E.Obj.write).F_Var_arg);
 	// A body without a receiver, called from a function without modifier 3, gets an explicit
 	// "this" variable expression typed with the current class.
-	if (AL4_system.Is_none(((C_Expr)X_E.Obj).F_This_) && !(((C_Fun)X_Calling.Obj).F_Modifiers[3]))
+	if (AL4_system.Is_none(((C_Expr)X_E.Obj).F_This_) && !(((C_Fun)X_Calling.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]))
 	{
 	((C_Expr)X_E.Obj.write).F_This_=C_Expr.New().Obj.Assign_weak(((C_Expr)X_E.Obj.write).F_This_);
 	((C_Expr)X_E.Obj).F_This_.Obj.Owned_by(X_E);

@@ -288,7 +288,7 @@ public partial class C_Fun : global::AL4.AL4_object {
     }
     bool i_0 = false;
     i_0 = (C_String_functions.M_Upper(AL4.AL4_system.Single_symbol(F_Names[0], 0)).Equals(AL4.AL4_system.Single_symbol(F_Names[0], 0)));
-    i_0 = (i_0 || (F_Modifiers[10]));
+    i_0 = (i_0 || (F_Modifiers[C_Fun.E_fun_mod.PUBLIC]));
     return i_0;
   }
   /// <summary>
@@ -300,7 +300,7 @@ public partial class C_Fun : global::AL4.AL4_object {
     }
     AL4.Ref_obj i_0 = C_Type.NoneObj_C_Type.hard_link;
     try {
-      if (F_Modifiers[3]) {
+      if (F_Modifiers[C_Fun.E_fun_mod.STATIC]) {
         i_0 = ((C_Var)(F_Param[0].Obj)).F_Type_.Obj.Assign_hard(i_0);
       } else {
         i_0 = M_Class().Obj.Assign_hard(i_0);
@@ -362,7 +362,7 @@ public partial class C_Fun : global::AL4.AL4_object {
         }
         // Only the ancestor's class is tested, through modifier flag 0 of C_Type. The function's
         // own class is never tested, because the walk starts at F_Ancestor_.
-        if (!(((C_Type)(((C_Fun)(n_0.Obj)).M_Class().Obj)).F_Modifiers[0])) {
+        if (!(((C_Type)(((C_Fun)(n_0.Obj)).M_Class().Obj)).F_Modifiers[C_Type.E_class_mod.ABSTRACT])) {
           i_0 = true;
           return i_0;
         }

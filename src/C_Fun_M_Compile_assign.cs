@@ -115,7 +115,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		if(!((sign.Equals("<<") && left_is_array) || !M_is_read_only(X_Left) || !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Setter_method_) && ((C_Parser)F_Parse.Obj).F_Allow_assign_to_fields && sign.Equals("=") || !AL4_system.Is_none(((C_Fun)((C_Expr)X_Left.Obj).F_Fun_.Obj).F_Setter_) && ((C_Parser)F_Parse.Obj).F_Allow_assign_to_fields && sign.Equals("="))) {
 		// Inside a constructor of a new object, a variable marked with modifier 1 may still be
 		// written.
-		if(F_In_new_obj && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Modifier[1]) { // NEW
+		if(F_In_new_obj && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Modifier[C_Var.E_var_mod.INIT]) { // NEW
 		} else if(sign.Equals("<<") && ((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).F_Kind == C_Type.E_kind_type.CLASS && !AL4_system.Is_none(((C_Type)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Type_.Obj).M_Search_fun("Write", 4/*C_function*/, false))) { // pass
 		} else ((C_Parser)F_Parse.Obj).M_Err("Left side of assignment is a read only variable or field");
 		} // if
@@ -232,7 +232,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		// objects; it must then be declared NEW unless the object is owned or is an array.
 		if(((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind != C_Type.E_kind_type.STRUCTURE && ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Names[0].Equals("RESULT")) {
 		F_has_new = true;
-		if(!F_Modifiers[1] && AL4_system.Is_none(((C_Expr)right.Obj).F_Owned_) && AL4_system.Is_none(((C_Expr)right.Obj).F_Array_)) {
+		if(!F_Modifiers[C_Fun.E_fun_mod.NEW] && AL4_system.Is_none(((C_Expr)right.Obj).F_Owned_) && AL4_system.Is_none(((C_Expr)right.Obj).F_Array_)) {
 			((C_Parser)F_Parse.Obj).M_Err("New object is assigned to RESULT, but the function " + F_Names[F_Names.Count - 1] + " has no modifier NEW declared");
 		}
 		} // if
@@ -374,7 +374,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			M_err("It is not allowed to omit assigning a result of a function returning a structure");
 		} // if
 		// Assignments to RESULT in a NEW function are collected for later checks.
-		if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Names[0].Equals("RESULT") && F_Modifiers[1]) { // NEW
+		if(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Names[0].Equals("RESULT") && F_Modifiers[C_Fun.E_fun_mod.NEW]) { // NEW
 		F_Assignments_to_RESULT.Add_obj_hard(assign);
 		} // if
 		int opn = -1;
@@ -443,7 +443,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Assign)assign.Obj.write).F_Source = M_binary(X_Left, 9/*C_or_log*/, right).Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); // logical or
 		break;
 		case 10: // =
-			if(!AL4_system.Is_none(X_Left) && ((C_Expr)right.Obj).F_Operation == C_Expr.E_operation.FUN && AL4_system.Is_none(((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Result) && !((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Modifiers[18/*C_direct*/]) {
+			if(!AL4_system.Is_none(X_Left) && ((C_Expr)right.Obj).F_Operation == C_Expr.E_operation.FUN && AL4_system.Is_none(((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Result) && !((C_Fun)((C_Expr)right.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP]) {
 			M_err("Expression right to an assignment sign does not return a value");
 			} // if
 			// For the NONE constant as left side, no traps are made and no compatibility is
@@ -460,7 +460,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			// With debugging or testing on and no "direct" modifier, a variable with a write trap
 			// is written through a call to that trap instead; the destination is cleared so the
 			// assignment only runs the call.
-			if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) {
+			if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) {
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -469,7 +469,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Fun)((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Trap_write_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj).F_Usage_count + 1;
 			((C_Assign)assign.Obj.write).F_Dest = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); // does not check trap read or write
 			}
-			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // variable
+			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // variable
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -478,7 +478,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			((C_Fun)((C_Var)((C_Expr)X_Left.Obj.write).F_Var_arg.Obj.write).F_Trap_write_.Obj.write).F_Usage_count = ((C_Fun)((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj).F_Usage_count + 1;
 			((C_Assign)assign.Obj.write).F_Dest = C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); // does not check trap read or write
 			}
-			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
+			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
@@ -503,7 +503,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // if
 		// Compound assignments to a trapped field also go through the write trap with the combined
 		// value.
-		if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[18/*C_direct*/] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
+		if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
 			right = ((C_Assign)assign.Obj).F_Source.Obj.Assign_hard(right); // combined value
 			F_All_expr.Add_obj_hard(right); // memorizing
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write

@@ -75,7 +75,7 @@ namespace AL4_project
                 {
                     
                     // Modifier 3 marks static methods, which cannot override.
-                    if ( ((C_Fun)X_F.Obj).F_Modifiers[3] )
+                    if ( ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] )
                     {
                         ((C_Compiler)F_Comp.Obj).M_Error("Internal error: static function can not be override");
                     }
@@ -91,7 +91,7 @@ namespace AL4_project
                 else
                 {
                     
-                    if ( ((C_Fun)X_F.Obj).F_Modifiers[3] )
+                    if ( ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] )
                     {
                         F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "static ";
                     }
@@ -123,7 +123,7 @@ namespace AL4_project
                 }
 
                 // Modifier 13 adds a trailing ref int parameter for the stored parameter.
-                if ( ((C_Fun)X_F.Obj).F_Modifiers[13] )
+                if ( ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STORE] )
                 {
                     F_o.Add(M_sp(8) + "ref int " + ((C_Var)((C_Fun)X_F.Obj).F_Stored_param.Obj).M_Final_name() + ",");
                 }
@@ -150,7 +150,7 @@ namespace AL4_project
                                 // matching disable_log(-1) is emitted in the finally.
                                 if ( F_do_not_log_classes.Contains(((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Names[0]) || F_do_not_log_methods.Contains(((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Names[0] + "." + ((C_Fun)X_F.Obj).F_Names[0]) )
                             {
-                                if ( !((C_Fun)X_F.Obj).F_Modifiers[2] )
+                                if ( !((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] )
                                 {
                                     F_o.Add("AL4_log_methods.disable_log(1);");
                                     V_need_var_log = true;
@@ -195,7 +195,7 @@ namespace AL4_project
 
                 // Recursion guards are added for methods with modifier 0 or an ancestor; the
                 // counter is decremented in the finally.
-                V_need_try = ((C_Fun)X_F.Obj).F_Modifiers[0] || !AL4_system.Is_none(((C_Fun)X_F.Obj).F_Ancestor_);
+                V_need_try = ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.RECURSIVE] || !AL4_system.Is_none(((C_Fun)X_F.Obj).F_Ancestor_);
                 if ( V_need_try )
                 {
                     
@@ -320,7 +320,7 @@ namespace AL4_project
 
                     F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + V_init + ";";
                 }
-                if ( ! ((C_Fun)X_F.Obj).F_Modifiers[3] && ((C_Fun)X_F.Obj).F_Is_deleting_obj && ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Destruct != X_F )
+                if ( ! ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun)X_F.Obj).F_Is_deleting_obj && ((C_Type)((C_Fun)X_F.Obj).M_Class().Obj).F_Destruct != X_F )
                 {
                     
                     V_need_decr_this_count = true;
@@ -358,9 +358,9 @@ namespace AL4_project
                 }
 
                 // Modifier 2 methods append native code after the generated block.
-                if ( ((C_Fun)X_F.Obj).F_Modifiers[2] )
+                if ( ((C_Fun)X_F.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] )
                 {
-                    if ( ((C_Compiler)F_Comp.Obj).F_TEST_value && ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[9] )
+                    if ( ((C_Compiler)F_Comp.Obj).F_TEST_value && ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[C_Type.E_class_mod.TESTED] )
                     {
                         V_test_calls_ = F_tcl.Count;
                         // Pads the test-line list with -1 up to this method's native line so it
@@ -370,14 +370,14 @@ namespace AL4_project
 
                         // Marks the line as coverable (0) unless the method is trivial in a class
                         // with modifier 1.
-                        if ( ! ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Is_trivial || ! ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[1] )
+                        if ( ! ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Is_trivial || ! ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[C_Type.E_class_mod.NATIVE] )
                         {
                             
                             F_tcl[((C_Fun)X_F.Obj).F_Line_native] = 0;
                         }
 
                         V_lock_path = "";
-                        if ( ! ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[3] )
+                        if ( ! ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] )
                         {
                             
                             V_lock_path = ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Final_name + ".";
@@ -544,7 +544,7 @@ namespace AL4_project
                 }
 
                 // need to return to caller for test purposes:
-                if ( ((C_Compiler)F_Comp.Obj).F_TEST_value && ((C_Compiler)F_Comp.Obj).M_Generating_test() &&  ! ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[0] )
+                if ( ((C_Compiler)F_Comp.Obj).F_TEST_value && ((C_Compiler)F_Comp.Obj).M_Generating_test() &&  ! ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT] )
                 {
                     // Integer division by one million is zero when the caller value is below one
                     // million, in which case the caller is cleared.

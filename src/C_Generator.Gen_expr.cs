@@ -615,7 +615,7 @@ if(CNT_M_gen_fun_call++==0){}
 			T_S=M_gen_system_fun(X_E); return T_S;
 		}
 		else
-		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[3])
+		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 		{
 		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Is_system)
 		{
@@ -659,9 +659,9 @@ if(CNT_M_gen_fun_call++==0){}
 		}
 		else
 		{
-		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[3]==false)
+		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]==false)
 		{
-		if (((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[3]==false && T_r==false)
+		if (((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]==false && T_r==false)
 		{
 		T_S+="THIS."; 
 		}
@@ -670,7 +670,7 @@ if(CNT_M_gen_fun_call++==0){}
 		}
 		// A trap accessor is named after its field as Trap_read_ or Trap_write_. Otherwise the
 		// function's final name is used.
-		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[18])
+		if (((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP])
 		{
 		T_x=((C_Fun)((C_Expr)X_E.Obj).F_Fun_.Obj).F_Trap_field.Obj.Assign_hard(T_x);
 		if (((C_Var)T_x.Obj).F_Trap_read_==((C_Expr)X_E.Obj).F_Fun_)

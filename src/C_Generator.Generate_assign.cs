@@ -17,7 +17,7 @@ namespace AL4_project {
 				}
 				// Outside test and debugging builds, the assignment is dropped when the source
 				// function has modifier 18 and is the trap-add function of its own trap field.
-				if (!((C_Compiler) F_Comp.Obj).F_TEST_value && !((C_Compiler) F_Comp.Obj).F_Debugging && ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[18] && ((C_Var) ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Trap_field.Obj).F_Trap_add_ == ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_) {
+				if (!((C_Compiler) F_Comp.Obj).F_TEST_value && !((C_Compiler) F_Comp.Obj).F_Debugging && ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.TRAP] && ((C_Var) ((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Trap_field.Obj).F_Trap_add_ == ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_) {
 					return R_out;
 				}
 				// A destination equal to the compiler's NONE constant is handled like an absent
@@ -66,7 +66,7 @@ namespace AL4_project {
 						// A call hands its RESULT's reference on (as the set_obj path above takes
 						// it), so a hard destination and any NEW function take the _noincref
 						// variant, which does not add a reference.
-						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && (((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[1] || !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak())) {
+						if (((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Operation == C_Expr.E_operation.FUN && (((C_Fun) ((C_Expr) ((C_Assign) X_A.Obj).F_Source.Obj).F_Fun_.Obj).F_Modifiers[C_Fun.E_fun_mod.NEW] || !((C_Expr) ((C_Assign) X_A.Obj).F_Dest.Obj).M_Is_weak())) {
 							R_out += "_noincref";
 						}
 						bool LC_isleft_saved = F_is_left_side;

@@ -190,7 +190,7 @@ namespace AL4_project
               // loop at its first pass otherwise.
               if (!((C_Compiler) this.F_Comp.Obj).F_Debugging && !((C_Compiler) this.F_Comp.Obj).F_TEST_value)
                 break;
-              if (((C_Var) field.Obj).F_Modifier[2])
+              if (((C_Var) field.Obj).F_Modifier[C_Var.E_var_mod.TRAP])
               {
                 if (!AL4_system.Is_none(((C_Var) field.Obj).F_Trap_read_))
                   this.M_implementation_of_trap(field, true);
@@ -213,7 +213,7 @@ namespace AL4_project
               // The first pass puts methods without modifier 3 into the Methods_ class, and the
               // pass at line 274 puts methods with it into the data class. Overloaded methods are
               // skipped in both passes.
-              if (!((C_Fun) fun.Obj).F_Modifiers[3] && ((C_Fun) fun.Obj).F_Overloaded_.Count <= 0)
+              if (!((C_Fun) fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun) fun.Obj).F_Overloaded_.Count <= 0)
                 this.M_generate_method(fun);
             }
             this.F_o.Add("    }");
@@ -298,7 +298,7 @@ namespace AL4_project
               if (((C_Fun) fun.Obj).F_Final_name.Equals("-") && leading_native)
                 continue;
               leading_native = false;
-              if (((C_Fun) fun.Obj).F_Overloaded_.Count <= 0 && ((C_Fun) fun.Obj).F_Modifiers[3])
+              if (((C_Fun) fun.Obj).F_Overloaded_.Count <= 0 && ((C_Fun) fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
                 this.M_generate_method(fun);
             }
             if (((C_Compiler) this.F_Comp.Obj).F_TEST_value)
@@ -321,7 +321,7 @@ namespace AL4_project
               // This dereferences F_Base_ without the none check used above, so a class under test
               // must have a base. Tests of a base class with modifier 0 are re-run here, and base
               // lines covered by overridden methods are removed first.
-              if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[0])
+              if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT])
               {
                 this.F_o.Add(M_sp(4) + "AL4_system.Clear_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".init_test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ");");
                 int method_count5 = ((C_Type) X_Class.Obj).F_Method.Count;
@@ -354,7 +354,7 @@ namespace AL4_project
               if (has_plain_tests)
               {
                 this.F_o.Add(M_sp(4) + "AL4_system.Output_test_data(test_lines_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_" + ((C_Type) X_Class.Obj).F_Final_name + ", test_assert_failed_text_" + ((C_Type) X_Class.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) X_Class.Obj).F_Path + '"' + ");");
-                if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[0])
+                if (((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT])
                   this.F_o.Add(M_sp(4) + "AL4_system.Output_test_data(" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_lines_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", " + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test_assert_failed_text_" + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ", @" + '"' + C_String_functions.M_Trailing_slash(((C_Compiler) this.F_Comp.Obj).F_Destination) + ((C_Type) X_Class.Obj).F_Final_name + "." + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Final_name + ".test" + '"' + ", @" + '"' + ((C_Type) ((C_Type) X_Class.Obj).F_Base_.Obj).F_Path + '"' + ");");
               }
               this.F_o.Add("}");

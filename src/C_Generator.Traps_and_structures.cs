@@ -150,7 +150,7 @@ public static string M_clamp_array(Ref_obj X_Field) {
 string Result = "";
    // Modifier slot 3 selects the clamping array variant; the same slot adds "_clamp" in the
    // generated Clone.
-   if (!((C_Var)(X_Field.Obj)).F_Modifier[3]) {
+   if (!((C_Var)(X_Field.Obj)).F_Modifier[C_Var.E_var_mod.CLAMP]) {
       return Result;
    }
    Result = "_clamp";
@@ -343,7 +343,7 @@ Ref_obj Field = C_Var.NoneObj_C_Var.hard_link;
          Field = ((C_Type)(X_Obj.Obj)).F_Field[tv43].Obj.Assign_hard(Field);
          if (((C_Var)(Field.Obj)).F_Is_array) {
             F_o.Add(M_sp(12)+"result."+((C_Var)(Field.Obj)).M_Final_name()+" = ("+M_type_gen(((C_Var)(Field.Obj)).F_Type_,"A"+M_F_if(((C_Var)(Field.Obj)).F_Is_fixed)+M_W_if(((C_Var)(Field.Obj)).M_Is_weak())));
-            if (((C_Var)(Field.Obj)).F_Modifier[3]) {
+            if (((C_Var)(Field.Obj)).F_Modifier[C_Var.E_var_mod.CLAMP]) {
                F_o[F_o.Count-1] += "_clamp";
             }
             F_o[F_o.Count-1] += ")"+((C_Var)(Field.Obj)).M_Final_name();

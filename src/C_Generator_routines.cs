@@ -73,7 +73,7 @@ F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + " INLINE: " + ((C_Statement)X_St.Obj).
 // Statements at line 0 get no tracking, since the guard requires F_Line > 0.
 if(((C_Compiler)F_Comp.Obj).F_TEST_value && ((C_Compiler)F_Comp.Obj).M_Generating_test()  && ((C_Statement)X_St.Obj).F_Line > 0){
 F_o.Add(F_spaces + "AL4_system.Test_caller = ");
-if(((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[0]){
+if(((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT]){
 // Keeps the low six digits of Test_caller and puts the line above them; for line 42 with
 // Test_caller 3000005 this yields 42000005.
 F_o[F_o.Count - 1] = F_o[F_o.Count - 1] + "AL4_system.Test_caller % 1000000L + " + AL4_system.Str(((C_Statement)X_St.Obj).F_Line) + " * 1000000L;";
@@ -90,11 +90,11 @@ V_j = F_tcl.Count;
 for(; V_j <= ((C_Statement)X_St.Obj).F_Line; V_j++){
 F_tcl.Add(-1);
 }
-if(! ( ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Is_trivial && ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[1])){
+if(! ( ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Is_trivial && ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Modifiers[C_Type.E_class_mod.NATIVE])){
 F_tcl[((C_Statement)X_St.Obj.write).F_Line] = 0;
 }
 // Unless modifier 3 is set, the coverage array is qualified with the class's final name.
-if(! ( ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[3]) ){
+if(! ( ((C_Fun)((C_Compiler)F_Comp.Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC]) ){
 V_jmptlock = ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Final_name + ".";
 }
 V_jmptlock = V_jmptlock + "test_lines_" + ((C_Type)((C_Compiler)F_Comp.Obj).F_Current_class.Obj).F_Final_name + "[" + AL4_system.Str(((C_Statement)X_St.Obj).F_Line) + "]";

@@ -197,7 +197,7 @@ public partial class C_Type : AL4_object {
       ((C_Fun)fun_obj.Obj.write).F_Is_test = true;
       ((C_Fun)fun_obj.Obj.write).F_A_Name_0 = "Calculate_constants";
       ((C_Fun)fun_obj.Obj.write).F_Parse = F_Parse.Obj.Assign_hard(((C_Fun)fun_obj.Obj.write).F_Parse);
-      ((C_Fun)fun_obj.Obj.write).F_Modifiers[3] = true;
+      ((C_Fun)fun_obj.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
       ((C_Fun)fun_obj.Obj).M__Construct();
       F_Test.Add_obj_hard(fun_obj);
       ((C_Fun)fun_obj.Obj).M_Set_final_name("Calculate_constants");

@@ -30,7 +30,7 @@ if ((++CNT_M_Detect_bad)==0) { }
  // attribute is declared in F_Modifiers.
  if(F_Detected[2]){ } else {F_Detected[2]=true;
 {
-if(F_Modifiers[2]) {
+if(F_Modifiers[C_Type.E_class_mod.BAD]) {
 return ; } };
 M_err("Bad code style detected but the class is not marked with 'BAD' modifier: "+X_Text);
  }}
@@ -196,7 +196,7 @@ found=true; } };
 {
 // The warning is raised only if the class is marked with modifier 6 and nothing was found to be
 // recursive.
-if(!found&&F_Modifiers[6]) {
+if(!found&&F_Modifiers[C_Type.E_class_mod.RECURSIVE]) {
 ((C_Parser)F_Parse.Obj.write).F_Line=1;
 ((C_Parser)F_Parse.Obj).M_Warn("Class "+M_Whole_name()+" is marked as RECURSIVE but this is not correct"); } }; } finally {((C_Compiler)M_comp().Obj.write).F_Current_class=prev_class_.Obj.Assign_hard(((C_Compiler)M_comp().Obj).F_Current_class);}
 }finally{fun.Ref_dec_hard();}}
@@ -286,7 +286,7 @@ path=C_String_functions.M_Trailing_slash(path)+F_Final_name+".test";
 {
 if(C_File_path.M_Exists(path)) {
 {
-if(F_Modifiers[8]) {
+if(F_Modifiers[C_Type.E_class_mod.UNTESTED]) {
 start_line=((C_Parser)F_Parse.Obj).F_Line;
 try {
 ((C_Parser)F_Parse.Obj.write).F_Line=F_Line_class;
@@ -297,7 +297,7 @@ M_analyse_tests(path,"");
 {
 // If the base has modifier 0, a second report named "<class>.<base>.test" is read. The base's
 // counts are added to this class's counts.
-if(((C_Type)F_Base_.Obj).F_Modifiers[0]) {
+if(((C_Type)F_Base_.Obj).F_Modifiers[C_Type.E_class_mod.ABSTRACT]) {
 path=C_String_functions.M_Trailing_slash(((C_Compiler)M_comp().Obj).F_Destination)+F_Final_name+"."+((C_Type)F_Base_.Obj).F_Final_name+".test";
 {
 if(C_File_path.M_Exists(path)&&F_total>0) {
@@ -327,7 +327,7 @@ C_Console.M_Console_color(7);
 } };
 {
 // Missing the proclaimed percentage requires attribute 8 unless the class has modifier 0.
-if(F_Tested_actually<F_Tested_by-5&&!F_Modifiers[0]&&F_total>0) {
+if(F_Tested_actually<F_Tested_by-5&&!F_Modifiers[C_Type.E_class_mod.ABSTRACT]&&F_total>0) {
 M_Detect_descr(8,"tested lines:"+AL4_system.Str(F_tested_lines)+", total:"+AL4_system.Str(F_total)+" (Base:"+AL4_system.Str(((C_Type)F_Base_.Obj).F_tested_lines)+"/"+AL4_system.Str(((C_Type)F_Base_.Obj).F_total)+"), percents tested actually: "+AL4_system.Str(F_Tested_actually)+" though at least was proclaimed: "+AL4_system.Str(F_Tested_by)); } };
 {
 // A class whose check reported an error (failed assertion, coverage below the proclaimed) is
@@ -341,7 +341,7 @@ C_Testing.M_Testing_failed(hard_link);
 if(((C_Compiler)M_comp().Obj).F_Verbose) {
 Console.Write("- file "+path+" was not created.\r\n"); } };
 {
-if(!F_Modifiers[0]) {
+if(!F_Modifiers[C_Type.E_class_mod.ABSTRACT]) {
 int cnt1 = F_Method.Count;
 for(int cnt1a = 0 ; cnt1a < cnt1 ; ++cnt1a) {
 fun=F_Method[cnt1a].Obj.Assign_hard(fun);

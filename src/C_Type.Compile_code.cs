@@ -142,7 +142,7 @@ public partial class C_Type
             ((C_Var) (data.Obj.write)).F_Is_array = true;
             ((C_Var) (data.Obj.write)).F_Is_fixed = true;
             ((C_Var) (data.Obj.write)).F_Size_value = this.F_Ending_lines.Count;
-            ((C_Var) (data.Obj.write)).F_Modifier[0] = true;
+            ((C_Var) (data.Obj.write)).F_Modifier[C_Var.E_var_mod.READ] = true;
             ((C_Var) (data.Obj.write)).F_Names.Add("DATA");
             ((C_Var) (data.Obj.write)).F_In_type_ = this.hard_link.Obj.Assign_weak(((C_Var) (data.Obj.write)).F_In_type_);
             ((C_Var) (data.Obj.write)).F_Type_ = ((C_Compiler) (M_comp().Obj)).F_TYPE_STR.Obj.Assign_weak(((C_Var) (data.Obj.write)).F_Type_);
@@ -344,7 +344,7 @@ public partial class C_Type
                 method = this.F_Method[w].Obj.Assign_hard(method);
                 // This is an error, not a warning. The parser line is moved to the method's start
                 // so the message points there, and it is restored afterwards.
-                if (((C_Fun) (method.Obj)).F_Modifiers[11] && AL4_system.Is_none(((C_Fun) (method.Obj)).F_Pop_method_))
+                if (((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.PUSH] && AL4_system.Is_none(((C_Fun) (method.Obj)).F_Pop_method_))
                 {
                     int K_save_5 = ((C_Parser) (this.F_Parse.Obj)).F_Line;
                     try
@@ -373,15 +373,15 @@ public partial class C_Type
                 {
                     continue;
                 }
-                if (((C_Fun) (method.Obj)).F_Modifiers[18])
+                if (((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.TRAP])
                 {
                     continue;
                 }
-                if (((C_Fun) (method.Obj)).F_Modifiers[7])
+                if (((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.SETTER])
                 {
                     continue;
                 }
-                if (((C_Fun) (method.Obj)).F_Modifiers[12])
+                if (((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.POP])
                 {
                     continue;
                 }
@@ -403,13 +403,13 @@ public partial class C_Type
                 }
                 // The warning applies only when the reference count is zero and none of modifiers
                 // 20, 5 or 6 is set. Modifier 3 only changes the wording of the message.
-                if (((C_Fun) (method.Obj)).F_Count_ref == 0 && ((C_Fun) (method.Obj)).F_Modifiers[20] == false && ((C_Fun) (method.Obj)).F_Modifiers[5] == false && ((C_Fun) (method.Obj)).F_Modifiers[6] == false && ((C_Parser) (this.F_Parse.Obj)).F_Syntax_name.Equals(""))
+                if (((C_Fun) (method.Obj)).F_Count_ref == 0 && ((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.DEBUG] == false && ((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.CALLBACK] == false && ((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.HANDLER] == false && ((C_Parser) (this.F_Parse.Obj)).F_Syntax_name.Equals(""))
                 {
                     int K_save_6 = ((C_Parser) (this.F_Parse.Obj)).F_Line;
                     try
                     {
                         ((C_Parser) (this.F_Parse.Obj.write)).F_Line = ((C_Fun) (method.Obj)).F_Line_start;
-                        if (((C_Fun) (method.Obj)).F_Modifiers[3])
+                        if (((C_Fun) (method.Obj)).F_Modifiers[C_Fun.E_fun_mod.STATIC])
                         {
                             ((C_Parser) (this.F_Parse.Obj)).M_Warn("Private function is not referenced in the class: " + ((C_Fun) (method.Obj)).M_Whole_name());
                         }
@@ -429,7 +429,7 @@ public partial class C_Type
             for (int w = 0, W13_to = this.F_Field.Count; w < W13_to; w ++)
             {
                 x1 = this.F_Field[w].Obj.Assign_hard(x1);
-                if (((C_Var) (x1.Obj)).M_Is_pub() || ((C_Var) (x1.Obj)).F_Modifier[4])
+                if (((C_Var) (x1.Obj)).M_Is_pub() || ((C_Var) (x1.Obj)).F_Modifier[C_Var.E_var_mod.DEBUG_VAR])
                 {
                     continue;
                 }

@@ -275,12 +275,12 @@ try {
         Result_ );
   // проверим есть ли модификаторы ошибки и устаревания и выведем соответствующие сообщения
   if ( ((////
-      C_Type)Result_.Obj).F_Modifiers[14/* Err_*/] && ! ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).F_Modifiers[2/*m_Err_used_ok*/] )
+      C_Type)Result_.Obj).F_Modifiers[C_Type.E_class_mod.ABANDONED] && ! ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] )
   { ((C_Parser)F_Parse.Obj).M_Err( 
       @"Type " + X_T + @" is abandoned, use instead: " + ((C_Type)Result_.Obj).F_Deprecate ); }
   
   if ( ((////
-      C_Type)Result_.Obj).F_Modifiers[13/* Dep_*/] && ! ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).F_Modifiers[2/*m_Err_used_ok*/] )
+      C_Type)Result_.Obj).F_Modifiers[C_Type.E_class_mod.DEPRECATED] && ! ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] )
   { ((C_Parser)F_Parse.Obj).M_Warn( 
       @"Type " + X_T + @" is deprecated, use instead: " + ((C_Type)Result_.Obj).F_Deprecate );
     }
@@ -647,7 +647,7 @@ try {
   Result_ = 
     M_Find_fun( X_N, true ).Obj.Assign_hard( Result_ );
   // требуем признак функции, которая может быть вызвана статически по префиксу
-  if ( ! ((C_Fun)Result_.Obj).F_Modifiers[3/*Static*/] ) {
+  if ( ! ((C_Fun)Result_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] ) {
     M_err(
       @"Function " + X_N + @" is not a static function, so it can not be called for such prefix: " + ((
       C_Parser)F_Parse.Obj).M_Next20() ); }
@@ -738,7 +738,7 @@ try {
   // ищем в импортируемых по порядку объявления в начале программы
   // в основных импортируемых и импортируемых только для функций теста
   if ( ((////
-        C_Fun)Result_.Obj).F_Modifiers[3/*Static*/] && (Object) ((
+        C_Fun)Result_.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && (Object) ((
       C_Compiler)M_comp().Obj).F_Current_class == (Object) hard_link ) {
     int step_ = (F_Import_.Count + F_Test_import_.Count) - 1;
     for ( 

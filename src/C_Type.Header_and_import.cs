@@ -207,12 +207,12 @@ public partial class C_Type: AL4.AL4_object
 				} //FOR
 				// SAFE may not be combined with BAD, BITWISE, BYTES, DESTRUCT, RECURSIVE, UNTESTED
 				// or STOPPING.
-				if (F_Modifiers[15])
+				if (F_Modifiers[C_Type.E_class_mod.SAFE])
 					{
-					if (F_Modifiers[2]||F_Modifiers[3]||F_Modifiers[5]||F_Modifiers[6]||F_Modifiers[8]||F_Modifiers[10]||F_Modifiers[4])
+					if (F_Modifiers[C_Type.E_class_mod.BAD]||F_Modifiers[C_Type.E_class_mod.BITWISE]||F_Modifiers[C_Type.E_class_mod.DESTRUCTORS]||F_Modifiers[C_Type.E_class_mod.RECURSIVE]||F_Modifiers[C_Type.E_class_mod.UNTESTED]||F_Modifiers[C_Type.E_class_mod.STOPPING]||F_Modifiers[C_Type.E_class_mod.BYTES])
 						M_err("Wrong using SAFE modifier");
 
-					if (F_Modifiers[8]&&F_Modifiers[9])
+					if (F_Modifiers[C_Type.E_class_mod.UNTESTED]&&F_Modifiers[C_Type.E_class_mod.TESTED])
 						M_err("Modifiers TESTED and UNTESTED are contra versa");
 				}
 				if (((C_Parser)F_Parse.Obj).M_End_of_line())
@@ -357,36 +357,36 @@ public partial class C_Type: AL4.AL4_object
 		try {
 		switch(C_String_functions.M_Upper(X_Id)){
 			case "ABSTRACT":
-				F_Modifiers[0]=true;
+				F_Modifiers[C_Type.E_class_mod.ABSTRACT]=true;
 			break;
 			case "NATIVE":
-				F_Modifiers[1]=true;
+				F_Modifiers[C_Type.E_class_mod.NATIVE]=true;
 			break;
 			case "BAD":
-				F_Modifiers[2]=true;
+				F_Modifiers[C_Type.E_class_mod.BAD]=true;
 			break;
 			case "BITWISE":
-				F_Modifiers[3]=true;
+				F_Modifiers[C_Type.E_class_mod.BITWISE]=true;
 			break;
 			case "BYTES":
-				F_Modifiers[4]=true;
+				F_Modifiers[C_Type.E_class_mod.BYTES]=true;
 			break;
 			case "DESTRUCT":
 			case "DESTRUCTORS":
-				F_Modifiers[5]=true;
+				F_Modifiers[C_Type.E_class_mod.DESTRUCTORS]=true;
 			break;
 			case "RECURSIVE":
 			case "RECURSIONS":
-				F_Modifiers[6]=true;
+				F_Modifiers[C_Type.E_class_mod.RECURSIVE]=true;
 			break;
 			case "INFINITE":
-				F_Modifiers[7]=true;
+				F_Modifiers[C_Type.E_class_mod.INFINITE]=true;
 			break;
 			case "UNTESTED":
-				F_Modifiers[8]=true;
+				F_Modifiers[C_Type.E_class_mod.UNTESTED]=true;
 			break;
 			case "TESTED":
-				F_Modifiers[9]=true;
+				F_Modifiers[C_Type.E_class_mod.TESTED]=true;
 				// TESTED without a number in brackets counts as tested by 100.
 				F_Tested_by=100;
 				if (((C_Parser)F_Parse.Obj).M_Symbol("("))
@@ -396,16 +396,16 @@ public partial class C_Type: AL4.AL4_object
 				}
 			break;
 			case "SAFE":
-				F_Modifiers[15]=true;
+				F_Modifiers[C_Type.E_class_mod.SAFE]=true;
 			break;
 			case "STOPPING":
-				F_Modifiers[10]=true;
+				F_Modifiers[C_Type.E_class_mod.STOPPING]=true;
 			break;
 			case "TRANSLATION":
 				((C_Parser)F_Parse.Obj).M_Err("Modifier TRANSLATION OF {...} should be the first and single");
 			break;
 			case "OPERATORS":
-				F_Modifiers[11]=true;
+				F_Modifiers[C_Type.E_class_mod.OPERATORS]=true;
 			break;
 			case "DEPRECATED":
 			case "ABANDONED":
@@ -424,11 +424,11 @@ public partial class C_Type: AL4.AL4_object
 				X_Err=X_Err+": "+AL4_system.Substring(((C_Parser)F_Parse.Obj).F_Source[((C_Parser)F_Parse.Obj).F_Line],X_I,((C_Parser)F_Parse.Obj).F_Pos-1);
 				if (C_String_functions.M_Upper(X_Id).Equals("ABANDONED"))
 					{
-					F_Modifiers[14]=true;
+					F_Modifiers[C_Type.E_class_mod.ABANDONED]=true;
 					((C_Parser)F_Parse.Obj).M_Err(X_Err);
 				}
 				 else{
-					F_Modifiers[13]=true;
+					F_Modifiers[C_Type.E_class_mod.DEPRECATED]=true;
 					((C_Parser)F_Parse.Obj).M_Warn(X_Err);
 				}
 
@@ -436,7 +436,7 @@ public partial class C_Type: AL4.AL4_object
 				((C_Parser)F_Parse.Obj).M_Wait(")");
 				// DEPRECATED and ABANDONED exclude each other; the check runs only after the
 				// second one is read.
-				if (F_Modifiers[14]&&F_Modifiers[13])
+				if (F_Modifiers[C_Type.E_class_mod.ABANDONED]&&F_Modifiers[C_Type.E_class_mod.DEPRECATED])
 					((C_Parser)F_Parse.Obj).M_Err("Class can be either abandoned or deprecated, not both");
 
 			break;

@@ -18,11 +18,11 @@ public partial class C_Type: AL4_object
 		N_Fun = (((C_Fun)(C_Fun.New().Obj)).Assign_hard(N_Fun));
 		((C_Fun)(N_Fun.Obj)).Owned_by(hard_link);
 		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Parse = F_Parse.Obj.Assign_hard(((C_Fun)(N_Fun.Obj.write)).F_Parse);
-		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[3] = true;
-		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[19] = true;
+		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
+		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[C_Fun.E_fun_mod.INLINE] = true;
 		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Line_start = ((C_Parser)F_Parse.Obj).F_Line;
 		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Header_line = ((C_Parser)F_Parse.Obj).F_Line;
-		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[10] = true;
+		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Modifiers[C_Fun.E_fun_mod.PUBLIC] = true;
 		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_Is_operator = true;
 		((C_Fun)((C_Fun)N_Fun.Obj.write)).F_A_Name_0 = "OPERATOR ";
 		((C_Fun)N_Fun.Obj).M__Construct();
@@ -195,7 +195,7 @@ public partial class C_Type: AL4_object
 		}
 		else if (((C_Parser)F_Parse.Obj).M_Symbol("NEW"))
 		{
-		((C_Fun)(N_Fun.Obj.write)).F_Modifiers[1] = true;
+		((C_Fun)(N_Fun.Obj.write)).F_Modifiers[C_Fun.E_fun_mod.NEW] = true;
 		}
 		}
 		((C_Parser)F_Parse.Obj).M_Wait(":");

@@ -448,10 +448,10 @@ try
 				case "METHODS":
 					// Modifier index 3 marks a function. A METHODS entry must point to a
 					// non-function, and a FUNCTIONS entry must point to a function.
-					is_right_key = !((C_Fun)fn_from.Obj).F_Modifiers[3];
+					is_right_key = !((C_Fun)fn_from.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 					break;
 				case "FUNCTIONS":
-					is_right_key = ((C_Fun)fn_from.Obj).F_Modifiers[3];
+					is_right_key = ((C_Fun)fn_from.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
 					break;
 				}
 				if(!is_right_key)
@@ -473,7 +473,7 @@ try
 				((C_Fun)fn_.Obj).M__Construct();
 				F_Method.Add_obj_hard(fn_);
 				if(X_Section.Equals("FUNCTIONS"))//set modifier for function
-				{((C_Fun)fn_.Obj.write).F_Modifiers[3] = true;
+				{((C_Fun)fn_.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
 				}
 				M_translate_fun(fn_, fn_from);
 				if(!((C_Parser)F_Parse.Obj).M_Next_symbol("."))

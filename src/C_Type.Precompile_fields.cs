@@ -390,7 +390,7 @@ try
     i.Ref_dec_hard();
     ((C_Fun)i.Obj.write).F_Line_start = ((C_Parser)F_Parse.Obj).F_Line;
     ((C_Fun)i.Obj.write).F_Pos_start = ((C_Parser)F_Parse.Obj).F_Pos;
-    ((C_Fun)i.Obj.write).F_Modifiers[2] = true;
+    ((C_Fun)i.Obj.write).F_Modifiers[C_Fun.E_fun_mod.NATIVE] = true;
     ((C_Fun)i.Obj.write).F_A_Name_0 = "-";
     ((C_Fun)i.Obj.write).F_Final_name = "-";
     ((C_Fun)i.Obj.write).F_Parse = F_Parse.Obj.Assign_hard(((C_Fun)i.Obj.write).F_Parse);
@@ -611,10 +611,10 @@ switch ((r + '\0')[0])
 switch (n)
 {
     case 0:
-    ((C_Type)X_Sub.Obj.write).F_Modifiers[13] = true;
+    ((C_Type)X_Sub.Obj.write).F_Modifiers[C_Type.E_class_mod.DEPRECATED] = true;
     break;
     case 1:
-    ((C_Type)X_Sub.Obj.write).F_Modifiers[14] = true;
+    ((C_Type)X_Sub.Obj.write).F_Modifiers[C_Type.E_class_mod.ABANDONED] = true;
     break;
     default:
     ((C_Parser)F_Parse.Obj).M_Err("Unknown modifier");

@@ -47,11 +47,11 @@ namespace AL4_project {
         // FUN and FUNCTION set modifier 3. The later checks treat that flag as STATIC, so a METHOD
         // must keep it false.
         if(new FixAStr(new string[] {"FUN", "FUNCTION"}).Contains(X_Keyword))
-          ((C_Fun)VV_fun.Obj.write).F_Modifiers[3]=true;
+          ((C_Fun)VV_fun.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC]=true;
         // A leading "." declares the .[] method. Its only name is ".", it must not be STATIC, and
         // a type may have only one.
         if(((C_Parser)(F_Parse.Obj)).M_Symbol(".")) {
-          if(((C_Fun)VV_fun.Obj).F_Modifiers[3])
+          if(((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
             ((C_Parser)(F_Parse.Obj)).M_Err("Only METHOD can be used as the .[] method");
           ((C_Fun)VV_fun.Obj.write).F_Names.Add(".");
           VV_j=F_Method.Count;VV_n=0;
@@ -191,9 +191,9 @@ namespace AL4_project {
         }
         // Modifier 6 on a non-static function also sets modifier 4. This has to happen after all
         // modifiers are read.
-        if(!((C_Fun)VV_fun.Obj).F_Modifiers[3] && ((C_Fun)VV_fun.Obj).F_Modifiers[6])
-          ((C_Fun)VV_fun.Obj.write).F_Modifiers[4]=true;
-        if(((C_Fun)VV_fun.Obj).F_Modifiers[2] && !((C_Fun)VV_fun.Obj).F_Modifiers[3])
+        if(!((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && ((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.HANDLER])
+          ((C_Fun)VV_fun.Obj.write).F_Modifiers[C_Fun.E_fun_mod.REPLACE]=true;
+        if(((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.NATIVE] && !((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
           ((C_Parser)(F_Parse.Obj)).M_Err("Only static functions allowed to be NATIVE");
           
         if(((C_Parser)(F_Parse.Obj)).M_End_of_line())
@@ -211,15 +211,15 @@ namespace AL4_project {
            && !this.M_Any_case())  M_warn( "It is recommended to use names starting from an upper-case letter for function parameters in case of public functions and methods");
         }
         if(X_Keyword.Equals("METHOD")) {
-          if(((C_Fun)VV_fun.Obj).F_Modifiers[3])
+          if(((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
             ((C_Parser)(F_Parse.Obj)).M_Err("METHOD can not be STATIC");
         }else{
-          if(!((C_Fun)VV_fun.Obj).F_Modifiers[3])
+          if(!((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
             ((C_Parser)(F_Parse.Obj)).M_Err("Method should be started with the keyword METHOD");
         }
         // Modifier 4 is checked on the ancestor's function of the same name. The parser line is
         // set to the header line only so the error points there, and finally restores it.
-        if(!AL4_system.Is_none(F_Base_) && !((C_Fun)VV_fun.Obj).F_Modifiers[3] && !AL4_system.Is_none(((C_Type)F_Base_.Obj).M_Search_fun(((C_Fun)VV_fun.Obj).F_Names[0],4,false))) {
+        if(!AL4_system.Is_none(F_Base_) && !((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && !AL4_system.Is_none(((C_Type)F_Base_.Obj).M_Search_fun(((C_Fun)VV_fun.Obj).F_Names[0],4,false))) {
           VV_p=((C_Parser)(F_Parse.Obj)).F_Line;
           try {((C_Parser)(F_Parse.Obj.write)).F_Line=((C_Fun)VV_fun.Obj).F_Line_start;
             ((C_Parser)(F_Parse.Obj)).M_Err("Method "+((C_Fun)VV_fun.Obj).F_Names[0]+" is overriding an ancestor but OVERRIDE FUNCTION is not specified in the method handle");
@@ -267,7 +267,7 @@ namespace AL4_project {
             ((C_Fun)VV_over_fun.Obj.write).F_A_Name_0="";
             ((C_Fun)VV_over_fun.Obj.write).F_Header_line=((C_Fun)VV_fun.Obj).F_Header_line;
             ((C_Fun)VV_over_fun.Obj.write).F_Line_end=((C_Fun)VV_fun.Obj).F_Line_end;
-            ((C_Fun)VV_over_fun.Obj.write).F_Modifiers[3]=((C_Fun)VV_fun.Obj).F_Modifiers[3];
+            ((C_Fun)VV_over_fun.Obj.write).F_Modifiers[C_Fun.E_fun_mod.STATIC]=((C_Fun)VV_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC];
             ((C_Fun)VV_over_fun.Obj.write).F_Is_overload=true;
             ((C_Fun)VV_over_fun.Obj).M__Construct();
             VV_r=((C_Fun)VV_fun.Obj).F_Names.Count;

@@ -82,7 +82,7 @@ namespace AL4_project
                 // This reads the ancestor even when the search above failed and only reported an
                 // error, so it relies on the none object of C_Fun carrying default modifiers and
                 // an empty parameter list.
-                if (((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj)).F_Modifiers[9]) {
+                if (((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj)).F_Modifiers[C_Fun.E_fun_mod.UNCOOKED]) {
                     ((C_Parser)(F_Parse.Obj)).M_Warn((("Overriding function " + ((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj)).F_Names[0]) + " which is probably not yet supported (marked UNCOOKED)"));
                 }
                 if (((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj)).F_Param.Count > 0) {
@@ -158,10 +158,10 @@ namespace AL4_project
                     }
                 }
                 // Modifier slot 1 is NEW; an override must keep it when the ancestor has it.
-                if ((((((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj))).F_Modifiers[1])) && !((((C_Fun)(va_method.Obj))).F_Modifiers[1])) {
+                if ((((((C_Fun)(((C_Fun)(va_method.Obj)).F_Ancestor_.Obj))).F_Modifiers[C_Fun.E_fun_mod.NEW])) && !((((C_Fun)(va_method.Obj))).F_Modifiers[C_Fun.E_fun_mod.NEW])) {
                     ((C_Parser)(F_Parse.Obj)).M_Err("Overriding method with the NEW attribute must also be marked as NEW object creating");
                 }
-                if (((C_Fun)(va_method.Obj)).F_Modifiers[2]) {
+                if (((C_Fun)(va_method.Obj)).F_Modifiers[C_Fun.E_fun_mod.NATIVE]) {
                     ((C_Parser)(F_Parse.Obj)).M_Err("Only static functions allowed to be NATIVE");
                 }
                 // When the header ends the line, the parser moves to the next line before the
@@ -355,7 +355,7 @@ namespace AL4_project
                 va_f = C_Fun.New().Obj.Assign_hard(va_f);
                 va_f.Ref_dec_hard();
                 ((C_Fun)(va_f.Obj.write)).F_Parse = (F_Parse.Obj).Assign_hard((((C_Fun)(va_f.Obj.write)).F_Parse));
-                ((C_Fun)(va_f.Obj.write)).F_Modifiers[3] = true;
+                ((C_Fun)(va_f.Obj.write)).F_Modifiers[C_Fun.E_fun_mod.STATIC] = true;
                 ((C_Fun)(va_f.Obj.write)).F_Is_test = true;
                 ((C_Fun)(va_f.Obj.write)).F_Line_start = ((C_Parser)(F_Parse.Obj)).F_Line;
                 ((C_Fun)(va_f.Obj.write)).F_Header_line = ((C_Parser)(F_Parse.Obj)).F_Line;

@@ -234,7 +234,7 @@ namespace AL4_project
             }
             // Declaration
             int I = 0;
-            ((C_Var)X_Field.Obj.write).F_Modifier[3] = true;
+            ((C_Var)X_Field.Obj.write).F_Modifier[C_Var.E_var_mod.CLAMP] = true;
             // Only fixed array which size is power of two can be initialized
             I = ((C_Var)X_Field.Obj).F_Size_value;
             // CLAMP needs a fixed literal size that is a power of two, e.g. 8 or 1024. A dynamic
@@ -251,7 +251,7 @@ namespace AL4_project
             if ((CNT_M_modifier_obj_INIT = (CNT_M_modifier_obj_INIT + 1)) == 0)
             {
             }
-            ((C_Var)X_Field.Obj.write).F_Modifier[1] = true;
+            ((C_Var)X_Field.Obj.write).F_Modifier[C_Var.E_var_mod.INIT] = true;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace AL4_project
                     // A table hit with the wrong access, or whose names do not include X_N because
                     // of a hash collision, does not end the search. It falls through to the full
                     // scan.
-                    if ((((C_Fun)X_Fun.Obj).F_Modifiers[3] && X_Check_not_public) || (!((C_Fun)X_Fun.Obj).F_Modifiers[3] && X_Check_public))
+                    if ((((C_Fun)X_Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && X_Check_not_public) || (!((C_Fun)X_Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC] && X_Check_public))
                     {
                     }
                     else if (((C_Fun)X_Fun.Obj).F_Names.Contains(X_N))
@@ -70,7 +70,7 @@ namespace AL4_project
             for (X_I = 0; X_I< F_Method.Count; X_I++)
             {
                 X_Fun_2 = F_Method[X_I].Obj.Assign_hard(X_Fun_2);
-                if (((C_Fun)X_Fun_2.Obj).F_Modifiers[3])
+                if (((C_Fun)X_Fun_2.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
                 {
                     if (X_Check_not_public) continue;
                 }
@@ -666,7 +666,7 @@ namespace AL4_project
             for (int X_Count = F_Method.Count, X_Idx = 0; X_Idx < X_Count; X_Idx++)
             {
                 X_Fun = F_Method[X_Idx].Obj.Assign_hard(X_Fun);
-                if (((C_Fun)X_Fun.Obj).F_Modifiers[7])
+                if (((C_Fun)X_Fun.Obj).F_Modifiers[C_Fun.E_fun_mod.SETTER])
                 {
                     X_Has_callbacks = true;
                 }
