@@ -329,7 +329,7 @@ public class C_Statement : AL4_object
   res.Write = res;
   // Each link field starts at the NONE object of its class rather than null, so casts through .Obj
   // never see null.
-  res.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  res.F_Level = 0;  res.F_Work = 0;  res.F_Block_ = new DynAObj(NoneObj_C_Statement.hard_link);  res.F_Line = 0;  res.F_Index_in_fun = 0;  res.F_Inline_index = "";  res.F_Total_stmt = 0;  res.F_Native_f = 0; 
+  res.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  res.F_Level = 0;  res.F_Work = C_Statement.E_work.ASSIGN;  res.F_Block_ = new DynAObj(NoneObj_C_Statement.hard_link);  res.F_Line = 0;  res.F_Index_in_fun = 0;  res.F_Inline_index = "";  res.F_Total_stmt = 0;  res.F_Native_f = 0; 
  return res.hard_link;
  }
 
@@ -569,7 +569,7 @@ public class C_Assign : C_Statement
   res.weak_link = new Ref_obj(res, 1);
   res.Write = res;
   // F_Work is set to 0 twice; the last value set wins, so a new assignment starts as ASSIGN.
-  res.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  res.F_Level = 0;  res.F_Work = 0;  res.F_Block_ = new DynAObj(C_Statement.NoneObj_C_Statement.hard_link);  res.F_Line = 0;  res.F_Index_in_fun = 0;  res.F_Inline_index = "";  res.F_Total_stmt = 0;  res.F_Native_f = 0;  res.F_Dest = C_Expr.NoneObj_C_Expr.hard_link;  res.F_Source = C_Expr.NoneObj_C_Expr.hard_link;  res.F_Ignore = false;  res.F_Reused = false;  res.F_Is_decl = false;  res.F_Back_ = C_Statement.NoneObj_C_Statement.hard_link;  res.F_Intersect = false;  res.F_Work = 0; 
+  res.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  res.F_Level = 0;  res.F_Work = C_Statement.E_work.ASSIGN;  res.F_Block_ = new DynAObj(C_Statement.NoneObj_C_Statement.hard_link);  res.F_Line = 0;  res.F_Index_in_fun = 0;  res.F_Inline_index = "";  res.F_Total_stmt = 0;  res.F_Native_f = 0;  res.F_Dest = C_Expr.NoneObj_C_Expr.hard_link;  res.F_Source = C_Expr.NoneObj_C_Expr.hard_link;  res.F_Ignore = false;  res.F_Reused = false;  res.F_Is_decl = false;  res.F_Back_ = C_Statement.NoneObj_C_Statement.hard_link;  res.F_Intersect = false;  res.F_Work = C_Statement.E_work.ASSIGN; 
  return res.hard_link;
  }
 
@@ -622,14 +622,14 @@ public class Noneclass_C_Assign : C_Assign
   res.Write = res;
   // The NONE assign gets its other fields only in Init_none, since the NONE objects of other
   // classes may not exist yet at this point.
-  res.F_Work = 0;
+  res.F_Work = C_Statement.E_work.ASSIGN;
  return res.hard_link;
  }
  public new void Init_none()
  {
   Noneclass_C_Assign V_Obj = this;
   V_Obj.Is_NONE_object = true;
-  V_Obj.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  V_Obj.F_Level = 0;  V_Obj.F_Work = 0;  V_Obj.F_Block_ = new DynAObj(C_Statement.NoneObj_C_Statement.hard_link);  V_Obj.F_Line = 0;  V_Obj.F_Index_in_fun = 0;  V_Obj.F_Inline_index = "";  V_Obj.F_Total_stmt = 0;  V_Obj.F_Native_f = 0;  V_Obj.F_Dest = C_Expr.NoneObj_C_Expr.hard_link;  V_Obj.F_Source = C_Expr.NoneObj_C_Expr.hard_link;  V_Obj.F_Back_ = C_Statement.NoneObj_C_Statement.hard_link; 
+  V_Obj.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;  V_Obj.F_Level = 0;  V_Obj.F_Work = C_Statement.E_work.ASSIGN;  V_Obj.F_Block_ = new DynAObj(C_Statement.NoneObj_C_Statement.hard_link);  V_Obj.F_Line = 0;  V_Obj.F_Index_in_fun = 0;  V_Obj.F_Inline_index = "";  V_Obj.F_Total_stmt = 0;  V_Obj.F_Native_f = 0;  V_Obj.F_Dest = C_Expr.NoneObj_C_Expr.hard_link;  V_Obj.F_Source = C_Expr.NoneObj_C_Expr.hard_link;  V_Obj.F_Back_ = C_Statement.NoneObj_C_Statement.hard_link; 
  }
 }
 

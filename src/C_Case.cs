@@ -38,7 +38,7 @@ namespace AL4_project
 			NEW__.Write = NEW__;
 			NEW__.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;
 			NEW__.F_Level = 0;
-			NEW__.F_Work = 0;
+			NEW__.F_Work = C_Statement.E_work.ASSIGN;
 			NEW__.F_Block_ = new AL4.DynAObj(C_Statement.NoneObj_C_Statement.hard_link);
 			NEW__.F_Line = 0;
 			NEW__.F_Index_in_fun = 0;
@@ -55,7 +55,7 @@ namespace AL4_project
 			NEW__.F_Str_values = new AL4.DynAStr();
 			// F_Work is set to 0 above and then to 7 here, so 7 is the value a new object starts
 			// with.
-			NEW__.F_Work = 7;
+			NEW__.F_Work = C_Statement.E_work.CASE;
 			return NEW__.hard_link;
 		} // End of New
 
@@ -154,7 +154,7 @@ namespace AL4_project
 			NEW__.hard_link = new AL4.Ref_obj(NEW__, 2);
 			NEW__.weak_link = new AL4.Ref_obj(NEW__, 1);
 			NEW__.Write = NEW__;
-			NEW__.F_Work = 7;
+			NEW__.F_Work = C_Statement.E_work.CASE;
 			return NEW__.hard_link;
 		} // End of New
 
@@ -168,7 +168,7 @@ namespace AL4_project
 			i.Is_NONE_object = true;
 			i.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;
 			i.F_Level = 0;
-			i.F_Work = 0;
+			i.F_Work = C_Statement.E_work.ASSIGN;
 			i.F_Block_ = new AL4.DynAObj(C_Statement.NoneObj_C_Statement.hard_link);
 			i.F_Line = 0;
 			i.F_Index_in_fun = 0;

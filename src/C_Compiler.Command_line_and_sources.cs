@@ -890,7 +890,7 @@ namespace AL4_project {
                 XC2 = C_Type.New().Obj.Assign_hard(XC2);
                 XC2.Ref_dec_hard();
                 ((C_Type)XC2.Obj.write).F_Path = S;
-                ((C_Type)XC2.Obj.write).F_Kind = 5;
+                ((C_Type)XC2.Obj.write).F_Kind = C_Type.E_kind_type.CLASS;
                 ((C_Type)XC2.Obj.write).F_Original_type_index = -1;
                 ((C_Type)XC2.Obj).M_CONSTRUCT();
                 // The class is added before M_class_just_created runs, so any lookup made from

@@ -169,7 +169,7 @@ try
  ((C_Var)((C_Compiler)i000.Obj).F_THIS_var.Obj).M_Set_final_name("this");
  ((C_Compiler)i000.Obj.write).F_THIS_expr = C_Expr.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_THIS_expr);
  ((C_Compiler)i000.Obj).F_THIS_expr.Ref_dec_hard();
- ((C_Expr)((C_Compiler)i000.Obj.write).F_THIS_expr.Obj.write).F_Operation = 5;
+ ((C_Expr)((C_Compiler)i000.Obj.write).F_THIS_expr.Obj.write).F_Operation = C_Expr.E_operation.VAR;
  ((C_Expr)((C_Compiler)i000.Obj.write).F_THIS_expr.Obj.write).F_Var_arg = ((C_Compiler)i000.Obj).F_THIS_var.Obj.Assign_hard(((C_Expr)((C_Compiler)i000.Obj.write).F_THIS_expr.Obj.write).F_Var_arg);
  ((C_Compiler)i000.Obj.write).F_INFINITY_c = C_Var.New().Obj.Assign_hard(((C_Compiler)i000.Obj.write).F_INFINITY_c);
  ((C_Compiler)i000.Obj).F_INFINITY_c.Ref_dec_hard();

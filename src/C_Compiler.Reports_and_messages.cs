@@ -241,7 +241,7 @@ namespace AL4_project
             }
 
             ((C_Expr)(X_Expr.Obj.write)).F_Calculated = true;
-            ((C_Expr)(X_Expr.Obj.write)).F_Operation = 11;
+            ((C_Expr)(X_Expr.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
             ((C_Expr)(X_Expr.Obj.write)).F_Var_arg = X_Var.Obj.Assign_hard(((C_Expr)(X_Expr.Obj.write)).F_Var_arg);
           }
         }

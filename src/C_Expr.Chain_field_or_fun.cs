@@ -54,7 +54,7 @@ namespace AL4_project
 				// one the caller receives.
 				Result = New().Obj.Assign_hard(Result);
 				Result.Ref_dec_hard();
-				((C_Expr)Result.Obj.write).F_Operation = 10;
+				((C_Expr)Result.Obj.write).F_Operation = C_Expr.E_operation.AS;
 				((C_Expr)Result.Obj.write).F_Arg1_ = X_V.Obj.Assign_weak(((C_Expr)Result.Obj.write).F_Arg1_);
 				((C_Expr)Result.Obj.write).F_Type_obj_ = ((C_Type)a_Type.Obj).M_Find_type(((C_Parser)X_Parse.Obj).M_Scan_type()).Obj.Assign_weak(((C_Expr)Result.Obj.write).F_Type_obj_);
 				((C_Expr)Result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
@@ -130,7 +130,7 @@ namespace AL4_project
 				// F_Count_ref was raised above so that the field is kept.
 				Result = New().Obj.Assign_hard(Result);
 				((C_Expr)Result.Obj).Owned_by(X_V);
-				((C_Expr)Result.Obj.write).F_Operation = 7;
+				((C_Expr)Result.Obj.write).F_Operation = C_Expr.E_operation.FIELD;
 				((C_Expr)Result.Obj.write).F_Arg1_ = X_V.Obj.Assign_weak(((C_Expr)Result.Obj.write).F_Arg1_);
 				((C_Expr)Result.Obj.write).F_Var_arg = a_Var.Obj.Assign_hard(((C_Expr)Result.Obj.write).F_Var_arg);
 				((C_Expr)Result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;

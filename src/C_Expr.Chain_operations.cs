@@ -81,7 +81,7 @@ namespace AL4_project {
 							item_obj = ((C_Expr)X_E.Obj).F_Items_[idx].Obj.Assign_hard(item_obj);
 							((C_Expr)clone_obj.Obj.write).F_Items_.Add_obj_weak(item_obj);
 						}
-						((C_Expr)X_E.Obj.write).F_Operation = 4;
+						((C_Expr)X_E.Obj.write).F_Operation = C_Expr.E_operation.SYSTEM_FUN;
 						((C_Expr)X_E.Obj.write).F_Fun_ = ((C_Compiler)AL4_system.As_obj(((C_Parser)X_Parse.Obj).F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj).F_SYSFUN_Clone.Obj.Assign_weak(((C_Expr)X_E.Obj.write).F_Fun_);
 						((C_Expr)X_E.Obj.write).F_Type_obj_ = ((C_Expr)clone_obj.Obj).F_Type_obj_.Obj.Assign_weak(((C_Expr)X_E.Obj.write).F_Type_obj_);
 						((C_Expr)X_E.Obj).F_Items_.Clear();
@@ -136,7 +136,7 @@ namespace AL4_project {
 						param_obj = ((C_Fun)((C_Expr)X_Op.Obj).F_Fun_.Obj).F_Param[idx].Obj.Assign_hard(param_obj);
 						formal_obj = New().Obj.Assign_hard(formal_obj);
 						formal_obj.Ref_dec_hard();
-						((C_Expr)formal_obj.Obj.write).F_Operation = 5;
+						((C_Expr)formal_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 						((C_Expr)formal_obj.Obj.write).F_Var_arg = param_obj.Obj.Assign_hard(((C_Expr)formal_obj.Obj.write).F_Var_arg);
 						((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).M_Assign_check_compat(formal_obj, item_obj);
 						// Array and scalar must match on both sides.
@@ -182,7 +182,7 @@ namespace AL4_project {
 						param_obj = ((C_Fun)fun_obj.Obj).F_Param[p_idx].Obj.Assign_hard(param_obj);
 						formal_obj = New().Obj.Assign_hard(formal_obj);
 						formal_obj.Ref_dec_hard();
-						((C_Expr)formal_obj.Obj.write).F_Operation = 5;
+						((C_Expr)formal_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 						((C_Expr)formal_obj.Obj.write).F_Var_arg = param_obj.Obj.Assign_hard(((C_Expr)formal_obj.Obj.write).F_Var_arg);
 						if (!((C_Fun)fun_obj.Obj).M_Check_compat(formal_obj, ((C_Expr)X_Op.Obj).F_Items_[p_idx])) {
 							matches_ = false;
@@ -217,7 +217,7 @@ namespace AL4_project {
 				if (!AL4_system.Is_none(item_obj)) {
 					result_obj = New().Obj.Assign_hard(result_obj);
 					result_obj.Ref_dec_hard();
-					((C_Expr)result_obj.Obj.write).F_Operation = 11;
+					((C_Expr)result_obj.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 					((C_Expr)result_obj.Obj.write).F_Var_arg = item_obj.Obj.Assign_hard(((C_Expr)result_obj.Obj.write).F_Var_arg);
 				}
 				return result_obj;
@@ -443,7 +443,7 @@ namespace AL4_project {
 						// for error messages.
 						result_obj = New().Obj.Assign_hard(result_obj);
 						result_obj.Ref_dec_hard();
-						((C_Expr)result_obj.Obj.write).F_Operation = 6;
+						((C_Expr)result_obj.Obj.write).F_Operation = C_Expr.E_operation.INDEX;
 						((C_Expr)result_obj.Obj.write).F_Arg1_ = X_E.Obj.Assign_weak(((C_Expr)result_obj.Obj.write).F_Arg1_);
 						((C_Expr)result_obj.Obj.write).F_Arg2_ = expr_obj.Obj.Assign_weak(((C_Expr)result_obj.Obj.write).F_Arg2_);
 						((C_Expr)result_obj.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;

@@ -112,7 +112,7 @@ namespace AL4_project
             // goes to the caller.
             Result=New().Obj.Assign_hard(Result);Result.Ref_dec_hard();
             
-            ((C_Expr)Result.Obj.write).F_Operation=2;
+            ((C_Expr)Result.Obj.write).F_Operation=C_Expr.E_operation.FUN;
             ((C_Expr)Result.Obj.write).F_Fun_=Fun.Obj.Assign_weak(((C_Expr)Result.Obj.write).F_Fun_);
             ((C_Expr)Result.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
             ((C_Expr)Result.Obj.write).F_At_pos=Ps;
@@ -143,7 +143,7 @@ namespace AL4_project
             if(!(AL4_system.Is_none(Fun)) && Has_fun)
             {
               Ex=New().Obj.Assign_hard(Ex);Ex.Ref_dec_hard();
-              ((C_Expr)Ex.Obj.write).F_Operation=5;
+              ((C_Expr)Ex.Obj.write).F_Operation=C_Expr.E_operation.VAR;
               ((C_Expr)Ex.Obj.write).F_Var_arg=((C_Fun)Fun.Obj).F_Param[0].Obj.Assign_hard(((C_Expr)Ex.Obj.write).F_Var_arg);
               ((C_Expr)Ex.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
               ((C_Expr)Ex.Obj.write).F_At_pos=Ps;
@@ -178,7 +178,7 @@ namespace AL4_project
             // A system call ends here as operation 4, with no argument list parsed by this method.
             if(((C_Fun)Fun.Obj).F_Is_system)
             {
-              ((C_Expr)Result.Obj.write).F_Operation=4;
+              ((C_Expr)Result.Obj.write).F_Operation=C_Expr.E_operation.SYSTEM_FUN;
               return Result;
             }
             // A method that takes the value as parameter 0 needs parentheses only when it has more
@@ -223,7 +223,7 @@ namespace AL4_project
                 
                 Ae=Arg.Obj.Assign_hard(Ae);
                 Arg=New().Obj.Assign_hard(Arg);Arg.Ref_dec_hard();
-                ((C_Expr)Arg.Obj.write).F_Operation=12;
+                ((C_Expr)Arg.Obj.write).F_Operation=C_Expr.E_operation.INT2REAL;
                 ((C_Expr)Arg.Obj.write).F_Arg1_=Ae.Obj.Assign_weak(((C_Expr)Arg.Obj.write).F_Arg1_);
                 ((C_Expr)Arg.Obj.write).F_Is_param=true;
                 ((C_Expr)Arg.Obj.write).F_Type_obj_=((C_Compiler)( M_comp(X_Parse).Obj)).F_TYPE_REAL.Obj.Assign_weak(((C_Expr)Arg.Obj.write).F_Type_obj_);
@@ -263,7 +263,7 @@ namespace AL4_project
                   }
                 }
                 Par=New().Obj.Assign_hard(Par);Par.Ref_dec_hard();
-                ((C_Expr)Par.Obj.write).F_Operation=5;
+                ((C_Expr)Par.Obj.write).F_Operation=C_Expr.E_operation.VAR;
                 ((C_Expr)Par.Obj.write).F_Var_arg=((C_Fun)Fun.Obj).F_Param[Pos].Obj.Assign_hard(((C_Expr)Par.Obj.write).F_Var_arg);
                 if(((C_Fun)Fun.Obj).F_Overloaded_.Count==0)
                 

@@ -18,7 +18,7 @@ namespace AL4_project
 			// including its integer part, with M_Real_number.
 			Old_pos = ((C_Parser)X_Parse.Obj).F_Pos;
 			(Result = New().Obj.Assign_hard(Result)).Ref_dec_hard();
-			((C_Expr)Result.Obj.write).F_Operation = 11;
+			((C_Expr)Result.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 			((C_Expr)Result.Obj.write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 			((C_Expr)Result.Obj.write).F_At_pos = Old_pos;
 			((C_Expr)Result.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)Result.Obj.write).F_Var_arg);

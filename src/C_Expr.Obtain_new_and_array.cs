@@ -133,7 +133,7 @@ if (((C_Expr)L_Ae.Obj).F_Operation == C_Expr.E_operation.FUN) {
 }
 L_I = C_Expr.New().Obj.Assign_hard(L_I);
 L_I.Obj.Owned_by(((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun);
-((C_Expr)((C_Expr)L_I.Obj).write).F_Operation = 4;
+((C_Expr)((C_Expr)L_I.Obj).write).F_Operation = C_Expr.E_operation.SYSTEM_FUN;
 ((C_Expr)((C_Expr)L_I.Obj).write).F_Fun_ = ((C_Compiler)M_comp(X_Parse).Obj).F_SYSFUN_Count.Obj.Assign_weak(((C_Expr)((C_Expr)L_I.Obj).write).F_Fun_);
 ((C_Expr)((C_Expr)L_I.Obj).write).F_Items_.Add_obj_weak(L_Ae);
 // F_SYSFUN_Count is used when the indexed expression is an array; otherwise F_SYSFUN_Len replaces
@@ -147,7 +147,7 @@ L_R = C_Expr.New().Obj.Assign_hard(L_R);
 // The local hard reference is dropped at once and L_R is not released in finally, so the returned
 // node keeps exactly the references it had before this call.
 L_R.Ref_dec_hard();
-((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = 1;
+((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = C_Expr.E_operation.BINARY;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_Sign = 1;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_Arg1_ = L_I.Obj.Assign_weak(((C_Expr)((C_Expr)L_R.Obj).write).F_Arg1_);
 ((C_Expr)((C_Expr)L_R.Obj).write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
@@ -156,7 +156,7 @@ L_R.Ref_dec_hard();
 ((C_Expr)((C_Expr)L_R.Obj).write).F_Is_star_operation = true;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_ = C_Expr.New().Obj.Assign_weak(((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_);
 ((C_Expr)L_R.Obj).F_Arg2_.Obj.Owned_by(L_R);
-((C_Expr)((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_.Obj.write).F_Operation = 11;
+((C_Expr)((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 ((C_Expr)((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_.Obj.write).F_Var_arg = ((C_Compiler)M_comp(X_Parse).Obj).F_N1_c.Obj.Assign_hard(((C_Expr)((C_Expr)((C_Expr)L_R.Obj).write).F_Arg2_.Obj.write).F_Var_arg);
 return L_R;
 }
@@ -200,7 +200,7 @@ L_Au0_Vars.Clear();
 L_In0_Vars.Clear();
 L_R = C_Expr.New().Obj.Assign_hard(L_R);
 L_R.Ref_dec_hard();
-((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = 8;
+((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = C_Expr.E_operation.NEW_OBJ;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_Type_obj_ = X_T.Obj.Assign_weak(((C_Expr)((C_Expr)L_R.Obj).write).F_Type_obj_);
 ((C_Expr)((C_Expr)L_R.Obj).write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_At_pos = ((C_Parser)X_Parse.Obj).F_Pos;
@@ -367,7 +367,7 @@ try {
 L_St = ((C_Parser)X_Parse.Obj).F_Pos;
 L_G = C_Expr.New().Obj.Assign_hard(L_G);
 L_G.Obj.Owned_by(X_Obj);
-((C_Expr)((C_Expr)L_G.Obj).write).F_Operation = 7;
+((C_Expr)((C_Expr)L_G.Obj).write).F_Operation = C_Expr.E_operation.FIELD;
 ((C_Expr)((C_Expr)L_G.Obj).write).F_Var_arg = X_F.Obj.Assign_hard(((C_Expr)((C_Expr)L_G.Obj).write).F_Var_arg);
 ((C_Expr)((C_Expr)L_G.Obj).write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)((C_Expr)L_G.Obj).write).F_At_pos = L_St;
@@ -376,7 +376,7 @@ if (((C_Var)X_F.Obj).F_Is_array) {
 if (!((C_Parser)X_Parse.Obj).M_Symbol("]")) {
 L_Aei = C_Expr.New().Obj.Assign_hard(L_Aei);
 L_Aei.Obj.Owned_by(X_Obj);
-((C_Expr)((C_Expr)L_Aei.Obj).write).F_Operation = 6;
+((C_Expr)((C_Expr)L_Aei.Obj).write).F_Operation = C_Expr.E_operation.INDEX;
 ((C_Expr)((C_Expr)L_Aei.Obj).write).F_Arg1_ = L_G.Obj.Assign_weak(((C_Expr)((C_Expr)L_Aei.Obj).write).F_Arg1_);
 ((C_Expr)((C_Expr)L_Aei.Obj).write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)((C_Expr)L_Aei.Obj).write).F_At_pos = ((C_Parser)X_Parse.Obj).F_Pos;
@@ -447,7 +447,7 @@ if ((CNT_M_obtain_array = CNT_M_obtain_array + 1) == 0) {
 try {
 L_R = C_Expr.New().Obj.Assign_hard(L_R);
 L_R.Ref_dec_hard();
-((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = 9;
+((C_Expr)((C_Expr)L_R.Obj).write).F_Operation = C_Expr.E_operation.ARRAY;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_At_line = ((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)((C_Expr)L_R.Obj).write).F_At_pos = ((C_Parser)X_Parse.Obj).F_Pos;
 ((C_Parser)X_Parse.Obj).M_Wait("[");

@@ -85,7 +85,7 @@ namespace AL4_project {
 						L_SYSFUN_ = New().Obj.Assign_hard(L_SYSFUN_);
 						L_SYSFUN_.Ref_dec_hard();
 					}
-					((C_Expr)(L_SYSFUN_.Obj.write)).F_Operation = 2;
+					((C_Expr)(L_SYSFUN_.Obj.write)).F_Operation = C_Expr.E_operation.FUN;
 					/*weak:*/ ((C_Expr)(L_SYSFUN_.Obj.write)).F_Fun_ = L_SYSFUN__D2_obj.Obj.Assign_weak(((C_Expr)(L_SYSFUN_.Obj.write)).F_Fun_);
 					/*weak:*/ ((C_Expr)(L_SYSFUN_.Obj.write)).F_Items_.Add_obj_weak(X_E);
 					((C_Fun)(((C_Compiler)(M_comp(X_Parse).Obj)).F_Current_fun.Obj)).F_All_expr.Add_obj_hard(L_SYSFUN_);
@@ -381,7 +381,7 @@ namespace AL4_project {
 						L_Field_expr = C_Expr.New().Obj.Assign_hard(L_Field_expr);
 						L_Field_expr.Ref_dec_hard();
 					}
-					((C_Expr)(L_Field_expr.Obj.write)).F_Operation = 7;
+					((C_Expr)(L_Field_expr.Obj.write)).F_Operation = C_Expr.E_operation.FIELD;
 					/*weak:*/ ((C_Expr)(L_Field_expr.Obj.write)).F_Arg1_ = ((C_Fun)(L_Fun.Obj)).F_Last_arg.Obj.Assign_weak(((C_Expr)(L_Field_expr.Obj.write)).F_Arg1_);
 					((C_Expr)(L_Field_expr.Obj.write)).F_Var_arg = L_Field.Obj.Assign_hard(((C_Expr)(L_Field_expr.Obj.write)).F_Var_arg);
 				}
@@ -466,7 +466,7 @@ namespace AL4_project {
 					R_Result = C_Expr.New().Obj.Assign_hard(R_Result);
 					R_Result.Ref_dec_hard();
 				}
-				((C_Expr)(R_Result.Obj.write)).F_Operation = 2;
+				((C_Expr)(R_Result.Obj.write)).F_Operation = C_Expr.E_operation.FUN;
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_Fun_ = ((C_Var)(((C_Expr)(L_Self.Obj)).F_Var_arg.Obj)).F_Trap_read_.Obj.Assign_weak(((C_Expr)(R_Result.Obj.write)).F_Fun_);
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_This_ = L_This_obj.Obj.Assign_weak(((C_Expr)(R_Result.Obj.write)).F_This_);
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_Original_variable_expr_ = L_Self.Obj.Assign_weak(((C_Expr)(R_Result.Obj.write)).F_Original_variable_expr_);
@@ -512,7 +512,7 @@ namespace AL4_project {
 					R_Result = C_Expr.New().Obj.Assign_hard(R_Result);
 					R_Result.Ref_dec_hard();
 				}
-				((C_Expr)(R_Result.Obj.write)).F_Operation = 2;
+				((C_Expr)(R_Result.Obj.write)).F_Operation = C_Expr.E_operation.FUN;
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_Fun_ = ((C_Var)(((C_Expr)(((C_Expr)(X_Ex.Obj)).F_Arg1_.Obj)).F_Var_arg.Obj)).F_Trap_read_.Obj.Assign_weak(((C_Expr)(R_Result.Obj.write)).F_Fun_);
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_This_ = L_Self.Obj.Assign_weak(((C_Expr)(R_Result.Obj.write)).F_This_);
 				/*weak:*/ ((C_Expr)(R_Result.Obj.write)).F_Items_.Add_obj_weak(((C_Expr)(X_Ex.Obj)).F_Arg2_);

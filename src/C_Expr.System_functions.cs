@@ -93,7 +93,7 @@ namespace AL4_project
 						
 						((C_Expr)X_Call.
 							Obj.write).F_Operation = 
-							11;
+							C_Expr.E_operation.CONST;
 							
 						((C_Expr)X_Call.
 							Obj.write).F_Fun_ = 
@@ -530,7 +530,7 @@ namespace AL4_project
 
 						((C_Expr)V_Expr3.
 							Obj.write).F_Operation = 
-							5;
+							C_Expr.E_operation.VAR;
 
 						((C_Expr)V_Expr3.
 							Obj.write).F_Var_arg = 

@@ -100,7 +100,7 @@ public static class E_bin { public const int PLUS = 0, MINUS = 1, MULT = 2, DIV 
 																										private static int CNT_M__Destruct;
 																										public static AL4.Ref_obj New()
 																										{
-																											C_Expr local_result = new C_Expr();local_result.hard_link=new Ref_obj(local_result,2);local_result.weak_link=new Ref_obj(local_result,1);local_result.Write=local_result; local_result.F_Operation=0;
+																											C_Expr local_result = new C_Expr();local_result.hard_link=new Ref_obj(local_result,2);local_result.weak_link=new Ref_obj(local_result,1);local_result.Write=local_result; local_result.F_Operation=C_Expr.E_operation.UNKNOWN;
 		local_result.F_Arg1_=NoneObj_C_Expr.hard_link;
 		local_result.F_Arg2_=NoneObj_C_Expr.hard_link;
 		local_result.F_Arg3_=NoneObj_C_Expr.hard_link;

@@ -115,7 +115,7 @@ expr=(C_Expr.New()).Obj.Assign_hard(expr);
 // The new node's extra hard reference from New is dropped right away, so it stays alive only
 // through the hard links held by expr and F_All_expr.
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=2/*CALL_FUN*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.FUN;
 ((C_Expr)expr.Obj.write).F_Fun_=op_fun.Obj.Assign_weak(((C_Expr)expr.Obj.write).F_Fun_);
 ((C_Expr)expr.Obj.write).F_Items_.Add_obj_weak(operand);
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
@@ -148,7 +148,7 @@ finally
 neg_arg=expr.Obj.Assign_hard(neg_arg);
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=15/*NEG*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.NEG;
 ((C_Expr)expr.Obj.write).F_Arg1_=neg_arg.Obj.Assign_weak(((C_Expr)expr.Obj.write).F_Arg1_);
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
 return expr;
@@ -190,7 +190,7 @@ if(!AL4.AL4_system.Is_none(((C_Expr)expr.Obj).M_Type_expr())&&((C_Type)((C_Expr)
 inner_arg=expr.Obj.Assign_hard(inner_arg);
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=14/*NOT*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.NOT;
 ((C_Expr)expr.Obj.write).F_Arg1_=inner_arg.Obj.Assign_weak(((C_Expr)expr.Obj.write).F_Arg1_);
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
 }else
@@ -236,7 +236,7 @@ finally
 inner_arg=expr.Obj.Assign_hard(inner_arg);
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=13/*INVERT*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.NOT_B;
 ((C_Expr)expr.Obj.write).F_Arg1_=inner_arg.Obj.Assign_weak(((C_Expr)expr.Obj.write).F_Arg1_);
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
 return expr;
@@ -252,7 +252,7 @@ case 6: /* '"#@' */
 // type. M_String_const consumes the literal after line and position are recorded.
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=11/*LOADCONST*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.CONST;
 ((C_Expr)expr.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)expr.Obj.write).F_At_pos=((C_Parser)X_Parse.Obj).F_Pos;
 ((C_Expr)expr.Obj.write).F_Var_arg=C_Var.New().Obj.Assign_hard(((C_Expr)expr.Obj.write).F_Var_arg);
@@ -317,7 +317,7 @@ if(!AL4.AL4_system.Is_none(const_var))
 {
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=11/*LOADCONST*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.CONST;
 ((C_Expr)expr.Obj.write).F_Var_arg=const_var.Obj.Assign_hard(((C_Expr)expr.Obj.write).F_Var_arg);
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_All_expr.Add_obj_hard(expr);
 return expr;
@@ -438,7 +438,7 @@ if(AL4.AL4_system.Is_none(((C_Var)found_var.Obj).F_In_type_))
 {
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Obj.Owned_by(X_Parse);
-((C_Expr)expr.Obj.write).F_Operation=5/*LOADVAR*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.VAR;
 ((C_Expr)expr.Obj.write).F_Var_arg=found_var.Obj.Assign_hard(((C_Expr)expr.Obj.write).F_Var_arg);
 ((C_Expr)expr.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)expr.Obj.write).F_At_pos=start_pos;
@@ -446,12 +446,12 @@ return expr;
 }
 this_expr=(C_Expr.New()).Obj.Assign_hard(this_expr);
 this_expr.Obj.Owned_by(X_Parse);
-((C_Expr)this_expr.Obj.write).F_Operation=5/*LOADVAR*/;
+((C_Expr)this_expr.Obj.write).F_Operation=C_Expr.E_operation.VAR;
 ((C_Expr)this_expr.Obj.write).F_Var_arg=((C_Compiler)M_comp(X_Parse).Obj).F_THIS_var.Obj.Assign_hard(((C_Expr)this_expr.Obj.write).F_Var_arg);
 ((C_Expr)this_expr.Obj.write).F_Type_obj_=((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).M_Class().Obj.Assign_weak(((C_Expr)this_expr.Obj.write).F_Type_obj_);
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Obj.Owned_by(X_Parse);
-((C_Expr)expr.Obj.write).F_Operation=7/*IMPORT_PARAM*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.FIELD;
 ((C_Expr)expr.Obj.write).F_Var_arg=found_var.Obj.Assign_hard(((C_Expr)expr.Obj.write).F_Var_arg);
 ((C_Expr)expr.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)expr.Obj.write).F_At_pos=start_pos;
@@ -506,7 +506,7 @@ if(!((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.STATIC])
 expr=M_Operation_call_fun(called_fun,((C_Compiler)M_comp(X_Parse).Obj).F_THIS_expr,X_Parse).Obj.Assign_hard(expr);
 if(is_base)
 {
-((C_Expr)expr.Obj.write).F_Operation=3/*CALL_PARENT*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.BASE_FUN;
 }
 ((C_Fun)((C_Compiler)M_comp(X_Parse).Obj.write).F_Current_fun.Obj.write).F_This_used=true;
 return expr;
@@ -528,7 +528,7 @@ if(!AL4.AL4_system.Is_none(found_var))
 {
 expr=(C_Expr.New()).Obj.Assign_hard(expr);
 expr.Ref_dec_hard();
-((C_Expr)expr.Obj.write).F_Operation=11/*LOADCONST*/;
+((C_Expr)expr.Obj.write).F_Operation=C_Expr.E_operation.CONST;
 ((C_Expr)expr.Obj.write).F_Var_arg=found_var.Obj.Assign_hard(((C_Expr)expr.Obj.write).F_Var_arg);
 ((C_Expr)expr.Obj.write).F_At_line=((C_Parser)X_Parse.Obj).F_Line;
 ((C_Expr)expr.Obj.write).F_At_pos=start_pos;

@@ -35,7 +35,7 @@ public static AL4.FixAStr DATA;
     Result.Write = Result;
     Result.F_Function_ = C_Fun.NoneObj_C_Fun.hard_link;
     Result.F_Level = 0;
-    Result.F_Work = 0;
+    Result.F_Work = C_Statement.E_work.ASSIGN;
     Result.F_Block_ = new AL4.DynAObj(C_Statement.NoneObj_C_Statement.hard_link);
     Result.F_Line = 0;
     Result.F_Index_in_fun = 0;
@@ -60,7 +60,7 @@ public static AL4.FixAStr DATA;
     Result.F_Index_var = "";
     Result.F_Index_value_offset = 0;
     Result.F_Total_FOR = 0;
-    // Overrides the F_Work = 0 set above; the later assignment is the one that takes effect.
+    // Overrides the F_Work = C_Statement.E_work.ASSIGN set above; the later assignment is the one that takes effect.
     Result.F_Work = E_work.FOR;
     return Result.hard_link;
   }

@@ -202,7 +202,7 @@ namespace AL4_project
         // The counter is dropped right after New, so the object's count reflects only the link
         // held by Result.
         Result = C_Expr.New().Obj.Assign_hard(Result);Result.Ref_dec_hard();
-        ((C_Expr) Result.Obj.write).F_Operation = 1;
+        ((C_Expr) Result.Obj.write).F_Operation = C_Expr.E_operation.BINARY;
         ((C_Expr) Result.Obj.write).F_Sign = X_B;
         ((C_Expr) Result.Obj.write).F_Arg1_ = X_L.Obj.Assign_weak(((C_Expr) Result.Obj.write).F_Arg1_);
         ((C_Expr) Result.Obj.write).F_Arg2_ = X_R.Obj.Assign_weak(((C_Expr) Result.Obj.write).F_Arg2_);
@@ -238,7 +238,7 @@ namespace AL4_project
                 ((C_Fun) L_Fun.Obj.write).F_Count_ref = ((C_Fun) L_Fun.Obj).F_Count_ref + 1;
                 ((C_Fun) L_Fun.Obj.write).F_Usage_count = ((C_Fun) L_Fun.Obj).F_Usage_count + 1;
                 ((C_Fun) ((C_Compiler) M_comp(F_Parse).Obj).F_Current_fun.Obj).M_Calls_fun(L_Fun);
-                ((C_Expr) Result.Obj.write).F_Operation = 2;
+                ((C_Expr) Result.Obj.write).F_Operation = C_Expr.E_operation.FUN;
                 ((C_Expr) Result.Obj.write).F_Fun_ = L_Fun.Obj.Assign_weak(((C_Expr) Result.Obj.write).F_Fun_);
                 ((C_Expr) Result.Obj.write).F_Items_.Add_obj_weak(X_L);
                 ((C_Expr) Result.Obj.write).F_Items_.Add_obj_weak(X_R);
@@ -550,10 +550,10 @@ namespace AL4_project
         // Both variables are wrapped as operation 5 expressions so M_Check_compat can judge them
         // as it would judge an assignment.
         L_Expr_l = C_Expr.New().Obj.Assign_hard(L_Expr_l);L_Expr_l.Ref_dec_hard();
-        ((C_Expr) L_Expr_l.Obj.write).F_Operation = 5;
+        ((C_Expr) L_Expr_l.Obj.write).F_Operation = C_Expr.E_operation.VAR;
         ((C_Expr) L_Expr_l.Obj.write).F_Var_arg = X_L.Obj.Assign_hard(((C_Expr) L_Expr_l.Obj.write).F_Var_arg);
         L_Expr_r = C_Expr.New().Obj.Assign_hard(L_Expr_r);L_Expr_r.Ref_dec_hard();
-        ((C_Expr) L_Expr_r.Obj.write).F_Operation = 5;
+        ((C_Expr) L_Expr_r.Obj.write).F_Operation = C_Expr.E_operation.VAR;
         ((C_Expr) L_Expr_r.Obj.write).F_Var_arg = X_R.Obj.Assign_hard(((C_Expr) L_Expr_r.Obj.write).F_Var_arg);
         Result = M_Check_compat(L_Expr_l, L_Expr_r);
         return  Result;
@@ -599,7 +599,7 @@ namespace AL4_project
             {
               F_Compiling_output = true;
               L_Work = C_Assign.New().Obj.Assign_hard(L_Work);L_Work.Ref_dec_hard();
-              ((C_Assign) L_Work.Obj.write).F_Work = 2;
+              ((C_Assign) L_Work.Obj.write).F_Work = C_Statement.E_work.OUTPUT;
               ((C_Assign) L_Work.Obj.write).F_Line = ((C_Parser) F_Parse.Obj).F_Line;
               ((C_Assign) L_Work.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign) L_Work.Obj.write).F_Function_);
               ((C_Assign) L_Work.Obj.write).F_Level = F_Current_level;
@@ -664,7 +664,7 @@ namespace AL4_project
             // The position after ">>" is kept so a destination error can point back at it.
             int L_save_pos = ((C_Parser) F_Parse.Obj).F_Pos;
             L_Work = C_Assign.New().Obj.Assign_hard(L_Work);L_Work.Ref_dec_hard();
-            ((C_Assign) L_Work.Obj.write).F_Work = 3;
+            ((C_Assign) L_Work.Obj.write).F_Work = C_Statement.E_work.INPUT;
             ((C_Assign) L_Work.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign) L_Work.Obj.write).F_Function_);
             ((C_Assign) L_Work.Obj.write).F_Line = ((C_Parser) F_Parse.Obj).F_Line;
             ((C_Assign) L_Work.Obj.write).F_Level = F_Current_level;

@@ -105,7 +105,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    L_InstS_ = C_Assign.New().Obj.Assign_hard(L_InstS_) ;
    L_InstS_.Ref_dec_hard();
    // WRITE ACCESS: L_InstS_.Obj.F_Work ;
-   ((C_Assign)L_InstS_.Obj.write).F_Work= 1; 
+   ((C_Assign)L_InstS_.Obj.write).F_Work= C_Statement.E_work.APPEND; 
    // WRITE ACCESS: L_InstS_.Obj.F_Dest ;
    ((C_Assign)L_InstS_.Obj.write).F_Dest=X_Left.Obj.Assign_hard(((C_Assign)L_InstS_.Obj.write).F_Dest); 
    // WRITE ACCESS: L_InstS_.Obj.F_Function_ ;
@@ -141,7 +141,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
     { L_Jssor_ = C_Expr.New().Obj.Assign_hard(L_Jssor_) ;
       L_Jssor_.Obj.Owned_by(hard_link);
       // WRITE ACCESS: L_Jssor_.Obj.F_Operation ;
-      ((C_Expr)L_Jssor_.Obj.write).F_Operation= 11; 
+      ((C_Expr)L_Jssor_.Obj.write).F_Operation= C_Expr.E_operation.CONST; 
       // WRITE ACCESS: L_Jssor_.Obj.F_Var_arg ;
       ((C_Expr)L_Jssor_.Obj.write).F_Var_arg=((C_Compiler)M_comp(F_Parse).Obj).F_TRUE_c.Obj.Assign_hard(((C_Expr)L_Jssor_.Obj.write).F_Var_arg); 
       // L_Ass applies the compiler's Count system function to the target, L_Read wraps F_N1_c, and
@@ -149,20 +149,20 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
       L_Ass = C_Expr.New().Obj.Assign_hard(L_Ass) ;
       L_Ass.Obj.Owned_by(hard_link);
       // WRITE ACCESS: L_Ass.Obj.F_Operation ;
-      ((C_Expr)L_Ass.Obj.write).F_Operation= 4; 
+      ((C_Expr)L_Ass.Obj.write).F_Operation= C_Expr.E_operation.SYSTEM_FUN; 
       // WRITE ACCESS: L_Ass.Obj.F_Fun_ ;
       ((C_Expr)L_Ass.Obj.write).F_Fun_=((C_Compiler)M_comp(F_Parse).Obj).F_SYSFUN_Count.Obj.Assign_weak(((C_Expr)L_Ass.Obj.write).F_Fun_); 
       ((C_Expr)L_Ass.Obj.write).F_Items_.Add_obj_weak( X_Left ) ;
       L_Read = C_Expr.New().Obj.Assign_hard(L_Read) ;
       L_Read.Obj.Owned_by(hard_link);
       // WRITE ACCESS: L_Read.Obj.F_Operation ;
-      ((C_Expr)L_Read.Obj.write).F_Operation= 11; 
+      ((C_Expr)L_Read.Obj.write).F_Operation= C_Expr.E_operation.CONST; 
       // WRITE ACCESS: L_Read.Obj.F_Var_arg ;
       ((C_Expr)L_Read.Obj.write).F_Var_arg=((C_Compiler)M_comp(F_Parse).Obj).F_N1_c.Obj.Assign_hard(((C_Expr)L_Read.Obj.write).F_Var_arg); 
       L_Eqsz = C_Expr.New().Obj.Assign_hard(L_Eqsz) ;
       L_Eqsz.Obj.Owned_by(hard_link);
       // WRITE ACCESS: L_Eqsz.Obj.F_Operation ;
-      ((C_Expr)L_Eqsz.Obj.write).F_Operation= 1; 
+      ((C_Expr)L_Eqsz.Obj.write).F_Operation= C_Expr.E_operation.BINARY; 
       // WRITE ACCESS: L_Eqsz.Obj.F_Sign ;
       ((C_Expr)L_Eqsz.Obj.write).F_Sign= 1; 
       // WRITE ACCESS: L_Eqsz.Obj.F_Arg1_ ;
@@ -174,7 +174,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
       L_SInst = C_Assign.New().Obj.Assign_hard(L_SInst) ;
       L_SInst.Ref_dec_hard();
       // WRITE ACCESS: L_SInst.Obj.F_Work ;
-      ((C_Assign)L_SInst.Obj.write).F_Work= 0; 
+      ((C_Assign)L_SInst.Obj.write).F_Work= C_Statement.E_work.ASSIGN; 
       // WRITE ACCESS: L_SInst.Obj.F_Dest ;
       ((C_Assign)L_SInst.Obj.write).F_Dest=C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)L_SInst.Obj.write).F_Dest); 
       // WRITE ACCESS: L_SInst.Obj.F_Function_ ;
@@ -187,7 +187,7 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
       ((C_Assign)L_SInst.Obj.write).F_Source=C_Expr.New().Obj.Assign_hard(((C_Assign)L_SInst.Obj.write).F_Source); 
       ((C_Assign)L_SInst.Obj).F_Source.Ref_dec_hard();
       // WRITE ACCESS: L_SInst.Obj.F_Source.Obj.F_Operation ;
-      ((C_Expr)((C_Assign)L_SInst.Obj.write).F_Source.Obj.write).F_Operation= 2; 
+      ((C_Expr)((C_Assign)L_SInst.Obj.write).F_Source.Obj.write).F_Operation= C_Expr.E_operation.FUN; 
       // WRITE ACCESS: L_SInst.Obj.F_Source.Obj.F_Fun_ ;
       ((C_Expr)((C_Assign)L_SInst.Obj.write).F_Source.Obj.write).F_Fun_=((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_add_.Obj.Assign_weak(((C_Expr)((C_Assign)L_SInst.Obj.write).F_Source.Obj.write).F_Fun_); 
       // WRITE ACCESS: L_SInst.Obj.F_Source.Obj.F_This_ ;
@@ -210,14 +210,14 @@ public virtual  void M_compile_append( AL4.Ref_obj X_Left , AL4.DynAObj X_Block 
    if ( ((C_Type)((C_Expr)X_Left.Obj).M_Type_expr().Obj).F_Kind == C_Type.E_kind_type.CLASS)
     {  L_Mdown = M_search_write( ((C_Expr)X_Left.Obj).M_Type_expr()).Obj.Assign_hard(L_Mdown) ;
      // WRITE ACCESS: L_InstS_.Obj.F_Work ;
-     ((C_Assign)L_InstS_.Obj.write).F_Work= 0; 
+     ((C_Assign)L_InstS_.Obj.write).F_Work= C_Statement.E_work.ASSIGN; 
      // WRITE ACCESS: L_InstS_.Obj.F_Dest ;
      ((C_Assign)L_InstS_.Obj.write).F_Dest=C_Expr.NoneObj_C_Expr.hard_link.Obj.Assign_hard(((C_Assign)L_InstS_.Obj.write).F_Dest); 
      // WRITE ACCESS: L_InstS_.Obj.F_Source ;
      ((C_Assign)L_InstS_.Obj.write).F_Source=C_Expr.New().Obj.Assign_hard(((C_Assign)L_InstS_.Obj.write).F_Source); 
      ((C_Assign)L_InstS_.Obj).F_Source.Ref_dec_hard();
      // WRITE ACCESS: L_InstS_.Obj.F_Source.Obj.F_Operation ;
-     ((C_Expr)((C_Assign)L_InstS_.Obj.write).F_Source.Obj.write).F_Operation= 2; 
+     ((C_Expr)((C_Assign)L_InstS_.Obj.write).F_Source.Obj.write).F_Operation= C_Expr.E_operation.FUN; 
      // WRITE ACCESS: L_InstS_.Obj.F_Source.Obj.F_Fun_ ;
      ((C_Expr)((C_Assign)L_InstS_.Obj.write).F_Source.Obj.write).F_Fun_=L_Mdown.Obj.Assign_weak(((C_Expr)((C_Assign)L_InstS_.Obj.write).F_Source.Obj.write).F_Fun_); 
      // WRITE ACCESS: L_InstS_.Obj.F_Source.Obj.F_This_ ;
@@ -307,11 +307,11 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
     ((C_Assign)L_Ni_.Obj.write).F_Level= 0; 
     ((C_Assign)L_Ni_.Obj.write).F_Source=C_Expr.New().Obj.Assign_hard(((C_Assign)L_Ni_.Obj.write).F_Source); 
     ((C_Assign)L_Ni_.Obj).F_Source.Ref_dec_hard();
-    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_Operation= 8; 
+    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_Operation= C_Expr.E_operation.NEW_OBJ; 
     ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_Type_obj_=((C_Expr)X_E.Obj).F_Type_obj_.Obj.Assign_weak(((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_Type_obj_); 
     ((C_Assign)L_Ni_.Obj.write).F_Dest=C_Expr.New().Obj.Assign_hard(((C_Assign)L_Ni_.Obj.write).F_Dest); 
     ((C_Assign)L_Ni_.Obj).F_Dest.Ref_dec_hard();
-    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Operation= 5; 
+    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Operation= C_Expr.E_operation.VAR; 
     ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Var_arg=L_Tn_.Obj.Assign_hard(((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Var_arg); 
     ((C_Assign)L_Ni_.Obj).M__Construct() ;
     X_Block.Add_obj_hard( L_Ni_ ) ;
@@ -326,7 +326,7 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
     ((C_Expr)X_E.Obj).F_Assignments_.Clear();
     // The node is rewritten in place into a reference to the temporary, so every parent holding it
     // now reads the variable without any relinking.
-    ((C_Expr)X_E.Obj.write).F_Operation= 5; 
+    ((C_Expr)X_E.Obj.write).F_Operation= C_Expr.E_operation.VAR; 
     ((C_Expr)X_E.Obj.write).F_Var_arg=L_Tn_.Obj.Assign_hard(((C_Expr)X_E.Obj.write).F_Var_arg); 
    }
   // A call below the top level that returns an object or a structure is kept in _extr_tmp_N,
@@ -352,7 +352,7 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
     ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_This_=((C_Expr)X_E.Obj).F_This_.Obj.Assign_weak(((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_This_); 
     ((C_Assign)L_Ni_.Obj.write).F_Dest=C_Expr.New().Obj.Assign_hard(((C_Assign)L_Ni_.Obj.write).F_Dest); 
     ((C_Assign)L_Ni_.Obj).F_Dest.Ref_dec_hard();
-    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Operation= 5; 
+    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Operation= C_Expr.E_operation.VAR; 
     ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Var_arg=L_Tn_.Obj.Assign_hard(((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Dest.Obj.write).F_Var_arg); 
     ((C_Assign)L_Ni_.Obj).M__Construct() ;
     X_Block.Add_obj_hard( L_Ni_ ) ;
@@ -372,7 +372,7 @@ public virtual  void M_extract_new_operations( AL4.Ref_obj X_E , AL4.DynAObj X_B
    ((C_Expr)((C_Assign)L_Ni_.Obj.write).F_Source.Obj.write).F_Assignments_.Add_obj_weak( L_Stat_ );
     }
     ((C_Expr)X_E.Obj).F_Assignments_.Clear();
-    ((C_Expr)X_E.Obj.write).F_Operation= 5; 
+    ((C_Expr)X_E.Obj.write).F_Operation= C_Expr.E_operation.VAR; 
     ((C_Expr)X_E.Obj.write).F_Var_arg=L_Tn_.Obj.Assign_hard(((C_Expr)X_E.Obj.write).F_Var_arg); 
    }
  }

@@ -994,13 +994,13 @@ namespace AL4_project
                 ((C_Assign)R_.Obj.write).F_Function_ = hard_link.Obj.
                                                        Assign_weak(((C_Assign)R_.Obj.write).
                                                                    F_Function_);
-                ((C_Assign)R_.Obj.write).F_Work = 15;
+                ((C_Assign)R_.Obj.write).F_Work = C_Statement.E_work.COMMENT;
                 ((C_Assign)R_.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(
                                                                                  ((C_Assign)R_.
                                                                                   Obj.write).
                                                                                  F_Source);
                 ((C_Assign)R_.Obj).F_Source.Ref_dec_hard();
-                ((C_Expr)((C_Assign)R_.Obj.write).F_Source.Obj.write).F_Operation = 11;
+                ((C_Expr)((C_Assign)R_.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.CONST;
                 ((C_Expr)((C_Assign)R_.Obj.write).F_Source.Obj.write).F_Var_arg = C_Var.New().Obj.
                                                                                   Assign_hard(
                                                                                               ((C_Expr)

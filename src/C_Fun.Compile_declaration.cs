@@ -83,7 +83,7 @@ namespace AL4_project {
                                 ((C_Assign) Assign.Obj.write).F_Level = F_Current_level;
                                 ((C_Assign) Assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign) Assign.Obj.write).F_Source);
                                 ((C_Assign) Assign.Obj).F_Source.Ref_dec_hard();
-                                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = 4;
+                                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.SYSTEM_FUN;
                                 ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Compiler) M_comp(F_Parse).Obj).F_SYSFUN_Delete.Obj.Assign_weak(((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Fun_);
                                 ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(tmp_expr);
                                 ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(((C_Compiler) M_comp(F_Parse).Obj).M_E0());
@@ -195,7 +195,7 @@ namespace AL4_project {
                 ((C_Assign) Assign.Obj.write).F_Level = F_Current_level;
                 ((C_Assign) Assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign) Assign.Obj.write).F_Source);
                 ((C_Assign) Assign.Obj).F_Source.Ref_dec_hard();
-                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = 11;
+                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.CONST;
                 ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Var_arg = ((C_Compiler) M_comp(F_Parse).Obj).F_NONE_c.Obj.Assign_hard(((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Var_arg);
                 ((C_Statement) Assign.Obj).M__Construct();
                 X_Block.Add_obj_hard(Assign);
@@ -275,7 +275,7 @@ namespace AL4_project {
                 ((C_Assign) Assign.Obj.write).F_Level = F_Current_level;
                 ((C_Assign) Assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign) Assign.Obj.write).F_Source);
                 ((C_Assign) Assign.Obj).F_Source.Ref_dec_hard();
-                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = 8;
+                ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.NEW_OBJ;
                 ((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Type_obj_ = ((C_Expr) X_D.Obj).M_Type_expr().Obj.Assign_weak(((C_Expr) ((C_Assign) Assign.Obj.write).F_Source.Obj.write).F_Type_obj_);
                 ((C_Statement) Assign.Obj).M__Construct();
                 X_Block.Add_obj_hard(Assign);
@@ -386,7 +386,7 @@ namespace AL4_project {
                 }
                 func_res = C_Expr.New().Obj.Assign_hard(func_res);
                 func_res.Obj.Owned_by(hard_link);
-                ((C_Expr) func_res.Obj.write).F_Operation = 5;
+                ((C_Expr) func_res.Obj.write).F_Operation = C_Expr.E_operation.VAR;
                 ((C_Expr) func_res.Obj.write).F_Var_arg = new_var.Obj.Assign_hard(((C_Expr) func_res.Obj.write).F_Var_arg);
                 return func_res;
             }

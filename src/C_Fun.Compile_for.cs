@@ -111,12 +111,12 @@ namespace AL4_project {
 						((C_Var)i_var.Obj.write).F_Type_ = i_tp1.Obj.Assign_weak(((C_Var)i_var.Obj.write).F_Type_);
 						((C_For)i_for.Obj.write).F_Range1 = C_Expr.New().Obj.Assign_hard(((C_For)i_for.Obj.write).F_Range1);
 						((C_For)i_for.Obj).F_Range1.Ref_dec_hard();
-						((C_Expr)((C_For)i_for.Obj.write).F_Range1.Obj.write).F_Operation = 11;
+						((C_Expr)((C_For)i_for.Obj.write).F_Range1.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 						((C_Expr)((C_For)i_for.Obj.write).F_Range1.Obj.write).F_Var_arg = ((C_Compiler)M_comp(F_Parse).Obj).F_N0_c.Obj.Assign_hard(((C_Expr)((C_For)i_for.Obj.write).F_Range1.Obj.write).F_Var_arg);
 						F_All_expr.Add_obj_hard(((C_For)i_for.Obj).F_Range1);
 						((C_For)i_for.Obj.write).F_Range2 = C_Expr.New().Obj.Assign_hard(((C_For)i_for.Obj.write).F_Range2);
 						((C_For)i_for.Obj).F_Range2.Ref_dec_hard();
-						((C_Expr)((C_For)i_for.Obj.write).F_Range2.Obj.write).F_Operation = 11;
+						((C_Expr)((C_For)i_for.Obj.write).F_Range2.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 						((C_Expr)((C_For)i_for.Obj.write).F_Range2.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)((C_For)i_for.Obj.write).F_Range2.Obj.write).F_Var_arg);
 						((C_Expr)((C_For)i_for.Obj).F_Range2.Obj).F_Var_arg.Ref_dec_hard();
 						((C_Var)((C_Expr)((C_For)i_for.Obj.write).F_Range2.Obj.write).F_Var_arg.Obj.write).F_Int_c = ((C_Type)i_tp1.Obj).F_Items.Count-1;

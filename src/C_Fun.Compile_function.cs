@@ -301,11 +301,11 @@ public virtual void M_compile_function()
 	R_Assign.Obj.Owned_by(hard_link);
 	((C_Assign)(R_Assign.Obj.write)).F_Line = ((C_Parser)(this.F_Parse.Obj)).F_Line;
 	((C_Assign)(R_Assign.Obj.write)).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)(R_Assign.Obj.write)).F_Function_);
-	((C_Assign)(R_Assign.Obj.write)).F_Work = 0;
+	((C_Assign)(R_Assign.Obj.write)).F_Work = C_Statement.E_work.ASSIGN;
 	((C_Assign)(R_Assign.Obj.write)).F_Level = 0;
 	((C_Assign)(R_Assign.Obj.write)).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)(R_Assign.Obj.write)).F_Dest);
 	((C_Assign)(R_Assign.Obj)).F_Dest.Ref_dec_hard();
-	((C_Expr)(((C_Assign)(R_Assign.Obj.write)).F_Dest.Obj.write)).F_Operation = 5;
+	((C_Expr)(((C_Assign)(R_Assign.Obj.write)).F_Dest.Obj.write)).F_Operation = C_Expr.E_operation.VAR;
 	((C_Expr)(((C_Assign)(R_Assign.Obj.write)).F_Dest.Obj.write)).F_Var_arg = M_Search_var("RESULT", !((C_Parser)(this.F_Parse.Obj)).F_Case_insensitive).Obj.Assign_hard(((C_Expr)(((C_Assign)(R_Assign.Obj.write)).F_Dest.Obj.write)).F_Var_arg);
 	((C_Statement)(R_Assign.Obj)).M__Construct();
 	((C_Var)(((C_Expr)(((C_Assign)(R_Assign.Obj.write)).F_Dest.Obj.write)).F_Var_arg.Obj.write)).F_Used_for_w = true;

@@ -506,7 +506,7 @@ namespace AL4_project
 
 					   	
 
-					   	((C_Assign)assign_st8.Obj.write).F_Work = 0;
+					   	((C_Assign)assign_st8.Obj.write).F_Work = C_Statement.E_work.ASSIGN;
 
 					   	((C_Assign)assign_st8.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_st8.Obj.write).F_Source);
 
@@ -1015,7 +1015,7 @@ namespace AL4_project
 
 				   	assign_st9.Ref_dec_hard();
 				   	{
-				   		((C_Case)assign_st9.Obj.write).F_Work = 6;
+				   		((C_Case)assign_st9.Obj.write).F_Work = C_Statement.E_work.RETURN;
 				   		((C_Case)assign_st9.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
 				   		((C_Case)assign_st9.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Case)assign_st9.Obj.write).F_Function_);
 				   		((C_Case)assign_st9.Obj.write).F_Level = F_Current_level;

@@ -295,7 +295,7 @@ namespace AL4_project {
 				F_Has_return = true;
 				statement = C_Case.New().Obj.Assign_hard(statement);
 				statement.Ref_dec_hard();
-				((C_Case) statement.Obj.write).F_Work = 6;
+				((C_Case) statement.Obj.write).F_Work = C_Statement.E_work.RETURN;
 				((C_Case) statement.Obj.write).F_Line = ((C_Parser) F_Parse.Obj).F_Line;
 				((C_Case) statement.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_Case) statement.Obj.write).F_Function_);
 				((C_Case) statement.Obj.write).F_Level = F_Current_level;
@@ -386,7 +386,7 @@ namespace AL4_project {
 				((C_Parser) F_Parse.Obj).M_Wait(":");
 				loop = C_For.New().Obj.Assign_hard(loop);
 				loop.Ref_dec_hard();
-				((C_For) loop.Obj.write).F_Work = 9;
+				((C_For) loop.Obj.write).F_Work = C_Statement.E_work.FOR;
 				((C_For) loop.Obj.write).F_Line = ((C_Parser) F_Parse.Obj).F_Line;
 				((C_For) loop.Obj.write).F_Function_ = hard_link.Obj.Assign_weak(((C_For) loop.Obj.write).F_Function_);
 				((C_For) loop.Obj.write).F_Level = F_Current_level;

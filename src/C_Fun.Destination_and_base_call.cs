@@ -76,7 +76,7 @@ namespace AL4_project
                 // once so the only hard links are Li_EXP and, later, F_All_expr.
                 Li_EXP = C_Expr.New().Obj.Assign_hard(Li_EXP);
                 Li_EXP.Ref_dec_hard();
-                ((C_Expr)Li_EXP.Obj.write).F_Operation = 5;
+                ((C_Expr)Li_EXP.Obj.write).F_Operation = C_Expr.E_operation.VAR;
                 ((C_Expr)Li_EXP.Obj.write).F_Var_arg = ((C_Compiler)M_comp(F_Parse).Obj).F_THIS_var.Obj.Assign_hard(((C_Expr)Li_EXP.Obj.write).F_Var_arg);
                 ((C_Expr)Li_EXP.Obj.write).F_Type_obj_ = ((C_Type)((C_Fun)((C_Compiler)M_comp(F_Parse).Obj).F_Current_fun.Obj).M_Class().Obj).F_Base_.Obj.Assign_weak(((C_Expr)Li_EXP.Obj.write).F_Type_obj_);
                 // F_All_expr keeps the hard link, so the weak F_This_ link below remains valid
@@ -84,7 +84,7 @@ namespace AL4_project
                 F_All_expr.Add_obj_hard(Li_EXP);
                 M_call_base_method = C_Expr.New().Obj.Assign_hard(M_call_base_method);
                 M_call_base_method.Ref_dec_hard();
-                ((C_Expr)M_call_base_method.Obj.write).F_Operation = 2;
+                ((C_Expr)M_call_base_method.Obj.write).F_Operation = C_Expr.E_operation.FUN;
                 ((C_Expr)M_call_base_method.Obj.write).F_Fun_ = F_Ancestor_.Obj.Assign_weak(((C_Expr)M_call_base_method.Obj.write).F_Fun_);
                 ((C_Expr)M_call_base_method.Obj.write).F_This_ = Li_EXP.Obj.Assign_weak(((C_Expr)M_call_base_method.Obj.write).F_This_);
                 { int DO_END = F_Param.Count;
@@ -94,7 +94,7 @@ namespace AL4_project
                   { Li_param = F_Param[DO_I].Obj.Assign_hard(Li_param);
                     Li_A_EXP = C_Expr.New().Obj.Assign_hard(Li_A_EXP);
                     Li_A_EXP.Ref_dec_hard();
-                    ((C_Expr)Li_A_EXP.Obj.write).F_Operation = 5;
+                    ((C_Expr)Li_A_EXP.Obj.write).F_Operation = C_Expr.E_operation.VAR;
                     ((C_Expr)Li_A_EXP.Obj.write).F_Var_arg = Li_param.Obj.Assign_hard(((C_Expr)Li_A_EXP.Obj.write).F_Var_arg);
                     // Hard-owned by F_All_expr, because F_Items_ only keeps weak links.
                     F_All_expr.Add_obj_hard(Li_A_EXP);

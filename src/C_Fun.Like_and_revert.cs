@@ -518,7 +518,7 @@ for(C_j_34=C__1; C_j_34<=D_end_35; C_j_34++) {
 				// below is what keeps the new statement alive.
 				C_Transfer_36.Ref_dec_hard();
 				((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Line = ((C_Statement)X_Source[C_j_34].Obj).F_Line;
-				((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Work = 0;
+				((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Work = C_Statement.E_work.ASSIGN;
 				((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Function_ = ((C_Compiler)M_comp(F_Parse).Obj).F_Current_fun.Obj.Assign_weak(((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Function_);
 				((C_Assign)((C_Assign)C_Transfer_36.Obj).write).F_Level = F_Current_level;
 				((C_Statement)C_Transfer_36.Obj).M__Construct();

@@ -196,13 +196,13 @@ namespace AL4_project
 										// bb holds the only one until it is stored.
 										bb.Ref_dec_hard();
 										
-										((C_Assign)bb.Obj.write).F_Work = 15;
+										((C_Assign)bb.Obj.write).F_Work = C_Statement.E_work.COMMENT;
 										((C_Assign)bb.Obj.write).F_Function_ = (hard_link).Obj.Assign_weak(((C_Assign)bb.Obj.write).F_Function_);
 										((C_Assign)bb.Obj.write).F_Line = ((C_Assign)@as.Obj).F_Line;
 										((C_Assign)bb.Obj.write).F_Level = F_Current_level;
 										((C_Assign)bb.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)bb.Obj.write).F_Source);
 										((C_Assign)bb.Obj).F_Source.Ref_dec_hard();
-										((C_Expr)((C_Assign)bb.Obj.write).F_Source.Obj.write).F_Operation = 11;
+										((C_Expr)((C_Assign)bb.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.CONST;
 										((C_Expr)((C_Assign)bb.Obj.write).F_Source.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)((C_Assign)bb.Obj.write).F_Source.Obj.write).F_Var_arg);
 										((C_Expr)((C_Assign)bb.Obj).F_Source.Obj).F_Var_arg.Ref_dec_hard();
 										((C_Var)((C_Expr)((C_Assign)bb.Obj.write).F_Source.Obj.write).F_Var_arg.Obj.write).F_Line = 0;

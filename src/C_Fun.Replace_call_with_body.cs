@@ -143,7 +143,7 @@ namespace AL4_project {
 									F_temp_inline++;
 									((C_Var)(V_formal_var.Obj)).M_Set_final_name(M_var_final_name(((C_Var)(V_formal_var.Obj)).F_Names));
 									(V_new_expr = C_Expr.New().Obj.Assign_hard(V_new_expr)).Obj.Owned_by(hard_link);
-									((C_Expr)(V_new_expr.Obj.write)).F_Operation = 5;
+									((C_Expr)(V_new_expr.Obj.write)).F_Operation = C_Expr.E_operation.VAR;
 									((C_Expr)(V_new_expr.Obj.write)).F_Var_arg = V_formal_var.Obj.Assign_hard(((C_Expr)(V_new_expr.Obj.write)).F_Var_arg);
 									(V_copy_param = C_Assign.New().Obj.Assign_hard(V_copy_param)).Obj.Owned_by(hard_link);
 									((C_Assign)(V_copy_param.Obj.write)).F_Function_ = hard_link.Obj.Assign_weak(((C_Assign)(V_copy_param.Obj.write)).F_Function_);
@@ -214,7 +214,7 @@ namespace AL4_project {
 									}
 									F_formal_p.Add_obj_hard(V_local_var);
 									(V_Expr_none = C_Expr.New().Obj.Assign_hard(V_Expr_none)).Obj.Owned_by(hard_link);
-									((C_Expr)(V_Expr_none.Obj.write)).F_Operation = 5;
+									((C_Expr)(V_Expr_none.Obj.write)).F_Operation = C_Expr.E_operation.VAR;
 									((C_Expr)(V_Expr_none.Obj.write)).F_Var_arg = V_temp_inline.Obj.Assign_hard(((C_Expr)(V_Expr_none.Obj.write)).F_Var_arg);
 									F_actual_p.Add_obj_hard(V_Expr_none);
 									// Loop variables and List_temps get no reset. Every other copy
@@ -227,7 +227,7 @@ namespace AL4_project {
 										((C_Assign)(V_Assign_none.Obj.write)).F_Level = F_Current_level;
 										((C_Assign)(V_Assign_none.Obj.write)).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)(V_Assign_none.Obj.write)).F_Dest);
 										((C_Assign)(V_Assign_none.Obj)).F_Dest.Ref_dec_hard();
-										((C_Expr)(((C_Assign)(V_Assign_none.Obj.write)).F_Dest.Obj.write)).F_Operation = 5;
+										((C_Expr)(((C_Assign)(V_Assign_none.Obj.write)).F_Dest.Obj.write)).F_Operation = C_Expr.E_operation.VAR;
 										((C_Expr)(((C_Assign)(V_Assign_none.Obj.write)).F_Dest.Obj.write)).F_Var_arg = V_temp_inline.Obj.Assign_hard(((C_Expr)(((C_Assign)(V_Assign_none.Obj.write)).F_Dest.Obj.write)).F_Var_arg);
 										((C_Assign)(V_Assign_none.Obj.write)).F_Source = M_None_const(V_temp_inline, M_comp(F_Parse)).Obj.Assign_hard(((C_Assign)(V_Assign_none.Obj.write)).F_Source);
 										((C_Statement)(V_Assign_none.Obj)).M__Construct();
@@ -245,7 +245,7 @@ namespace AL4_project {
 							// gets no assignment.
 							if (V_empty_body && (!AL4.AL4_system.Is_none(((C_Fun)(V_called_fun.Obj)).F_Result))) {
 								(V_Expr_result = C_Expr.New().Obj.Assign_hard(V_Expr_result)).Obj.Owned_by(V_called_fun);
-								((C_Expr)(V_Expr_result.Obj.write)).F_Operation = 5;
+								((C_Expr)(V_Expr_result.Obj.write)).F_Operation = C_Expr.E_operation.VAR;
 								((C_Expr)(V_Expr_result.Obj.write)).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)(V_Expr_result.Obj.write)).F_Var_arg);
 								((C_Expr)(V_Expr_result.Obj)).F_Var_arg.Ref_dec_hard();
 								((C_Var)(((C_Expr)(V_Expr_result.Obj.write)).F_Var_arg.Obj.write)).F_Names.Add("RESULT");
@@ -262,7 +262,7 @@ namespace AL4_project {
 									((C_Assign)(V_Assign_result.Obj.write)).F_Dest = V_Expr_result.Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Dest);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Source);
 									((C_Assign)(V_Assign_result.Obj)).F_Source.Ref_dec_hard();
-									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = 11;
+									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg = ((C_Compiler)(M_comp(F_Parse).Obj)).F_FALSE_c.Obj.Assign_hard(((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg);
 									((C_Statement)(V_Assign_result.Obj)).M__Construct();
 									((C_Fun)(V_called_fun.Obj)).F_Block.Add_obj_hard(V_Assign_result);
@@ -278,7 +278,7 @@ namespace AL4_project {
 									((C_Assign)(V_Assign_result.Obj.write)).F_Dest = V_Expr_result.Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Dest);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Source);
 									((C_Assign)(V_Assign_result.Obj)).F_Source.Ref_dec_hard();
-									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = 11;
+									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg = ((C_Compiler)(M_comp(F_Parse).Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg);
 									((C_Statement)(V_Assign_result.Obj)).M__Construct();
 									((C_Fun)(V_called_fun.Obj)).F_Block.Add_obj_hard(V_Assign_result);
@@ -291,7 +291,7 @@ namespace AL4_project {
 									((C_Assign)(V_Assign_result.Obj.write)).F_Dest = V_Expr_result.Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Dest);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Source);
 									((C_Assign)(V_Assign_result.Obj)).F_Source.Ref_dec_hard();
-									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = 11;
+									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg = ((C_Compiler)(M_comp(F_Parse).Obj)).F_EMPTY_str.Obj.Assign_hard(((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg);
 									((C_Statement)(V_Assign_result.Obj)).M__Construct();
 									((C_Fun)(V_called_fun.Obj)).F_Block.Add_obj_hard(V_Assign_result);
@@ -305,7 +305,7 @@ namespace AL4_project {
 									((C_Assign)(V_Assign_result.Obj.write)).F_Dest = V_Expr_result.Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Dest);
 									((C_Assign)(V_Assign_result.Obj.write)).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)(V_Assign_result.Obj.write)).F_Source);
 									((C_Assign)(V_Assign_result.Obj)).F_Source.Ref_dec_hard();
-									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = 11;
+									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 									((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg = ((C_Compiler)(M_comp(F_Parse).Obj)).F_NONE_c.Obj.Assign_hard(((C_Expr)(((C_Assign)(V_Assign_result.Obj.write)).F_Source.Obj.write)).F_Var_arg);
 									((C_Statement)(V_Assign_result.Obj)).M__Construct();
 									((C_Fun)(V_called_fun.Obj)).F_Block.Add_obj_hard(V_Assign_result);
@@ -399,7 +399,7 @@ namespace AL4_project {
 			switch (((C_Type)(((C_Var)(X_Dest.Obj)).F_Type_.Obj)).F_Kind) {
 			case 0:
 				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
-				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
+				((C_Expr)(V_result.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_FALSE_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			case 1:
@@ -407,18 +407,18 @@ namespace AL4_project {
 			case 4:
 			case 6:
 				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
-				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
+				((C_Expr)(V_result.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			case 3:
 				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
-				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
+				((C_Expr)(V_result.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_EMPTY_str.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			case 5:
 			case 7:
 				(V_result = C_Expr.New().Obj.Assign_hard(V_result)).Obj.Owned_by(X_Dest);
-				((C_Expr)(V_result.Obj.write)).F_Operation = 11;
+				((C_Expr)(V_result.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
 				((C_Expr)(V_result.Obj.write)).F_Var_arg = ((C_Compiler)(X_Comp.Obj)).F_NONE_c.Obj.Assign_hard(((C_Expr)(V_result.Obj.write)).F_Var_arg);
 				break;
 			}

@@ -378,7 +378,7 @@ public partial class C_Fun : AL4.AL4_object
             // into work 15, which M_has_statements and M_returning_const skip.
             if (((C_Statement)s.Obj).F_Work == C_Statement.E_work.ASSIGN && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Operation == C_Expr.E_operation.CONST && ((C_Expr)(((C_Assign)(a.Obj)).F_Dest.Obj)).F_Var_arg == ((C_Compiler)(M_comp(F_Parse).Obj)).F_NONE_c && ((C_Expr)(((C_Assign)(a.Obj)).F_Source.Obj)).F_Operation == C_Expr.E_operation.CONST)
             {
-               ((C_Statement)(s.Obj.write)).F_Work = 15;
+               ((C_Statement)(s.Obj.write)).F_Work = C_Statement.E_work.COMMENT;
                ((C_Var)(((C_Expr)(((C_Assign)(a.Obj.write)).F_Source.Obj.write)).F_Var_arg.Obj.write)).F_Str_c = "removed const";
             }
 
@@ -520,7 +520,7 @@ public partial class C_Fun : AL4.AL4_object
             M_log_expr(X_E, "E1");
             ((C_Compiler)(c_R.Obj.write)).F_Count_E1 = ((C_Compiler)(c_R.Obj)).F_Count_E1 + 1;
             ((C_Compiler)(c_R.Obj.write)).F_Optimizations_count = ((C_Compiler)(c_R.Obj)).F_Optimizations_count + 1;
-            ((C_Expr)(X_E.Obj.write)).F_Operation = 11;
+            ((C_Expr)(X_E.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
             ((C_Expr)(X_E.Obj.write)).F_Var_arg = ((C_Expr)(const_expr.Obj)).F_Var_arg.Obj.Assign_hard(((C_Expr)(X_E.Obj.write)).F_Var_arg);
             return;
          }

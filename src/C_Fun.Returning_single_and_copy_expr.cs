@@ -319,7 +319,7 @@ namespace AL4_project{
 	{
 	((C_Expr)X_E.Obj.write).F_This_=C_Expr.New().Obj.Assign_weak(((C_Expr)X_E.Obj.write).F_This_);
 	((C_Expr)X_E.Obj).F_This_.Obj.Owned_by(X_E);
-	((C_Expr)((C_Expr)X_E.Obj.write).F_This_.Obj.write).F_Operation=5;
+	((C_Expr)((C_Expr)X_E.Obj.write).F_This_.Obj.write).F_Operation=C_Expr.E_operation.VAR;
 	((C_Expr)((C_Expr)X_E.Obj.write).F_This_.Obj.write).F_Var_arg=C_Var.New().Obj.Assign_hard(((C_Expr)((C_Expr)X_E.Obj.write).F_This_.Obj.write).F_Var_arg);
 	((C_Expr)((C_Expr)X_E.Obj).F_This_.Obj).F_Var_arg.Ref_dec_hard();
 	((C_Var)((C_Expr)((C_Expr)X_E.Obj.write).F_This_.Obj.write).F_Var_arg.Obj.write).F_Names.Add("THIS");
@@ -534,7 +534,7 @@ namespace AL4_project{
 	// are written into result, so this also applies when result is a replaced argument copy.
 	if (!replaced && !(AL4_system.Is_none(((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_In_type_)) && !(AL4_system.Is_none(F_actual_this)))
 	{
-	((C_Expr)result.Obj.write).F_Operation=7;
+	((C_Expr)result.Obj.write).F_Operation=C_Expr.E_operation.FIELD;
 	((C_Expr)result.Obj.write).F_Var_arg=((C_Expr)X_Source.Obj).F_Var_arg.Obj.Assign_hard(((C_Expr)result.Obj.write).F_Var_arg);
 	((C_Expr)result.Obj.write).F_Arg1_=M_copy_expr(this.F_actual_this).Obj.Assign_weak(((C_Expr)result.Obj.write).F_Arg1_);
 	((C_Expr)((C_Expr)result.Obj.write).F_Arg1_.Obj.write).F_Type_obj_=((C_Var)((C_Expr)X_Source.Obj).F_Var_arg.Obj).F_In_type_.Obj.Assign_weak(((C_Expr)((C_Expr)result.Obj.write).F_Arg1_.Obj.write).F_Type_obj_);

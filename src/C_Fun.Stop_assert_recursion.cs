@@ -50,7 +50,7 @@ stmt = C_Case.New().Obj.Assign_hard( stmt );
 // New() appears to return a reference that already holds one count; this drops it so stmt holds
 // the only one, and the finally block releases it after X_Block has taken its own.
 stmt.Ref_dec_hard();
-((C_Case)stmt.Obj.write).F_Work = 11;//SK_STOP;
+((C_Case)stmt.Obj.write).F_Work = C_Statement.E_work.STOP;//SK_STOP;
 ((C_Case)stmt.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
 ((C_Case)stmt.Obj.write).F_Function_ = hard_link.Obj.Assign_weak( ((C_Case)stmt.Obj.write).F_Function_ );
 ((C_Case)stmt.Obj.write).F_Level = F_Current_level;
@@ -61,7 +61,7 @@ X_Block.Add_obj_hard( stmt );
 str = M_Scan_string_const( 17 );//TYPE_C_STR_PTR
 ((C_Case)stmt.Obj.write).F_Condition = C_Expr.New().Obj.Assign_hard( ((C_Case)stmt.Obj.write).F_Condition );
 ((C_Case)stmt.Obj).F_Condition.Ref_dec_hard();
-((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Operation = 11;//OP_GEN;
+((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Operation = C_Expr.E_operation.CONST;//OP_GEN;
 ((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard( ((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg );
 ((C_Expr)((C_Case)stmt.Obj).F_Condition.Obj).F_Var_arg.Ref_dec_hard();
 ((C_Var)((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg.Obj.write).F_Type_ = ((C_Compiler)M_comp( F_Parse ).Obj).F_TYPE_STR.Obj.Assign_weak(((C_Var)((C_Expr)((C_Case)stmt.Obj.write).F_Condition.Obj.write).F_Var_arg.Obj.write).F_Type_ );
@@ -125,7 +125,7 @@ expr = C_Expr.M_Recognize_typed( F_Parse, 0 ).Obj.Assign_hard( expr );
 M_extract_new_operations( expr, X_Block, 0 );
 stmt = C_Case.New().Obj.Assign_hard( stmt );
 stmt.Ref_dec_hard();
-((C_Case)stmt.Obj.write).F_Work = 13;//SK_ASSERT;
+((C_Case)stmt.Obj.write).F_Work = C_Statement.E_work.ASSERT;//SK_ASSERT;
 ((C_Case)stmt.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
 ((C_Case)stmt.Obj.write).F_Function_ = hard_link.Obj.Assign_weak( ((C_Case)stmt.Obj.write).F_Function_ );
 ((C_Case)stmt.Obj.write).F_Level = F_Current_level;

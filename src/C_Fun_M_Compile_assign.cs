@@ -264,7 +264,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		F_temp_local++;
 		assign = C_Assign.New().Obj.Assign_hard(assign); assign.Ref_dec_hard(); // automatic assignment
 		((C_Assign)assign.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); ((C_Assign)assign.Obj).F_Dest.Ref_dec_hard();
-		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = 5/*C_value_var*/;
+		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Var_arg = temp_var.Obj.Assign_hard(((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Var_arg); // copy
 		((C_Assign)assign.Obj.write).F_Source = right.Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); // copy
 		((C_Assign)assign.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
@@ -273,7 +273,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		((C_Assign)assign.Obj).M__Construct();
 		X_Block.Add_obj_hard(assign);
 		right = C_Expr.New().Obj.Assign_hard(right); right.Ref_dec_hard(); // local var instead of New operator
-		((C_Expr)right.Obj.write).F_Operation = 5/*C_value_var*/;
+		((C_Expr)right.Obj.write).F_Operation = C_Expr.E_operation.VAR;
 		((C_Expr)right.Obj.write).F_Var_arg = temp_var.Obj.Assign_hard(((C_Expr)right.Obj.write).F_Var_arg); // copy
 		F_All_expr.Add_obj_hard(right); // memorizing
 		}
@@ -301,10 +301,10 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		} // if
 		// A range assigned to a number is wrapped in a conversion to REAL; the range expression
 		// becomes its argument.
-		if(((C_Type)right_type.Obj).F_Kind == C_Type.E_kind_type.INT && ((C_Type)left_type.Obj).F_Kind == C_Type.E_kind_type.REAL) { // convert range to number
+		if(((C_Type)right_type.Obj).F_Kind == C_Type.E_kind_type.INT && ((C_Type)left_type.Obj).F_Kind == C_Type.E_kind_type.REAL) { // convert int to real
 			range_expr = right.Obj.Assign_hard(range_expr);
-			right = C_Expr.New().Obj.Assign_hard(right); right.Obj.Owned_by(hard_link); // range to number
-			((C_Expr)right.Obj.write).F_Operation = 12/*C_value_as*/;
+			right = C_Expr.New().Obj.Assign_hard(right); right.Obj.Owned_by(hard_link); // int to real
+			((C_Expr)right.Obj.write).F_Operation = C_Expr.E_operation.INT2REAL;
 			((C_Expr)right.Obj.write).F_Arg1_ = range_expr.Obj.Assign_weak(((C_Expr)right.Obj.write).F_Arg1_);// copy
 			((C_Expr)right.Obj.write).F_Type_obj_ = ((C_Compiler)M_comp(F_Parse).Obj).F_TYPE_REAL.Obj.Assign_weak(((C_Expr)right.Obj.write).F_Type_obj_);// copy
 		} // if
@@ -314,7 +314,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		if(left_read_only && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Setter_method_) && ((C_Parser)F_Parse.Obj).F_Allow_assign_to_fields && sign.Equals("=")) {
 		assign = C_Assign.New().Obj.Assign_hard(assign); assign.Ref_dec_hard(); // assign to trap
 		((C_Assign)assign.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); ((C_Assign)assign.Obj).F_Dest.Ref_dec_hard();
-		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = 2/*C_function_call*/;
+		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Setter_method_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Fun_);
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Items_.Add_obj_weak(right);
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_This_ = ((C_Expr)X_Left.Obj).F_Arg1_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_This_);
@@ -328,7 +328,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 		else if(left_read_only && !AL4_system.Is_none(((C_Fun)((C_Expr)X_Left.Obj).F_Fun_.Obj).F_Setter_) && ((C_Parser)F_Parse.Obj).F_Allow_assign_to_fields && sign.Equals("=")) {
 		assign = C_Assign.New().Obj.Assign_hard(assign); assign.Ref_dec_hard(); // assign to trap
 		((C_Assign)assign.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Dest); ((C_Assign)assign.Obj).F_Dest.Ref_dec_hard();
-		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = 2/*C_function_call*/;
+		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Fun_ = ((C_Fun)((C_Expr)X_Left.Obj).F_Fun_.Obj).F_Setter_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Fun_);
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_Items_.Add_obj_weak(right);
 		((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_This_ = ((C_Expr)X_Left.Obj).F_This_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Dest.Obj.write).F_This_);
@@ -462,7 +462,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			// assignment only runs the call.
 			if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.FIELD && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) {
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
-			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
+			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_ = ((C_Expr)X_Left.Obj).F_Arg1_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(right);
@@ -471,7 +471,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			}
 			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.VAR && !AL4_system.Is_none(((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // variable
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
-			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
+			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)X_Left.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_ = ((C_Expr)X_Left.Obj).F_This_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(right);
@@ -480,7 +480,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			}
 			else if(((C_Expr)X_Left.Obj).F_Operation == C_Expr.E_operation.INDEX && !AL4_system.Is_none(((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_) && !F_Modifiers[C_Fun.E_fun_mod.TRAP] && (((C_Compiler)M_comp(F_Parse).Obj).F_Debugging || ((C_Compiler)M_comp(F_Parse).Obj).F_TEST_value)) { // field
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
-			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
+			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_ = ((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Arg1_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(((C_Expr)X_Left.Obj).F_Arg2_);
@@ -507,7 +507,7 @@ public virtual void M_Compile_assign(Ref_obj X_Left, DynAObj X_Block) {
 			right = ((C_Assign)assign.Obj).F_Source.Obj.Assign_hard(right); // combined value
 			F_All_expr.Add_obj_hard(right); // memorizing
 			((C_Assign)assign.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign.Obj.write).F_Source); ((C_Assign)assign.Obj).F_Source.Ref_dec_hard(); // synthesize a call to trap write
-			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = 2/*C_function_call*/;
+			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Var)((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Var_arg.Obj).F_Trap_write_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Fun_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_ = ((C_Expr)((C_Expr)X_Left.Obj).F_Arg1_.Obj).F_Arg1_.Obj.Assign_weak(((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_This_);
 			((C_Expr)((C_Assign)assign.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(((C_Expr)X_Left.Obj).F_Arg2_);

@@ -192,7 +192,7 @@ namespace AL4_project {
                     .Ref_dec_hard();
                 ((C_Expr)((C_Assign)v_new_ass.Obj.write).F_Dest
                           .Obj.write).F_Operation =
-                    5; /*iot_C_Expr_s_op_var*/
+                    C_Expr.E_operation.VAR; /*iot_C_Expr_s_op_var*/
                 ((C_Expr)((C_Assign)v_new_ass.Obj.write).F_Dest
                           .Obj.write).F_Var_arg =
                     C_Var.New().Obj.Assign_hard(
@@ -295,7 +295,7 @@ namespace AL4_project {
                             v_nu_assign.Ref_dec_hard(
                                 ); /*C_Expr*/ // !Hard link!
                             ((C_Expr)v_nu_assign.Obj.write)
-                                          .F_Operation = 7; /*iot_C_Expr_s_op_name_field_get_ref*/
+                                          .F_Operation = C_Expr.E_operation.FIELD; /*iot_C_Expr_s_op_name_field_get_ref*/
                             ((C_Expr)v_nu_assign.Obj.write)
                                 .F_Var_arg =
                                 ((C_Fun)((C_Expr)((C_Assign)X_A.Obj)
@@ -326,7 +326,7 @@ namespace AL4_project {
                             v_nu_assign.Ref_dec_hard(
                                 ); /*C_Expr*/ // !Hard link!
                             ((C_Expr)v_nu_assign.Obj.write)
-                                          .F_Operation = 2; /*iot_C_Expr_s_op_method*/
+                                          .F_Operation = C_Expr.E_operation.FUN; /*iot_C_Expr_s_op_method*/
                             ((C_Expr)v_nu_assign.Obj.write)
                                 .F_Fun_ =
                                 ((C_Fun)((C_Expr)((C_Assign)X_A.Obj)
@@ -391,7 +391,7 @@ namespace AL4_project {
                     v_alt_call.Ref_dec_hard(
                         ); /*C_Expr*/ // !Hard link!
                     ((C_Expr)v_alt_call.Obj.write)
-                                  .F_Operation = 2; /*iot_C_Expr_s_op_method*/
+                                  .F_Operation = C_Expr.E_operation.FUN; /*iot_C_Expr_s_op_method*/
                     ((C_Expr)v_alt_call.Obj.write).F_Fun_ =
                         v_P_fun
                             .Obj
@@ -432,7 +432,7 @@ namespace AL4_project {
                     v_alt_call2.Ref_dec_hard(
                         ); /*C_Expr*/ // !Hard link!
                     ((C_Expr)v_alt_call2.Obj.write)
-                                  .F_Operation = 5; /*iot_C_Expr_s_op_var*/
+                                  .F_Operation = C_Expr.E_operation.VAR; /*iot_C_Expr_s_op_var*/
                     ((C_Expr)v_alt_call2.Obj.write).F_Var_arg =
                         C_Var.New().Obj.Assign_hard(
                             ((C_Expr)v_alt_call2.Obj.write)
@@ -511,7 +511,7 @@ namespace AL4_project {
                         .Ref_dec_hard(); /*C_Expr*/ // !Hard link!
                     ((C_Expr)((C_Assign)v_new_ass.Obj.write)
                                   .F_Source.Obj.write)
-                                  .F_Operation = 5; /*iot_C_Expr_s_op_var*/
+                                  .F_Operation = C_Expr.E_operation.VAR; /*iot_C_Expr_s_op_var*/
                     ((C_Expr)((C_Assign)v_new_ass.Obj.write)
                                   .F_Source.Obj.write)
                                   .F_Var_arg =

@@ -220,7 +220,7 @@ namespace AL4_project
                     ( ( C_Assign ) C_assign_.Obj.write ).F_Level = 0;
                     ( ( C_Assign ) C_assign_.Obj.write ).F_Dest = C_Expr.New().Obj.Assign_hard( ( ( C_Assign ) C_assign_.Obj.write ).F_Dest );
                     ( ( C_Assign ) C_assign_.Obj ).F_Dest.Ref_dec_hard();
-                    ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj.write ).F_Dest.Obj.write ).F_Operation = 5;
+                    ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj.write ).F_Dest.Obj.write ).F_Operation = C_Expr.E_operation.VAR;
                     ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj.write ).F_Dest.Obj.write ).F_Var_arg = C_Var.New().Obj.Assign_hard( ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj.write ).F_Dest.Obj.write ).F_Var_arg );
                     ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj ).F_Dest.Obj ).F_Var_arg.Ref_dec_hard();
                     ( ( C_Var ) ( ( C_Expr ) ( ( C_Assign ) C_assign_.Obj.write ).F_Dest.Obj.write ).F_Var_arg.Obj.write ).F_Line = 0;

@@ -202,7 +202,7 @@ try
      _163_add_op = C_Expr.New().Obj.Assign_hard(_163_add_op);
      _163_add_op.Obj.Owned_by(X_E);
      ((C_Expr)(_163_add_op.Obj.write)).F_Arg1_ = ((C_Expr)(X_E.Obj)).F_Arg1_.Obj.Assign_weak(((C_Expr)(_163_add_op.Obj.write)).F_Arg1_);
-     ((C_Expr)(_163_add_op.Obj.write)).F_Operation = 12;
+     ((C_Expr)(_163_add_op.Obj.write)).F_Operation = C_Expr.E_operation.INT2REAL;
      ((C_Expr)(_163_add_op.Obj.write)).F_Type_obj_ = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_TYPE_REAL.Obj.Assign_weak(((C_Expr)(_163_add_op.Obj.write)).F_Type_obj_);
      ((C_Expr)(X_E.Obj.write)).F_Arg1_ = _163_add_op.Obj.Assign_weak(((C_Expr)(X_E.Obj.write)).F_Arg1_);
      _163_t1 = 2;
@@ -215,7 +215,7 @@ try
      _163_add_op = C_Expr.New().Obj.Assign_hard(_163_add_op);
      _163_add_op.Obj.Owned_by(X_E);
      ((C_Expr)(_163_add_op.Obj.write)).F_Arg1_ = ((C_Expr)(X_E.Obj)).F_Arg2_.Obj.Assign_weak(((C_Expr)(_163_add_op.Obj.write)).F_Arg1_);
-     ((C_Expr)(_163_add_op.Obj.write)).F_Operation = 12;
+     ((C_Expr)(_163_add_op.Obj.write)).F_Operation = C_Expr.E_operation.INT2REAL;
      ((C_Expr)(_163_add_op.Obj.write)).F_Type_obj_ = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_TYPE_REAL.Obj.Assign_weak(((C_Expr)(_163_add_op.Obj.write)).F_Type_obj_);
      ((C_Expr)(X_E.Obj.write)).F_Arg2_ = _163_add_op.Obj.Assign_weak(((C_Expr)(X_E.Obj.write)).F_Arg2_);
      _163_t2 = 2;
@@ -243,7 +243,7 @@ try
        ((C_Fun)(_163_fun1.Obj.write)).F_Usage_count = ((C_Fun)(_163_fun1.Obj)).F_Usage_count+1;
        ((C_Fun)(((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_Current_fun.Obj)).M_Calls_fun(_163_fun1);
    
-       ((C_Expr)(X_E.Obj.write)).F_Operation = 2;
+       ((C_Expr)(X_E.Obj.write)).F_Operation = C_Expr.E_operation.FUN;
        ((C_Expr)(X_E.Obj.write)).F_Fun_ = _163_fun1.Obj.Assign_weak(((C_Expr)(X_E.Obj.write)).F_Fun_);
        ((C_Expr)(X_E.Obj.write)).F_Items_.Add_obj_weak(((C_Expr)(X_E.Obj)).F_Arg1_);
        ((C_Expr)(X_E.Obj.write)).F_Items_.Add_obj_weak(((C_Expr)(X_E.Obj)).F_Arg2_);
@@ -485,7 +485,7 @@ for( int _143_s2 = 0; _143_s2 < _146_t2; _143_s2++)
      _144_E1 = X_Operands[_143_s2].Obj.Assign_hard(_144_E1);
      _144_add_op = C_Expr.New().Obj.Assign_hard(_144_add_op);
      _144_add_op.Obj.Owned_by(hard_link);
-     ((C_Expr)(_144_add_op.Obj.write)).F_Operation = 1;
+     ((C_Expr)(_144_add_op.Obj.write)).F_Operation = C_Expr.E_operation.BINARY;
      ((C_Expr)(_144_add_op.Obj.write)).F_Arg1_ = _144_E1.Obj.Assign_weak(((C_Expr)(_144_add_op.Obj.write)).F_Arg1_);
      ((C_Expr)(_144_add_op.Obj.write)).F_Arg2_ = X_Operands[_143_s2+1].Obj.Assign_weak(((C_Expr)(_144_add_op.Obj.write)).F_Arg2_);
      ((C_Expr)(_144_add_op.Obj.write)).F_Sign = X_Signs[_143_s2];
@@ -653,7 +653,7 @@ try
    { 
     _155_add_op = C_Expr.New().Obj.Assign_hard(_155_add_op);
     _155_add_op.Obj.Owned_by(X_C);
-    ((C_Expr)(_155_add_op.Obj.write)).F_Operation = 4; // function
+    ((C_Expr)(_155_add_op.Obj.write)).F_Operation = C_Expr.E_operation.SYSTEM_FUN; // function
     ((C_Expr)(_155_add_op.Obj.write)).F_At_line = ((C_Expr)(_155_E1_s.Obj)).F_At_line;
     ((C_Expr)(_155_add_op.Obj.write)).F_At_pos = ((C_Expr)(_155_E1_s.Obj)).F_At_pos;
     ((C_Expr)(_155_add_op.Obj.write)).F_Fun_ = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_SYSFUN_Compare_substrings.Obj.Assign_weak(((C_Expr)(_155_add_op.Obj.write)).F_Fun_);
@@ -672,7 +672,7 @@ try
     ((C_Expr)(X_C.Obj.write)).F_Arg1_ = _155_add_op.Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg1_);
     ((C_Expr)(X_C.Obj.write)).F_Arg2_ = C_Expr.New().Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg2_);
     ((C_Expr)(X_C.Obj)).F_Arg2_.Obj.Owned_by(X_C);
-    ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = 11;
+    ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
     ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg);
     return;
    }
@@ -682,7 +682,7 @@ try
    { 
      _155_add_op = C_Expr.New().Obj.Assign_hard(_155_add_op);
      _155_add_op.Obj.Owned_by(X_C);
-     ((C_Expr)(_155_add_op.Obj.write)).F_Operation = 4; // function
+     ((C_Expr)(_155_add_op.Obj.write)).F_Operation = C_Expr.E_operation.SYSTEM_FUN; // function
      ((C_Expr)(_155_add_op.Obj.write)).F_At_line = ((C_Expr)(_155_E1_s.Obj)).F_At_line;
      ((C_Expr)(_155_add_op.Obj.write)).F_At_pos = ((C_Expr)(_155_E1_s.Obj)).F_At_pos;
      ((C_Expr)(_155_add_op.Obj.write)).F_Fun_ = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_SYSFUN_Compare_substr1.Obj.Assign_weak(((C_Expr)(_155_add_op.Obj.write)).F_Fun_);
@@ -697,14 +697,14 @@ try
      ((C_Expr)(X_C.Obj.write)).F_Arg1_ = _155_add_op.Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg1_);
      ((C_Expr)(X_C.Obj.write)).F_Arg2_ = C_Expr.New().Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg2_);
      ((C_Expr)(X_C.Obj)).F_Arg2_.Obj.Owned_by(X_C);
-     ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = 11;
+     ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
      ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg);
     return;
    }
     // Here only the right side is a substring, so it goes first and the left expression becomes Y.
     _155_add_op = C_Expr.New().Obj.Assign_hard(_155_add_op);
     _155_add_op.Obj.Owned_by(X_C);
-    ((C_Expr)(_155_add_op.Obj.write)).F_Operation = 4; // function
+    ((C_Expr)(_155_add_op.Obj.write)).F_Operation = C_Expr.E_operation.SYSTEM_FUN; // function
     ((C_Expr)(_155_add_op.Obj.write)).F_At_line = ((C_Expr)(_155_E1_s.Obj)).F_At_line;
     ((C_Expr)(_155_add_op.Obj.write)).F_At_pos = ((C_Expr)(_155_E1_s.Obj)).F_At_pos;
     ((C_Expr)(_155_add_op.Obj.write)).F_Fun_ = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_SYSFUN_Compare_substr1.Obj.Assign_weak(((C_Expr)(_155_add_op.Obj.write)).F_Fun_);
@@ -744,7 +744,7 @@ try
     ((C_Expr)(X_C.Obj.write)).F_Arg1_ = _155_add_op.Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg1_);
     ((C_Expr)(X_C.Obj.write)).F_Arg2_ = C_Expr.New().Obj.Assign_weak(((C_Expr)(X_C.Obj.write)).F_Arg2_);
     ((C_Expr)(X_C.Obj)).F_Arg2_.Obj.Owned_by(X_C);
-    ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = 11;
+    ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Operation = C_Expr.E_operation.CONST;
     ((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg = ((C_Compiler)(AL4_system.As_obj(F_Compiler_, C_Compiler.NoneObj_C_Compiler.hard_link).Obj)).F_N0_c.Obj.Assign_hard(((C_Expr)(((C_Expr)(X_C.Obj.write)).F_Arg2_.Obj.write)).F_Var_arg);
 }  catch(OutOfMemoryException _svGuardEx)
   	{AL4_system.Any_exception(_svGuardEx); if( AL4_system.Recursion_counter > 1) throw; return;}

@@ -227,7 +227,7 @@ public partial class C_Type : AL4_object {
         ((C_Assign)assign_obj.Obj.write).F_Level = 0;
         ((C_Assign)assign_obj.Obj.write).F_Dest = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Dest);
         ((C_Assign)assign_obj.Obj).F_Dest.Ref_dec_hard();
-        ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Dest.Obj.write).F_Operation = 5;
+        ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Dest.Obj.write).F_Operation = C_Expr.E_operation.VAR;
         ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Dest.Obj.write).F_Var_arg = result_var_obj.Obj.Assign_hard(((C_Expr)((C_Assign)assign_obj.Obj.write).F_Dest.Obj.write).F_Var_arg);
         ((C_Assign)assign_obj.Obj.write).F_Source = expr_obj.Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Source);
         ((C_Statement)assign_obj.Obj).M__Construct();
@@ -239,11 +239,11 @@ public partial class C_Type : AL4_object {
       // Only F_Items_ holds these expressions, through weak links, so ownership is given to the
       // function.
       out_expr_obj.Obj.Owned_by(fun_obj);
-      ((C_Expr)out_expr_obj.Obj.write).F_Operation = 5;
+      ((C_Expr)out_expr_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
       ((C_Expr)out_expr_obj.Obj.write).F_Var_arg = out_var_obj.Obj.Assign_hard(((C_Expr)out_expr_obj.Obj.write).F_Var_arg);
       file_expr_obj = C_Expr.New().Obj.Assign_hard(file_expr_obj);
       file_expr_obj.Obj.Owned_by(fun_obj);
-      ((C_Expr)file_expr_obj.Obj.write).F_Operation = 11;
+      ((C_Expr)file_expr_obj.Obj.write).F_Operation = C_Expr.E_operation.CONST;
       ((C_Expr)file_expr_obj.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)file_expr_obj.Obj.write).F_Var_arg);
       ((C_Expr)file_expr_obj.Obj).F_Var_arg.Ref_dec_hard();
       ((C_Var)((C_Expr)file_expr_obj.Obj.write).F_Var_arg.Obj.write).F_Line = 0;
@@ -258,7 +258,7 @@ public partial class C_Type : AL4_object {
       ((C_Assign)save_assign_obj.Obj.write).F_Function_ = fun_obj.Obj.Assign_weak(((C_Assign)save_assign_obj.Obj.write).F_Function_);
       ((C_Assign)save_assign_obj.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)save_assign_obj.Obj.write).F_Source);
       ((C_Assign)save_assign_obj.Obj).F_Source.Ref_dec_hard();
-      ((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Operation = 2;
+      ((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
       ((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Fun_ = ((C_Type)sysfun_type_obj.Obj).M_Find_fun("Save_DynAStr_to_file", true).Obj.Assign_weak(((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Fun_);
       ((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(out_expr_obj);
       ((C_Expr)((C_Assign)save_assign_obj.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(file_expr_obj);
@@ -340,7 +340,7 @@ public partial class C_Type : AL4_object {
     try {
       value_expr_obj = C_Expr.New().Obj.Assign_hard(value_expr_obj);
       value_expr_obj.Obj.Owned_by(X_F);
-      ((C_Expr)value_expr_obj.Obj.write).F_Operation = 5;
+      ((C_Expr)value_expr_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
       ((C_Expr)value_expr_obj.Obj.write).F_Var_arg = X_V.Obj.Assign_hard(((C_Expr)value_expr_obj.Obj.write).F_Var_arg);
       switch (((C_Type)((C_Var)X_V.Obj).F_Type_.Obj).F_Kind) {
         case 0: {
@@ -368,22 +368,22 @@ public partial class C_Type : AL4_object {
       out_var_obj = ((C_Fun)X_F.Obj).M_Search_var("Out", true).Obj.Assign_hard(out_var_obj);
       out_expr_obj = C_Expr.New().Obj.Assign_hard(out_expr_obj);
       out_expr_obj.Obj.Owned_by(X_F);
-      ((C_Expr)out_expr_obj.Obj.write).F_Operation = 5;
+      ((C_Expr)out_expr_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
       ((C_Expr)out_expr_obj.Obj.write).F_Var_arg = out_var_obj.Obj.Assign_hard(((C_Expr)out_expr_obj.Obj.write).F_Var_arg);
       arg_expr_obj = C_Expr.New().Obj.Assign_hard(arg_expr_obj);
       arg_expr_obj.Obj.Owned_by(X_F);
-      ((C_Expr)arg_expr_obj.Obj.write).F_Operation = 5;
+      ((C_Expr)arg_expr_obj.Obj.write).F_Operation = C_Expr.E_operation.VAR;
       ((C_Expr)arg_expr_obj.Obj.write).F_Var_arg = X_V.Obj.Assign_hard(((C_Expr)arg_expr_obj.Obj.write).F_Var_arg);
       assign_obj = C_Assign.New().Obj.Assign_hard(assign_obj);
       assign_obj.Ref_dec_hard();
       ((C_Assign)assign_obj.Obj.write).F_Function_ = X_F.Obj.Assign_weak(((C_Assign)assign_obj.Obj.write).F_Function_);
-      ((C_Assign)assign_obj.Obj.write).F_Work = 1;
+      ((C_Assign)assign_obj.Obj.write).F_Work = C_Statement.E_work.APPEND;
       ((C_Assign)assign_obj.Obj.write).F_Line = 0;
       ((C_Assign)assign_obj.Obj.write).F_Level = 0;
       ((C_Assign)assign_obj.Obj.write).F_Dest = out_expr_obj.Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Dest);
       ((C_Assign)assign_obj.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Source);
       ((C_Assign)assign_obj.Obj).F_Source.Ref_dec_hard();
-      ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Operation = 11;
+      ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.CONST;
       ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Var_arg = C_Var.New().Obj.Assign_hard(((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Var_arg);
       ((C_Expr)((C_Assign)assign_obj.Obj).F_Source.Obj).F_Var_arg.Ref_dec_hard();
       ((C_Var)((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Var_arg.Obj.write).F_Line = 0;
@@ -395,13 +395,13 @@ public partial class C_Type : AL4_object {
       assign_obj = C_Assign.New().Obj.Assign_hard(assign_obj);
       assign_obj.Ref_dec_hard();
       ((C_Assign)assign_obj.Obj.write).F_Function_ = X_F.Obj.Assign_weak(((C_Assign)assign_obj.Obj.write).F_Function_);
-      ((C_Assign)assign_obj.Obj.write).F_Work = 1;
+      ((C_Assign)assign_obj.Obj.write).F_Work = C_Statement.E_work.APPEND;
       ((C_Assign)assign_obj.Obj.write).F_Line = 0;
       ((C_Assign)assign_obj.Obj.write).F_Level = 0;
       ((C_Assign)assign_obj.Obj.write).F_Dest = out_expr_obj.Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Dest);
       ((C_Assign)assign_obj.Obj.write).F_Source = C_Expr.New().Obj.Assign_hard(((C_Assign)assign_obj.Obj.write).F_Source);
       ((C_Assign)assign_obj.Obj).F_Source.Ref_dec_hard();
-      ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Operation = 2;
+      ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Operation = C_Expr.E_operation.FUN;
       ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Fun_ = convert_fun_obj.Obj.Assign_weak(((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Fun_);
       ((C_Expr)((C_Assign)assign_obj.Obj.write).F_Source.Obj.write).F_Items_.Add_obj_weak(arg_expr_obj);
       ((C_Statement)assign_obj.Obj).M__Construct();

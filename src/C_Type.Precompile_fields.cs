@@ -489,7 +489,7 @@ try
     i.Obj.Owned_by(hard_link);
     ((C_Type)i.Obj.write).F_Parse = F_Parse.Obj.Assign_hard(((C_Type)i.Obj.write).F_Parse);
     ((C_Type)i.Obj.write).F_Base_ = hard_link.Obj.Assign_weak(((C_Type)i.Obj.write).F_Base_);
-    ((C_Type)i.Obj.write).F_Kind = 4;
+    ((C_Type)i.Obj.write).F_Kind = C_Type.E_kind_type.ENUM;
     ((C_Type)i.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
     ((C_Type)i.Obj.write).F_Original_type_index = -1;
     ((C_Type)i.Obj).M_CONSTRUCT();

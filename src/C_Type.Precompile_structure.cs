@@ -34,7 +34,7 @@ namespace AL4_project
                     Result_obj.Obj.Owned_by(hard_link);
                     ((C_Type)Result_obj.Obj.write).F_Parse = F_Parse.Obj.Assign_hard(((C_Type)Result_obj.Obj.write).F_Parse);
                     ((C_Type)Result_obj.Obj.write).F_Base_ = NoneObj_C_Type.hard_link.Obj.Assign_weak(((C_Type)Result_obj.Obj.write).F_Base_);
-                    ((C_Type)Result_obj.Obj.write).F_Kind = 7;
+                    ((C_Type)Result_obj.Obj.write).F_Kind = C_Type.E_kind_type.STRUCTURE;
                     ((C_Type)Result_obj.Obj.write).F_In_class_ = hard_link.Obj.Assign_weak(((C_Type)Result_obj.Obj.write).F_In_class_);
                     ((C_Type)Result_obj.Obj.write).F_Line = ((C_Parser)F_Parse.Obj).F_Line;
                     ((C_Type)Result_obj.Obj.write).F_Original_type_index = -1;

@@ -284,7 +284,7 @@ namespace AL4_project
                 // A temporary expression with operation 5 wraps the parameter. This lets the
                 // ordinary argument compatibility check compare the parameter with the operand.
                 X_Ca = C_Expr.New().Obj.Assign_hard(X_Ca); X_Ca.Ref_dec_hard();
-                ((C_Expr)X_Ca.Obj.write).F_Operation = 5;
+                ((C_Expr)X_Ca.Obj.write).F_Operation = C_Expr.E_operation.VAR;
                 ((C_Expr)X_Ca.Obj.write).F_Var_arg = ((C_Fun)X_Fun.Obj).F_Param[0].Obj.Assign_hard(((C_Expr)X_Ca.Obj.write).F_Var_arg);
                 X_Ok = ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_compat(X_Ca, X_A);
                 X_Ta = ((C_Expr)X_A.Obj).M_Type_expr().Obj.Assign_hard(X_Ta);
@@ -316,7 +316,7 @@ namespace AL4_project
                 }
                 X_Cb = C_Expr.New().Obj.Assign_hard(X_Cb); X_Cb.Ref_dec_hard();
             
-                ((C_Expr)X_Cb.Obj.write).F_Operation = 5;
+                ((C_Expr)X_Cb.Obj.write).F_Operation = C_Expr.E_operation.VAR;
                 ((C_Expr)X_Cb.Obj.write).F_Var_arg = ((C_Fun)X_Fun.Obj).F_Param[1].Obj.Assign_hard(((C_Expr)X_Cb.Obj.write).F_Var_arg);
             
                 X_Okb = ((C_Fun)((C_Compiler)M_comp().Obj).F_Current_fun.Obj).M_Check_compat(X_Cb, X_B);

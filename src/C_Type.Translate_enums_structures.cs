@@ -99,7 +99,7 @@ public partial class C_Type : AL4.AL4_object {
 				start_line = ( ( C_Parser) F_Parse.Obj ).F_Line+ 1;
 				new_type = New().Obj.Assign_hard( new_type );
 				new_type.Obj.Owned_by(  hard_link );
-				( ( C_Type) new_type.Obj.write ).F_Kind = 4;
+				( ( C_Type) new_type.Obj.write ).F_Kind = C_Type.E_kind_type.ENUM;
 				( ( C_Type) new_type.Obj.write ).F_Is_translation = true;
 				( ( C_Type) new_type.Obj.write ).F_Base_ = X_To.Obj.Assign_weak( ( ( C_Type) new_type.Obj.write ).F_Base_ );
 				( ( C_Type) new_type.Obj.write ).F_Original_type_index = ( ( C_Type) X_To.Obj ).F_Original_type_index;
@@ -219,7 +219,7 @@ public partial class C_Type : AL4.AL4_object {
 				start_line = ( ( C_Parser) F_Parse.Obj ).F_Line+ 1;
 				new_type = New().Obj.Assign_hard( new_type );
 				new_type.Obj.Owned_by(  hard_link );
-				( ( C_Type) new_type.Obj.write ).F_Kind = 7;
+				( ( C_Type) new_type.Obj.write ).F_Kind = C_Type.E_kind_type.STRUCTURE;
 				( ( C_Type) new_type.Obj.write ).F_Is_translation = true;
 				( ( C_Type) new_type.Obj.write ).F_Base_ = X_To.Obj.Assign_weak( ( ( C_Type) new_type.Obj.write ).F_Base_ );
 				( ( C_Type) new_type.Obj.write ).F_Original_type_index = ( ( C_Type) X_To.Obj ).F_Original_type_index;
@@ -428,7 +428,7 @@ public partial class C_Type : AL4.AL4_object {
 				if( ( ( C_Parser) F_Parse.Obj ).M_Symbol(  "{")) {
 					set_type = New().Obj.Assign_hard( set_type );
 					set_type.Obj.Owned_by(  hard_link );
-					( ( C_Type) set_type.Obj.write ).F_Kind = 4;
+					( ( C_Type) set_type.Obj.write ).F_Kind = C_Type.E_kind_type.ENUM;
 					( ( C_Type) set_type.Obj.write ).F_Line = ( ( C_Parser) F_Parse.Obj ).F_Line;
 					( ( C_Type) set_type.Obj.write ).F_Original_type_index = -1;
 					( ( C_Type) set_type.Obj ).M_CONSTRUCT(  );

@@ -100,7 +100,7 @@ public static AL4.Ref_obj New() {
   NewObj.F_Names = new AL4.DynAStr();
   NewObj.F_Names_low = new AL4.DynAStr();
   NewObj.F_whole_name = "";
-  NewObj.F_Kind = 0;
+  NewObj.F_Kind = C_Type.E_kind_type.BOOL;
   NewObj.F_Final_name = "";
   NewObj.F_Compiled = false;
   NewObj.F_Is_precompiled = false;
