@@ -23,7 +23,6 @@ public partial class C_Fun : AL4_object
 	public DynAObj F_Overloaded_;
 	public int F_assertions;
 	public bool F_checked_recursive;
-	public DynAObj F_functions_passed_to_; // local
 	private System.Collections.Generic.HashSet<Tuple<object, int>> F_params_passed_to_ = new System.Collections.Generic.HashSet<Tuple<object, int>>(); // local
     static int CNT_M_compile_stop;
     static int CNT_M_Scan_string_const;
@@ -189,7 +188,6 @@ if( F_Call_functions_.Contains( hard_link ) )
 	has_recursive = true;
 }
 ((C_Parser)F_Parse.Obj.write).F_Line = F_Line_start;
-{
 // Fixed-point expansion: each pass merges the callees of every known callee into
 // F_Call_functions_. It stops when a pass adds nothing, so the list becomes the transitive closure
 // of calls. For example, A calls B and B calls C: the first pass adds C, the second adds nothing
@@ -203,7 +201,6 @@ for( loop_count = 0; loop_count <= int.MaxValue - 1; loop_count++ )
 		sz += M_add_calling( fcall );
 	}
 	if( sz == 0 ) break;
-}
 }
 F_Recursive = F_Call_functions_.Contains( hard_link );
 // If any function in the call chain is already marked RECURSIVE, the error below is not reported
@@ -402,7 +399,6 @@ for( int i = 0, sz = F_Weak_arrays_passing.Count; i < sz; i++ )
 var = F_Weak_arrays_passing[i].Obj.Assign_hard( var );
 // Starts a fresh visited set for each array, so earlier searches do not hide functions from this
 // one.
-F_functions_passed_to_.Clear();
 F_params_passed_to_.Clear();
 if( M_can_be_used_to_add_objects( F_Passing_to_function_[i], F_Passing_as_param[i] ) )
 {
@@ -448,14 +444,13 @@ bool ret = false;
 Ref_obj F = NoneObj_C_Fun.hard_link;
 try
 {
-// Each function and parameter pair is visited only once per top-level query; without this the walk would loop on
-// parameters passed around a cycle of functions. M_Check_weak_arrays_passing clears the set before
+// Each function and parameter pair is visited only once per top-level query; without this the walk
+// would loop on parameters passed around a cycle of functions. M_Check_weak_arrays_passing clears the set before
 // each query.
 if( !F_params_passed_to_.Add( Tuple.Create( (object)X_F.Obj, X_P ) ) )
 {
 return ret;
 }
-if( !F_functions_passed_to_.Contains( X_F ) ) F_functions_passed_to_.Add_obj_weak( X_F );
 if( ((C_Var)((C_Fun)X_F.Obj).F_Param[X_P].Obj).F_Used_to_add_to )
 {
 ret = true;

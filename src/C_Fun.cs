@@ -139,7 +139,6 @@ public partial class C_Fun : global::AL4.AL4_object {
     i.F_Compiling_output = false;
     i.F_assertions = 0;
     i.F_checked_recursive = false;
-    i.F_functions_passed_to_ = new global::AL4.DynAObj(((AL4.Ref_obj)(NoneObj_C_Fun.hard_link)));
     i.F_Union_done = false;
     i.F_reason_cannot = "";
     i.F_removing_var = ((AL4.Ref_obj)(C_Var.NoneObj_C_Var.hard_link));

@@ -103,7 +103,6 @@ public class Noneclass_C_Fun: C_Fun {
       // since code reading the field may append it to other text.
       C.F_assign_verb = "ssign";
       C.F_Classes_created_ = new AL4.DynAObj(C_Type.NoneObj_C_Type.hard_link);
-      C.F_functions_passed_to_ = new AL4.DynAObj(C_Fun.NoneObj_C_Fun.hard_link);
       C.F_reason_cannot = "";
       C.F_removing_var = C_Var.NoneObj_C_Var.hard_link;
       C.F_formal_p = new AL4.DynAObj(C_Var.NoneObj_C_Var.hard_link);
