@@ -489,9 +489,9 @@ if(((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.POP]&&!((C_Fun)((C_Compil
 {
 ((C_Parser)X_Parse.Obj).M_Err("Calling function having modifier POP not in a PUSH statement header");
 }
-// Any call to a POP method reports an error here. Inside a PUSH header the first error is skipped,
-// but this one still applies.
-if(((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.POP])
+// Outside a PUSH statement header a call to a POP method is also reported as a direct call; inside
+// the header both checks are skipped.
+if(((C_Fun)called_fun.Obj).F_Modifiers[C_Fun.E_fun_mod.POP]&&!((C_Fun)((C_Compiler)M_comp(X_Parse).Obj).F_Current_fun.Obj).F_Compiling_push)
 {
 ((C_Parser)X_Parse.Obj).M_Err("Direct call of a POP-method "+((C_Fun)called_fun.Obj).M_Whole_name());
 }

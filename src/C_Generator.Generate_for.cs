@@ -90,8 +90,8 @@ try { try
     F_o.Add/*add*/(F_spaces+"for ("+var_name+" = from"+suffix+"; "+var_name+" > to"+suffix+"; "+var_name+"--) {");
     }
    else if (!AL4_system.Is_none(((C_For)(X_F.Obj)).F_Array)) {
-    to_line=to_line+M_remove_br/*remove_br*/(M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Range2))+"; to"+suffix
-        +"++;";
+    to_line=to_line+M_min_max/*min_max*/("imin",M_remove_br/*remove_br*/(M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Range2)),
+        M_gen_expr/*gen_expr*/(((C_For)(X_F.Obj)).F_Array)+".Count-1")+"; to"+suffix+"++;";
     F_o.Add/*add*/(F_spaces+to_line);
     F_o.Add/*add*/(F_spaces+"for (int "+index_var+" = from"+suffix+"; "+index_var+" < to"+suffix+"; "+index_var+"++) {");
     }
@@ -273,6 +273,12 @@ Ref_obj range_from =
     return;
     }
    }
+ // Factor 0 (all) with more than 1024 iterations is not unrolled: the plain loop is generated.
+ if (((C_For)(X_F.Obj)).F_Unroll_factor==0) {
+  ((C_For)(X_F.Obj).write).F_Unroll= false;
+  M_generate_for/*generate_for*/(X_F);
+  return;
+  }
  var_name= ((C_Var)(((C_For)(X_F.Obj)).F_Var.Obj)).M_Final_name();
  if (((C_Var)(((C_For)(X_F.Obj)).F_Var.Obj)).F_Replaced) 
    { var_name= ((C_Var)(((C_Var)(((C_For)(X_F.Obj)).F_Var.Obj)).F_Replace_to_.Obj)).M_Final_name();

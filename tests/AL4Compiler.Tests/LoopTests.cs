@@ -1,8 +1,8 @@
 namespace AL4Compiler.Tests;
 
 /// <summary>
-/// Loops as the generated program runs them: partial UNROLL, a slice handed to an inlined FUN, and
-/// a DOWNTO range.
+/// Loops as the generated program runs them: partial and whole UNROLL, a slice handed to an inlined
+/// FUN, a DOWNTO range and a range over an array.
 /// </summary>
 public class LoopTests
 {
@@ -76,5 +76,41 @@ public class LoopTests
             */
             """);
         Assert.Contains("2 1 0 -1 end\r\n", output);
+    }
+
+    [Fact]
+    public void An_upward_range_over_an_array_stops_at_its_last_item()
+    {
+        var output = Compiler.Run_program("Range_up", """
+            /*
+            CLASS {Range_up}, BAD:
+            FUN Main|_program:
+                INT num_list[]
+                FOR k IN [1 TO 3]:
+                    num_list[] << k * 10 ;
+                FOR num_item IN num_list[1 TO 5]:
+                    << num_item " " ;
+                << "end" #NL .
+            END
+            */
+            """);
+        Assert.Contains("20 30 end\r\n", output);
+    }
+
+    [Fact]
+    public void An_UNROLL_without_factor_over_more_than_1024_values_runs_as_a_plain_loop()
+    {
+        var output = Compiler.Run_program("Unroll_all", """
+            /*
+            CLASS {Unroll_all}, BAD:
+            FUN Main|_program:
+                INT total_sum = 0
+                FOR idx_val IN [1 TO 2000], UNROLL:
+                    total_sum = total_sum + idx_val ;
+                << "total_sum=" total_sum #NL .
+            END
+            */
+            """);
+        Assert.Contains("total_sum=2001000\r\n", output);
     }
 }

@@ -34,6 +34,34 @@ public class ModifierTests
     }
 
     [Fact]
+    public void A_POP_method_may_be_called_in_a_PUSH_statement_header()
+    {
+        var output = Compiler.Run_program("Pop_call", """
+            /*
+            CLASS {Pop_call}, BAD:
+            INT level_field
+            INT saved_field
+            METHOD Enter_level(INT New_level), PUSH:
+                saved_field = level_field
+                level_field = New_level .
+            METHOD Leave_level ==> INT, POP(Enter_level):
+                level_field = saved_field
+                RESULT = level_field .
+            METHOD Show_push:
+                level_field = 3
+                PUSH Enter_level(Leave_level + 1):
+                    << "in " level_field #NL ;
+                << "after " level_field #NL .
+            FUN Main|_program:
+                {Pop_call} temp_obj = {Pop_call}
+                temp_obj.Show_push .
+            END
+            */
+            """);
+        Assert.Contains("in 1\r\nafter 0\r\n", output);
+    }
+
+    [Fact]
     public void A_STORE_method_without_parameters_gets_its_stored_value()
     {
         var output = Compiler.Run_program("Store_call", """
